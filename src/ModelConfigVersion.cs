@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class ModelConfigVersion
+{
+    public string config_data_sync_type;
+}

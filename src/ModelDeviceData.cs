@@ -1,0 +1,6 @@
+public class ModelDeviceData
+{
+    public ModelDeviceData()
+    {
+    }
+}

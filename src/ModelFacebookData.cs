@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ModelFacebookData
+{
+    public int Id;
+    public string AccessToken;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ModelGoogleData
+{
+    public string Id;
+    public string AuthCode;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class burnSmoke : MonoBehaviour
+{
+    public ParticleSystem abc;
+
+    void Start()
+    {
+    }
+}
