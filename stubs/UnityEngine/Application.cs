@@ -1,0 +1,45 @@
+// Stands in for Unity's Application: the player's folders, platform (a desktop player), version, reachability, OpenURL, Quit (engine stand-in; see README).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public static string dataPath { get; private set; } = "";
+        public static string persistentDataPath { get; private set; } = "";
+        public static string streamingAssetsPath { get; set; } = "";
+        public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), "cookgame-cache"); } }
+
+        public static RuntimePlatform platform
+        {
+            get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
+        }
+
+        public static string version { get; set; } = Environment.GetEnvironmentVariable("GAME_VERSION") ?? "1.1.7";
+        public static string productName { get; set; } = "CookGame";
+        public static string companyName { get; set; } = "Example";
+        public static string identifier { get; set; } = "com.example.cookgame";
+        public static string unityVersion { get { return "2019.4.0f1"; } }
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static NetworkReachability internetReachability { get { return Engine.Reachability; } }
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static bool isMobilePlatform { get { return false; } }
+        public static bool isFocused { get; internal set; } = true;
+
+        internal static void SetPaths(string data, string persistent)
+        {
+            dataPath = data ?? "";
+            persistentDataPath = persistent ?? "";
+            streamingAssetsPath = Path.Combine(dataPath, "StreamingAssets");
+        }
+
+        public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
+
+        public static void Quit() { Engine.Quit(); }
+        public static void Quit(int exitCode) { Engine.Quit(); }
+    }
+}
