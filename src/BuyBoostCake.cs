@@ -102,7 +102,7 @@ public class BuyBoostCake : MonoBehaviour
         }
         else
         {
-            GameSetting.ShowConfirmIAP(isShowPanelIAP: true);
+            GameSetting.ShowConfirmIAP(isNotEnoughWhisks: true);
         }
     }
 

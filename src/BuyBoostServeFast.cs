@@ -97,7 +97,7 @@ public class BuyBoostServeFast : MonoBehaviour
         }
         else
         {
-            GameSetting.ShowConfirmIAP(isShowPanelIAP: true);
+            GameSetting.ShowConfirmIAP(isNotEnoughWhisks: true);
         }
     }
 

@@ -99,7 +99,7 @@ public class BuyBoostStopTime : MonoBehaviour
         }
         else
         {
-            GameSetting.ShowConfirmIAP(isShowPanelIAP: true);
+            GameSetting.ShowConfirmIAP(isNotEnoughWhisks: true);
         }
     }
 

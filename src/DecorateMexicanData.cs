@@ -38,7 +38,7 @@ public class DecorateMexicanData : MonoBehaviour
     /// </summary>
     public static int GetValues(string playerPrefName)
     {
-        return PlayerPrefsX.GetInt(Key_Buy_Decorate + playerPrefName);
+        return PlayerPrefsX.GetInt(Key_Buy_Decorate + playerPrefName, 0);
     }
 
     public static void SetValues(string playerPrefName, int value)
@@ -49,7 +49,7 @@ public class DecorateMexicanData : MonoBehaviour
 
     public static int GetImageUse(string playerPrefName)
     {
-        return PlayerPrefsX.GetInt(Key_Use_Decorate + playerPrefName);
+        return PlayerPrefsX.GetInt(Key_Use_Decorate + playerPrefName, 0);
     }
 
     public static void SetImageUse(string playerPrefName, int value)
@@ -62,7 +62,7 @@ public class DecorateMexicanData : MonoBehaviour
     /// </summary>
     public static void AddLevelDecorate(int value)
     {
-        DataSyncUtils.SetInt(Key_Level_Decorate, PlayerPrefsX.GetInt(Key_Level_Decorate) + value);
+        DataSyncUtils.SetInt(Key_Level_Decorate, PlayerPrefsX.GetInt(Key_Level_Decorate, 0) + value);
         if (UIDecorateControl.instace)
             UIDecorateControl.instace.UpdateStatusProcess();
         AchievementControl.AchievementDecorate();
@@ -70,7 +70,7 @@ public class DecorateMexicanData : MonoBehaviour
 
     public static int GetLevelDecorate()
     {
-        return PlayerPrefsX.GetInt(Key_Level_Decorate);
+        return PlayerPrefsX.GetInt(Key_Level_Decorate, 0);
     }
     #endregion
 

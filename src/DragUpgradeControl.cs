@@ -151,7 +151,7 @@ public class DragUpgradeControl : MonoBehaviour
         _upgradeControl.idProductItem = this.idProduct;
         // Level numbers are passed only for types that show a count. Database values are passed
         // only for types that show coin or time figures, and TimeAndNumber gets both.
-        if (typeUpgrade == TypeUpgrade.Money || typeUpgrade == TypeUpgrade.TimeAndNumber)
+        if (typeUpgrade == TypeUpgrade.Number || typeUpgrade == TypeUpgrade.TimeAndNumber)
         {
             _upgradeControl.number1 = upgradeLevel;
             _upgradeControl.number2 = upgradeLevel+1;

@@ -168,7 +168,7 @@ public class EndlessManager : MonoBehaviour
         if (numLevel > 0)
         {
             TopBar.instance.PlayEffectRoundUpEndless();
-            if (GameSupport.GameData.gameState == GAME_STATE.ENDLESS)
+            if (GameSupport.GameData.gameState == GameState.ENDLESS)
             {
                 DataSyncUtils.SetInt("KEY_LEVEL_ENDLESS", numLevel);
             }

@@ -28,7 +28,7 @@ public class EndlessMapControl : MonoBehaviour
     {
         // Coming back to the map ends endless mode, so normal levels do not pick up endless rules.
         GameSetting.isEndlessLv = false;
-        if (SupportEndless.StateEndless != EndlessState.Close)
+        if (SupportEndless.StateEndless != State_Endless.Normal)
         {
             // The popup is delayed, presumably to let the map finish appearing before it shows.
             DOVirtual.DelayedCall(1.3f, () => { AutoShowEndlessPopup(SupportEndless.Id_Restaurant_Click); });

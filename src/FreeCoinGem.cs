@@ -201,7 +201,7 @@ public class FreeCoinGem : MonoBehaviour
             // The "Twitter" key marks the Instagram follow as claimed; OnEnable dims both follow
             // buttons when it exists.
             DataSyncUtils.SetInt("Twitter", 1);
-            MyFirebaseTracking.CoinChange(EVENT_COIN.SOCIAL_NETWORK_REWARD, "Follow_Instagram", numberChange: GameSetting.rewardCoinFollowIntar);
+            MyFirebaseTracking.CoinChange(EVENT_COIN.SOCIAL_NETWORK_REWARD, "Follow_Instagram", amount: GameSetting.rewardCoinFollowIntar);
         }
         else
         {
@@ -215,7 +215,7 @@ public class FreeCoinGem : MonoBehaviour
                 RewardPopUp.callBackReward = () =>
                 {
                     ChangeLogHelper.AddChangeLog(EVENT_NAME.SOCIAL_NETWORK_REWARD, RewardPopUp.numberReward, "Follow_Instagram", "");
-                    MyFirebaseTracking.WhiskChange(EVENT_NAME.SOCIAL_NETWORK_REWARD, "Follow_Instagram", numberChange: RewardPopUp.numberReward);
+                    MyFirebaseTracking.WhiskChange(EVENT_NAME.SOCIAL_NETWORK_REWARD, "Follow_Instagram", amount: RewardPopUp.numberReward);
                 };
             }
         }
@@ -235,7 +235,7 @@ public class FreeCoinGem : MonoBehaviour
             // The "Pinterest" key is what OnEnable checks to dim the two watch-video buttons,
             // which this reward also disables.
             DataSyncUtils.SetInt("Pinterest", 1);
-            MyFirebaseTracking.CoinChange(EVENT_COIN.SOCIAL_NETWORK_REWARD, "Follow_Pinterest", numberChange: GameSetting.rewardCoinFollowPinter);
+            MyFirebaseTracking.CoinChange(EVENT_COIN.SOCIAL_NETWORK_REWARD, "Follow_Pinterest", amount: GameSetting.rewardCoinFollowPinter);
         }
         else
         {
@@ -249,7 +249,7 @@ public class FreeCoinGem : MonoBehaviour
                 RewardPopUp.callBackReward = () =>
                 {
                     ChangeLogHelper.AddChangeLog(EVENT_NAME.SOCIAL_NETWORK_REWARD, RewardPopUp.numberReward, "Follow_Pinterest", "");
-                    MyFirebaseTracking.WhiskChange(EVENT_NAME.SOCIAL_NETWORK_REWARD, "Follow_Pinterest", numberChange: RewardPopUp.numberReward);
+                    MyFirebaseTracking.WhiskChange(EVENT_NAME.SOCIAL_NETWORK_REWARD, "Follow_Pinterest", amount: RewardPopUp.numberReward);
                 };
             }
         }
@@ -316,7 +316,7 @@ public class FreeCoinGem : MonoBehaviour
     {
         if (DataLoginUtils.SyncLoginType < 1)
         {
-            SingletonPersistent<UIManager>.Instance.CreateUILogin(transform, 7);
+            SingletonPersistent<UIManager>.Instance.CreateUILogin(transform, 7, null);
         }
     }
 
@@ -365,7 +365,7 @@ public class FreeCoinGem : MonoBehaviour
                 {
                     RewardPopUp.isCoin = true;
                     RewardPopUp.numberReward = GameSetting.rewardCoinLike;
-                    MyFirebaseTracking.CoinChange(EVENT_COIN.SOCIAL_NETWORK_REWARD, "Like_Facebook", numberChange: GameSetting.rewardCoinLike);
+                    MyFirebaseTracking.CoinChange(EVENT_COIN.SOCIAL_NETWORK_REWARD, "Like_Facebook", amount: GameSetting.rewardCoinLike);
                 }
                 else
                 {
@@ -377,7 +377,7 @@ public class FreeCoinGem : MonoBehaviour
                         RewardPopUp.callBackReward = () =>
                         {
                             ChangeLogHelper.AddChangeLog(EVENT_NAME.SOCIAL_NETWORK_REWARD, RewardPopUp.numberReward, "Like_Facebook", "");
-                            MyFirebaseTracking.WhiskChange(EVENT_NAME.SOCIAL_NETWORK_REWARD, "Like_Facebook", numberChange: RewardPopUp.numberReward);
+                            MyFirebaseTracking.WhiskChange(EVENT_NAME.SOCIAL_NETWORK_REWARD, "Like_Facebook", amount: RewardPopUp.numberReward);
                         };
                     }
                 }
@@ -530,7 +530,7 @@ public class FreeCoinGem : MonoBehaviour
                 RewardPopUp.callBackReward = () =>
                 {
                     ChangeLogHelper.AddChangeLog(EVENT_NAME.SOCIAL_NETWORK_REWARD, RewardPopUp.numberReward, "Like_Facebook", "");
-                    MyFirebaseTracking.WhiskChange(EVENT_NAME.SOCIAL_NETWORK_REWARD, "Like_Facebook", numberChange: RewardPopUp.numberReward);
+                    MyFirebaseTracking.WhiskChange(EVENT_NAME.SOCIAL_NETWORK_REWARD, "Like_Facebook", amount: RewardPopUp.numberReward);
                 };
                             
             }

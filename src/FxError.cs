@@ -30,7 +30,7 @@ public class FxError : MonoBehaviour
             iconError.sprite = sprCustomer;
             txtError.text = LocalizationText.GetText("ui_215");
         }
-        else if (GameSetting.typeError == GameSetting.TypeError.Trash)
+        else if (GameSetting.typeError == GameSetting.TypeError.NoTrash)
         {
             iconError.sprite = sprTrash;
             txtError.text = LocalizationText.GetText("ui_217");

@@ -501,22 +501,6 @@ public enum Product_Type5
     Soup
 }
 
-public enum Product_Type6
-{
-    OvenPizza,
-    DishPizza,
-    BunPizza,
-    Mozarella,
-    Sauce,
-    Cola,
-    ColaMachine,
-    ChickenMachine,
-    Peppers,
-    Pepperoni,
-    Mushrooms,
-    Chicken
-}
-
 public enum Product_Type7
 {
     SubwayPan,

@@ -318,7 +318,7 @@ public class IAPVipController : MonoBehaviour {
         modelReward.whisk = numGem;
         modelReward.tickets = numTicket;
         // The gift box removes itself after 10, so this class keeps no reference to it.
-        UIManager.Instance.CreateGiftBoxAutoDestroy(canvas.transform, modelReward, 10);
+        UIManager.Instance.CreateGiftBoxAutoDestroy(canvas.transform, modelReward, 10, null);
 
         if (modelReward.whisk > 0) {
             ChangeLogHelper.AddChangeLog(EVENT_NAME.BUY_SUBSCRIPTION_PACKS, modelReward.whisk, subcriptionPackName

@@ -49,7 +49,7 @@ public class SetInforUpgradeControl : MonoBehaviour
         groupTime.SetActive(false);
         groupNum.SetActive(false);
         txtName.text = nameItem;
-        if (typeUpgrade == TypeUpgrade.Money || typeUpgrade == TypeUpgrade.TimeAndNumber)
+        if (typeUpgrade == TypeUpgrade.Number || typeUpgrade == TypeUpgrade.TimeAndNumber)
         {
             groupNum.SetActive(true);
             txtNum1.text = number1.ToString();

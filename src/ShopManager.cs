@@ -280,7 +280,7 @@ public class ShopManager : MonoBehaviour
 	private void OnClickDailyRewardBtn()
 	{
 		ModelReward reward = OnChooseReward();
-		SingletonPersistent<UIManager>.Instance.CreateGiftBoxAutoDestroy(transform, reward);
+		SingletonPersistent<UIManager>.Instance.CreateGiftBoxAutoDestroy(transform, reward, 7, null);
 		
 		DataSyncUtils.SetString ("TIME_DAILY_REWARD_IAP_BOX", TimeUtils.OnGetTomorrowTimestamp().ToString());
         totalWinLevel = 0;

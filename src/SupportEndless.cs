@@ -86,7 +86,7 @@ public class SupportEndless : MonoBehaviour
     {
         NONE, PREPARE, START, STOP, PAUSE
     }
-    public static State_Endless StateEndless;// set default = NONE
+    public static global::State_Endless StateEndless;// default Normal
     /// <summary>
     /// Must be 1..7 while rewards are read, since readers index with LevelEndless - 1.
     /// </summary>

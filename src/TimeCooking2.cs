@@ -125,7 +125,7 @@ public class TimeCooking2 : MonoBehaviour
         // While the game is not in PLAY, sound is paused and the timer does not move. The two
         // tutorials are an exception: during them sound keeps playing but cooking still does not
         // advance.
-        if (GameSetting._gameState != GameState.PLAY && !TutorialNoel.isTutorial && !TutorialVipEndless.isTutorial)
+        if (GameSetting._gameState != GameSetting.GameState.isPlaying && !TutorialNoel.isTutorial && !TutorialVipEndless.isTutorial)
         {
             audio.Pause();
         }
@@ -133,7 +133,7 @@ public class TimeCooking2 : MonoBehaviour
         {
             audio.UnPause();
         }
-        if (GameSetting._gameState == GameState.PLAY && !TutorialNoel.isTutorial && !TutorialVipEndless.isTutorial)
+        if (GameSetting._gameState == GameSetting.GameState.isPlaying && !TutorialNoel.isTutorial && !TutorialVipEndless.isTutorial)
         {
             _timeCook += Time.deltaTime;
             if(imgClockFull.fillAmount < 0.75f)
@@ -203,7 +203,7 @@ public class TimeCooking2 : MonoBehaviour
                         if (ClickButton.MeatCompletel)
                         {
                             this.gameObject.SetActive(false);
-                            if (GameSetting._gameState == GameState.PLAY)
+                            if (GameSetting._gameState == GameSetting.GameState.isPlaying)
                             {
                                 FoodManage2.instance.SpineVanillaCook[IDFood].startingAnimation = "vanilla" + DonutData.VanillaUp + "-burn";
                                 FoodManage2.instance.SpineVanillaCook[IDFood].startingLoop = false;
@@ -282,7 +282,7 @@ public class TimeCooking2 : MonoBehaviour
                             else
                             {
                                 this.gameObject.SetActive(false);
-                                if (GameSetting._gameState == GameState.PLAY)
+                                if (GameSetting._gameState == GameSetting.GameState.isPlaying)
                                 {
                                     FoodManage2.instance.SpineSocolaCook[IDFood].startingAnimation = "socola" + DonutData.ChocolateUp + "-burn";
                                     FoodManage2.instance.SpineSocolaCook[IDFood].startingLoop = false;
@@ -335,7 +335,7 @@ public class TimeCooking2 : MonoBehaviour
                         if (ClickButton.HolesComplete)
                         {
                             this.gameObject.SetActive(false);
-                            if (GameSetting._gameState == GameState.PLAY)
+                            if (GameSetting._gameState == GameSetting.GameState.isPlaying)
                             {
                                 FoodManage2.instance.SpineHoles.startingAnimation = "burn";
                                 FoodManage2.instance.SpineHoles.startingLoop = true;

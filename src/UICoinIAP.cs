@@ -181,7 +181,7 @@ public class UICoinIAP : MonoBehaviour
         {
             this.gameObject.SetActive(false);
         });
-        MyFirebaseTracking.CoinChange(EVENT_COIN.BUY_PANTRY_PACK, "buy_pantry_pack", value: GameData.totalCoinPantry);
+        MyFirebaseTracking.CoinChange(EVENT_COIN.BUY_PANTRY_PACK, "buy_pantry_pack", amount: GameData.totalCoinPantry);
     }
 
     /// <summary>

@@ -425,7 +425,7 @@ public class UIDecorateControl : MonoBehaviour
         // gives 7200, which is two hours if the unit is seconds.
         modelReward.infiniteHeart = NumHeart * 3600;
 
-        SingletonPersistent<UIManager>.Instance.CreateGiftBoxAutoDestroy(transform, modelReward, UIManager.TYPE_REWARD_GIFTBOX.STANDARD, () =>
+        SingletonPersistent<UIManager>.Instance.CreateGiftBoxAutoDestroy(transform, modelReward, 7, () =>
         {
             CloseReward();
 

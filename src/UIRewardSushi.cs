@@ -18,8 +18,8 @@ public class UIRewardSushi : MonoBehaviour
 
 	private void Start()
 	{
-		GameConstan.AddCoin(UIRewardSushi.NumCoin, showEffect: true);
-		GameConstan.AddGem(UIRewardSushi.NumGem, showEffect: true);
+		GameConstan.AddCoin(UIRewardSushi.NumCoin, refresh: true);
+		GameConstan.AddGem(UIRewardSushi.NumGem, refresh: true);
 		// The localized format gets a line break, gem count and coin count as placeholders 0, 1
 		// and 2.
 		txtContent.text = string.Format(LocalizationText.GetText("ui_194"), "\n", UIRewardSushi.NumGem, UIRewardSushi.NumCoin);

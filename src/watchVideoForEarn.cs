@@ -67,7 +67,7 @@ public class watchVideoForEarn : MonoBehaviour
                 GameConstan.Earn1GemVideo=false;
             }
             SoundManager.instance.Sound_CollectGem();
-            GameConstan.AddGem(numberReward, isEvent: true);
+            GameConstan.AddGem(numberReward, refresh: true);
             GameConstan.isGemReward = false;
 
         }
