@@ -1,8 +1,124 @@
-// The start: stands in for the Unity player. Filled in by the engine stand-in's work.
+// The start: stands in for the Unity player (folders, data install, scene table, player loop; see README).
+using System;
+using System.IO;
+using Microsoft.Data.Sqlite;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
 public static class Program
 {
+    /// <summary>The scenes the start reaches, with the project components that the code shows standing in each.</summary>
+    private static readonly (string Name, string[] Components)[] SceneTable =
+    {
+        ("DownloadData", new[] { "MyFirebase", "EasyDownloaderExample", "SocialManager", "UIManager", "APIServerHandler", "Immortal",
+                                 "SetData", "TermsAndPolicyController", "RandomMainMenu", "MenuController" }),
+        ("DataSync", new[] { "UIDataSyncController" }),
+        ("Map", new[] { "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart" }),
+    };
+
+    /// <summary>Args: [frame limit (default 3000)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT.</summary>
     public static int Main(string[] args)
     {
+        string home = Environment.GetEnvironmentVariable("GAME_HOME");
+        if (string.IsNullOrEmpty(home))
+            home = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "cookgame");
+        int frames = ParseInt(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_FRAMES"), 3000);
+        float dt = ParseFloat(args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("GAME_DT"), 1f / 60f);
+
+        string dataPath = Path.Combine(home, "data");
+        string persistentPath = Path.Combine(home, "persistent");
+        Directory.CreateDirectory(dataPath);
+        Directory.CreateDirectory(persistentPath);
+        Install(FindDataFolder(), dataPath);
+
+        Engine.FixedDeltaTime = dt;
+        Engine.ResourcesRoot = Path.Combine(dataPath, "Resources");
+        Engine.Reset(dataPath, persistentPath);
+        Engine.Scenes.Clear();
+        foreach (var scene in SceneTable)
+        {
+            string[] components = scene.Components;
+            Engine.Scenes.Add((scene.Name, () => Engine.BuildScene(components)));
+        }
+        Debug.Log("Player: home " + home + ", " + frames + " frames of " + dt + " s");
+
+        SceneManager.LoadScene(0);
+        int frame = 0;
+        while (frame < frames && !Engine.QuitRequested)
+        {
+            Engine.Step();
+            frame++;
+        }
+        if (!Engine.QuitRequested)
+        {
+            Debug.Log("Player: frame limit reached");
+            Application.Quit();
+        }
+        Debug.Log("Player: quit after " + frame + " frames");
         return 0;
+    }
+
+    /// <summary>The repo's data/ folder: walk up from the program's folder to the one holding Game.sln.</summary>
+    private static string FindDataFolder()
+    {
+        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+            if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return Path.Combine(d.FullName, "data");
+        for (DirectoryInfo d = new DirectoryInfo(Directory.GetCurrentDirectory()); d != null; d = d.Parent)
+            if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return Path.Combine(d.FullName, "data");
+        return null;
+    }
+
+    /// <summary>Copies data/Resources and builds each data/*.sql into dataPath/name.db if that file is absent.</summary>
+    private static void Install(string data, string dataPath)
+    {
+        if (data == null || !Directory.Exists(data))
+        {
+            Console.WriteLine("Player: no data folder found; nothing installed");
+            return;
+        }
+        string resources = Path.Combine(data, "Resources");
+        if (Directory.Exists(resources)) CopyTree(resources, Path.Combine(dataPath, "Resources"));
+        foreach (string sql in Directory.GetFiles(data, "*.sql"))
+        {
+            string db = Path.Combine(dataPath, Path.GetFileNameWithoutExtension(sql) + ".db");
+            if (File.Exists(db)) continue;
+            try
+            {
+                using (var connection = new SqliteConnection("Data Source=" + db))
+                {
+                    connection.Open();
+                    using (SqliteTransaction tx = connection.BeginTransaction())
+                    using (SqliteCommand command = connection.CreateCommand())
+                    {
+                        command.Transaction = tx;
+                        command.CommandText = File.ReadAllText(sql);
+                        command.ExecuteNonQuery();
+                        tx.Commit();
+                    }
+                }
+                SqliteConnection.ClearAllPools();
+                Console.WriteLine("Player: built " + db);
+            }
+            catch (Exception e)
+            {
+                SqliteConnection.ClearAllPools();
+                File.Delete(db);
+                Console.WriteLine("Player: cannot build " + db + ": " + e.Message);
+            }
+        }
+    }
+
+    private static void CopyTree(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+        foreach (string dir in Directory.GetDirectories(from)) CopyTree(dir, Path.Combine(to, Path.GetFileName(dir)));
+    }
+
+    private static int ParseInt(string s, int fallback) { return int.TryParse(s, out int v) && v > 0 ? v : fallback; }
+
+    private static float ParseFloat(string s, float fallback)
+    {
+        return float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float v) && v > 0 ? v : fallback;
     }
 }
