@@ -16,7 +16,8 @@ public static class Program
         ("Map", new[] { "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart" }),
     };
 
-    /// <summary>Args: [frame limit (default 3000)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT.</summary>
+    /// <summary>Args: [frame limit (default 3000)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT,
+    /// GAME_REALTIME=1 (frames paced to the wall clock), GAME_OFFLINE=1 (no internet).</summary>
     public static int Main(string[] args)
     {
         string home = Environment.GetEnvironmentVariable("GAME_HOME");
@@ -43,11 +44,18 @@ public static class Program
         Debug.Log("Player: home " + home + ", " + frames + " frames of " + dt + " s");
 
         SceneManager.LoadScene(0);
+        bool realtime = Environment.GetEnvironmentVariable("GAME_REALTIME") == "1";
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         int frame = 0;
         while (frame < frames && !Engine.QuitRequested)
         {
             Engine.Step();
             frame++;
+            if (realtime)
+            {
+                int wait = (int)(frame * dt * 1000 - clock.ElapsedMilliseconds);
+                if (wait > 0) System.Threading.Thread.Sleep(wait);
+            }
         }
         if (!Engine.QuitRequested)
         {

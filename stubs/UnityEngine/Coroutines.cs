@@ -170,6 +170,8 @@ namespace UnityEngine
         {
             c.done = true;
             running.Remove(c);
+            foreach (Coroutine waiter in running.ToArray())
+                if (waiter.waitingOn == c && !waiter.done) Advance(waiter);
         }
     }
 }
