@@ -7,13 +7,20 @@ using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    /// <summary>The scenes the start reaches, with the project components that the code shows standing in each.</summary>
-    private static readonly (string Name, string[] Components)[] SceneTable =
+    /// <summary>The scenes the start reaches, with the project components that the code shows standing in each
+    /// (entries: "Type", or "Name:Type1,Type2" for a named object).</summary>
+    private static readonly (string Name, string[] Objects)[] SceneTable =
     {
-        ("DownloadData", new[] { "MyFirebase", "EasyDownloaderExample", "SocialManager", "UIManager", "APIServerHandler", "Immortal",
-                                 "SetData", "TermsAndPolicyController", "RandomMainMenu", "MenuController" }),
-        ("DataSync", new[] { "UIDataSyncController" }),
-        ("Map", new[] { "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart" }),
+        ("DownloadData", new[] { "Canvas:Canvas", "MyFirebase", "EasyDownloaderExample", "SocialManager", "UIManager", "APIServerHandler",
+                                 "Immortal", "SetData", "TermsAndPolicyController", "RandomMainMenu", "MenuController" }),
+        ("DataSync", new[] { "Canvas:Canvas", "UIDataSyncController" }),
+        ("Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart" }),
+    };
+
+    /// <summary>Prefabs loaded by Resources.Load that the code uses through a component.</summary>
+    private static readonly (string Path, string[] Components)[] PrefabTable =
+    {
+        ("Prefab/loading", new[] { "LoadingAnimation" }),
     };
 
     /// <summary>Args: [frame limit (default 3000)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT,
@@ -38,9 +45,10 @@ public static class Program
         Engine.Scenes.Clear();
         foreach (var scene in SceneTable)
         {
-            string[] components = scene.Components;
-            Engine.Scenes.Add((scene.Name, () => Engine.BuildScene(components)));
+            string[] objects = scene.Objects;
+            Engine.Scenes.Add((scene.Name, () => Engine.BuildScene(objects)));
         }
+        foreach (var prefab in PrefabTable) Engine.Prefabs[prefab.Path] = prefab.Components;
         Debug.Log("Player: home " + home + ", " + frames + " frames of " + dt + " s");
 
         SceneManager.LoadScene(0);

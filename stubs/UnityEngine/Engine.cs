@@ -24,6 +24,9 @@ namespace UnityEngine
         /// <summary>The scene table: build index -> (name, build). The player fills it.</summary>
         public static readonly List<(string Name, Action Build)> Scenes = new List<(string Name, Action Build)>();
 
+        /// <summary>Prefabs that Resources.Load gives with components: path -> component type names (others are blank).</summary>
+        public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>();
+
         /// <summary>Seconds of unscaled time per Step.</summary>
         public static float FixedDeltaTime = 1f / 60f;
 
@@ -109,8 +112,8 @@ namespace UnityEngine
             return done();
         }
 
-        /// <summary>Builds a scene's objects from project component type names (see SceneBuilder.Build).</summary>
-        public static List<Component> BuildScene(params string[] componentTypeNames) { return SceneBuilder.Build(componentTypeNames); }
+        /// <summary>Builds a scene's objects: entries "Type" or "Name:Type1,Type2" (see SceneBuilder.Build).</summary>
+        public static List<Component> BuildScene(params string[] entries) { return SceneBuilder.Build(entries); }
 
         /// <summary>Sends OnApplicationPause/Focus to every behaviour, as when the player is sent to the background and back.</summary>
         public static void SendApplicationPause(bool paused)

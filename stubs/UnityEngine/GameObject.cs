@@ -38,7 +38,7 @@ namespace UnityEngine
         {
             get
             {
-                if (destroyed || !activeSelfValue) return false;
+                if (destroyed || isAsset || !activeSelfValue) return false;
                 Transform p = transformRef.parent;
                 return p == null || p.gameObject.activeInHierarchy;
             }

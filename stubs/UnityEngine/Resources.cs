@@ -64,12 +64,18 @@ namespace UnityEngine
             return result;
         }
 
-        /// <summary>A blank GameObject that stands for a prefab asset: not in the scene, copied by Instantiate.</summary>
+        /// <summary>A GameObject that stands for a prefab asset (not in the scene, copied by Instantiate): blank, or with the
+        /// components that Engine.Prefabs lists for the path; their unset references are filled as in a scene.</summary>
         internal static GameObject BlankPrefab(string path)
         {
             var go = new GameObject(Path.GetFileName(path));
             Engine.RemoveRoot(go);
             go.isAsset = true;
+            if (Engine.Prefabs.TryGetValue(path, out string[] types))
+            {
+                List<Component> made = SceneBuilder.AddComponents(go, types);
+                foreach (Component c in made) SceneBuilder.FillReferences(c, made);
+            }
             return go;
         }
 
