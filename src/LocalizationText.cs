@@ -37,8 +37,8 @@ public static class LocalizationText
     }
 
     /// <summary>
-    /// Loads a language's strings once; a language with no asset gives an empty table, asked again
-    /// next time.
+    /// Loads a language's strings once. A language with no asset keeps an empty table, except
+    /// English, which is asked for again until its asset is found.
     /// </summary>
     static Dictionary<string, string> GetTable(string language)
     {
@@ -59,6 +59,9 @@ public static class LocalizationText
                     table[line.Substring(0, split).Trim()] = line.Substring(split + 1).TrimEnd('\r').Replace("\\n", "\n");
                 }
             }
+        }
+        if (asset != null || language != defaultLanguage)
+        {
             tables[language] = table;
         }
         return table;
