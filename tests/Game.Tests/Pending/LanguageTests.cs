@@ -7,13 +7,16 @@ using Xunit;
 
 public class LanguageTests
 {
-    /// <summary>The repository's data/Resources, found upward from this source file.</summary>
+    /// <summary>The repository's data/Resources, found upward from this source file or the test run.</summary>
     static string ShippedResources([CallerFilePath] string here = "")
     {
-        for (string dir = Path.GetDirectoryName(here); dir != null; dir = Path.GetDirectoryName(dir))
+        foreach (string start in new[] { Path.GetDirectoryName(here), AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
         {
-            string candidate = Path.Combine(dir, "data", "Resources");
-            if (Directory.Exists(candidate)) return candidate;
+            for (string dir = start; !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
+            {
+                string candidate = Path.Combine(dir, "data", "Resources");
+                if (Directory.Exists(candidate)) return candidate;
+            }
         }
         throw new DirectoryNotFoundException("data/Resources");
     }
