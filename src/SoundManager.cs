@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the sound effects, one method per effect, on its own AudioSource. The first instance is
-/// kept across scenes. Each effect plays at the sound volume saved under GameConstan.valeSound, so
-/// a sound setting of zero plays nothing.
+/// kept across scenes; later copies remove themselves. Each effect plays at the sound volume
+/// saved under GameConstan.valeSound, so a sound setting of zero plays nothing.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
@@ -22,9 +22,10 @@ public class SoundManager : MonoBehaviour
 
     private void Awake()
     {
+        // A later scene's copy removes only itself, so other components on its object stay.
         if (instance != null && instance != this)
         {
-            Destroy(gameObject);
+            Destroy(this);
             return;
         }
         instance = this;
