@@ -1,4 +1,3 @@
-using MyGame;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

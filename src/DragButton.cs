@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using SpineJob;
 using DG.Tweening;
 using Mono.Data.Sqlite;
 using System.IO;

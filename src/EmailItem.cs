@@ -1,4 +1,3 @@
-using ZenleRio.Utils;
 using SimpleJSON;
 using System;
 using UnityEngine;

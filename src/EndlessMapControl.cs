@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using PracticeCode.Tool;
 
 /// <summary>
 /// The endless map: it unlocks restaurants, makes sure their content bundle is loaded, and spends a

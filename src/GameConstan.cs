@@ -2,8 +2,6 @@ using Facebook.Unity;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms.GameCenter;
-using UnityEngine.Purchasing.Security;
 using System;
 
 public class GameConstan

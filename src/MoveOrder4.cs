@@ -1,6 +1,5 @@
 using GameSupport;
 using DG.Tweening;
-using Ricimi;
 using UnityEngine;
 using UnityEngine.UI;
 

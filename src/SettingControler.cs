@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
 using System;
 using DG.Tweening.Plugins.Core.PathCore;
-using HyperCasual.Runner;
 using System.Linq;
 using DG.Tweening;
 

@@ -4,9 +4,7 @@ using DG.Tweening;
 using System;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using UnityEngine.Purchasing;
 using System.Collections;
-using SmartLocalization;
 
 /// <summary>
 /// Shop popup controller. It switches between four tabs, runs the daily free gift and the rotating

@@ -1,4 +1,3 @@
-using PN;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -10,7 +10,6 @@ using System.Data;
 using Mono.Data.Sqlite;
 using UnityEngine.SceneManagement;
 using GameSupport;
-using UnityEngine.SocialPlatforms.Impl;
 using System.IO;
 using UnityEngine.Networking;
 using System.Linq;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;
-using UnityEngine.Purchasing;
 using System.Linq;
 using Facebook.Unity;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using DG.Tweening;
-using PN;
 using UnityEngine;
 using UnityEngine.UI;
 

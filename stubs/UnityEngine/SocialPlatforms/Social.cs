@@ -40,11 +40,3 @@ namespace UnityEngine.SocialPlatforms.Impl
         }
     }
 }
-
-namespace UnityEngine.SocialPlatforms.GameCenter
-{
-    /// <summary>Only gives the namespace that a script imports; Game Center is never used here.</summary>
-    internal static class GameCenterPlatform
-    {
-    }
-}
