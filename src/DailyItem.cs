@@ -48,6 +48,25 @@ public class DailyObject
     {
 
     }
+    /// <summary>
+    /// A task of the daily list: unlock level, reward tier, goal (shown as {0} and used as the target) and the
+    /// task ids that may not be drawn beside it. The columns in between are kept by the list but read by nothing.
+    /// </summary>
+    public DailyObject(DailyType dailyTypeObj, int unlockAt, int maxLevel, DailyReward dailyReward, int order, int goal, int column6, int column7, params int[] excludeID)
+    {
+        dailyType = dailyTypeObj;
+        this.unlockAt = unlockAt;
+        level1 = goal;
+        level2 = goal;
+        reward = new ModelReward();
+        reward.coin = dailyReward == DailyReward.Coin500Diamond1 ? 500 : dailyReward == DailyReward.Coin800Diamond1 ? 800 : 1000;
+        reward.whisk = dailyReward == DailyReward.Coin1000Diamond2 ? 2 : 1;
+        this.excludeID = excludeID;
+    }
+    public DailyObject(DailyType dailyTypeObj, int unlockAt, int maxLevel, DailyReward dailyReward, int order, int goal, int column6, int column7, (int, int, int) excludeID)
+        : this(dailyTypeObj, unlockAt, maxLevel, dailyReward, order, goal, column6, column7, excludeID.Item1, excludeID.Item2, excludeID.Item3)
+    {
+    }
 
 }
 /// <summary>
