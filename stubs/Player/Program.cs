@@ -65,11 +65,8 @@ public static class Program
                 if (wait > 0) System.Threading.Thread.Sleep(wait);
             }
         }
-        if (!Engine.QuitRequested)
-        {
-            Debug.Log("Player: frame limit reached");
-            Application.Quit();
-        }
+        if (!Engine.QuitRequested) Debug.Log("Player: frame limit reached");
+        Engine.Shutdown();
         Debug.Log("Player: quit after " + frame + " frames");
         return 0;
     }

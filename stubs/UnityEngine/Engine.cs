@@ -130,6 +130,14 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
+        /// <summary>The end of the run, after Application.Quit: every object is destroyed (OnDisable, OnDestroy), PlayerPrefs written.</summary>
+        public static void Shutdown()
+        {
+            if (!QuitRequested) Quit();
+            foreach (GameObject go in roots.ToArray()) DestroyNow(go);
+            PlayerPrefs.Save();
+        }
+
         internal static void Broadcast(string message, object arg)
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
