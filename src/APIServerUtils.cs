@@ -37,7 +37,7 @@ public class APIServerUtils
             }
             else
             {
-                TextAsset asset = Resources.Load("GameConfig/server_data_config_sync.txt") as TextAsset;
+                TextAsset asset = Resources.Load("GameConfig/server_data_config_sync") as TextAsset;
                 json = asset.text;
             }
         }
