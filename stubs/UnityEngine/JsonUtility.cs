@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
@@ -14,7 +15,9 @@ namespace UnityEngine
         {
             ContractResolver = new FieldResolver(),
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-            ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor
+            ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
+            // A value of the wrong kind leaves its field at the default, as Unity does (malformed JSON is refused first).
+            Error = (sender, e) => e.ErrorContext.Handled = e.ErrorContext.Member != null
         };
 
         public static string ToJson(object obj) => ToJson(obj, false);
@@ -36,6 +39,7 @@ namespace UnityEngine
             {
                 return type.IsValueType ? Activator.CreateInstance(type) : null;
             }
+            JToken.Parse(json);
             return JsonConvert.DeserializeObject(json, type, settings);
         }
 
