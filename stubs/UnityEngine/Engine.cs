@@ -71,6 +71,7 @@ namespace UnityEngine
             Coroutines.Clear();
             Invoker.Clear();
             Resources.ClearCache();
+            AssetBundle.UnloadAllAssetBundles(false);
             SceneManagement.SceneManager.ResetState();
             Time.ResetClock();
             QuitRequested = false;
