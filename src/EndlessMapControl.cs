@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using PracticeCode.Tool;
 
 /// <summary>
 /// The endless map: it unlocks restaurants, makes sure their content bundle is loaded, and spends a
@@ -28,7 +27,7 @@ public class EndlessMapControl : MonoBehaviour
     {
         // Coming back to the map ends endless mode, so normal levels do not pick up endless rules.
         GameSetting.isEndlessLv = false;
-        if (SupportEndless.StateEndless != EndlessState.Close)
+        if (SupportEndless.StateEndless != State_Endless.Normal)
         {
             // The popup is delayed, presumably to let the map finish appearing before it shows.
             DOVirtual.DelayedCall(1.3f, () => { AutoShowEndlessPopup(SupportEndless.Id_Restaurant_Click); });

@@ -4,9 +4,7 @@ using DG.Tweening;
 using System;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using UnityEngine.Purchasing;
 using System.Collections;
-using SmartLocalization;
 
 /// <summary>
 /// Shop popup controller. It switches between four tabs, runs the daily free gift and the rotating
@@ -280,7 +278,7 @@ public class ShopManager : MonoBehaviour
 	private void OnClickDailyRewardBtn()
 	{
 		ModelReward reward = OnChooseReward();
-		SingletonPersistent<UIManager>.Instance.CreateGiftBoxAutoDestroy(transform, reward);
+		SingletonPersistent<UIManager>.Instance.CreateGiftBoxAutoDestroy(transform, reward, 7, null);
 		
 		DataSyncUtils.SetString ("TIME_DAILY_REWARD_IAP_BOX", TimeUtils.OnGetTomorrowTimestamp().ToString());
         totalWinLevel = 0;
