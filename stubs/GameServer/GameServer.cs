@@ -88,6 +88,16 @@ namespace GameServerStandIn
             return null;
         }
 
+        /// <summary>The id of the device-login user of that device, 0 when there is none.</summary>
+        public int UserIdOfDevice(string deviceId)
+        {
+            lock (gate)
+            {
+                User u = users.Values.FirstOrDefault(x => x.DeviceId == deviceId);
+                return u != null ? u.Id : 0;
+            }
+        }
+
         /// <summary>Listens on 127.0.0.1:port; port 0 takes a free one.</summary>
         public void Start(int port = 0)
         {

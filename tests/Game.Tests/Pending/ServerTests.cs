@@ -1,0 +1,195 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Facebook.Unity;
+using GameServerStandIn;
+using Newtonsoft.Json.Linq;
+using ServerAPI;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The game-server jobs against the server stand-in started in-process on a free loopback port:
+/// device login, progress push and get, cloud sign-in, mail gift claim, and an unreachable server.
+/// </summary>
+public class ServerTests : IDisposable
+{
+    readonly string root = Path.Combine(Path.GetTempPath(), "server-tests-" + Guid.NewGuid().ToString("N"));
+    readonly string configPath = FindUp("data/Resources/GameConfig/server_data_config_sync.txt");
+    GameServer server;
+
+    public ServerTests()
+    {
+        Directory.CreateDirectory(Path.Combine(root, "data"));
+        Directory.CreateDirectory(Path.Combine(root, "persistent"));
+        Engine.Reset(Path.Combine(root, "data"), Path.Combine(root, "persistent"));
+        Engine.ResourcesRoot = Path.GetDirectoryName(Path.GetDirectoryName(configPath));
+        ChangeLogHelper.ClearAll();
+    }
+
+    public void Dispose()
+    {
+        if (server != null) server.Stop();
+        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
+        Directory.Delete(root, true);
+    }
+
+    static string FindUp(string relative)
+    {
+        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+        {
+            string path = Path.Combine(dir.FullName, relative);
+            if (File.Exists(path)) return path;
+        }
+        throw new FileNotFoundException(relative);
+    }
+
+    void StartServer(string mailJson = null)
+    {
+        string mailPath = null;
+        if (mailJson != null)
+        {
+            mailPath = Path.Combine(root, "mail.json");
+            File.WriteAllText(mailPath, mailJson);
+        }
+        server = new GameServer(mailPath, configPath);
+        server.Start(0);
+        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, server.Url);
+    }
+
+    /// <summary>Runs frames until done, waiting in real time for the HTTP answers.</summary>
+    static bool RunUntil(Func<bool> done, int seconds = 10)
+    {
+        var clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            if (Engine.RunUntil(done, 1)) return true;
+            Thread.Sleep(5);
+        }
+        return done();
+    }
+
+    /// <summary>Starts the session (its Start logs in by device) and waits for the first push to land.</summary>
+    static APIServerHandler LogIn()
+    {
+        APIServerHandler handler = SingletonPersistent<APIServerHandler>.Instance;
+        Assert.True(RunUntil(() => DataLoginUtils.SyncUserId != 0 && DataLoginUtils.SyncLastTime != ""));
+        return handler;
+    }
+
+    string CodeOf(string key)
+    {
+        return new ModelConfigSync(File.ReadAllText(configPath)).listModelItemConfigByKey[key].code;
+    }
+
+    [Fact]
+    public void DeviceLoginStoresTheUserIdTheServerGives()
+    {
+        StartServer();
+
+        LogIn();
+
+        Assert.Equal(server.UserIdOfDevice(DataLoginUtils.GetDeviceID()), DataLoginUtils.SyncUserId);
+        Assert.Equal(LOGIN_TYPE.DEVICE, DataLoginUtils.GetLoginTypeEnum());
+    }
+
+    [Fact]
+    public void PushedProgressComesBackFromTheServer()
+    {
+        StartServer();
+        PlayerPrefs.SetInt("Levels", 12);
+        LogIn();
+        string lastSync = DataLoginUtils.SyncLastTime;
+
+        DataSyncUtils.SetInt("PlayerCoins", 4321);
+        Assert.True(RunUntil(() => DataLoginUtils.SyncLastTime != lastSync && !ChangeLogHelper.IsNeedSyc()));
+        RequestResult got = null;
+        new APIGetAllDatas(r => got = r).Send();
+        Assert.True(RunUntil(() => got != null));
+
+        Assert.Equal(REQUEST_STATE.SUCESSED, got.state);
+        JObject data = (JObject)JObject.Parse(((APIGetDataResult)got.data).AllDatas)["data"];
+        Assert.Equal(4321, (int)data[CodeOf("PlayerCoins")]);
+        Assert.Equal(12, (int)data[CodeOf("Levels")]);
+    }
+
+    [Fact]
+    public void FacebookSignInLinksTheAccountAndEarnsTheFirstLoginGift()
+    {
+        StartServer();
+        LogIn();
+        int deviceUser = DataLoginUtils.SyncUserId;
+        Engine.BuildScene("SocialManager", "FacebookController", "GoogleManager");
+        APILoginCloudResult loginResult = null;
+        Action<APILoginCloudResult, bool> listener = (result, cloud) => loginResult = result;
+        APIServerHandler.onLoginEvent += listener;
+        try
+        {
+            SingletonPersistent<APIServerHandler>.Instance.LoginByFacebook();
+            Assert.True(RunUntil(() => loginResult != null));
+        }
+        finally
+        {
+            APIServerHandler.onLoginEvent -= listener;
+        }
+
+        Assert.Equal(LOGIN_TYPE.FACEBOOK, DataLoginUtils.GetLoginTypeEnum());
+        Assert.Equal(FB.LocalUserId, DataLoginUtils.FacebookId);
+        Assert.Equal(deviceUser, DataLoginUtils.SyncUserId);
+        Assert.Equal(1, loginResult.IsFirstLoginCloud);
+        Assert.NotNull(SingletonPersistent<APIServerHandler>.Instance.rewardLoginCallBack);
+    }
+
+    [Fact]
+    public void ClaimedMailGiftAddsItsCoins()
+    {
+        StartServer("[{\"id\": 7, \"title\": \"Gift\", \"content\": \"For you\", \"time_send\": \"2026-12-01T09:00:00Z\", \"sent_by\": \"Team\", \"email_type\": 1, \"gift\": {\"coin\": 500}}]");
+        LogIn();
+        PlayerPrefs.SetInt("PlayerCoins", 100);
+        var scene = Engine.BuildScene("UIManager", "UIEffectHandle", "EmailController", "EmailItem");
+        var effect = scene.OfType<UIEffectHandle>().Single();
+        scene.OfType<UIManager>().Single().uiEffectHandle = effect.gameObject;
+        effect.gameObject.SetActive(false);
+        EmailItem template = scene.OfType<EmailItem>().Single();
+        template.gameObject.SetActive(false);
+        EmailController inbox = scene.OfType<EmailController>().Single();
+
+        inbox.GetEmailItem();
+        Assert.True(RunUntil(() => inbox.contentList.GetComponentsInChildren<EmailItem>(true).Length == 1));
+        EmailItem row = inbox.contentList.GetComponentsInChildren<EmailItem>(true)[0];
+        Assert.Equal(7, row.emailData.id);
+        row.OnClicked();
+        inbox.OnClaimClicked();
+
+        Assert.True(RunUntil(() => GameConstan.GetCoin() == 600));
+        int unread = -1;
+        Singleton<EmailManager>.Instance.HasEmailItem(n => unread = n);
+        Assert.True(RunUntil(() => unread == 0));
+    }
+
+    [Fact]
+    public void UnreachableServerFailsAndTheGameGoesOn()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, "http://127.0.0.1:" + port);
+        SingletonPersistent<APIServerHandler>.Instance.ToString();
+
+        RequestResult got = null;
+        new APILoginByDevice(r => got = r).Send();
+        Assert.True(RunUntil(() => got != null));
+        DataSyncUtils.SetInt("PlayerCoins", 50);
+        Engine.RunUntil(() => false, 120);
+
+        Assert.Equal(REQUEST_STATE.FAILED, got.state);
+        Assert.Equal(0, DataLoginUtils.SyncUserId);
+        Assert.Equal(50, GameConstan.GetCoin());
+        Assert.True(ChangeLogHelper.IsNeedSyc());
+    }
+}
