@@ -135,6 +135,7 @@ public class ServerTests : IDisposable
         finally
         {
             APIServerHandler.onLoginEvent -= listener;
+            FB.LogOut();
         }
 
         Assert.Equal(LOGIN_TYPE.FACEBOOK, DataLoginUtils.GetLoginTypeEnum());
@@ -179,7 +180,7 @@ public class ServerTests : IDisposable
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
         Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, "http://127.0.0.1:" + port);
-        SingletonPersistent<APIServerHandler>.Instance.ToString();
+        Assert.NotNull(SingletonPersistent<APIServerHandler>.Instance);
 
         RequestResult got = null;
         new APILoginByDevice(r => got = r).Send();
