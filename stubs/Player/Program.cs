@@ -7,16 +7,24 @@ using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    /// <summary>The scenes the start reaches, with the project components that the code shows standing in each.</summary>
-    private static readonly (string Name, string[] Components)[] SceneTable =
+    /// <summary>The scenes the start reaches, with the project components that the code shows standing in each
+    /// (entries: "Type", or "Name:Type1,Type2" for a named object).</summary>
+    private static readonly (string Name, string[] Objects)[] SceneTable =
     {
-        ("DownloadData", new[] { "MyFirebase", "EasyDownloaderExample", "SocialManager", "UIManager", "APIServerHandler", "Immortal",
-                                 "SetData", "TermsAndPolicyController", "RandomMainMenu", "MenuController" }),
-        ("DataSync", new[] { "UIDataSyncController" }),
-        ("Map", new[] { "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart" }),
+        ("DownloadData", new[] { "Canvas:Canvas", "MyFirebase", "EasyDownloaderExample", "SocialManager", "UIManager", "APIServerHandler",
+                                 "Immortal", "SetData", "TermsAndPolicyController", "RandomMainMenu", "MenuController" }),
+        ("DataSync", new[] { "Canvas:Canvas", "UIDataSyncController" }),
+        ("Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart" }),
     };
 
-    /// <summary>Args: [frame limit (default 3000)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT.</summary>
+    /// <summary>Prefabs loaded by Resources.Load that the code uses through a component.</summary>
+    private static readonly (string Path, string[] Components)[] PrefabTable =
+    {
+        ("Prefab/loading", new[] { "LoadingAnimation" }),
+    };
+
+    /// <summary>Args: [frame limit (default 3000)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT,
+    /// GAME_REALTIME=1 (frames paced to the wall clock), GAME_OFFLINE=1 (no internet).</summary>
     public static int Main(string[] args)
     {
         string home = Environment.GetEnvironmentVariable("GAME_HOME");
@@ -37,23 +45,28 @@ public static class Program
         Engine.Scenes.Clear();
         foreach (var scene in SceneTable)
         {
-            string[] components = scene.Components;
-            Engine.Scenes.Add((scene.Name, () => Engine.BuildScene(components)));
+            string[] objects = scene.Objects;
+            Engine.Scenes.Add((scene.Name, () => Engine.BuildScene(objects)));
         }
+        foreach (var prefab in PrefabTable) Engine.Prefabs[prefab.Path] = prefab.Components;
         Debug.Log("Player: home " + home + ", " + frames + " frames of " + dt + " s");
 
         SceneManager.LoadScene(0);
+        bool realtime = Environment.GetEnvironmentVariable("GAME_REALTIME") == "1";
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         int frame = 0;
         while (frame < frames && !Engine.QuitRequested)
         {
             Engine.Step();
             frame++;
+            if (realtime)
+            {
+                int wait = (int)(frame * dt * 1000 - clock.ElapsedMilliseconds);
+                if (wait > 0) System.Threading.Thread.Sleep(wait);
+            }
         }
-        if (!Engine.QuitRequested)
-        {
-            Debug.Log("Player: frame limit reached");
-            Application.Quit();
-        }
+        if (!Engine.QuitRequested) Debug.Log("Player: frame limit reached");
+        Engine.Shutdown();
         Debug.Log("Player: quit after " + frame + " frames");
         return 0;
     }
