@@ -64,20 +64,10 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
 
     private void Start()
     {
-        LoadConfig(APIServerUtils.LoadLocalDataSyncConfig());
+        modelConfigSync = new ModelConfigSync(APIServerUtils.LoadLocalDataSyncConfig());
         ChangeLogHelper.LoadChangeLogItem();
         CheckConfigVersion();
         DoLoginByDevice();
-    }
-
-    private void LoadConfig(string json)
-    {
-        if (string.IsNullOrEmpty(json))
-        {
-            TextAsset asset = Resources.Load<TextAsset>("GameConfig/server_data_config_sync");
-            json = asset != null ? asset.text : string.Empty;
-        }
-        modelConfigSync = new ModelConfigSync(json);
     }
 
     /// <summary>
@@ -113,6 +103,11 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
     public void LoginByFacebook()
     {
         SocialManager social = SingletonPersistent<SocialManager>.Instance;
+        if (social.facebookInstance == null)
+        {
+            RaiseLoginEvent(null);
+            return;
+        }
         social.facebookInstance.OnSignIn((ILoginResult result) =>
         {
             if (!FB.IsLoggedIn)
@@ -127,6 +122,11 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
     public void LoginGoogleAccount()
     {
         SocialManager social = SingletonPersistent<SocialManager>.Instance;
+        if (social.googleInstance == null)
+        {
+            RaiseLoginEvent(null);
+            return;
+        }
         social.googleInstance.OnSignIn((bool success) =>
         {
             if (!success)
