@@ -8,8 +8,8 @@ using UnityEngine;
 /// Downloads at launch the game database (when the remote config names a newer version), the
 /// promo database and the config plist, and stores their paths (and the plist text) under the
 /// PlayerPrefs keys the game reads. A failed or broken download is dropped and the game keeps
-/// the database it ships. The files host comes from the GAME_FILES_URL setting (default the
-/// server on this machine); only the path of each link is kept.
+/// the database it ships. The files host comes from the GAME_FILES_URL setting (default the game
+/// server's address); only the path of each link is kept.
 /// </summary>
 public class EasyDownloaderExample : MonoBehaviour
 {
@@ -59,7 +59,7 @@ public class EasyDownloaderExample : MonoBehaviour
         string host = Environment.GetEnvironmentVariable(FILES_URL_SETTING);
         if (string.IsNullOrEmpty(host))
         {
-            host = "http://127.0.0.1:8080";
+            host = APIServerHandler.API_SERVER_URL;
         }
         return host.TrimEnd('/') + new Uri(link).AbsolutePath;
     }
