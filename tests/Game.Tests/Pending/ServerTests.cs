@@ -193,4 +193,23 @@ public class ServerTests : IDisposable
         Assert.Equal(50, GameConstan.GetCoin());
         Assert.True(ChangeLogHelper.IsNeedSyc());
     }
+
+    [Fact]
+    public void FailedDatabaseDownloadKeepsTheShippedDatabase()
+    {
+        StartServer();
+        EasyDownloaderExample.remoteDBVersion = 2;
+        try
+        {
+            EasyDownloaderExample.instance.StartDownload();
+            Assert.True(RunUntil(() => !EasyDownloaderExample.instance.isDownloading));
+        }
+        finally
+        {
+            EasyDownloaderExample.remoteDBVersion = 0;
+        }
+
+        Assert.False(PlayerPrefs.HasKey(GameConstan.PATH_DATABASE));
+        Assert.False(PlayerPrefs.HasKey(GameConstan.KEY_CONTENT_PLIST));
+    }
 }
