@@ -19,6 +19,18 @@ public class TutorialUpgrade : MonoBehaviour
         instance = this;
     }
 
+    /// <summary>
+    /// The tutorial belongs to the upgrade screen; leaving the screen ends it for the other screens.
+    /// </summary>
+    void OnDestroy()
+    {
+        if (instance == this)
+        {
+            instance = null;
+            isTutorial = false;
+        }
+    }
+
     void Start()
     {
         if (PlayerPrefs.HasKey("TutorialUpgrade"))
