@@ -119,9 +119,9 @@ public class BuyTimeDecorateControl : MonoBehaviour
         string nameKey, indexString;
         int lengtKey;
 
-        // For example "Dem4table2" with Substring(5) gives "able2", so indexString is "2" and
-        // nameKey is "able". This assumes a single-digit index.
-        string keyHave = keyCountTime.Substring(5);
+        // The key is KEY_TIME_WAIT + name + index: "Dem4table2" gives "table2", so indexString is "2"
+        // and nameKey is "table". This assumes a single-digit index.
+        string keyHave = keyCountTime.Substring(ListKeyDecorate.instance.KEY_TIME_WAIT.Length);
         lengtKey = keyHave.Length;
         indexString = keyHave.Substring(lengtKey - 1);
         nameKey = keyHave.Substring(0, lengtKey - 1);

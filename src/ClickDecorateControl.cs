@@ -28,7 +28,7 @@ public class ClickDecorateControl : MonoBehaviour, IPointerClickHandler {
     string keyCountTime;
     Image _this_image, _parent_this_image;
     Vector3 _vec_image = Vector3.zero;
-    CountTimeDecorate iconTime;
+    CountTimeDecorateControl iconTime;
     void Awake()
     {
         instance = this;

@@ -169,8 +169,8 @@ public class DecorateDonut : MonoBehaviour
             // Child 1 of the slot object holds the countdown and child 0 holds the decorate
             // button, so the prefab has to keep that child order.
             obj.transform.GetChild(1).gameObject.SetActive(true);
-            obj.transform.GetChild(1).GetComponent<CountTimeDecorate>().nameKey = key;
-            obj.transform.GetChild(0).GetComponent<ClickDecorateDonut>().SetPositionButtonDecorate();
+            obj.transform.GetChild(1).GetComponent<CountTimeDecorateControl>().nameKey = key;
+            obj.transform.GetChild(0).GetComponent<ClickDecorateControl>().SetPositionButtonDecorate();
             groupGem[index - 1].SetActive(false);
             groupCoin[index - 1].SetActive(false);
             ScaleImageBuyDone(ListImageItem[index - 1]);
@@ -188,7 +188,7 @@ public class DecorateDonut : MonoBehaviour
                 }
             }
             SoundManager.instance.Sound_Buy_Decorate();
-            ClickDecorateDonut.instance.RefeshItem();
+            ClickDecorateControl.instance.RefeshItem();
             DecorateDonutData.AddLevelDecorate(1);
             Close();
         }
@@ -222,8 +222,8 @@ public class DecorateDonut : MonoBehaviour
             String key = nameKey + "" + index;
             DataSyncUtils.SetString("Dem5" + key, DateTime.Now.AddHours(DecorateDonutData.TimeWait[index - 1]).ToString());
             obj.transform.GetChild(1).gameObject.SetActive(true);
-            obj.transform.GetChild(1).GetComponent<CountTimeDecorate>().nameKey = key;
-            obj.transform.GetChild(0).GetComponent<ClickDecorateDonut>().SetPositionButtonDecorate();
+            obj.transform.GetChild(1).GetComponent<CountTimeDecorateControl>().nameKey = key;
+            obj.transform.GetChild(0).GetComponent<ClickDecorateControl>().SetPositionButtonDecorate();
             groupGem[index - 1].SetActive(false);
             groupCoin[index - 1].SetActive(false);
             ScaleImageBuyDone(ListImageItem[index - 1]);
@@ -239,7 +239,7 @@ public class DecorateDonut : MonoBehaviour
                 }
             }
             SoundManager.instance.Sound_Buy_Decorate();
-            ClickDecorateDonut.instance.RefeshItem();
+            ClickDecorateControl.instance.RefeshItem();
             DecorateDonutData.AddLevelDecorate(1);
             Close();
         }

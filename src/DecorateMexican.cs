@@ -184,11 +184,11 @@ public class DecorateMexican : MonoBehaviour
             // Stores when the waiting time ends, under "Dem4" plus the item key, as local time
             // text; BuyTimeDecorateControl parses it back with DateTime.Parse.
             DataSyncUtils.SetString("Dem4" + key, System.DateTime.Now.AddHours(DecorateMexicanData.TimeWait[(index - 1)]).ToString());
-            // Child 0 of the target object must hold ClickDecorateMexican and child 1
-            // CountTimeDecorate; this hierarchy is required.
+            // Child 0 of the target object must hold ClickDecorateControl and child 1
+            // CountTimeDecorateControl; this hierarchy is required.
             obj.transform.GetChild(1).gameObject.SetActive(true);
-            obj.transform.GetChild(1).GetComponent<CountTimeDecorate>().nameKey = key;
-            obj.transform.GetChild(0).GetComponent<ClickDecorateMexican>().SetPositionButtonDecorate();
+            obj.transform.GetChild(1).GetComponent<CountTimeDecorateControl>().nameKey = key;
+            obj.transform.GetChild(0).GetComponent<ClickDecorateControl>().SetPositionButtonDecorate();
             groupGem[index - 1].SetActive(false);
             groupCoin[index - 1].SetActive(false);
             ScaleImageBuyDone(ListImageItem[index - 1]);
@@ -207,7 +207,7 @@ public class DecorateMexican : MonoBehaviour
             }
 
             SoundManager.instance.Sound_Buy_Decorate();
-            ClickDecorateMexican.instance.RefeshItem();
+            ClickDecorateControl.instance.RefeshItem();
             // Every purchase raises the shared decoration level by one.
             DecorateMexicanData.AddLevelDecorate(1);
             Close();
@@ -245,8 +245,8 @@ public class DecorateMexican : MonoBehaviour
             string key = nameKey + "" + index;
             DataSyncUtils.SetString("Dem4" + key, System.DateTime.Now.AddHours(DecorateMexicanData.TimeWait[(index - 1)]).ToString());
             obj.transform.GetChild(1).gameObject.SetActive(true);
-            obj.transform.GetChild(1).GetComponent<CountTimeDecorate>().nameKey = key;
-            obj.transform.GetChild(0).GetComponent<ClickDecorateMexican>().SetPositionButtonDecorate();
+            obj.transform.GetChild(1).GetComponent<CountTimeDecorateControl>().nameKey = key;
+            obj.transform.GetChild(0).GetComponent<ClickDecorateControl>().SetPositionButtonDecorate();
             groupGem[index - 1].SetActive(false);
             groupCoin[index - 1].SetActive(false);
             ScaleImageBuyDone(ListImageItem[index - 1]);
@@ -263,7 +263,7 @@ public class DecorateMexican : MonoBehaviour
             }
 
             SoundManager.instance.Sound_Buy_Decorate();
-            ClickDecorateMexican.instance.RefeshItem();
+            ClickDecorateControl.instance.RefeshItem();
             DecorateMexicanData.AddLevelDecorate(1);
             Close();
         }

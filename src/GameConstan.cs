@@ -620,17 +620,9 @@ public class GameConstan
     /// </summary>
     static void UpdateCoinGemDecorate()
     {
-        if (DecorateBurger.instance != null)
+        if (DecorateManager.instance != null)
         {
-            DecorateBurger.instance.UpdateCoinGem();
-        }
-        else if (DecorateCake.instance != null)
-        {
-            DecorateCake.instance.UpdateCoinGem();
-        }
-        else if (DecorateSushi.instance != null)
-        {
-            DecorateSushi.instance.UpdateCoinGem();
+            DecorateManager.instance.UpdateCoinGem();
         }
         else if (DecorateMexican.instance != null)
         {
@@ -639,22 +631,6 @@ public class GameConstan
         else if (DecorateDonut.instance != null)
         {
             DecorateDonut.instance.UpdateCoinGem();
-        }
-        else if (DecorateSubway.instance != null)
-        {
-            DecorateSubway.instance.UpdateCoinGem();
-        }
-        else if (DecoratePizza.instance != null)
-        {
-            DecoratePizza.instance.UpdateCoinGem();
-        }
-        else if (DecorateSeafood.instance != null)
-        {
-            DecorateSeafood.instance.UpdateCoinGem();
-        }
-        else if (DecorateCream.instance != null)
-        {
-            DecorateCream.instance.UpdateCoinGem();
         }
 
     }

@@ -45,7 +45,7 @@ public class ListKeyDecorate : MonoBehaviour
 
     public string TableData = string.Empty;
     public DecorateManager popupDecorate;
-    public BuyTimeDecorate popupBuyTime;
+    public BuyTimeDecorateControl popupBuyTime;
     private void Awake()
     {
         instance = this;

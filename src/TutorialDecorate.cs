@@ -77,7 +77,7 @@ public class TutorialDecorate : MonoBehaviour
 	public void ClickBuyTime()
 	{
 		DataSyncUtils.SetInt("TutorialLevel7", 1);
-		BuyTimeDecorate.instance.ClickButtonBuy();
+		BuyTimeDecorateControl.instance.ClickButtonBuy();
 	}
 
 	public void ClickCarTutorial()
