@@ -1,0 +1,194 @@
+using System.Collections.Generic;
+using GameSupport;
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The level-start screen the map opens for a chosen level (GameSetting.Num_Levels, goals read by
+/// LoadData.LoadInfoGameplay): it shows the level and its goal, holds the booster toggles, and
+/// Play starts the restaurant's gameplay scene. The static SetData* fill the sprite and Spine
+/// tables of a restaurant from its loaded bundle before its gameplay or upgrade scene opens.
+/// </summary>
+public class LevelScreen : MonoBehaviour
+{
+    public static LevelScreen instance;
+
+    public Text txtLevel;
+    public Text txtRestaurant;
+    public Text txtGoal;
+    public Text txtBoostDescription;
+    public GameObject groupRecoment;
+    public GameObject groupBoostDescription;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    private void OnDestroy()
+    {
+        if (instance == this)
+        {
+            instance = null;
+        }
+    }
+
+    private void OnEnable()
+    {
+        txtLevel.text = GameSetting.Num_Levels.ToString();
+        txtRestaurant.text = GameUtils.GetRestaurantNameMulti(GameSetting.Num_Levels);
+        txtGoal.text = GameSetting.STAR1.ToString();
+        groupRecoment.SetActive(GameSetting._boost_recoment != BOOST_RECOMENT.NONE);
+        OnHideBoostDescription();
+    }
+
+    /// <summary>
+    /// Play: fills the restaurant's tables and loads its gameplay scene (3 for the burger levels,
+    /// then two scene numbers a restaurant).
+    /// </summary>
+    public void ClickPlay()
+    {
+        if (SoundManager.instance)
+        {
+            SoundManager.instance.SoundButtonClick();
+        }
+        SetData();
+        GameSetting.isDecorate = false;
+        GameSetting.isEndlessLv = false;
+        GameSupportUI.OnLoadNextScene(GetSceneGameplay(GameSetting.Num_Levels));
+    }
+
+    public void ClickClose()
+    {
+        if (SoundManager.instance)
+        {
+            SoundManager.instance.SoundButtonClosed();
+        }
+        gameObject.SetActive(false);
+    }
+
+    public void OnShowBoostDescription(BOOST_RECOMENT boost)
+    {
+        groupBoostDescription.SetActive(true);
+        txtBoostDescription.text = GameUtils.GetBoosterNameByType(KindBoost.NotFire);
+    }
+
+    public void OnHideBoostDescription()
+    {
+        groupBoostDescription.SetActive(false);
+    }
+
+    /// <summary>
+    /// The restaurant of a level: 0 burger (1-15), 1 cake shop (16-40), 2 Mexican, 3 donut,
+    /// 4 deli, 5 sushi, 6 pizza, 7 seafood, 8 ice cream (221 on).
+    /// </summary>
+    public static int GetRestaurantIndex(int level)
+    {
+        int[] firstLevels = { 16, 41, 71, 101, 131, 161, 191, 221 };
+        int index = 0;
+        while (index < firstLevels.Length && level >= firstLevels[index])
+        {
+            index++;
+        }
+        return index;
+    }
+
+    public static int GetSceneGameplay(int level)
+    {
+        return GameConstan.id_scene_gameplay + 2 * GetRestaurantIndex(level);
+    }
+
+    /// <summary>
+    /// Fills the tables of the restaurant of GameSetting.Num_Levels.
+    /// </summary>
+    public static void SetData()
+    {
+        switch (GetRestaurantIndex(GameSetting.Num_Levels))
+        {
+            case 0: SetDataBurger(); break;
+            case 1: SetDataCakeShop(); break;
+            case 2: SetDataMexican(); break;
+            case 3: SetDataDonut(); break;
+            case 4: SetDataDeli(); break;
+            case 5: SetDataSushi(); break;
+            case 6: SetDataPizza(); break;
+            case 7: SetDataSeafood(); break;
+            default: SetDataIcecream(); break;
+        }
+    }
+
+    public static void SetDataBurger()
+    {
+        FillSprites(GameSetting.bundleBurger, GameSetting.listBurger);
+    }
+
+    public static void SetDataCakeShop()
+    {
+        FillSprites(GameSetting.bundleCakeShop, GameSetting.listCake);
+        FillSpines(GameSetting.bundleCakeShop, GameSetting.listSpineCake);
+    }
+
+    public static void SetDataMexican()
+    {
+        FillSprites(GameSetting.bundleMexican, GameSetting.listMexican);
+        FillSpines(GameSetting.bundleMexican, GameSetting.listSpineMexican);
+    }
+
+    public static void SetDataDonut()
+    {
+        FillSprites(GameSetting.bundleDonut, GameSetting.listDonut);
+        FillSpines(GameSetting.bundleDonut, GameSetting.listSpineDonut);
+    }
+
+    public static void SetDataDeli()
+    {
+        FillSprites(GameSetting.bundleSubway, GameSetting.listSubway);
+    }
+
+    public static void SetDataSushi()
+    {
+        FillSprites(GameSetting.bundleSushi, GameSetting.listSushi);
+    }
+
+    public static void SetDataPizza()
+    {
+        FillSprites(GameSetting.bundlePizza, GameSetting.listPizza);
+    }
+
+    public static void SetDataSeafood()
+    {
+        FillSprites(GameSetting.bundleSeafood, GameSetting.listSeafood);
+        FillSpines(GameSetting.bundleSeafood, GameSetting.listSpineSeafood);
+    }
+
+    public static void SetDataIcecream()
+    {
+        FillSprites(GameSetting.bundleCream, GameSetting.listCream);
+        FillSpines(GameSetting.bundleCream, GameSetting.listSpineCream);
+    }
+
+    private static void FillSprites(AssetBundle bundle, Dictionary<string, Sprite> list)
+    {
+        if (bundle == null)
+        {
+            return;
+        }
+        foreach (Sprite sprite in bundle.LoadAllAssets<Sprite>())
+        {
+            list[sprite.name] = sprite;
+        }
+    }
+
+    private static void FillSpines(AssetBundle bundle, Dictionary<string, SkeletonDataAsset> list)
+    {
+        if (bundle == null)
+        {
+            return;
+        }
+        foreach (SkeletonDataAsset spine in bundle.LoadAllAssets<SkeletonDataAsset>())
+        {
+            list[spine.name] = spine;
+        }
+    }
+}
