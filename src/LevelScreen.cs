@@ -71,7 +71,7 @@ public class LevelScreen : MonoBehaviour
     public void OnShowBoostDescription(BOOST_RECOMENT boost)
     {
         groupBoostDescription.SetActive(true);
-        txtBoostDescription.text = GameUtils.GetBoosterNameByType(KindBoost.NotFire);
+        txtBoostDescription.text = GameUtils.GetBoosterNameByType(KindBoost.Boost1);
     }
 
     public void OnHideBoostDescription()
