@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A star-gate marker on the map: the stars needed to pass it.
+/// A star-gate marker on the map (the map only holds references to it).
 /// </summary>
 public class UnlockLevel : MonoBehaviour
 {
-    public int starUnlock;
 }
