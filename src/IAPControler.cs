@@ -197,7 +197,7 @@ public class IAPControler : MonoBehaviour
     {
         for (int i = 0; i < vipProducts.Length; i++)
         {
-            DateTime bought;
+            DateTime bought = DateTime.MinValue;
             bool active = StoreClient.IsSubscribed(vipProducts[i]) &&
                 DateTime.TryParse(PlayerPrefs.GetString(vipDayKeys[i], ""), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out bought);
             if (!active)
