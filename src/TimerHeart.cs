@@ -157,8 +157,9 @@ public class TimerHeart : MonoBehaviour
         {
             return;
         }
-        GameConstan.AddHeart((int)Math.Min(gained, max));
-        if (GameConstan.GetHeart() >= max)
+        // The clock is moved before the hearts are added, so a refresh that the new count
+        // triggers finds nothing more to add.
+        if (hearts + gained >= max)
         {
             DataSyncUtils.DeleteKey(GameConstan.timeCountedHeart);
         }
@@ -167,6 +168,7 @@ public class TimerHeart : MonoBehaviour
             // The part of an interval already passed counts towards the next heart.
             DataSyncUtils.SetString(GameConstan.timeCountedHeart, (start + gained * interval).ToString());
         }
+        GameConstan.AddHeart((int)Math.Min(gained, max));
         PlayerPrefs.Save();
     }
 

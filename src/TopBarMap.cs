@@ -78,14 +78,10 @@ public class TopBarMap : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the heart count and the countdown, after letting TimerHeart catch up.
+    /// Shows the heart count and the countdown (TimerHeart keeps both up to date).
     /// </summary>
     public void updateHeart()
     {
-        if (TimerHeart.intance != null)
-        {
-            TimerHeart.intance.LoadTimeBurn();
-        }
         bool infinite = TimerHeart.CanInfiniteHeart();
         imgHeartInfinite.SetActive(infinite);
         txtHeart.gameObject.SetActive(!infinite);
