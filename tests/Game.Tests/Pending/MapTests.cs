@@ -36,6 +36,18 @@ public class MapTests : IDisposable
         return DateTimeOffset.Now.ToUnixTimeSeconds();
     }
 
+    /// <summary>Runs frames until done, waiting in real time for HTTP answers.</summary>
+    static bool RunUntilReal(Func<bool> done, int seconds = 10)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            if (Engine.RunUntil(done, 1)) return true;
+            System.Threading.Thread.Sleep(5);
+        }
+        return done();
+    }
+
     static void SetGems(int gems)
     {
         PlayerPrefs.SetInt("PlayerGems1", gems);
@@ -108,7 +120,7 @@ public class MapTests : IDisposable
     /// </summary>
     static void BuildConfirmPrompt()
     {
-        var scene = Engine.BuildScene("Canvas:", "UIGamePlayHandle", "Confirm:ConfirmPopupIAP");
+        var scene = Engine.BuildScene("SoundManager", "Canvas:", "UIGamePlayHandle", "Confirm:ConfirmPopupIAP");
         UIGamePlayHandle.Instance.PopupConfirmIAP = scene.OfType<ConfirmPopupIAP>().First().gameObject;
     }
 
@@ -338,7 +350,7 @@ public class MapTests : IDisposable
 
         download.CheckDownloadAsset();
 
-        bool done = Engine.RunUntil(() => PlayerPrefs.GetInt("keyDownloadAsset", 0) == 6, 3000);
+        bool done = RunUntilReal(() => PlayerPrefs.GetInt("keyDownloadAsset", 0) == 6);
         http.Stop();
         Assert.True(done);
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, GameConstan.nameAssetCream)));
