@@ -21,6 +21,11 @@ public class TimerHeart : MonoBehaviour
         intance = this;
     }
 
+    private void Start()
+    {
+        LoadTimeBurn();
+    }
+
     private void Update()
     {
         // Once a second is enough: the refill and the infinite time are counted in seconds.
