@@ -6,6 +6,7 @@ using UnityEngine.UI;
 
 public class UIWhatNews : MonoBehaviour
 {
+    public static UIWhatNews intance;
     public GameObject panelObject;
     public Text txtLabel;
     public Text txtContent;
@@ -15,6 +16,7 @@ public class UIWhatNews : MonoBehaviour
     public Button btnClose;
     void OnEnable()
     {
+        intance = this;
         // The outer object is reset to full size each time, because closing shrinks it to endScale
         // and a reopened copy would otherwise start that small.
         transform.localScale = Vector3.one;

@@ -85,7 +85,7 @@ public class WheelScene : MonoBehaviour
 		{
 			this.wheel.SetActive(false);
 		}
-		bool flag2 = WhatNew.intance != null && WhatNew.intance.gameObject.active;
+		bool flag2 = UIWhatNews.intance != null && UIWhatNews.intance.gameObject.active;
 		if (flag2)
 		{
 			this.wheel.SetActive(false);
