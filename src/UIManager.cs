@@ -65,7 +65,7 @@ public class UIManager : SingletonPersistent<UIManager>
 
     public UIMessageBox CreateUIMsgBox(Transform parent)
     {
-        GameObject prefab = GameObject_Instantiate.Instantiate(uiMessageBox, parent, Vector3.zero, Vector3.one);
+        GameObject prefab = GameObject_Instantiate.Instantiate(this.uiMessageBox, parent, Vector3.zero, Vector3.one);
         UIMessageBox uiMessageBox = prefab.GetComponent<UIMessageBox>();
         prefab.gameObject.SetActive(true);
         AddUIPopupPool("UI_Message_Box", prefab);
@@ -74,7 +74,7 @@ public class UIManager : SingletonPersistent<UIManager>
 
     public UILoginController CreateUILogin(Transform parent, int orderInLayer, System.Action callBack)
     {
-        GameObject prefab = GameObject_Instantiate.Instantiate(uiLogin, parent, Vector3.zero, Vector3.one);
+        GameObject prefab = GameObject_Instantiate.Instantiate(this.uiLogin, parent, Vector3.zero, Vector3.one);
         UILoginController uiLogin = prefab.GetComponent<UILoginController>();
         uiLogin.Init(orderInLayer, callBack);
         prefab.gameObject.SetActive(true);
