@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using BestHTTP.Forms;
@@ -39,7 +38,7 @@ namespace BestHTTP
     /// <summary>
     /// One HTTP request. Send() starts it on a worker; the callback runs on the player loop
     /// (Engine.Post) with the response, or with null and State Error/Aborted/ConnectionTimedOut/TimedOut.
-    /// Form fields go url-encoded (multipart when FormUsage is Multipart); RawData, when set, is the body.
+    /// Form fields go url-encoded; RawData, when set, is the body.
     /// </summary>
     public class HTTPRequest
     {
@@ -55,12 +54,6 @@ namespace BestHTTP
         CancellationTokenSource abort;
         volatile bool connectTimedOut;
         int finished;
-
-        public HTTPRequest(Uri uri) : this(uri, HTTPMethods.Get, null) { }
-
-        public HTTPRequest(Uri uri, OnRequestFinishedDelegate callback) : this(uri, HTTPMethods.Get, callback) { }
-
-        public HTTPRequest(Uri uri, HTTPMethods methodType) : this(uri, methodType, null) { }
 
         public HTTPRequest(Uri uri, HTTPMethods methodType, OnRequestFinishedDelegate callback)
         {
@@ -148,12 +141,6 @@ namespace BestHTTP
             if (RawData != null)
             {
                 content = new ByteArrayContent(RawData);
-            }
-            else if (fields.Count > 0 && FormUsage == HTTPFormUsage.Multipart)
-            {
-                var multipart = new MultipartFormDataContent();
-                foreach (var f in fields) multipart.Add(new StringContent(f.Value, Encoding.UTF8), f.Key);
-                content = multipart;
             }
             else if (fields.Count > 0)
             {

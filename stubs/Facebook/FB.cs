@@ -80,9 +80,9 @@ namespace Facebook.Unity
             var granted = new List<string>();
             if (AccessToken.CurrentAccessToken != null) granted.AddRange(AccessToken.CurrentAccessToken.Permissions);
             if (permissions != null) granted.AddRange(permissions.Where(p => !granted.Contains(p)));
-            AccessToken.CurrentAccessToken = new AccessToken("local-test-token", LocalUserId, DateTime.UtcNow.AddDays(60), granted);
+            AccessToken.CurrentAccessToken = new AccessToken("local-test-token", LocalUserId, granted);
             var data = new Dictionary<string, object> { { "user_id", LocalUserId }, { "access_token", "local-test-token" } };
-            Answer(callback, new Result(data) { AccessToken = AccessToken.CurrentAccessToken });
+            Answer(callback, new Result(data));
         }
 
         public static void LogOut()

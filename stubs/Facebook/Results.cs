@@ -16,7 +16,6 @@ namespace Facebook.Unity
 
     public interface ILoginResult : IResult
     {
-        AccessToken AccessToken { get; }
     }
 
     public interface IGraphResult : IResult
@@ -47,7 +46,6 @@ namespace Facebook.Unity
         public IDictionary<string, object> ResultDictionary { get; private set; }
         public string RawResult { get; private set; }
         public bool Cancelled { get; set; }
-        public AccessToken AccessToken { get; set; }
         public Texture2D Texture { get; set; }
         public string Url { get; set; }
         public string TargetUrl { get; set; }
@@ -56,11 +54,10 @@ namespace Facebook.Unity
     /// <summary>The signed-in user's token; CurrentAccessToken is null when logged out.</summary>
     public class AccessToken
     {
-        public AccessToken(string tokenString, string userId, DateTime expirationTime, IEnumerable<string> permissions)
+        public AccessToken(string tokenString, string userId, IEnumerable<string> permissions)
         {
             TokenString = tokenString;
             UserId = userId;
-            ExpirationTime = expirationTime;
             Permissions = new List<string>(permissions);
         }
 
@@ -68,7 +65,6 @@ namespace Facebook.Unity
 
         public string TokenString { get; private set; }
         public string UserId { get; private set; }
-        public DateTime ExpirationTime { get; private set; }
         public IEnumerable<string> Permissions { get; private set; }
     }
 

@@ -11,22 +11,12 @@ namespace Firebase
     public enum DependencyStatus
     {
         Available,
-        UnavailableDisabled,
-        UnavailableInvalid,
-        UnavilableMissing,
-        UnavailablePermission,
-        UnavailableUpdaterequired,
-        UnavailableUpdating,
         UnavailableOther
     }
 
     /// <summary>The Firebase app; its dependencies are always available.</summary>
     public class FirebaseApp
     {
-        static FirebaseApp instance;
-
-        public static FirebaseApp DefaultInstance { get { return instance ?? (instance = new FirebaseApp()); } }
-
         public static Task<DependencyStatus> CheckAndFixDependenciesAsync()
         {
             return Task.FromResult(DependencyStatus.Available);
@@ -95,10 +85,9 @@ namespace Firebase.RemoteConfig
     public class ConfigInfo
     {
         public LastFetchStatus LastFetchStatus { get; internal set; }
-        public DateTime FetchTime { get; internal set; }
     }
 
-    /// <summary>One config value; an unknown key gives empty text, 0 and false.</summary>
+    /// <summary>One config value; an unknown key gives empty text.</summary>
     public struct ConfigValue
     {
         readonly string text;
@@ -106,21 +95,6 @@ namespace Firebase.RemoteConfig
         internal ConfigValue(string text) { this.text = text; }
 
         public string StringValue { get { return text ?? string.Empty; } }
-
-        public long LongValue
-        {
-            get { long v; return long.TryParse(StringValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
-        }
-
-        public double DoubleValue
-        {
-            get { double v; return double.TryParse(StringValue, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0; }
-        }
-
-        public bool BooleanValue
-        {
-            get { string s = StringValue.ToLowerInvariant(); return s == "true" || s == "1" || s == "yes" || s == "on"; }
-        }
     }
 
     /// <summary>
@@ -157,7 +131,6 @@ namespace Firebase.RemoteConfig
         public static Task FetchAsync(TimeSpan cacheExpiration)
         {
             info.LastFetchStatus = LastFetchStatus.Success;
-            info.FetchTime = DateTime.UtcNow;
             return Task.CompletedTask;
         }
 

@@ -1,7 +1,5 @@
 // Stands in for SimpleJSON (JSON, JSONNode, JSONArray, JSONObject): nodes over Newtonsoft.Json's JToken (stand-in; see README).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -21,7 +19,7 @@ namespace SimpleJSON
     /// A JSON value. A missing key or index gives a "missing" node that compares equal to null,
     /// has Count 0 and an empty Value, as SimpleJSON's lazy nodes do.
     /// </summary>
-    public class JSONNode : IEnumerable<JSONNode>
+    public class JSONNode
     {
         internal JToken Token;
 
@@ -48,12 +46,6 @@ namespace SimpleJSON
             return new JSONNode(token);
         }
 
-        static JToken ToToken(JSONNode node)
-        {
-            if ((object)node == null || node.Token == null) return JValue.CreateNull();
-            return node.Token;
-        }
-
         bool IsMissing { get { return Token == null; } }
 
         public virtual JSONNode this[string aKey]
@@ -63,12 +55,6 @@ namespace SimpleJSON
                 JObject obj = Token as JObject;
                 JToken value;
                 return obj != null && obj.TryGetValue(aKey, out value) ? Wrap(value) : new JSONNode();
-            }
-            set
-            {
-                JObject obj = Token as JObject;
-                if (obj == null) throw new InvalidOperationException("JSONNode: not an object");
-                obj[aKey] = ToToken(value);
             }
         }
 
@@ -85,13 +71,6 @@ namespace SimpleJSON
                     foreach (var p in obj.Properties()) { if (i++ == aIndex) return Wrap(p.Value); }
                 }
                 return new JSONNode();
-            }
-            set
-            {
-                JArray array = Token as JArray;
-                if (array == null) throw new InvalidOperationException("JSONNode: not an array");
-                if (aIndex < 0 || aIndex >= array.Count) array.Add(ToToken(value));
-                else array[aIndex] = ToToken(value);
             }
         }
 
@@ -144,29 +123,6 @@ namespace SimpleJSON
 
         public JSONObject AsObject { get { return this as JSONObject; } }
 
-        public IEnumerable<string> Keys
-        {
-            get
-            {
-                JObject obj = Token as JObject;
-                if (obj == null) yield break;
-                foreach (var p in obj.Properties()) yield return p.Name;
-            }
-        }
-
-        public IEnumerable<JSONNode> Children
-        {
-            get
-            {
-                if (Token is JArray) { foreach (var t in (JArray)Token) yield return Wrap(t); }
-                else if (Token is JObject) { foreach (var p in ((JObject)Token).Properties()) yield return Wrap(p.Value); }
-            }
-        }
-
-        public IEnumerator<JSONNode> GetEnumerator() { return Children.GetEnumerator(); }
-
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-
         public override string ToString()
         {
             return Token == null ? string.Empty : Token.ToString(Formatting.None);
@@ -175,11 +131,6 @@ namespace SimpleJSON
         public static implicit operator string(JSONNode d)
         {
             return (object)d == null ? null : d.Value;
-        }
-
-        public static implicit operator JSONNode(string s)
-        {
-            return s == null ? null : new JSONNode(new JValue(s));
         }
 
         public static bool operator ==(JSONNode a, object b)
@@ -216,26 +167,12 @@ namespace SimpleJSON
     /// <summary>A JSON array node.</summary>
     public class JSONArray : JSONNode
     {
-        public JSONArray() : base(new JArray()) { }
-
         internal JSONArray(JToken token) : base(token) { }
-
-        public void Add(JSONNode aItem)
-        {
-            ((JArray)Token).Add((object)aItem == null || aItem.Token == null ? JValue.CreateNull() : aItem.Token);
-        }
     }
 
     /// <summary>A JSON object node.</summary>
     public class JSONObject : JSONNode
     {
-        public JSONObject() : base(new JObject()) { }
-
         internal JSONObject(JToken token) : base(token) { }
-
-        public void Add(string aKey, JSONNode aItem)
-        {
-            this[aKey] = aItem;
-        }
     }
 }

@@ -90,7 +90,6 @@ namespace Mono.Data.Sqlite
             return new SqliteParameter(inner.AddWithValue(parameterName, value ?? DBNull.Value));
         }
 
-        public int Count { get { return inner.Count; } }
     }
 
     /// <summary>One bound parameter.</summary>
@@ -102,8 +101,6 @@ namespace Mono.Data.Sqlite
         {
             this.inner = inner;
         }
-
-        public string ParameterName { get { return inner.ParameterName; } }
 
         public object Value
         {
@@ -124,18 +121,11 @@ namespace Mono.Data.Sqlite
 
         public bool Read() { return inner.Read(); }
         public int FieldCount { get { return inner.FieldCount; } }
-        public bool HasRows { get { return inner.HasRows; } }
-        public object this[int ordinal] { get { return inner.GetValue(ordinal); } }
-        public object this[string name] { get { return inner[name]; } }
         public int GetInt32(int ordinal) { return inner.GetInt32(ordinal); }
-        public long GetInt64(int ordinal) { return inner.GetInt64(ordinal); }
         public float GetFloat(int ordinal) { return inner.GetFloat(ordinal); }
-        public double GetDouble(int ordinal) { return inner.GetDouble(ordinal); }
         public string GetString(int ordinal) { return inner.GetString(ordinal); }
         public object GetValue(int ordinal) { return inner.GetValue(ordinal); }
         public bool IsDBNull(int ordinal) { return inner.IsDBNull(ordinal); }
-        public string GetName(int ordinal) { return inner.GetName(ordinal); }
-        public int GetOrdinal(string name) { return inner.GetOrdinal(name); }
         public void Close() { inner.Close(); }
         public void Dispose() { inner.Dispose(); }
     }
