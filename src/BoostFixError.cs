@@ -1,0 +1,56 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Popup offered once when a mistake (burnt food, the bin, a customer who left) loses a level: pay
+/// whisks to forgive it and play on, or close it and lose the level.
+/// </summary>
+public class BoostFixError : MonoBehaviour
+{
+    public static BoostFixError intance;
+
+    public Text txtPrice, txtCoin, txtGem;
+
+    private void OnEnable()
+    {
+        intance = this;
+        txtPrice.text = GameSetting.priceBuyNSC1.ToString();
+        updateTextCoinGem();
+    }
+
+    private void OnDisable()
+    {
+        if (intance == this)
+        {
+            intance = null;
+        }
+    }
+
+    /// <summary>Shows the player's coins and whisks (after a purchase in the shop).</summary>
+    public void updateTextCoinGem()
+    {
+        txtCoin.text = GameConstan.GetCoin().ToString();
+        txtGem.text = GameConstan.GetGem().ToString();
+    }
+
+    public void ClickBuy()
+    {
+        if (GameConstan.GetGem() < GameSetting.priceBuyNSC1)
+        {
+            GameSetting.ShowConfirmIAP(true);
+            return;
+        }
+        GameConstan.AddGem(-GameSetting.priceBuyNSC1, true);
+        GameSetting.numTypeError = 0;
+        GameSetting.hasBurn = false;
+        GameLost.errorPlay = false;
+        gameObject.SetActive(false);
+        GameManage.instance.OnResumeGame();
+    }
+
+    public void ClickClose()
+    {
+        gameObject.SetActive(false);
+        GameManage.instance.LevelLost();
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Second-chance popup when a level ends short of its target: buy more time (isTime) or more
+/// customers with whisks and play on, or give up and lose the level.
+/// </summary>
+public class NeedBuyCus : MonoBehaviour
+{
+    public static NeedBuyCus intance;
+
+    public bool isTime;
+    public float moreSeconds = 15f;
+    public int moreCustomers = 3;
+    public Text txtPrice, txtCoin, txtGem;
+
+    private int Price
+    {
+        get { return isTime ? GameSetting.priceBuyNMT1 : GameSetting.priceBuyNMC1; }
+    }
+
+    private void OnEnable()
+    {
+        intance = this;
+        txtPrice.text = Price.ToString();
+        updateTextCoinGem();
+    }
+
+    private void OnDisable()
+    {
+        if (intance == this)
+        {
+            intance = null;
+        }
+    }
+
+    /// <summary>Shows the player's coins and whisks (after a purchase in the shop).</summary>
+    public void updateTextCoinGem()
+    {
+        txtCoin.text = GameConstan.GetCoin().ToString();
+        txtGem.text = GameConstan.GetGem().ToString();
+    }
+
+    public void ClickBuy()
+    {
+        if (GameConstan.GetGem() < Price)
+        {
+            GameSetting.ShowConfirmIAP(true);
+            return;
+        }
+        GameConstan.AddGem(-Price, true);
+        gameObject.SetActive(false);
+        GameManage.instance.AddMore(isTime ? moreSeconds : 0f, isTime ? 0 : moreCustomers);
+    }
+
+    public void ClickClose()
+    {
+        gameObject.SetActive(false);
+        GameSetting.typeError = GameSetting.TypeError.NoEnoughGoal;
+        GameManage.instance.LevelLost();
+    }
+}
