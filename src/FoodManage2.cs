@@ -4,7 +4,7 @@ using UnityEngine.U2D;
 
 /// <summary>
 /// Food art of the donut restaurant: donut pictures, coffee and donut holes, and the cooking
-animations of its pans and hole machine.
+/// animations of its pans and hole machine.
 /// </summary>
 public class FoodManage2 : MonoBehaviour
 {

@@ -3,7 +3,7 @@ using UnityEngine.U2D;
 
 /// <summary>
 /// Food art of the pizza restaurant (toppings, chicken, soda), loaded from its atlas by upgrade
-level.
+/// level.
 /// </summary>
 public class FoodManager6 : MonoBehaviour
 {

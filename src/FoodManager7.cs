@@ -3,7 +3,7 @@ using UnityEngine.U2D;
 
 /// <summary>
 /// Food art of the subway restaurant (sandwich parts, donut, soup, soda), loaded from its atlas by
-upgrade level.
+/// upgrade level.
 /// </summary>
 public class FoodManager7 : MonoBehaviour
 {

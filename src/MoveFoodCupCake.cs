@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -6,19 +7,14 @@ using UnityEngine;
 public class MoveFoodCupCake : MonoBehaviour
 {
     public Transform _target;
-    public float speed = 1500f;
 
-    private void Update()
+    private void Start()
     {
         if (_target == null)
         {
             Destroy(gameObject);
             return;
         }
-        transform.position = Vector3.MoveTowards(transform.position, _target.position, speed * Time.deltaTime);
-        if (Vector3.Distance(transform.position, _target.position) < 1f)
-        {
-            Destroy(gameObject);
-        }
+        transform.DOMove(_target.position, 0.4f).OnComplete(() => Destroy(gameObject));
     }
 }

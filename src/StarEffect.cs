@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -6,19 +7,16 @@ using UnityEngine;
 public class StarEffect : MonoBehaviour
 {
     public GameObject _target;
-    public float speed = 2000f;
 
-    private void Update()
+    private void Start()
     {
+        // The star is the child of the effect object that was spawned, so the whole effect goes.
+        GameObject effect = transform.parent != null ? transform.parent.gameObject : gameObject;
         if (_target == null)
         {
+            Destroy(effect);
             return;
         }
-        transform.position = Vector3.MoveTowards(transform.position, _target.transform.position, speed * Time.unscaledDeltaTime);
-        if (Vector3.Distance(transform.position, _target.transform.position) < 1f)
-        {
-            // The star is the child of the effect object that was spawned, so the whole effect goes.
-            Destroy(transform.parent != null ? transform.parent.gameObject : gameObject);
-        }
+        transform.DOMove(_target.transform.position, 0.6f).SetUpdate(true).OnComplete(() => Destroy(effect));
     }
 }
