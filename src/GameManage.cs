@@ -46,6 +46,15 @@ public class GameManage : MonoBehaviour
     private void Awake()
     {
         instance = this;
+        // Kitchen scripts find the manager by this tag; the level's popups start hidden.
+        gameObject.tag = "GameController";
+        foreach (GameObject popup in new[] { _gameWin, _gameLost, _CusBuy, _CusBuyTime, _fixError, pausePopup })
+        {
+            if (popup)
+            {
+                popup.SetActive(false);
+            }
+        }
         for (int i = 0; i < 6; i++)
         {
             SetState_ListDish_Bugger["Bugger" + i] = 0;
@@ -92,6 +101,7 @@ public class GameManage : MonoBehaviour
         GameSupport.GameData.gameState = GameSetting.isEndlessLv ? GameState.ENDLESS : GameState.PLAY;
         timeLeft = GameSetting.TIME_LEVEL;
         CountCus = 0;
+        stageServed = comboCount = 0;
         isEnd = false;
         secondChanceUsed = fixErrorUsed = false;
         ResetOrderCounters();
@@ -402,10 +412,6 @@ public class GameManage : MonoBehaviour
         if (GameSetting.isEndlessLv)
         {
             CheckStageEndless();
-        }
-        else if (GameSetting.TIME_LEVEL <= 0 && IsTargetReached() && CountCus >= GameSetting.CUS_NUM && customers.Count == 0)
-        {
-            EndLevel();
         }
     }
 

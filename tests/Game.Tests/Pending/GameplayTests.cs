@@ -1,0 +1,295 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Mono.Data.Sqlite;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Gameplay jobs through the level classes: a burger level loaded from its database rows, customers
+/// served for coins, a won level storing its stars and opening the next one, a lost level, a booster
+/// bought with whisks and used, an endless stage reached; and the rules they rest on.
+/// </summary>
+public class GameplayTests : GameTest
+{
+    /// <summary>Writes the game database of the test: one burger level and the endless tables.</summary>
+    void Database(int isFinish, int timeLevel, int customers, int target, float patience)
+    {
+        string path = Path.Combine(DataPath, GameConstan.dataName);
+        var conn = new SqliteConnection("URI=file:" + path);
+        conn.Open();
+        string[] sql =
+        {
+            "create table GamePlayBurger (LEVEL integer, Class integer, isFinish integer, hardLevel integer, TIME_LEVEL integer, CUS_NUM integer, STAR1 integer, TimeMin real, TimeMax real, TIME_CUS real, C10 integer, FoodID1 integer, FoodID2 integer, FoodID3 integer, PercentTimeBar integer)",
+            "create table MenuBurger (Level integer, Class integer, C2 integer, maxBurger integer, maxBurger1 integer, maxBurger2 integer, maxBurger3 integer, maxBurger4 integer, maxBurger5 integer, maxCoca integer, C10 integer, D1 integer, D2 integer, D3 integer, D4 integer, D5 integer, D6 integer, D7 integer)",
+            "create table EndlessGameplayBurger (Level integer, TimeInit integer, TimeCus integer, Goal integer, TimeBurn integer, CoinVip integer)",
+            "create table EndlessRewardBurger (Level integer, Coin integer, Gem integer, HappyHour integer, Lollipop integer, Groceries integer, Ticket integer, PercentCoin integer)",
+        };
+        foreach (string s in sql) new SqliteCommand(s, conn).ExecuteNonQuery();
+        var row = new SqliteCommand("insert into GamePlayBurger values (1, 1, @finish, 0, @time, @cus, @target, 1.0, 1.0, @patience, 0, 0, 0, 0, 100)", conn);
+        row.Parameters.AddWithValue("@finish", isFinish);
+        row.Parameters.AddWithValue("@time", timeLevel);
+        row.Parameters.AddWithValue("@cus", customers);
+        row.Parameters.AddWithValue("@target", target);
+        row.Parameters.AddWithValue("@patience", patience);
+        row.ExecuteNonQuery();
+        // Every customer orders burger 1 (FoodID1 0): the menu pool holds dish 1 as often as customers come.
+        var menu = new SqliteCommand("insert into MenuBurger values (1, 1, 0, 9, 9, 9, 9, 9, 9, 9, 0, @count, 0, 0, 0, 0, 0, 0)", conn);
+        menu.Parameters.AddWithValue("@count", customers);
+        menu.ExecuteNonQuery();
+        for (int level = 1; level <= 7; level++)
+        {
+            new SqliteCommand("insert into EndlessGameplayBurger values (" + level + ", 1, 30, 2, 15, 0)", conn).ExecuteNonQuery();
+            new SqliteCommand("insert into EndlessRewardBurger values (" + level + ", " + (100 * level) + ", 1, 0, 0, 0, 1, 10)", conn).ExecuteNonQuery();
+        }
+        conn.Close();
+    }
+
+    /// <summary>Loads level 1 (class 1) the way the map does, through LoadData.</summary>
+    static void LoadLevel()
+    {
+        GameSetting.Num_Levels = 1;
+        GameSetting.Num_Class = 1;
+        var loader = new GameObject("LoadData").AddComponent<LoadData>();
+        loader.LoadInfoGameplay(1);
+        Object.DestroyImmediate(loader.gameObject);
+    }
+
+    /// <summary>The burger scene: manager, top bar, orders, food art and three customer places.</summary>
+    GameManage Scene(params string[] more)
+    {
+        PlayerPrefs.SetInt("TutorialBacon", 1);
+        GameSetting.PriceBurger = 6;
+        GameSetting.PriceMeat = 4;
+        var food = new GameObject("FoodManage");
+        food.SetActive(false);
+        var foodManage = food.AddComponent<FoodManage>();
+        foodManage.List_Burger = new Sprite[5];
+        SceneBuilder.FillReferences(foodManage, new List<Component>());
+        food.SetActive(true);
+        var scene = Engine.BuildScene(new[] { "GameManage", "TopBar", "UIGamePlay", "ShowOrderBurger" }.Concat(more).ToArray());
+        var manage = (GameManage)scene[0];
+        manage.ListOrders = Enumerable.Range(0, 3).Select(Place).ToArray();
+        return manage;
+    }
+
+    static GameObject Place(int i)
+    {
+        var place = new GameObject("Order" + i);
+        var order = place.AddComponent<ListOrder>();
+        var menu = place.AddComponent<MenuOrder>();
+        menu.listFood = new Image[3];
+        for (int k = 0; k < 3; k++)
+        {
+            var bubble = new GameObject("Bubble" + k);
+            bubble.transform.SetParent(place.transform);
+            menu.listFood[k] = new GameObject("Food").AddComponent<Image>();
+            menu.listFood[k].transform.SetParent(bubble.transform);
+        }
+        order.menuOrder = menu;
+        return place;
+    }
+
+    static PlayerController WaitCustomer(GameManage manage)
+    {
+        PlayerController customer = null;
+        Engine.RunUntil(() => (customer = manage.GetComponentsInChildren<PlayerController>().FirstOrDefault(c => !c.isDone)) != null, 600);
+        Assert.NotNull(customer);
+        return customer;
+    }
+
+    /// <summary>Hands the customer the dish they ordered, as the player taps a finished burger.</summary>
+    static void Serve(PlayerController customer)
+    {
+        var dish = new GameObject("Dish").AddComponent<DragOderFood>();
+        dish.idFood = customer.idFood[0];
+        dish.OnPointerDown(null);
+    }
+
+    [Fact]
+    public void BurgerLevelFromTheDatabaseIsWonByServingItsCustomers()
+    {
+        Database(isFinish: 1, timeLevel: 0, customers: 2, target: 20, patience: 30f);
+        DataSyncUtils.SetInt("Levels", 1);
+        LoadLevel();
+        Assert.Equal(2, GameSetting.CUS_NUM);
+        Assert.Equal(20, GameSetting.STAR1);
+        Assert.Equal(new List<int> { 1, 1 }, IndexFood.listOrderFoodSave);
+
+        GameManage manage = Scene();
+        for (int i = 0; i < 2; i++)
+        {
+            PlayerController customer = WaitCustomer(manage);
+            Assert.Equal(1, customer.idFood[0]);
+            Serve(customer);
+        }
+        Assert.True(Engine.RunUntil(() => GameWin.intance != null, 600));
+
+        Assert.Equal(2, GameSetting.Current_Cus);
+        Assert.True(GameSetting.Current_Coins >= 2 * (6 + 4) + 2);
+        Assert.Equal(1, PlayerPrefs.GetInt("LevelUp1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerStar"));
+        Assert.Equal(GameSetting.Current_Coins, PlayerPrefs.GetInt("PlayerCoins"));
+        Assert.Equal(GameState.WIN, GameSupport.GameData.gameState);
+    }
+
+    [Fact]
+    public void LevelWhoseTimeRunsOutShortOfTheTargetIsLost()
+    {
+        Database(isFinish: 2, timeLevel: 3, customers: 5, target: 100, patience: 30f);
+        DataSyncUtils.SetInt("Levels", 1);
+        LoadLevel();
+        GameManage manage = Scene();
+
+        Assert.True(Engine.RunUntil(() => GameLost.isGameLost, 600));
+
+        Assert.True(manage.isEnd);
+        Assert.Equal(GameSetting.TypeError.NoEnoughGoal, GameSetting.typeError);
+        Assert.Equal(GameState.FAIL, GameSupport.GameData.gameState);
+        Assert.Equal(0, PlayerPrefs.GetInt("LevelUp1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Levels"));
+    }
+
+    [Fact]
+    public void ServeFastBoosterBoughtWithWhisksServesTheWaitingCustomer()
+    {
+        Database(isFinish: 1, timeLevel: 0, customers: 3, target: 100, patience: 30f);
+        LoadLevel();
+        DataSyncUtils.SetInt("PlayerGems1", 50);
+        DataSyncUtils.SetInt("BoostFastFood", 0);
+        GameSetting.PriceBoostServer = 12;
+        GameManage manage = Scene("SoundManager", "BoostServeFast", "BuyBoostServeFast");
+        var button = Object.FindObjectOfType<BoostServeFast>();
+        var popup = Object.FindObjectOfType<BuyBoostServeFast>();
+        Engine.Step();
+
+        popup.ClickBuyBoost();
+        Assert.Equal(38, GameConstan.GetGem());
+        Assert.Equal(1, GameConstan.GetNumberBoostServeFast());
+        Assert.Equal("1", button.numberText.text);
+
+        PlayerController customer = WaitCustomer(manage);
+        button.ClickUse();
+
+        Assert.True(customer.isDone);
+        Assert.Equal(1, GameSetting.Current_Cus);
+        Assert.Equal(0, GameConstan.GetNumberBoostServeFast());
+    }
+
+    [Fact]
+    public void EndlessStageIsReachedByServingItsGoalAndSaved()
+    {
+        Database(isFinish: 1, timeLevel: 0, customers: 1, target: 1, patience: 30f);
+        LoadLevel();
+        GameSetting.isEndlessLv = true;
+        GameSetting.TIME_LEVEL = 0;
+        GameSetting.CUS_NUM = 1000000;
+        SupportEndless.indexRestaurant = 0;
+        try
+        {
+            GameManage manage = Scene("EndlessManager");
+            Engine.Step();
+            Assert.Equal(2, SupportEndless.GoalEndless);
+            for (int i = 0; i < 2; i++)
+            {
+                Serve(WaitCustomer(manage));
+            }
+
+            Assert.Equal(1, SupportEndless.LevelEndless);
+            Assert.Equal(1, PlayerPrefs.GetInt("KEY_LEVEL_ENDLESS"));
+            Assert.Equal(100, SupportEndless.List_Reward_Coin[SupportEndless.LevelEndless - 1]);
+        }
+        finally
+        {
+            GameSetting.isEndlessLv = false;
+        }
+    }
+
+    [Fact]
+    public void TargetIsCoinsOnCoinLevelsAndCustomersOtherwise()
+    {
+        GameSetting.STAR1 = 50;
+        GameSetting.Current_Coins = 60;
+        GameSetting.Current_Cus = 3;
+        GameSetting.isFinish = 1;
+        Assert.True(GameManage.IsTargetReached());
+        GameSetting.isFinish = 9;
+        Assert.False(GameManage.IsTargetReached());
+        GameSetting.Current_Cus = 50;
+        Assert.True(GameManage.IsTargetReached());
+    }
+
+    [Fact]
+    public void StarsAreTheHighestClassWonAndOnlyTheNewestLevelOpensTheNext()
+    {
+        DataSyncUtils.SetInt("Levels", 5);
+        GameSetting.Num_Levels = 5;
+        GameSetting.Num_Class = 2;
+        GameWin.SaveWin();
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelUp5"));
+        Assert.Equal(2, GameConstan.GetStar());
+        Assert.Equal(6, GameConstan.GetLevelOpen());
+
+        GameSetting.Num_Class = 1;
+        GameWin.SaveWin();
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelUp5"));
+        Assert.Equal(2, GameConstan.GetStar());
+        Assert.Equal(6, GameConstan.GetLevelOpen());
+    }
+
+    [Fact]
+    public void TipGrowsWithTheTimeLeftUpToHalfTheBill()
+    {
+        Assert.Equal(10, GameManage.Tip(20, 30f, 30f));
+        Assert.Equal(5, GameManage.Tip(20, 15f, 30f));
+        Assert.Equal(1, GameManage.Tip(20, 0f, 30f));
+    }
+
+    [Fact]
+    public void ThreeQuickServesPayTheThreeCombo()
+    {
+        Database(isFinish: 1, timeLevel: 0, customers: 3, target: 1000, patience: 30f);
+        LoadLevel();
+        GameSetting.CUS_NUM = 10;
+        GameSetting.timeCoutCombo = 60f;
+        GameSetting.rewardCombo3 = 25;
+        GameManage manage = Scene();
+        var combo = new GameObject("Combo");
+        combo.SetActive(false);
+        SceneBuilder.FillReferences(combo.AddComponent<ComboController>(), new List<Component>());
+        manage.comboPrefab = combo;
+        manage.canvasParent = new GameObject("Canvas");
+
+        for (int i = 0; i < 3; i++)
+        {
+            Serve(WaitCustomer(manage));
+        }
+        int beforeCombo = GameSetting.Current_Coins;
+        Engine.RunUntil(() => GameSetting.numCombo > 0, 600);
+
+        Assert.Equal(25, GameSetting.numCombo);
+        Assert.Equal(beforeCombo + 25, GameSetting.Current_Coins);
+    }
+
+    [Fact]
+    public void QuittingALevelFromPauseCostsAHeart()
+    {
+        DataSyncUtils.SetInt("PlayerHeart", 5);
+        DataSyncUtils.SetInt("Levels", 3);
+        var pause = (PauseGameControll)Engine.BuildScene("BackgroudMusic", "PauseGameControll")[1];
+        pause.BackWorldMap();
+        Assert.Equal(4, GameConstan.GetHeart());
+        Assert.Equal(3, GameSetting.Num_Levels);
+    }
+
+    [Fact]
+    public void LosingALevelCostsAHeart()
+    {
+        DataSyncUtils.SetInt("PlayerHeart", 5);
+        GameLost.SaveLost();
+        Assert.True(GameLost.isGameLost);
+        Assert.Equal(4, GameConstan.GetHeart());
+    }
+}
