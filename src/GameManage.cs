@@ -96,6 +96,7 @@ public class GameManage : MonoBehaviour
         GameSetting.numCusDone = 0;
         GameSetting.numTypeError = 0;
         GameSetting.hasBurn = GameSetting.hasBin = false;
+        SupportTracking.ResetKeyTracking();
         GameLost.isGameLost = false;
         GameLost.errorPlay = false;
         GameSupport.GameData.gameState = GameSetting.isEndlessLv ? GameState.ENDLESS : GameState.PLAY;

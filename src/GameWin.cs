@@ -38,7 +38,7 @@ public class GameWin : MonoBehaviour
         intance = this;
         Time.timeScale = 1f;
         int count = PlayerPrefsX.GetInt("LevelUp" + GameSetting.Num_Levels, 0);
-        for (int i = 0; i < stars.Length; i++)
+        for (int i = 0; stars != null && i < stars.Length; i++)
         {
             stars[i].SetActive(i < count);
         }

@@ -276,20 +276,20 @@ public class GameplayTests : GameTest
     [Fact]
     public void QuittingALevelFromPauseCostsAHeart()
     {
-        DataSyncUtils.SetInt("PlayerHeart", 5);
+        DataSyncUtils.SetInt("PlayerHeart", 3);
         DataSyncUtils.SetInt("Levels", 3);
         var pause = (PauseGameControll)Engine.BuildScene("BackgroudMusic", "PauseGameControll")[1];
         pause.BackWorldMap();
-        Assert.Equal(4, GameConstan.GetHeart());
+        Assert.Equal(2, GameConstan.GetHeart());
         Assert.Equal(3, GameSetting.Num_Levels);
     }
 
     [Fact]
     public void LosingALevelCostsAHeart()
     {
-        DataSyncUtils.SetInt("PlayerHeart", 5);
+        DataSyncUtils.SetInt("PlayerHeart", 3);
         GameLost.SaveLost();
         Assert.True(GameLost.isGameLost);
-        Assert.Equal(4, GameConstan.GetHeart());
+        Assert.Equal(2, GameConstan.GetHeart());
     }
 }
