@@ -13,36 +13,13 @@ using Xunit;
 /// </summary>
 public class GameplayTests : GameTest
 {
-    /// <summary>Writes the game database of the test: one burger level and the endless tables.</summary>
-    void Database(int isFinish, int timeLevel, int customers, int target, float patience)
+    /// <summary>Installs the shipped game database (data/KBandroid1_1_7.sql) where the game reads it.</summary>
+    void Database()
     {
         string path = Path.Combine(DataPath, GameConstan.dataName);
         var conn = new SqliteConnection("URI=file:" + path);
         conn.Open();
-        string[] sql =
-        {
-            "create table GamePlayBurger (LEVEL integer, Class integer, isFinish integer, hardLevel integer, TIME_LEVEL integer, CUS_NUM integer, STAR1 integer, TimeMin real, TimeMax real, TIME_CUS real, C10 integer, FoodID1 integer, FoodID2 integer, FoodID3 integer, PercentTimeBar integer)",
-            "create table MenuBurger (Level integer, Class integer, C2 integer, maxBurger integer, maxBurger1 integer, maxBurger2 integer, maxBurger3 integer, maxBurger4 integer, maxBurger5 integer, maxCoca integer, C10 integer, D1 integer, D2 integer, D3 integer, D4 integer, D5 integer, D6 integer, D7 integer)",
-            "create table EndlessGameplayBurger (Level integer, TimeInit integer, TimeCus integer, Goal integer, TimeBurn integer, CoinVip integer)",
-            "create table EndlessRewardBurger (Level integer, Coin integer, Gem integer, HappyHour integer, Lollipop integer, Groceries integer, Ticket integer, PercentCoin integer)",
-        };
-        foreach (string s in sql) new SqliteCommand(s, conn).ExecuteNonQuery();
-        var row = new SqliteCommand("insert into GamePlayBurger values (1, 1, @finish, 0, @time, @cus, @target, 1.0, 1.0, @patience, 0, 0, 0, 0, 100)", conn);
-        row.Parameters.AddWithValue("@finish", isFinish);
-        row.Parameters.AddWithValue("@time", timeLevel);
-        row.Parameters.AddWithValue("@cus", customers);
-        row.Parameters.AddWithValue("@target", target);
-        row.Parameters.AddWithValue("@patience", patience);
-        row.ExecuteNonQuery();
-        // Every customer orders burger 1 (FoodID1 0): the menu pool holds dish 1 as often as customers come.
-        var menu = new SqliteCommand("insert into MenuBurger values (1, 1, 0, 9, 9, 9, 9, 9, 9, 9, 0, @count, 0, 0, 0, 0, 0, 0)", conn);
-        menu.Parameters.AddWithValue("@count", customers);
-        menu.ExecuteNonQuery();
-        for (int level = 1; level <= 7; level++)
-        {
-            new SqliteCommand("insert into EndlessGameplayBurger values (" + level + ", 1, 30, 2, 15, 0)", conn).ExecuteNonQuery();
-            new SqliteCommand("insert into EndlessRewardBurger values (" + level + ", " + (100 * level) + ", 1, 0, 0, 0, 1, 10)", conn).ExecuteNonQuery();
-        }
+        new SqliteCommand(File.ReadAllText(Path.Combine(RepoData, "KBandroid1_1_7.sql")), conn).ExecuteNonQuery();
         conn.Close();
     }
 
@@ -94,7 +71,7 @@ public class GameplayTests : GameTest
     static PlayerController WaitCustomer(GameManage manage)
     {
         PlayerController customer = null;
-        Engine.RunUntil(() => (customer = manage.GetComponentsInChildren<PlayerController>().FirstOrDefault(c => !c.isDone)) != null, 600);
+        Engine.RunUntil(() => (customer = manage.GetComponentsInChildren<PlayerController>().FirstOrDefault(c => !c.isDone)) != null, 1200);
         Assert.NotNull(customer);
         return customer;
     }
@@ -110,24 +87,26 @@ public class GameplayTests : GameTest
     [Fact]
     public void BurgerLevelFromTheDatabaseIsWonByServingItsCustomers()
     {
-        Database(isFinish: 1, timeLevel: 0, customers: 2, target: 20, patience: 30f);
+        Database();
         DataSyncUtils.SetInt("Levels", 1);
         LoadLevel();
-        Assert.Equal(2, GameSetting.CUS_NUM);
-        Assert.Equal(20, GameSetting.STAR1);
-        Assert.Equal(new List<int> { 1, 1 }, IndexFood.listOrderFoodSave);
+        // Level 1, class 1: five customers, 40 coins to earn, each orders one burger (type 1 or 2).
+        Assert.Equal(5, GameSetting.CUS_NUM);
+        Assert.Equal(40, GameSetting.STAR1);
+        Assert.Equal(120, GameSetting.TIME_LEVEL);
+        Assert.Equal(new List<int> { 1, 1, 1, 1, 1 }, IndexFood.listOrderFoodSave);
 
         GameManage manage = Scene();
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < 5; i++)
         {
             PlayerController customer = WaitCustomer(manage);
-            Assert.Equal(1, customer.idFood[0]);
+            Assert.Contains(customer.idFood[0], new[] { 1, 2 });
             Serve(customer);
         }
         Assert.True(Engine.RunUntil(() => GameWin.intance != null, 600));
 
-        Assert.Equal(2, GameSetting.Current_Cus);
-        Assert.True(GameSetting.Current_Coins >= 2 * (6 + 4) + 2);
+        Assert.Equal(5, GameSetting.Current_Cus);
+        Assert.True(GameSetting.Current_Coins >= 5 * (6 + 4) + 5);
         Assert.Equal(1, PlayerPrefs.GetInt("LevelUp1"));
         Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerStar"));
@@ -138,9 +117,10 @@ public class GameplayTests : GameTest
     [Fact]
     public void LevelWhoseTimeRunsOutShortOfTheTargetIsLost()
     {
-        Database(isFinish: 2, timeLevel: 3, customers: 5, target: 100, patience: 30f);
+        Database();
         DataSyncUtils.SetInt("Levels", 1);
         LoadLevel();
+        GameSetting.TIME_LEVEL = 5;
         GameManage manage = Scene();
 
         Assert.True(Engine.RunUntil(() => GameLost.isGameLost, 600));
@@ -155,7 +135,7 @@ public class GameplayTests : GameTest
     [Fact]
     public void ServeFastBoosterBoughtWithWhisksServesTheWaitingCustomer()
     {
-        Database(isFinish: 1, timeLevel: 0, customers: 3, target: 100, patience: 30f);
+        Database();
         LoadLevel();
         DataSyncUtils.SetInt("PlayerGems1", 50);
         DataSyncUtils.SetInt("BoostFastFood", 0);
@@ -181,7 +161,7 @@ public class GameplayTests : GameTest
     [Fact]
     public void EndlessStageIsReachedByServingItsGoalAndSaved()
     {
-        Database(isFinish: 1, timeLevel: 0, customers: 1, target: 1, patience: 30f);
+        Database();
         LoadLevel();
         GameSetting.isEndlessLv = true;
         GameSetting.TIME_LEVEL = 0;
@@ -191,8 +171,9 @@ public class GameplayTests : GameTest
         {
             GameManage manage = Scene("EndlessManager");
             Engine.Step();
-            Assert.Equal(2, SupportEndless.GoalEndless);
-            for (int i = 0; i < 2; i++)
+            // The first stage of the burger buffet: ten customers.
+            Assert.Equal(10, SupportEndless.GoalEndless);
+            for (int i = 0; i < 10; i++)
             {
                 Serve(WaitCustomer(manage));
             }
@@ -250,7 +231,7 @@ public class GameplayTests : GameTest
     [Fact]
     public void ThreeQuickServesPayTheThreeCombo()
     {
-        Database(isFinish: 1, timeLevel: 0, customers: 3, target: 1000, patience: 30f);
+        Database();
         LoadLevel();
         GameSetting.CUS_NUM = 10;
         GameSetting.timeCoutCombo = 60f;
