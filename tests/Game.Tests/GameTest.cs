@@ -41,7 +41,7 @@ public abstract class GameTest : IDisposable
         Engine.Reset(DataPath, PersistentPath);
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         Engine.Reset(DataPath, PersistentPath);
         try { Directory.Delete(Root, true); } catch (IOException) { }

@@ -8,22 +8,8 @@ using Xunit;
 /// Rules of the core classes: day boundaries of TimeUtils, and DataSyncUtils writes that are
 /// saved and queued for the server sync.
 /// </summary>
-public class CoreTests : IDisposable
+public class CoreTests : GameTest
 {
-    readonly string root = Path.Combine(Path.GetTempPath(), "core-tests-" + Guid.NewGuid().ToString("N"));
-
-    public CoreTests()
-    {
-        Directory.CreateDirectory(Path.Combine(root, "data"));
-        Directory.CreateDirectory(Path.Combine(root, "persistent"));
-        Engine.Reset(Path.Combine(root, "data"), Path.Combine(root, "persistent"));
-    }
-
-    public void Dispose()
-    {
-        Directory.Delete(root, true);
-    }
-
     [Fact]
     public void TomorrowIsTheNextMidnight()
     {
@@ -66,7 +52,7 @@ public class CoreTests : IDisposable
         DataSyncUtils.SetInt("CoreTestsCoins", 250);
         Assert.Contains("CoreTestsCoins", ChangeLogHelper.GetChangeLogItemJson());
 
-        Engine.Reset(Path.Combine(root, "data"), Path.Combine(root, "persistent"));
+        Engine.Reset(DataPath, PersistentPath);
 
         Assert.Equal(250, PlayerPrefs.GetInt("CoreTestsCoins"));
         Assert.Contains("CoreTestsCoins", LocalStorage.GetGlobalString("CHANGE_LOG_STORAGE"));
@@ -78,7 +64,7 @@ public class CoreTests : IDisposable
         DataSyncUtils.SetString("CoreTestsTime", "x");
         DataSyncUtils.DeleteKey("CoreTestsTime");
 
-        Engine.Reset(Path.Combine(root, "data"), Path.Combine(root, "persistent"));
+        Engine.Reset(DataPath, PersistentPath);
 
         Assert.False(PlayerPrefs.HasKey("CoreTestsTime"));
     }

@@ -14,21 +14,12 @@ using Xunit;
 /// infinite time), the wheel's draw and gem spins, purchases and VIP through the store stand-in,
 /// restaurant bundles, the level screen's scenes, map tutorial steps, daily reset and ads.
 /// </summary>
-public class MapTests : IDisposable
+public class MapTests : GameTest
 {
-    readonly string root = Path.Combine(Path.GetTempPath(), "map-tests-" + Guid.NewGuid().ToString("N"));
-
-    public MapTests()
-    {
-        Directory.CreateDirectory(Path.Combine(root, "data"));
-        Directory.CreateDirectory(Path.Combine(root, "persistent"));
-        Engine.Reset(Path.Combine(root, "data"), Path.Combine(root, "persistent"));
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, null);
-        Directory.Delete(root, true);
+        base.Dispose();
     }
 
     static long Now()

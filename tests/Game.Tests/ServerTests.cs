@@ -16,36 +16,21 @@ using Xunit;
 /// The game-server jobs against the server stand-in started in-process on a free loopback port:
 /// device login, progress push and get, cloud sign-in, mail gift claim, and an unreachable server.
 /// </summary>
-public class ServerTests : IDisposable
+public class ServerTests : GameTest
 {
-    readonly string root = Path.Combine(Path.GetTempPath(), "server-tests-" + Guid.NewGuid().ToString("N"));
-    readonly string configPath = FindUp("data/Resources/GameConfig/server_data_config_sync.txt");
+    readonly string configPath = Path.Combine(RepoData, "Resources", "GameConfig", "server_data_config_sync.txt");
     GameServer server;
 
     public ServerTests()
     {
-        Directory.CreateDirectory(Path.Combine(root, "data"));
-        Directory.CreateDirectory(Path.Combine(root, "persistent"));
-        Engine.Reset(Path.Combine(root, "data"), Path.Combine(root, "persistent"));
-        Engine.ResourcesRoot = Path.GetDirectoryName(Path.GetDirectoryName(configPath));
         ChangeLogHelper.ClearAll();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         if (server != null) server.Stop();
         Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
-        Directory.Delete(root, true);
-    }
-
-    static string FindUp(string relative)
-    {
-        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-        {
-            string path = Path.Combine(dir.FullName, relative);
-            if (File.Exists(path)) return path;
-        }
-        throw new FileNotFoundException(relative);
+        base.Dispose();
     }
 
     void StartServer(string mailJson = null)
@@ -53,7 +38,7 @@ public class ServerTests : IDisposable
         string mailPath = null;
         if (mailJson != null)
         {
-            mailPath = Path.Combine(root, "mail.json");
+            mailPath = Path.Combine(Root, "mail.json");
             File.WriteAllText(mailPath, mailJson);
         }
         server = new GameServer(mailPath, configPath);
