@@ -160,6 +160,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
             {
                 RaiseLoginEvent(null);
             }
+            LeaveDataSync();
             return;
         }
         if (login.NeedCreateNewDevice == 1 && !createdNewDevice)
@@ -212,6 +213,21 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
                 rewardLoginCallBack = ShowLoginReward;
             }
             RaiseLoginEvent(cloud);
+        }
+        if (loggedIn)
+        {
+            LeaveDataSync();
+        }
+    }
+
+    /// <summary>
+    /// The data-sync scene ends when the login is settled (a profile chosen if asked): on to the map.
+    /// </summary>
+    private static void LeaveDataSync()
+    {
+        if (SceneManager.GetActiveScene().buildIndex == GameConstan.id_scene_data_sync)
+        {
+            SceneManager.LoadScene(GameConstan.id_scene_map);
         }
     }
 
@@ -453,6 +469,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
             DataLoginUtils.ForceUpdateField = 1;
             ChangeLogHelper.AddChangeLogSyncDataSet(local, server, ChangeLogHelper.LOCAL_DATA, false);
             PushData(1);
+            LeaveDataSync();
         };
         Action chooseServer = () =>
         {
@@ -461,6 +478,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
             ChangeLogHelper.AddChangeLogSyncDataSet(local, server, ChangeLogHelper.SERVER_DATA, true);
             PushData(0);
             ReloadMap();
+            LeaveDataSync();
         };
         UIChooseProfileData popup = UIChooseProfileData.Instance != null ? UIChooseProfileData.Instance : (uiChooseProfileData != null ? Instantiate(uiChooseProfileData) : null);
         if (popup == null)
@@ -504,6 +522,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
             ChangeLogHelper.AddChangeLogSyncDataSet(local, cloud, ChangeLogHelper.CLOUD_SYNC_DATA, true);
             PushData(1);
             ReloadMap();
+            LeaveDataSync();
         };
         UIChooseProfileData popup = UIChooseProfileData.Instance != null ? UIChooseProfileData.Instance : (uiChooseProfileData != null ? Instantiate(uiChooseProfileData) : null);
         if (popup == null)

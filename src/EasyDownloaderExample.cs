@@ -3,13 +3,15 @@ using System.Collections;
 using System.IO;
 using System.Text;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Downloads at launch the game database (when the remote config names a newer version), the
 /// promo database and the config plist, and stores their paths (and the plist text) under the
 /// PlayerPrefs keys the game reads. A failed or broken download is dropped and the game keeps
 /// the database it ships. The files host comes from the GAME_FILES_URL setting (default the game
-/// server's address); only the path of each link is kept.
+/// server's address); only the path of each link is kept. Then the download scene moves on to
+/// the data sync.
 /// </summary>
 public class EasyDownloaderExample : MonoBehaviour
 {
@@ -78,6 +80,10 @@ public class EasyDownloaderExample : MonoBehaviour
                 PlayerPrefs.SetInt(LOCAL_DB_VERSION, remoteDBVersion);
             }));
         }
+        else
+        {
+            Debug.Log("EasyDownloader : database version " + remoteDBVersion + " is not newer than the one in use; keeping it");
+        }
         string promotePath = Path.Combine(folder, GameConstan.dataPromoteName);
         yield return StartCoroutine(IEDownload(GameConstan.LINK_DBPROMOTE, promotePath, IsSqlite, () =>
         {
@@ -91,6 +97,11 @@ public class EasyDownloaderExample : MonoBehaviour
         }));
         PlayerPrefs.Save();
         isDownloading = false;
+        // The download scene's job is done: on to the data sync.
+        if (SceneManager.GetActiveScene().buildIndex == GameConstan.id_scene_download_data)
+        {
+            SceneManager.LoadScene(GameConstan.id_scene_data_sync);
+        }
     }
 
     /// <summary>

@@ -1,20 +1,36 @@
 // The start: stands in for the Unity player (folders, data install, scene table, player loop; see README).
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public static class Program
 {
     /// <summary>The scenes the start reaches, with the project components that the code shows standing in each
-    /// (entries: "Type", or "Name:Type1,Type2" for a named object).</summary>
+    /// (entries: "Type", or "Name:Type1,Type2" for a named object; "-" before a popup hidden until shown).</summary>
     private static readonly (string Name, string[] Objects)[] SceneTable =
     {
-        ("DownloadData", new[] { "Canvas:Canvas", "MyFirebase", "EasyDownloaderExample", "SocialManager", "UIManager", "APIServerHandler",
-                                 "Immortal", "SetData", "TermsAndPolicyController", "RandomMainMenu", "MenuController" }),
-        ("DataSync", new[] { "Canvas:Canvas", "UIDataSyncController" }),
-        ("Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart" }),
+        ("DownloadData", new[] { "Canvas:Canvas", "MyFirebase", "EasyDownloaderExample", "SocialManager:SocialManager,GoogleManager,FacebookController",
+                                 "UIManager", "Immortal", "SoundManager", "SetData", "IAPControler", "TermsAndPolicyController", "RandomMainMenu",
+                                 "ShowInterstitialScript", "MenuController" }),
+        ("DataSync", new[] { "Canvas:Canvas", "APIServerHandler", "UIDataSyncController" }),
+        ("Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart", "GridMapControl",
+                        "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB", "IAPControler",
+                        "ShowInterstitialScript", "ShowRewardedVideoScript", "-UIQuestWeekendHandle" }),
+    };
+
+    /// <summary>What the scenes' objects hold beyond references, as the code reads it: "Type.field" = a value, or for an
+    /// array its length ("N": blank entries; "N Name:Type1,Type2": an object of those components for each entry).</summary>
+    private static readonly (string Field, string Value)[] FieldTable =
+    {
+        ("GridMapControl.idRes", "1"), ("GridMapControl.dragLevel", "15 Level:DragSelectLevel,Button"), ("GridMapControl.iconLevel", "3"),
+        ("DragSelectLevel.star", "3"),
     };
 
     /// <summary>Prefabs loaded by Resources.Load that the code uses through a component.</summary>
@@ -46,7 +62,7 @@ public static class Program
         foreach (var scene in SceneTable)
         {
             string[] objects = scene.Objects;
-            Engine.Scenes.Add((scene.Name, () => Engine.BuildScene(objects)));
+            Engine.Scenes.Add((scene.Name, () => SetFields(Engine.BuildScene(objects))));
         }
         foreach (var prefab in PrefabTable) Engine.Prefabs[prefab.Path] = prefab.Components;
         Debug.Log("Player: home " + home + ", " + frames + " frames of " + dt + " s");
@@ -58,6 +74,7 @@ public static class Program
         while (frame < frames && !Engine.QuitRequested)
         {
             Engine.Step();
+            PrintScreen();
             frame++;
             if (realtime)
             {
@@ -71,6 +88,76 @@ public static class Program
         return 0;
     }
 
+    private static readonly Dictionary<MonoBehaviour, bool> Shown = new Dictionary<MonoBehaviour, bool>();
+    private static int screenScene = -1;
+    private static bool textsPrinted;
+
+    /// <summary>Prints what the screen would show: the project objects that open or close (or are instantiated), and once a
+    /// scene has run a second its texts and where the player's avatar stands.</summary>
+    private static void PrintScreen()
+    {
+        Scene scene = SceneManager.GetActiveScene();
+        bool first = scene.buildIndex != screenScene;
+        if (first)
+        {
+            Shown.Clear();
+            screenScene = scene.buildIndex;
+            textsPrinted = false;
+        }
+        GameObject[] roots = scene.GetRootGameObjects();
+        foreach (MonoBehaviour mb in roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)))
+        {
+            if (mb.GetType().Assembly != typeof(LoadData).Assembly) continue;
+            bool active = mb.gameObject.activeInHierarchy;
+            bool known = Shown.TryGetValue(mb, out bool was);
+            if (!first && (known ? was != active : active && mb.name.EndsWith("(Clone)"))) Debug.Log("Screen: " + mb.GetType().Name + (active ? " shown" : " hidden"));
+            Shown[mb] = active;
+        }
+        if (textsPrinted || Time.timeSinceLevelLoad < 1f) return;
+        textsPrinted = true;
+        var texts = roots.SelectMany(r => r.GetComponentsInChildren<Text>()).Where(t => !string.IsNullOrEmpty(t.text)).Select(t => t.name + "=" + t.text);
+        Debug.Log("Screen: " + scene.name + " texts: " + string.Join(", ", texts));
+        foreach (Transform avatar in roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t => t.name == "avatar"))
+            Debug.Log("Screen: avatar on " + avatar.parent.name);
+    }
+
+    /// <summary>Sets the FieldTable's fields of the built components (arrays only while empty).</summary>
+    public static void SetFields(List<Component> made)
+    {
+        foreach (Component c in made)
+            foreach (var (name, value) in FieldTable)
+            {
+                string[] parts = name.Split('.');
+                FieldInfo field = c.GetType().Name == parts[0] ? c.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+                if (field == null) continue;
+                if (!field.FieldType.IsArray)
+                {
+                    field.SetValue(c, Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
+                    continue;
+                }
+                if (field.GetValue(c) is Array old && old.Length > 0) continue;
+                string[] words = value.Split(' ', 2);
+                Type type = field.FieldType.GetElementType();
+                Array array = Array.CreateInstance(type, int.Parse(words[0]));
+                for (int i = 0; i < array.Length; i++)
+                {
+                    GameObject go;
+                    if (words.Length > 1)
+                    {
+                        List<Component> entry = Engine.BuildScene(words[1]);
+                        SetFields(entry);
+                        go = entry[0].gameObject;
+                        go.name += " " + (i + 1);
+                    }
+                    else go = new GameObject(parts[1] + i);
+                    go.transform.SetParent(c.transform, false);
+                    array.SetValue(type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform
+                        : typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) ?? go.AddComponent(type) : Activator.CreateInstance(type), i);
+                }
+                field.SetValue(c, array);
+            }
+    }
+
     /// <summary>The repo's data/ folder: walk up from the program's folder to the one holding Game.sln.</summary>
     private static string FindDataFolder()
     {
@@ -81,7 +168,8 @@ public static class Program
         return null;
     }
 
-    /// <summary>Copies data/Resources and builds each data/*.sql into dataPath/name.db if that file is absent.</summary>
+    /// <summary>Copies data/Resources and data/StreamingAssets, and builds each data/*.sql into dataPath/name.db if that file
+    /// is absent or older than the SQL.</summary>
     private static void Install(string data, string dataPath)
     {
         if (data == null || !Directory.Exists(data))
@@ -91,10 +179,13 @@ public static class Program
         }
         string resources = Path.Combine(data, "Resources");
         if (Directory.Exists(resources)) CopyTree(resources, Path.Combine(dataPath, "Resources"));
+        string streaming = Path.Combine(data, "StreamingAssets");
+        if (Directory.Exists(streaming)) CopyTree(streaming, Path.Combine(dataPath, "StreamingAssets"));
         foreach (string sql in Directory.GetFiles(data, "*.sql"))
         {
             string db = Path.Combine(dataPath, Path.GetFileNameWithoutExtension(sql) + ".db");
-            if (File.Exists(db)) continue;
+            if (File.Exists(db) && File.GetLastWriteTimeUtc(db) >= File.GetLastWriteTimeUtc(sql)) continue;
+            File.Delete(db);
             try
             {
                 using (var connection = new SqliteConnection("Data Source=" + db))
