@@ -39,14 +39,14 @@ public static class Program
         ("Prefab/loading", new[] { "LoadingAnimation" }),
     };
 
-    /// <summary>Args: [frame limit (default 3000)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT,
-    /// GAME_REALTIME=1 (frames paced to the wall clock), GAME_OFFLINE=1 (no internet).</summary>
+    /// <summary>Args: [frame limit (default 600)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT,
+    /// GAME_REALTIME=0 (frames not paced to the wall clock), GAME_OFFLINE=1 (no internet).</summary>
     public static int Main(string[] args)
     {
         string home = Environment.GetEnvironmentVariable("GAME_HOME");
         if (string.IsNullOrEmpty(home))
             home = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "cookgame");
-        int frames = ParseInt(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_FRAMES"), 3000);
+        int frames = ParseInt(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_FRAMES"), 600);
         float dt = ParseFloat(args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("GAME_DT"), 1f / 60f);
 
         string dataPath = Path.Combine(home, "data");
@@ -58,17 +58,11 @@ public static class Program
         Engine.FixedDeltaTime = dt;
         Engine.ResourcesRoot = Path.Combine(dataPath, "Resources");
         Engine.Reset(dataPath, persistentPath);
-        Engine.Scenes.Clear();
-        foreach (var scene in SceneTable)
-        {
-            string[] objects = scene.Objects;
-            Engine.Scenes.Add((scene.Name, () => SetFields(Engine.BuildScene(objects))));
-        }
-        foreach (var prefab in PrefabTable) Engine.Prefabs[prefab.Path] = prefab.Components;
+        LoadTables();
         Debug.Log("Player: home " + home + ", " + frames + " frames of " + dt + " s");
 
         SceneManager.LoadScene(0);
-        bool realtime = Environment.GetEnvironmentVariable("GAME_REALTIME") == "1";
+        bool realtime = Environment.GetEnvironmentVariable("GAME_REALTIME") != "0";
         var clock = System.Diagnostics.Stopwatch.StartNew();
         int frame = 0;
         while (frame < frames && !Engine.QuitRequested)
@@ -86,6 +80,18 @@ public static class Program
         Engine.Shutdown();
         Debug.Log("Player: quit after " + frame + " frames");
         return 0;
+    }
+
+    /// <summary>Puts the scene and prefab tables into the engine.</summary>
+    public static void LoadTables()
+    {
+        Engine.Scenes.Clear();
+        foreach (var scene in SceneTable)
+        {
+            string[] objects = scene.Objects;
+            Engine.Scenes.Add((scene.Name, () => SetFields(Engine.BuildScene(objects))));
+        }
+        foreach (var prefab in PrefabTable) Engine.Prefabs[prefab.Path] = prefab.Components;
     }
 
     private static readonly Dictionary<MonoBehaviour, bool> Shown = new Dictionary<MonoBehaviour, bool>();
@@ -116,9 +122,9 @@ public static class Program
         if (textsPrinted || Time.timeSinceLevelLoad < 1f) return;
         textsPrinted = true;
         var texts = roots.SelectMany(r => r.GetComponentsInChildren<Text>()).Where(t => !string.IsNullOrEmpty(t.text)).Select(t => t.name + "=" + t.text);
-        Debug.Log("Screen: " + scene.name + " texts: " + string.Join(", ", texts));
-        foreach (Transform avatar in roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t => t.name == "avatar"))
-            Debug.Log("Screen: avatar on " + avatar.parent.name);
+        if (texts.Any()) Debug.Log("Screen: " + scene.name + " texts: " + string.Join(", ", texts));
+        if (MapController.instance != null && MapController.instance.avatar.activeInHierarchy)
+            Debug.Log("Screen: avatar on " + MapController.instance.avatar.transform.parent.name);
     }
 
     /// <summary>Sets the FieldTable's fields of the built components (arrays only while empty).</summary>
@@ -170,7 +176,7 @@ public static class Program
 
     /// <summary>Copies data/Resources and data/StreamingAssets, and builds each data/*.sql into dataPath/name.db if that file
     /// is absent or older than the SQL.</summary>
-    private static void Install(string data, string dataPath)
+    public static void Install(string data, string dataPath)
     {
         if (data == null || !Directory.Exists(data))
         {

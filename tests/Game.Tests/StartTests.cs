@@ -1,4 +1,9 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using GameServerStandIn;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>The boot scene's jobs.</summary>
@@ -17,5 +22,45 @@ public class StartTests : GameTest
         terms = (TermsAndPolicyController)Engine.BuildScene("TermsAndPolicyController")[0];
         Engine.Step();
         Assert.False(terms.termsAndPolicyControllerPanel.activeSelf);
+    }
+
+    [Fact]
+    public void StartWalksFromTheDownloadSceneThroughTheLoginToTheMapOfTheSavedProgress()
+    {
+        var server = new GameServer(null, null);
+        server.Start(0);
+        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, server.Url);
+        Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, server.Url);
+        try
+        {
+            Program.Install(RepoData, DataPath);
+            Program.LoadTables();
+            PlayerPrefs.SetInt("Levels", 3);
+            PlayerPrefs.SetInt("PlayerCoins", 1234);
+
+            SceneManager.LoadScene(0);
+            var clock = Stopwatch.StartNew();
+            while (!(SceneManager.GetActiveScene().buildIndex == 2 && TopBarMap.instance != null && TopBarMap.instance.txtCoins.text != "")
+                   && clock.Elapsed.TotalSeconds < 20)
+            {
+                Engine.Step();
+                Thread.Sleep(5);
+            }
+
+            Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+            Assert.NotNull(LoadData.instance);
+            Assert.Equal(1, DataLoginUtils.SyncUserId);
+            Assert.Equal("1234", TopBarMap.instance.txtCoins.text);
+            Assert.True(GridMapControl.instance.dragLevel[2].unlock);
+            Assert.False(GridMapControl.instance.dragLevel[3].unlock);
+        }
+        finally
+        {
+            // The interstitial the menu loaded stays with the ads stand-in (static): shown, later tests start without one.
+            Ads.AdsClient.ShowInterstitial(null);
+            server.Stop();
+            Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
+            Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, null);
+        }
     }
 }
