@@ -258,7 +258,8 @@ public class GameManage : MonoBehaviour
         go.SetActive(true);
         customers.Add(customer);
         CountCus++;
-        if (GameSetting.isEndlessLv && SupportEndless.hasVipEndless && Random.Range(0, 5) == 0)
+        // Endless mode: one VIP customer a stage, once half its goal is served.
+        if (GameSetting.isEndlessLv && numberChacterVip == 0 && stageServed * 2 >= SupportEndless.GoalEndless)
         {
             customer.isVip = true;
             numberChacterVip++;
@@ -381,6 +382,10 @@ public class GameManage : MonoBehaviour
     public void CustomerServed(PlayerController customer, int bill, int tip)
     {
         customers.Remove(customer);
+        if (customer.isVip)
+        {
+            bill += SupportEndless.List_Coin_Init_Vip[Mathf.Clamp(SupportEndless.LevelEndless, 0, 6)];
+        }
         if (GameConstan.doubleCoin)
         {
             GameSetting.numDoubleCoin += bill;
@@ -636,15 +641,17 @@ public class GameManage : MonoBehaviour
         Time.timeScale = 1f;
         GameSetting.inGamePlay = false;
         GameSetting.Num_Levels = GameConstan.GetLevelOpen();
-        UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+        GameSupport.GameSupportUI.OnLoadNextScene(2);
     }
 
-    /// <summary>A dish changed: the first tutorial level moves on once the first dish holds a burger.</summary>
+    /// <summary>A dish changed: the dishes holding a burger that a waiting customer ordered stand out.</summary>
     public void CheckTaskDisk()
     {
-        if (TutorialController.isTutorial && ListDish_Bugger.Length > 0 && SetState_ListDish_Bugger["Bugger0"] == 9)
+        foreach (GameObject dish in ListDish_Bugger)
         {
-            TutorialController.instance.SetStep(5);
+            DragOderFood food = dish.GetComponent<DragOderFood>();
+            bool wanted = food != null && customers.Exists(c => c.Wants(food.idFood));
+            dish.transform.localScale = wanted ? new Vector3(1.1f, 1.1f, 1f) : Vector3.one;
         }
     }
 

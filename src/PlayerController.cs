@@ -64,7 +64,7 @@ public class PlayerController : MonoBehaviour
         }
         for (int i = 0; i < idFood.Length; i++)
         {
-            if (idFood[i] == dish && !served[i])
+            if (dish > 0 && idFood[i] == dish && !served[i])
             {
                 served[i] = true;
                 bill += GameManage.instance.PriceOf(dish);
@@ -76,6 +76,19 @@ public class PlayerController : MonoBehaviour
                 {
                     Leave();
                 }
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>True while the order still misses that dish.</summary>
+    public bool Wants(int dish)
+    {
+        for (int i = 0; i < idFood.Length; i++)
+        {
+            if (!isDone && dish > 0 && idFood[i] == dish && !served[i])
+            {
                 return true;
             }
         }
