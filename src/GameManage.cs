@@ -26,7 +26,7 @@ public class GameManage : MonoBehaviour
 
     public GameObject[] ListOrders;
     public GameObject customerPrefab, comboPrefab;
-    public GameObject canvasParent, topBarMap, pausePopup;
+    public GameObject canvasParent, topBarMap, pausePopup, tutorialVip;
     public GameObject _gameWin, _gameLost, _CusBuy, _CusBuyTime, _fixError;
     public int priceDefault = 10;
 
@@ -48,7 +48,7 @@ public class GameManage : MonoBehaviour
         instance = this;
         // Kitchen scripts find the manager by this tag; the level's popups start hidden.
         gameObject.tag = "GameController";
-        foreach (GameObject popup in new[] { _gameWin, _gameLost, _CusBuy, _CusBuyTime, _fixError, pausePopup })
+        foreach (GameObject popup in new[] { _gameWin, _gameLost, _CusBuy, _CusBuyTime, _fixError, pausePopup, tutorialVip })
         {
             if (popup)
             {
@@ -103,6 +103,7 @@ public class GameManage : MonoBehaviour
         timeLeft = GameSetting.TIME_LEVEL;
         CountCus = 0;
         stageServed = comboCount = 0;
+        TutorialBoostGamePlay.countCus = 0;
         isEnd = false;
         secondChanceUsed = fixErrorUsed = false;
         ResetOrderCounters();
@@ -252,17 +253,22 @@ public class GameManage : MonoBehaviour
         PlayerController customer = go.GetComponent<PlayerController>() ?? go.AddComponent<PlayerController>();
         int[] idFood = new int[3];
         MenuOrder menu = order.menuOrder ? order.menuOrder : ListOrders[slot].GetComponent<MenuOrder>();
+        // Counted first: the order classes give the level's first customer (CountCus 1) a set order.
+        CountCus++;
         CreateOrder(menu, idFood);
         float patience = GameSetting.TIME_CUS > 0 ? GameSetting.TIME_CUS : 30f;
         customer.Init(slot, idFood, patience, menu);
         go.SetActive(true);
         customers.Add(customer);
-        CountCus++;
         // Endless mode: one VIP customer a stage, once half its goal is served.
         if (GameSetting.isEndlessLv && numberChacterVip == 0 && stageServed * 2 >= SupportEndless.GoalEndless)
         {
             customer.isVip = true;
             numberChacterVip++;
+            if (tutorialVip && !PlayerPrefs.HasKey("TutorialVipEndless"))
+            {
+                tutorialVip.SetActive(true);
+            }
         }
     }
 

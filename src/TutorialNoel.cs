@@ -1,19 +1,30 @@
 using UnityEngine;
 
 /// <summary>
-/// Event tutorial; cooking timers stand still while isTutorial is true. It ends when the object goes
-/// away.
+/// Event tutorial, shown once; cooking clocks stand still while isTutorial is true.
 /// </summary>
 public class TutorialNoel : MonoBehaviour
 {
     public static bool isTutorial;
 
-    private void OnEnable()
+    private void Start()
     {
-        isTutorial = true;
+        isTutorial = !PlayerPrefs.HasKey("TutorialNoel") && true;
+        if (!isTutorial)
+        {
+            gameObject.SetActive(false);
+        }
     }
 
-    private void OnDisable()
+    /// <summary>The tutorial is seen: it is saved and not shown again.</summary>
+    public void FinishTutorial()
+    {
+        isTutorial = false;
+        DataSyncUtils.SetInt("TutorialNoel", 1);
+        gameObject.SetActive(false);
+    }
+
+    private void OnDestroy()
     {
         isTutorial = false;
     }

@@ -1,18 +1,31 @@
 using UnityEngine;
 
 /// <summary>
-/// Sushi restaurant tutorial. isTutorial is true while it runs; it ends when the object goes away.
+/// Restaurant tutorial shown once, on the first level of the restaurant whose scene holds it;
+/// isTutorial is true while it shows.
 /// </summary>
 public class TutorialRes4 : MonoBehaviour
 {
     public static bool isTutorial;
 
-    private void OnEnable()
+    private void Start()
     {
-        isTutorial = true;
+        isTutorial = !PlayerPrefs.HasKey("TutorialRes4") && GameManage.Restaurant(GameSetting.Num_Levels) != GameManage.Restaurant(GameSetting.Num_Levels - 1);
+        if (!isTutorial)
+        {
+            gameObject.SetActive(false);
+        }
     }
 
-    private void OnDisable()
+    /// <summary>The tutorial is seen: it is saved and not shown again.</summary>
+    public void FinishTutorial()
+    {
+        isTutorial = false;
+        DataSyncUtils.SetInt("TutorialRes4", 1);
+        gameObject.SetActive(false);
+    }
+
+    private void OnDestroy()
     {
         isTutorial = false;
     }

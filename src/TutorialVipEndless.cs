@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// VIP customer tutorial of endless mode; cooking timers stand still while it runs. FinishEndless
-/// ends it.
+/// VIP customer tutorial of endless mode, shown by GameManage when the first VIP customer comes;
+/// cooking clocks stand still while it shows. Closing it (or FinishEndless) ends it.
 /// </summary>
 public class TutorialVipEndless : MonoBehaviour
 {
@@ -17,6 +17,17 @@ public class TutorialVipEndless : MonoBehaviour
     private void OnEnable()
     {
         isTutorial = true;
+    }
+
+    private void OnDisable()
+    {
+        isTutorial = false;
+    }
+
+    public void ClickClose()
+    {
+        DataSyncUtils.SetInt("TutorialVipEndless", 1);
+        Destroy(gameObject);
     }
 
     private void OnDestroy()
