@@ -256,6 +256,7 @@ public class GameManage : MonoBehaviour
         // Counted first: the order classes give the level's first customer (CountCus 1) a set order.
         CountCus++;
         CreateOrder(menu, idFood);
+        ShowOrder(menu, idFood);
         float patience = GameSetting.TIME_CUS > 0 ? GameSetting.TIME_CUS : 30f;
         customer.Init(slot, idFood, patience, menu);
         go.SetActive(true);
@@ -313,6 +314,19 @@ public class GameManage : MonoBehaviour
         }
         List<int> pool = MenuPool();
         idFood[0] = pool != null && pool.Count > 0 ? pool[Random.Range(0, pool.Count)] : Random.Range(1, Mathf.Max(GameSetting.NUM_FOOD, 1) + 1);
+    }
+
+    /// <summary>Shows the bubbles of the ordered dishes (all hidden when order is null).</summary>
+    private static void ShowOrder(MenuOrder menu, int[] order)
+    {
+        for (int i = 0; menu != null && menu.listFood != null && i < menu.listFood.Length; i++)
+        {
+            Transform bubble = menu.listFood[i].transform.parent;
+            if (bubble != null && bubble != menu.transform)
+            {
+                bubble.gameObject.SetActive(order != null && i < order.Length && order[i] > 0);
+            }
+        }
     }
 
     private static List<int> MenuPool()
@@ -475,6 +489,7 @@ public class GameManage : MonoBehaviour
         customers.Remove(customer);
         SupportTracking.cus_out_hungry++;
         comboCount = 0;
+        ShowOrder(customer.menuOrder, null);
         ListOrders[customer.idSlot].GetComponent<ListOrder>().checkCus = false;
         if (GameSetting.isEndlessLv)
         {
@@ -496,6 +511,7 @@ public class GameManage : MonoBehaviour
     {
         foreach (PlayerController customer in customers.ToArray())
         {
+            ShowOrder(customer.menuOrder, null);
             ListOrders[customer.idSlot].GetComponent<ListOrder>().checkCus = false;
             Destroy(customer.gameObject);
         }

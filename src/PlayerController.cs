@@ -120,6 +120,10 @@ public class PlayerController : MonoBehaviour
             {
                 served[i] = true;
                 bill += GameManage.instance.PriceOf(idFood[i]);
+                if (menuOrder)
+                {
+                    menuOrder.SetDone(i);
+                }
             }
         }
         Leave();

@@ -42,6 +42,12 @@ public class TimeCooking : MonoBehaviour
     /// <summary>Every enable starts a new cooking from an empty clock.</summary>
     private void OnEnable()
     {
+        // A pan clock's number is its place among the manager's round-pan clocks.
+        int pan = GameManage.instance ? System.Array.IndexOf(GameManage.instance.Clock_Round, gameObject) : -1;
+        if (pan >= 0)
+        {
+            IDFood = pan;
+        }
         isDone = false;
         isComplete = false;
         _timeCook = 0f;

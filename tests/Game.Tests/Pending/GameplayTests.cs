@@ -114,6 +114,61 @@ public class GameplayTests : GameTest
         Assert.Equal(GameState.WIN, GameSupport.GameData.gameState);
     }
 
+    static DragButton Button(DragButton.Function food, GameObject parent = null)
+    {
+        var button = new GameObject(food.ToString()).AddComponent<DragButton>();
+        button.FoodID = food;
+        if (parent != null)
+        {
+            button.transform.SetParent(parent.transform);
+        }
+        return button;
+    }
+
+    [Fact]
+    public void BurgerCookedInTheKitchenIsServedToTheCustomer()
+    {
+        Database();
+        LoadLevel();
+        GameSetting.Round_Pan_Num = 1;
+        GameSetting.Dish_Bugger_Num = 1;
+        GameManage manage = Scene("SoundManager");
+        var pan = Button(DragButton.Function.PanMeat);
+        new GameObject("MeatSpine").transform.SetParent(pan.transform);
+        var clockObject = new GameObject("Clock");
+        clockObject.transform.SetParent(pan.transform);
+        var clock = clockObject.AddComponent<TimeCooking>();
+        SceneBuilder.FillReferences(clock, new List<Component>());
+        clockObject.SetActive(false);
+        var dish = new GameObject("Dish").AddComponent<DragOderFood>();
+        manage.Round_Pan = new[] { pan.gameObject };
+        manage.Clock_Round = new[] { clockObject };
+        manage.Meat = new[] { new GameObject("Meat") };
+        manage.ListDish_Bugger = new[] { dish.gameObject };
+        FoodManage.instance.SpineBurger = new[] { new GameObject("Burger").AddComponent<Spine.Unity.SkeletonGraphic>() };
+        FoodManage.instance.Meat = new[] { new GameObject("MeatCooking").AddComponent<Spine.Unity.SkeletonGraphic>() };
+        DragButton bun = Button(DragButton.Function.Bun1), meat = Button(DragButton.Function.Meat), cheese = Button(DragButton.Function.Chesse);
+
+        PlayerController customer = WaitCustomer(manage);
+        bun.OnPointerDown(null);
+        meat.OnPointerDown(null);
+        Assert.True(clockObject.activeSelf);
+        Assert.Equal(4f, clock._timeNum);
+        Assert.True(Engine.RunUntil(() => pan.MeatCompletel, 600));
+        pan.OnPointerDown(null);
+        Assert.Equal(1, dish.idFood);
+        if (customer.idFood[0] == 2)
+        {
+            cheese.OnPointerDown(null);
+        }
+        dish.OnPointerDown(null);
+
+        Assert.True(customer.isDone);
+        Assert.Equal(1, GameSetting.Current_Cus);
+        Assert.Equal(0, manage.SetState_ListDish_Bugger["Bugger0"]);
+        Assert.Equal(0, manage.SetState_Round_Pan["Meat0"]);
+    }
+
     [Fact]
     public void LevelWhoseTimeRunsOutShortOfTheTargetIsLost()
     {
