@@ -32,6 +32,8 @@ public class ClickDecorateControl : MonoBehaviour, IPointerClickHandler {
     void Awake()
     {
         instance = this;
+        // The spot's countdown is its sibling: child 1 of the item, beside this button at child 0.
+        iconTime = transform.parent.GetChild(1).GetComponent<CountTimeDecorateControl>();
     }
 
     void ConnectDB()

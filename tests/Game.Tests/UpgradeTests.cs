@@ -189,10 +189,7 @@ public class UpgradeTests : GameTest
         var spot = (ClickDecorateControl)Part(typeof(ClickDecorateControl), car.transform, "spot");
         spot.gameObject.AddComponent<Image>();
         spot._type = Decorate_Type.LeftCounter;
-        // The spot's timer is its sibling; ClickDecorateControl keeps it in a private field no scene sets.
-        FieldInfo iconTime = typeof(ClickDecorateControl).GetField("iconTime", BindingFlags.Instance | BindingFlags.NonPublic);
-        Component timer = Part(iconTime.FieldType, car.transform, "timer");
-        iconTime.SetValue(spot, timer);
+        Component timer = Part(typeof(CountTimeDecorateControl), car.transform, "timer");
         ((Button)timer.GetType().GetField("imgBox").GetValue(timer)).gameObject.SetActive(false);
         spot.gameObject.SetActive(true);
         car.SetActive(true);
