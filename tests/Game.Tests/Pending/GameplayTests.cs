@@ -36,6 +36,9 @@ public class GameplayTests : GameTest
     /// <summary>The burger scene: manager, top bar, orders, food art and three customer places.</summary>
     GameManage Scene(params string[] more)
     {
+        // A level, not the same scene's decorate mode; no tutorial.
+        GameSetting.isDecorate = false;
+        Time.timeScale = 1f;
         PlayerPrefs.SetInt("TutorialBacon", 1);
         GameSetting.PriceBurger = 6;
         GameSetting.PriceMeat = 4;
