@@ -26,7 +26,7 @@ public class GameManage : MonoBehaviour
 
     public GameObject[] ListOrders;
     public GameObject customerPrefab, comboPrefab;
-    public GameObject canvasParent, topBarMap, pausePopup;
+    public GameObject canvasParent, topBarMap, pausePopup, tutorialVip;
     public GameObject _gameWin, _gameLost, _CusBuy, _CusBuyTime, _fixError;
     public int priceDefault = 10;
 
@@ -48,7 +48,7 @@ public class GameManage : MonoBehaviour
         instance = this;
         // Kitchen scripts find the manager by this tag; the level's popups start hidden.
         gameObject.tag = "GameController";
-        foreach (GameObject popup in new[] { _gameWin, _gameLost, _CusBuy, _CusBuyTime, _fixError, pausePopup })
+        foreach (GameObject popup in new[] { _gameWin, _gameLost, _CusBuy, _CusBuyTime, _fixError, pausePopup, tutorialVip })
         {
             if (popup)
             {
@@ -103,6 +103,7 @@ public class GameManage : MonoBehaviour
         timeLeft = GameSetting.TIME_LEVEL;
         CountCus = 0;
         stageServed = comboCount = 0;
+        TutorialBoostGamePlay.countCus = 0;
         isEnd = false;
         secondChanceUsed = fixErrorUsed = false;
         ResetOrderCounters();
@@ -252,16 +253,23 @@ public class GameManage : MonoBehaviour
         PlayerController customer = go.GetComponent<PlayerController>() ?? go.AddComponent<PlayerController>();
         int[] idFood = new int[3];
         MenuOrder menu = order.menuOrder ? order.menuOrder : ListOrders[slot].GetComponent<MenuOrder>();
+        // Counted first: the order classes give the level's first customer (CountCus 1) a set order.
+        CountCus++;
         CreateOrder(menu, idFood);
+        ShowOrder(menu, idFood);
         float patience = GameSetting.TIME_CUS > 0 ? GameSetting.TIME_CUS : 30f;
         customer.Init(slot, idFood, patience, menu);
         go.SetActive(true);
         customers.Add(customer);
-        CountCus++;
-        if (GameSetting.isEndlessLv && SupportEndless.hasVipEndless && Random.Range(0, 5) == 0)
+        // Endless mode: one VIP customer a stage, once half its goal is served.
+        if (GameSetting.isEndlessLv && numberChacterVip == 0 && stageServed * 2 >= SupportEndless.GoalEndless)
         {
             customer.isVip = true;
             numberChacterVip++;
+            if (tutorialVip && !PlayerPrefs.HasKey("TutorialVipEndless"))
+            {
+                tutorialVip.SetActive(true);
+            }
         }
     }
 
@@ -306,6 +314,19 @@ public class GameManage : MonoBehaviour
         }
         List<int> pool = MenuPool();
         idFood[0] = pool != null && pool.Count > 0 ? pool[Random.Range(0, pool.Count)] : Random.Range(1, Mathf.Max(GameSetting.NUM_FOOD, 1) + 1);
+    }
+
+    /// <summary>Shows the bubbles of the ordered dishes (all hidden when order is null).</summary>
+    private static void ShowOrder(MenuOrder menu, int[] order)
+    {
+        for (int i = 0; menu != null && menu.listFood != null && i < menu.listFood.Length; i++)
+        {
+            Transform bubble = menu.listFood[i].transform.parent;
+            if (bubble != null && bubble != menu.transform)
+            {
+                bubble.gameObject.SetActive(order != null && i < order.Length && order[i] > 0);
+            }
+        }
     }
 
     private static List<int> MenuPool()
@@ -381,6 +402,10 @@ public class GameManage : MonoBehaviour
     public void CustomerServed(PlayerController customer, int bill, int tip)
     {
         customers.Remove(customer);
+        if (customer.isVip)
+        {
+            bill += SupportEndless.List_Coin_Init_Vip[Mathf.Clamp(SupportEndless.LevelEndless, 0, 6)];
+        }
         if (GameConstan.doubleCoin)
         {
             GameSetting.numDoubleCoin += bill;
@@ -464,6 +489,7 @@ public class GameManage : MonoBehaviour
         customers.Remove(customer);
         SupportTracking.cus_out_hungry++;
         comboCount = 0;
+        ShowOrder(customer.menuOrder, null);
         ListOrders[customer.idSlot].GetComponent<ListOrder>().checkCus = false;
         if (GameSetting.isEndlessLv)
         {
@@ -485,6 +511,7 @@ public class GameManage : MonoBehaviour
     {
         foreach (PlayerController customer in customers.ToArray())
         {
+            ShowOrder(customer.menuOrder, null);
             ListOrders[customer.idSlot].GetComponent<ListOrder>().checkCus = false;
             Destroy(customer.gameObject);
         }
@@ -636,15 +663,17 @@ public class GameManage : MonoBehaviour
         Time.timeScale = 1f;
         GameSetting.inGamePlay = false;
         GameSetting.Num_Levels = GameConstan.GetLevelOpen();
-        UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+        GameSupport.GameSupportUI.OnLoadNextScene(2);
     }
 
-    /// <summary>A dish changed: the first tutorial level moves on once the first dish holds a burger.</summary>
+    /// <summary>A dish changed: the dishes holding a burger that a waiting customer ordered stand out.</summary>
     public void CheckTaskDisk()
     {
-        if (TutorialController.isTutorial && ListDish_Bugger.Length > 0 && SetState_ListDish_Bugger["Bugger0"] == 9)
+        foreach (GameObject dish in ListDish_Bugger)
         {
-            TutorialController.instance.SetStep(5);
+            DragOderFood food = dish.GetComponent<DragOderFood>();
+            bool wanted = food != null && customers.Exists(c => c.Wants(food.idFood));
+            dish.transform.localScale = wanted ? new Vector3(1.1f, 1.1f, 1f) : Vector3.one;
         }
     }
 
