@@ -117,6 +117,7 @@ namespace Firebase.RemoteConfig
                     defaults[pair.Key] = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
                 }
             }
+            Debug.Log("FirebaseRemoteConfig defaults " + string.Join(", ", values.Select(p => p.Key + "=" + p.Value)));
         }
 
         public static ConfigValue GetValue(string key)

@@ -128,7 +128,7 @@ public static class Program
     }
 
     /// <summary>Sets the FieldTable's fields of the built components (arrays only while empty).</summary>
-    public static void SetFields(List<Component> made)
+    private static void SetFields(List<Component> made)
     {
         foreach (Component c in made)
             foreach (var (name, value) in FieldTable)
@@ -147,18 +147,22 @@ public static class Program
                 Array array = Array.CreateInstance(type, int.Parse(words[0]));
                 for (int i = 0; i < array.Length; i++)
                 {
+                    if (!typeof(GameObject).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type))
+                    {
+                        array.SetValue(Activator.CreateInstance(type), i);
+                        continue;
+                    }
                     GameObject go;
                     if (words.Length > 1)
                     {
                         List<Component> entry = Engine.BuildScene(words[1]);
                         SetFields(entry);
                         go = entry[0].gameObject;
-                        go.name += " " + (i + 1);
                     }
-                    else go = new GameObject(parts[1] + i);
+                    else go = new GameObject(parts[1]);
+                    go.name += " " + (i + 1);
                     go.transform.SetParent(c.transform, false);
-                    array.SetValue(type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform
-                        : typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) ?? go.AddComponent(type) : Activator.CreateInstance(type), i);
+                    array.SetValue(type == typeof(GameObject) ? go : go.GetComponent(type) ?? go.AddComponent(type), i);
                 }
                 field.SetValue(c, array);
             }
