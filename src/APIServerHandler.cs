@@ -522,7 +522,6 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
             ChangeLogHelper.AddChangeLogSyncDataSet(local, cloud, ChangeLogHelper.CLOUD_SYNC_DATA, true);
             PushData(1);
             ReloadMap();
-            LeaveDataSync();
         };
         UIChooseProfileData popup = UIChooseProfileData.Instance != null ? UIChooseProfileData.Instance : (uiChooseProfileData != null ? Instantiate(uiChooseProfileData) : null);
         if (popup == null)
