@@ -106,6 +106,12 @@ namespace UnityEngine
                 }
                 return;
             }
+            // This machine has no network but its own: a remote host is not looked up and answers as unreachable.
+            if (!Uri.TryCreate(url, UriKind.Absolute, out Uri uri) || !(uri.IsLoopback || uri.Host == "localhost"))
+            {
+                Engine.Post(() => done(0, null, "Cannot resolve destination host"));
+                return;
+            }
             Task.Run(async () =>
             {
                 int status = 0;
