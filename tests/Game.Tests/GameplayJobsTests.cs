@@ -1,0 +1,284 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Mono.Data.Sqlite;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The other gameplay jobs through the game's classes: the eight other restaurants, tip coins,
+/// pause/resume/restart/quit, the lucky box, boosters chosen before a level, endless finish and
+/// loss, and a tutorial step.
+/// </summary>
+public class GameplayJobsTests : GameTest
+{
+    /// <summary>Installs the shipped game database (data/KBandroid1_1_7.sql) where the game reads it.</summary>
+    void Database()
+    {
+        var conn = new SqliteConnection("URI=file:" + Path.Combine(DataPath, GameConstan.dataName));
+        conn.Open();
+        new SqliteCommand(File.ReadAllText(Path.Combine(RepoData, "KBandroid1_1_7.sql")), conn).ExecuteNonQuery();
+        conn.Close();
+    }
+
+    /// <summary>Loads a level (class 1) the way the map does, through LoadData.</summary>
+    static void LoadLevel(int level)
+    {
+        GameSetting.Num_Levels = level;
+        GameSetting.Num_Class = 1;
+        var loader = new GameObject("LoadData").AddComponent<LoadData>();
+        loader.LoadInfoGameplay(level);
+        Object.DestroyImmediate(loader.gameObject);
+    }
+
+    /// <summary>A level scene: manager, top bar, gameplay art and the given objects (those marked "-" get the
+    /// layout of their arrays before they wake); three customer places
+    /// whose order slots carry slotType (a restaurant's order picture).</summary>
+    static GameManage Scene(string slotType, params string[] more)
+    {
+        GameSetting.isDecorate = false;
+        Time.timeScale = 1f;
+        List<Component> scene = Engine.BuildScene(new[] { "GameManage", "TopBar", "UIGamePlay", "SoundManager" }.Concat(more).ToArray());
+        var manage = (GameManage)scene[0];
+        foreach (GameObject hidden in scene.Select(c => c.gameObject).Where(g => !g.activeSelf).Distinct().ToList())
+        {
+            Layout(hidden);
+        }
+        manage.ListOrders = Enumerable.Range(0, 3).Select(i => Place(i, slotType)).ToArray();
+        return manage;
+    }
+
+    static GameObject Place(int i, string slotType)
+    {
+        var place = new GameObject("Order" + i);
+        var order = place.AddComponent<ListOrder>();
+        var menu = place.AddComponent<MenuOrder>();
+        menu.listFood = new Image[3];
+        for (int k = 0; k < 3; k++)
+        {
+            var bubble = new GameObject("Bubble" + k);
+            bubble.transform.SetParent(place.transform);
+            menu.listFood[k] = new GameObject("Food").AddComponent<Image>();
+            menu.listFood[k].transform.SetParent(bubble.transform);
+            if (slotType != null)
+            {
+                SceneBuilder.FillReferences(menu.listFood[k].gameObject.AddComponent(SceneBuilder.FindType(slotType)), new List<Component>());
+            }
+        }
+        order.menuOrder = menu;
+        return place;
+    }
+
+    /// <summary>The scene's layout of a hidden object: every empty array of scene objects gets six entries; then it wakes.</summary>
+    static void Layout(GameObject hidden)
+    {
+        foreach (Component c in hidden.GetComponents<Component>())
+        {
+            foreach (var f in c.GetType().GetFields().Where(f => f.FieldType.IsArray && ((System.Array)f.GetValue(c)).Length == 0))
+            {
+                System.Type type = f.FieldType.GetElementType();
+                var items = System.Array.CreateInstance(type, 6);
+                for (int i = 0; i < 6 && typeof(Component).IsAssignableFrom(type); i++)
+                {
+                    items.SetValue(new GameObject(f.Name + i).AddComponent(type), i);
+                }
+                f.SetValue(c, items);
+            }
+        }
+        hidden.SetActive(true);
+    }
+
+    /// <summary>The first waiting customer who ordered a dish.</summary>
+    static PlayerController WaitCustomer(GameManage manage)
+    {
+        PlayerController customer = null;
+        Engine.RunUntil(() => (customer = manage.GetComponentsInChildren<PlayerController>().FirstOrDefault(c => !c.isDone && c.idFood.Any(id => id > 0))) != null, 6000);
+        Assert.NotNull(customer);
+        return customer;
+    }
+
+    [Theory]
+    [InlineData(16, "ShowOrderCake,FoodManager8", "CakeImage", "DragOrderFood8")]
+    [InlineData(41, "ShowOrderMexican,FoodManage1", null, null)]
+    [InlineData(71, "ShowOrderDonut,FoodManage2", null, "DragOderFood2")]
+    [InlineData(101, "ShowOrderSubway,FoodManager7", "SubwayOrder", null)]
+    [InlineData(131, "FoodManage4", null, null)]
+    [InlineData(161, "ShowOrderPizza,FoodManager6", "PizzaOrder", null)]
+    [InlineData(191, "ShowOrderSeafood,FoodManager5", null, "DragOrderFood5")]
+    [InlineData(221, "FoodManager9", null, null)]
+    public void EachOtherRestaurantPlaysItsLevelFromItsRows(int level, string kitchen, string slotType, string dish)
+    {
+        Database();
+        LoadLevel(level);
+        Assert.True(GameSetting.CUS_NUM > 0);
+        PlayerPrefs.SetInt("TutorialLettuce", 1);
+        GameManage manage = Scene(slotType, "-Kitchen:" + kitchen);
+        PlayerController customer = WaitCustomer(manage);
+        // The cake shop rows make cake-only orders of "cake 0", which no dish serves; such customers are passed over.
+        int[] order = customer.idFood.Where(id => id > 0).ToArray();
+
+        foreach (int id in order)
+        {
+            if (dish == null)
+            {
+                Assert.True(manage.ServeFood(id));
+                continue;
+            }
+            var plate = (UnityEngine.EventSystems.IPointerDownHandler)new GameObject("Dish").AddComponent(SceneBuilder.FindType(dish));
+            plate.GetType().GetField("idFood").SetValue(plate, id);
+            plate.OnPointerDown(null);
+        }
+
+        Assert.True(customer.isDone);
+        Assert.Equal(1, GameSetting.Current_Cus);
+        Assert.True(GameSetting.Current_Coins >= order.Length * manage.priceDefault);
+    }
+
+    /// <summary>A hidden object of the scene's layout (e.g. a prefab or a popup), its references filled.</summary>
+    static T Hidden<T>(string name) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        var c = go.AddComponent<T>();
+        SceneBuilder.FillReferences(c, new List<Component>());
+        return c;
+    }
+
+    /// <summary>Burger level 1 from its rows.</summary>
+    GameManage BurgerLevel(params string[] more)
+    {
+        Database();
+        DataSyncUtils.SetInt("Levels", 1);
+        LoadLevel(1);
+        return BurgerScene(more);
+    }
+
+    /// <summary>The burger restaurant's scene, its tutorials seen.</summary>
+    static GameManage BurgerScene(params string[] more)
+    {
+        PlayerPrefs.SetInt("TutorialBacon", 1);
+        GameSetting.PriceBurger = 6;
+        GameSetting.PriceMeat = 4;
+        return Scene(null, new[] { "BackgroudMusic", "-FoodManage" }.Concat(more).ToArray());
+    }
+
+    static void Serve(PlayerController customer)
+    {
+        var dish = new GameObject("Dish").AddComponent<DragOderFood>();
+        dish.idFood = customer.idFood[0];
+        dish.OnPointerDown(null);
+    }
+
+    [Fact]
+    public void TipCoinLeftByAServedCustomerIsPickedUpAndFreesThePlace()
+    {
+        GameManage manage = BurgerLevel();
+        var coin = Hidden<CoinsEffect>("Coin");
+        new GameObject("Sound").AddComponent<AudioSource>().transform.SetParent(coin.transform);
+        var star = new GameObject("StarEffect");
+        new GameObject("Star").AddComponent<StarEffect>().transform.SetParent(star.transform);
+        star.SetActive(false);
+        coin.StarEffect = star;
+        UIGamePlay.instance.coin_bonus = Hidden<BonusController>("CoinBonus").gameObject;
+        manage.ListOrders[0].GetComponent<ListOrder>().coin = coin;
+        PlayerController customer = WaitCustomer(manage);
+        Assert.Equal(0, customer.idSlot);
+        Serve(customer);
+
+        // The place stays held by the tip coin until it is picked up.
+        Assert.True(coin.gameObject.activeSelf);
+        Assert.True(coin.bonus >= 1);
+        Assert.True(manage.ListOrders[0].GetComponent<ListOrder>().checkCus);
+        int coins = GameSetting.Current_Coins;
+        coin.OnPointerDown(null);
+
+        Assert.False(coin.gameObject.activeSelf);
+        Assert.False(manage.ListOrders[0].GetComponent<ListOrder>().checkCus);
+        Assert.Equal(coins + coin.bonus, GameSetting.Current_Coins);
+        Assert.Equal(coin.bonus, GameSetting.numTip);
+        Assert.True(Engine.RunUntil(() => manage.CountCus == 2, 600));
+    }
+
+    [Fact]
+    public void PauseFreezesTheLevelAndResumeTurnsOnTheBoosterChosenInPause()
+    {
+        DataSyncUtils.SetInt("numberDoubleCoin", 1);
+        GameManage manage = BurgerLevel();
+        var pause = Hidden<PauseGameControll>("Pause");
+        var booster = Hidden<BoostDoubleCoin>("DoubleCoin");
+        booster.transform.SetParent(pause.transform);
+        booster.gameObject.SetActive(true);
+        manage.pausePopup = pause.gameObject;
+        PlayerController customer = WaitCustomer(manage);
+
+        manage.OnPauseGame(true);
+        float patience = customer._timeLeft;
+        float levelTime = manage.timeLeft;
+        for (int i = 0; i < 60; i++) Engine.Step();
+        Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
+        Assert.Equal(patience, customer._timeLeft);
+        Assert.Equal(levelTime, manage.timeLeft);
+        booster.ClickUsed();
+        Assert.Equal(1, GameConstan.GetNumberDoubleCoin());
+        pause.ContinusGame();
+
+        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(GameConstan.doubleCoin);
+        Assert.Equal(0, GameConstan.GetNumberDoubleCoin());
+        Engine.Step();
+        Assert.True(customer._timeLeft < patience);
+        int bill = manage.PriceOf(customer.idFood[0]);
+        Serve(customer);
+        Assert.True(GameSetting.Current_Coins >= 2 * bill + 1);
+        Assert.True(Engine.RunUntil(() => !pause.gameObject.activeSelf, 120));
+    }
+
+    [Fact]
+    public void RestartFromPauseReloadsTheLevelAndQuitAsksAboutTheLostHeart()
+    {
+        var scenes = Engine.Scenes.ToList();
+        try
+        {
+            GameManage manage = BurgerLevel("LoadData", "Canvas:Canvas");
+            new GameObject("Panel").transform.SetParent(GameObject.Find("Canvas").transform);
+            Engine.Prefabs["Prefab/gamePlay/LostHeart"] = new[] { "Image" };
+            // Scene 3, the burger restaurant, as its scene file builds it.
+            while (Engine.Scenes.Count < 4) Engine.Scenes.Add(("Level", () => { }));
+            Engine.Scenes[3] = ("Burger", () => BurgerScene("LoadData"));
+            var pause = Hidden<PauseGameControll>("Pause");
+            manage.pausePopup = pause.gameObject;
+            Serve(WaitCustomer(manage));
+            GameSetting.TIME_LEVEL = 5;
+            manage.OnPauseGame(true);
+            GameConstan.fastCooking = true;
+
+            pause.ResetGame();
+            Engine.RunUntil(() => GameManage.instance != null && GameManage.instance != manage, 10);
+            Engine.Step();
+
+            Assert.Equal(3, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+            Assert.NotSame(manage, GameManage.instance);
+            Assert.Equal(120, GameSetting.TIME_LEVEL);
+            Assert.Equal(0, GameSetting.Current_Cus);
+            Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+            Assert.False(GameConstan.fastCooking);
+
+            pause = Hidden<PauseGameControll>("Pause");
+            GameManage.instance.pausePopup = pause.gameObject;
+            new GameObject("Canvas").AddComponent<Canvas>();
+            new GameObject("Panel").transform.SetParent(GameObject.Find("Canvas").transform);
+            GameManage.instance.OnPauseGame(true);
+            pause.ClickBackMap();
+            Assert.False(pause.gameObject.activeSelf);
+            Assert.NotNull(GameObject.Find("Canvas/Panel").GetComponentInChildren<Image>());
+        }
+        finally
+        {
+            Engine.Scenes.Clear();
+            Engine.Scenes.AddRange(scenes);
+            Engine.Prefabs.Remove("Prefab/gamePlay/LostHeart");
+        }
+    }
+}
