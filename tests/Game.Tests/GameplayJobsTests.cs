@@ -281,4 +281,103 @@ public class GameplayJobsTests : GameTest
             Engine.Prefabs.Remove("Prefab/gamePlay/LostHeart");
         }
     }
+
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    [Fact]
+    public void LuckyBoxGrantsItsDrawnRewardAndOpensOnATap()
+    {
+        int[] rewards = GameSetting.rewardLuckyBox, weights = GameSetting.percentRewardLuckyBox;
+        try
+        {
+            // The shop's weights: every draw is the first reward, 5 whisks.
+            GameSetting.rewardLuckyBox = new[] { 5, 10, 0, 100, 0, 1, 1, 1, 1 };
+            GameSetting.percentRewardLuckyBox = new[] { 100, 0, 0, 0, 0, 0, 0, 0, 0 };
+            DataSyncUtils.SetInt("PlayerGems1", 3);
+            var box = (LuckyBox)Engine.BuildScene("SoundManager", "LuckyBox:LuckyBox,EventTrigger")[1];
+            Image icon = (Image)typeof(LuckyBox).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+            icon.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            Engine.Step();
+
+            Assert.Equal(8, GameConstan.GetGem());
+            var tutorial = (GameObject)typeof(LuckyBox).GetField("Tutorial", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+            Assert.True(tutorial.activeSelf);
+            box.ShowReward();
+            Assert.False(tutorial.activeSelf);
+            Assert.Equal(1, PlayerPrefs.GetInt("TutorialLuckyBox"));
+            var claim = (GameObject)typeof(LuckyBox).GetField("btnClaim", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+            Assert.True(Engine.RunUntil(() => claim.activeSelf, 60));
+            box.ClosePopup();
+            Assert.True(Engine.RunUntil(() => !box.gameObject.activeSelf, 120));
+            Assert.Equal(8, GameConstan.GetGem());
+        }
+        finally
+        {
+            GameSetting.rewardLuckyBox = rewards;
+            GameSetting.percentRewardLuckyBox = weights;
+        }
+    }
+
+    [Fact]
+    public void BoostersBoughtAndChosenBeforeALevelAreSpentAtItsStartAndWorkInTheKitchen()
+    {
+        Database();
+        DataSyncUtils.SetInt("Levels", 12);
+        DataSyncUtils.SetInt("PlayerGems1", 50);
+        DataSyncUtils.SetInt("numberNotFire", 0);
+        DataSyncUtils.SetInt("numberFastCook", 1);
+        LoadLevel(12);
+        var screen = Engine.BuildScene("SoundManager", "NotFireBoost", "BoostFastCook", "-BuyBoostShop");
+        var teflon = (NotFireBoost)screen[1];
+        var fastCook = (BoostFastCook)screen[2];
+        var shop = (BuyBoostShop)screen[3];
+        shop.kindBoost = KindBoost.Boost1;
+        shop.cost = 20;
+        shop.itemBoost = Enumerable.Range(0, 5).Select(i => Hidden<ItemBoostShop>("Item" + i)).ToArray();
+        teflon.popupBuy = shop.gameObject;
+        Assert.True(teflon.btnBuyBoost.activeSelf);
+
+        teflon.ClickBuy();
+        shop.ButtonOk();
+        Assert.Equal(30, GameConstan.GetGem());
+        Assert.Equal(3, GameConstan.GetNumberNotFire());
+        Assert.True(teflon.UsedBoost.activeSelf);
+        teflon.ClickUsed();
+        fastCook.ClickUsed();
+        Assert.True(GameConstan.notFire && GameConstan.fastCooking);
+        Assert.Equal(3, GameConstan.GetNumberNotFire());
+        Object.Destroy(teflon.gameObject);
+        Object.Destroy(fastCook.gameObject);
+
+        GameSetting.Round_Pan_Num = 1;
+        GameManage manage = BurgerScene();
+        var pan = new GameObject("Pan").AddComponent<DragButton>();
+        pan.FoodID = DragButton.Function.PanMeat;
+        new GameObject("MeatSpine").transform.SetParent(pan.transform);
+        var clock = Hidden<TimeCooking>("Clock");
+        clock.transform.SetParent(pan.transform);
+        manage.Round_Pan = new[] { pan.gameObject };
+        manage.Clock_Round = new[] { clock.gameObject };
+        manage.Meat = new[] { new GameObject("Meat") };
+        FoodManage.instance.Meat = new[] { new GameObject("MeatCooking").AddComponent<Spine.Unity.SkeletonGraphic>() };
+        Engine.Step();
+        Assert.Equal(2, GameConstan.GetNumberNotFire());
+        Assert.Equal(0, GameConstan.GetNumberFastCook());
+
+        var meat = new GameObject("Meat").AddComponent<DragButton>();
+        meat.FoodID = DragButton.Function.Meat;
+        meat.OnPointerDown(null);
+        // Flash fry: half the pan's cooking time of the upgrade rows (4 s).
+        Assert.Equal(4f, GameSetting.TimeMeat);
+        Assert.Equal(2f, clock._timeNum);
+        Assert.True(Engine.RunUntil(() => pan.MeatCompletel, 600));
+        // Teflon: the meat waits in the pan without burning.
+        for (int i = 0; i < 1200; i++) Engine.Step();
+        Assert.False(clock.gameObject.activeSelf);
+        Assert.False(pan.burn);
+        Assert.False(GameSetting.hasBurn);
+    }
 }
