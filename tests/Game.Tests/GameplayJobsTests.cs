@@ -70,23 +70,33 @@ public class GameplayJobsTests : GameTest
         return place;
     }
 
-    /// <summary>The scene's layout of a hidden object: every empty array of scene objects gets six entries; then it wakes.</summary>
+    /// <summary>The scene's layout of a hidden object (see Arrays); then it wakes.</summary>
     static void Layout(GameObject hidden)
     {
         foreach (Component c in hidden.GetComponents<Component>())
         {
-            foreach (var f in c.GetType().GetFields().Where(f => f.FieldType.IsArray && ((System.Array)f.GetValue(c)).Length == 0))
+            Arrays(c);
+        }
+        hidden.SetActive(true);
+    }
+
+    /// <summary>The layout of an object's arrays: each empty one gets six entries (new objects for components).</summary>
+    static void Arrays(Component c)
+    {
+        {
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            foreach (var f in c.GetType().GetFields(flags).Where(f => f.FieldType.IsArray && f.GetValue(c) is System.Array a && a.Length == 0))
             {
                 System.Type type = f.FieldType.GetElementType();
                 var items = System.Array.CreateInstance(type, 6);
-                for (int i = 0; i < 6 && typeof(Component).IsAssignableFrom(type); i++)
+                for (int i = 0; i < 6; i++)
                 {
-                    items.SetValue(new GameObject(f.Name + i).AddComponent(type), i);
+                    if (type == typeof(GameObject)) items.SetValue(new GameObject(f.Name + i), i);
+                    else if (typeof(Component).IsAssignableFrom(type)) items.SetValue(new GameObject(f.Name + i).AddComponent(type), i);
                 }
                 f.SetValue(c, items);
             }
         }
-        hidden.SetActive(true);
     }
 
     /// <summary>The first waiting customer who ordered a dish.</summary>
@@ -379,5 +389,128 @@ public class GameplayJobsTests : GameTest
         Assert.False(clock.gameObject.activeSelf);
         Assert.False(pan.burn);
         Assert.False(GameSetting.hasBurn);
+    }
+
+    /// <summary>An endless run in the burger restaurant (its stages from the rows), first stage set.</summary>
+    GameManage EndlessBurger(params string[] more)
+    {
+        Database();
+        LoadLevel(1);
+        GameSetting.isEndlessLv = true;
+        GameSetting.TIME_LEVEL = 0;
+        GameSetting.CUS_NUM = 1000000;
+        SupportEndless.indexRestaurant = 0;
+        GameManage manage = BurgerScene(new[] { "EndlessManager" }.Concat(more).ToArray());
+        Engine.Step();
+        return manage;
+    }
+
+    [Fact]
+    public void EndlessRunFinishedAtItsLastStageGivesTheStageRewardAndKeepsTheBestScore()
+    {
+        try
+        {
+            GameManage manage = EndlessBurger("UIManager");
+            var finish = Hidden<FinishEndless>("FinishEndless");
+            Set(EndlessManager.instance, "popupFinish", finish.gameObject);
+            var gift = Hidden<UIEffectHandle>("GiftBox");
+            gift.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            ((Image)typeof(UIEffectHandle).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gift)).gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            UIManager.Instance.uiEffectHandle = gift.gameObject;
+            DataSyncUtils.SetInt("PlayerCoins", 0);
+            DataSyncUtils.SetInt("PlayerGems1", 0);
+            // Six stages played: the seventh ends the run.
+            SupportEndless.LevelEndless = 6;
+            SupportEndless.GoalEndless = 1;
+            Serve(WaitCustomer(manage));
+
+            Assert.True(finish.gameObject.activeSelf);
+            Assert.True(manage.isEnd);
+            Assert.Equal(7, SupportEndless.LevelEndless);
+            int run = GameSetting.Current_Coins;
+            int total = run + run * GameSetting.PercentTotalCoin / 100;
+            Assert.True(Engine.RunUntil(() => !PlayerPrefs.HasKey("KEY_INDEX_RESTAURANT"), 120));
+            Assert.Equal(run, SupportEndless.GetHightScoreEndless());
+            Assert.Equal(SupportEndless.List_Reward_Coin[6] + total * SupportEndless.List_Reward_Percent_Coin[6] / 100, GameConstan.GetCoin());
+            Assert.Equal(SupportEndless.List_Reward_Gem[6], GameConstan.GetGem());
+            Assert.Equal(SupportEndless.List_Reward_Ticket[6], SupportEndless.GetTicketEndless());
+            Assert.True(GameConstan.GetCoin() > 0);
+        }
+        finally
+        {
+            GameSetting.isEndlessLv = false;
+        }
+    }
+
+    [Fact]
+    public void EndlessRunLostByALeavingCustomerIsContinuedForCoinsOrQuitWithTheRunsCoins()
+    {
+        try
+        {
+            GameManage manage = EndlessBurger("Canvas:Canvas");
+            var loading = ((GameObject)Resources.Load("Prefab/loading")).AddComponent<LoadingAnimation>();
+            SceneBuilder.FillReferences(loading, new List<Component>());
+            Arrays(loading);
+            var lost = Hidden<GameLostEndless>("GameLostEndless");
+            TopBar.instance.gameLostEndless = lost.gameObject;
+            DataSyncUtils.SetInt("PlayerCoins", 500);
+            GameSetting.Coin1Endless = 100;
+            GameSetting.numBuyEl = 0;
+            GameSetting.TIME_CUS = 2;
+            Serve(WaitCustomer(manage));
+            int run = GameSetting.Current_Coins;
+
+            // The next customer waits in vain: the run is lost, a continue is offered.
+            Assert.True(Engine.RunUntil(() => lost.gameObject.activeSelf, 600));
+            Assert.Equal(0f, Time.timeScale);
+            lost.ButtonBuy();
+            Assert.Equal(400, GameConstan.GetCoin());
+            Assert.False(lost.gameObject.activeSelf);
+            Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+            int came = manage.CountCus;
+            Assert.True(Engine.RunUntil(() => manage.CountCus > came, 600));
+
+            // The continue offer of the scene, declined: the loss screen, then back to the map.
+            var offer = Hidden<BuyEndless>("BuyEndless");
+            Set(offer, "GameLost", lost.gameObject);
+            offer.gameObject.SetActive(true);
+            Assert.Equal(0f, Time.timeScale);
+            offer.Quit();
+            Assert.True(lost.gameObject.activeSelf);
+            lost.BackMap();
+            Assert.Equal(400 + run, GameConstan.GetCoin());
+            Assert.Equal(1, PlayerPrefs.GetInt("LostEndlessLV"));
+            Assert.Equal(1f, Time.timeScale);
+            Assert.NotNull(Object.FindObjectOfType<LoadingAnimation>());
+        }
+        finally
+        {
+            GameSetting.isEndlessLv = false;
+        }
+    }
+
+    [Fact]
+    public void RestaurantTutorialHoldsTheCustomersUntilItIsDoneAndShowsOnce()
+    {
+        Database();
+        LoadLevel(41);
+        GameManage manage = Scene(null, "ShowOrderMexican", "FoodManage1", "TutorialRes2");
+        var tutorial = Object.FindObjectOfType<TutorialRes2>();
+        PlayerController customer = WaitCustomer(manage);
+        float patience = customer._timeLeft;
+        for (int i = 0; i < 60; i++) Engine.Step();
+
+        Assert.True(TutorialRes2.isTutorial);
+        Assert.True(tutorial.gameObject.activeSelf);
+        Assert.Equal(patience, customer._timeLeft);
+        tutorial.FinishTutorial();
+        Engine.Step();
+        Assert.True(customer._timeLeft < patience);
+        Assert.False(tutorial.gameObject.activeSelf);
+
+        Restart();
+        Scene(null, "ShowOrderMexican", "FoodManage1", "TutorialRes2");
+        Engine.Step();
+        Assert.False(TutorialRes2.isTutorial);
     }
 }
