@@ -108,6 +108,7 @@ public class GameplayJobsTests : GameTest
         return customer;
     }
 
+    /// <summary>Level 1 of each other restaurant (its scene's order, art and dish classes): a customer is served.</summary>
     [Theory]
     [InlineData(16, "ShowOrderCake,FoodManager8", "CakeImage", "DragOrderFood8")]
     [InlineData(41, "ShowOrderMexican,FoodManage1", null, null)]
@@ -122,7 +123,7 @@ public class GameplayJobsTests : GameTest
         Database();
         LoadLevel(level);
         Assert.True(GameSetting.CUS_NUM > 0);
-        PlayerPrefs.SetInt("TutorialLettuce", 1);
+        PlayerPrefs.SetInt("TutorialLettuce", 1); // the seafood tutorial seen
         GameManage manage = Scene(slotType, "-Kitchen:" + kitchen);
         PlayerController customer = WaitCustomer(manage);
         // The cake shop rows make cake-only orders of "cake 0", which no dish serves; such customers are passed over.
@@ -132,6 +133,7 @@ public class GameplayJobsTests : GameTest
         {
             if (dish == null)
             {
+                // No dish class of this restaurant is in src: served the way every dish class serves.
                 Assert.True(manage.ServeFood(id));
                 continue;
             }
