@@ -86,12 +86,6 @@ namespace BestHTTP
             headers.Add(new KeyValuePair<string, string>(name, value));
         }
 
-        public void SetHeader(string name, string value)
-        {
-            headers.RemoveAll(h => string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase));
-            AddHeader(name, value);
-        }
-
         public HTTPRequest Send()
         {
             State = HTTPRequestStates.Queued;

@@ -16,9 +16,7 @@ namespace Google
     {
         public string UserId;
         public string DisplayName;
-        public string Email;
         public string AuthCode;
-        public string IdToken;
     }
 
     public class GoogleSignIn
@@ -37,11 +35,6 @@ namespace Google
                 return Task.FromException<GoogleSignInUser>(new InvalidOperationException("No Google account signed in"));
             }
             return Task.FromResult(TestAccount);
-        }
-
-        public Task<GoogleSignInUser> SignInSilently()
-        {
-            return SignIn();
         }
 
         public void SignOut()

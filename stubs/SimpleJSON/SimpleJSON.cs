@@ -108,17 +108,6 @@ namespace SimpleJSON
 
         public virtual int AsInt { get { return (int)AsDouble; } }
 
-        public virtual float AsFloat { get { return (float)AsDouble; } }
-
-        public virtual bool AsBool
-        {
-            get
-            {
-                bool b;
-                return bool.TryParse(Value, out b) ? b : !string.IsNullOrEmpty(Value);
-            }
-        }
-
         public JSONArray AsArray { get { return this as JSONArray; } }
 
         public JSONObject AsObject { get { return this as JSONObject; } }

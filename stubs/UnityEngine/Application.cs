@@ -9,7 +9,6 @@ namespace UnityEngine
         public static string dataPath { get; private set; } = "";
         public static string persistentDataPath { get; private set; } = "";
         public static string streamingAssetsPath { get; set; } = "";
-        public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), "cookgame-cache"); } }
 
         public static RuntimePlatform platform
         {
@@ -18,17 +17,10 @@ namespace UnityEngine
 
         public static string version { get; set; } = Environment.GetEnvironmentVariable("GAME_VERSION") ?? "1.1.7";
         public static string productName { get; set; } = "CookGame";
-        public static string companyName { get; set; } = "Example";
         public static string identifier { get; set; } = "com.example.cookgame";
-        public static string unityVersion { get { return "2019.4.0f1"; } }
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get { return Engine.Reachability; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isFocused { get; internal set; } = true;
 
         internal static void SetPaths(string data, string persistent)
         {

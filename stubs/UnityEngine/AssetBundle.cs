@@ -71,11 +71,6 @@ namespace UnityEngine
             return new T[0];
         }
 
-        public string[] GetAllAssetNames()
-        {
-            return new string[0];
-        }
-
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (name != null && loaded.TryGetValue(name, out AssetBundle b) && ReferenceEquals(b, this))
@@ -95,7 +90,6 @@ namespace UnityEngine
         }
 
         public Object asset { get; }
-        public Object[] allAssets => asset == null ? new Object[0] : new[] { asset };
     }
 
     public class AssetBundleCreateRequest : AsyncOperation

@@ -10,8 +10,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public float pitch { get; set; } = 1f;
         public float time { get; set; }
         public bool isPlaying { get; private set; }
 

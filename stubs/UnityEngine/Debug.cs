@@ -13,10 +13,8 @@ namespace UnityEngine
 
         public static void Log(object message) { Engine.Log(LogType.Log, Text(message)); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Engine.Log(LogType.Warning, Text(message)); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Engine.Log(LogType.Error, Text(message)); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
@@ -24,6 +22,5 @@ namespace UnityEngine
         public static void LogException(Exception exception, Object context) { LogException(exception); }
         public static void Assert(bool condition) { if (!condition) Engine.Log(LogType.Assert, "Assertion failed"); }
         public static void Assert(bool condition, object message) { if (!condition) Engine.Log(LogType.Assert, Text(message)); }
-        public static void Break() { }
     }
 }

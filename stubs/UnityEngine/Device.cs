@@ -12,7 +12,6 @@ namespace UnityEngine
         public static int width { get; private set; } = 1920;
         public static int height { get; private set; } = 1080;
         public static bool fullScreen { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
@@ -27,9 +26,6 @@ namespace UnityEngine
     {
         public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 mousePosition => default(Vector3);
-        public static int touchCount => 0;
-
-        public static bool GetKeyDown(KeyCode key) => false;
     }
 
     public static class SystemInfo

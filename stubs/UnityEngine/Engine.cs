@@ -116,13 +116,6 @@ namespace UnityEngine
         /// <summary>Builds a scene's objects: entries "Type" or "Name:Type1,Type2" (see SceneBuilder.Build).</summary>
         public static List<Component> BuildScene(params string[] entries) { return SceneBuilder.Build(entries); }
 
-        /// <summary>Sends OnApplicationPause/Focus to every behaviour, as when the player is sent to the background and back.</summary>
-        public static void SendApplicationPause(bool paused)
-        {
-            Broadcast("OnApplicationFocus", !paused);
-            Broadcast("OnApplicationPause", paused);
-        }
-
         internal static void Quit()
         {
             if (QuitRequested) return;

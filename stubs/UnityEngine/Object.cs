@@ -16,8 +16,6 @@ namespace UnityEngine
             set { if (this is Component c && c.gameObjectRef != null) c.gameObjectRef.name = value; else objectName = value; }
         }
 
-        public HideFlags hideFlags { get; set; }
-
         public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
         public override string ToString() { return (name ?? "") + " (" + GetType().FullName + ")"; }

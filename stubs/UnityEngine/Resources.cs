@@ -17,7 +17,6 @@ namespace UnityEngine
 
         public string text { get { return Encoding.UTF8.GetString(data); } }
         public byte[] bytes { get { return data; } }
-        public long dataSize { get { return data.Length; } }
         public override string ToString() { return text; }
     }
 
@@ -91,15 +90,6 @@ namespace UnityEngine
             return Directory.GetFiles(dir).Where(f => TextExtensions.Contains(Path.GetExtension(f)))
                 .OrderBy(f => f, StringComparer.Ordinal)
                 .Select(f => (Object)new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileNameWithoutExtension(f) }).ToArray();
-        }
-
-        public static void UnloadAsset(Object assetToUnload) { }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Finish();
-            return op;
         }
     }
 }

@@ -69,7 +69,6 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) { return children[index]; }
-        public bool IsChildOf(Transform other) { for (Transform t = this; t != null; t = t.parentRef) if (t == other) return true; return false; }
 
         public Transform Find(string path)
         {
@@ -84,9 +83,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform FindChild(string path) { return Find(path); }
-
-        public int GetSiblingIndex() { return parentRef != null ? parentRef.children.IndexOf(this) : 0; }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
@@ -97,8 +93,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(index < 0 ? 0 : index > list.Count ? list.Count : index, this);
         }
-
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }

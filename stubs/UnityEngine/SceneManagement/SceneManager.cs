@@ -12,8 +12,6 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
         public string path { get { return SceneUtility.GetScenePathByBuildIndex(buildIndex); } }
         public bool isLoaded { get; internal set; }
-        public bool IsValid() { return buildIndex >= 0 && name != null; }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
         public GameObject[] GetRootGameObjects() { return Engine.Roots().ToArray(); }
         public override string ToString() { return name; }
     }
@@ -26,9 +24,6 @@ namespace UnityEngine.SceneManagement
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static event Action<Scene> sceneUnloaded;
-
-        public static int sceneCountInBuildSettings { get { return Engine.Scenes.Count; } }
-        public static int sceneCount { get { return active.isLoaded ? 1 : 0; } }
 
         public static Scene GetActiveScene() { return active; }
 
@@ -117,11 +112,6 @@ namespace UnityEngine.SceneManagement
         public static string GetScenePathByBuildIndex(int buildIndex)
         {
             return buildIndex >= 0 && buildIndex < Engine.Scenes.Count ? "Assets/Scenes/" + Engine.Scenes[buildIndex].Name + ".unity" : "";
-        }
-
-        public static int GetBuildIndexByScenePath(string scenePath)
-        {
-            return Engine.Scenes.FindIndex(s => scenePath != null && scenePath.EndsWith("/" + s.Name + ".unity"));
         }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
     }
 
     public class Text : MaskableGraphic
@@ -28,7 +27,6 @@ namespace UnityEngine.UI
         }
 
         public bool resizeTextForBestFit { get; set; }
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
@@ -55,7 +53,6 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public Type type { get; set; }
         public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
-        public bool preserveAspect { get; set; }
 
         public float fillAmount
         {

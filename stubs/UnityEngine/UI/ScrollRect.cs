@@ -7,12 +7,9 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         private float m_Vertical = 1f;
-        private float m_Horizontal;
         private Scrollbar m_VerticalScrollbar;
-        private Scrollbar m_HorizontalScrollbar;
 
         public RectTransform content { get; set; }
-        public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
 
         public float verticalNormalizedPosition
@@ -22,16 +19,6 @@ namespace UnityEngine.UI
             {
                 m_Vertical = Clamp01(value);
                 m_VerticalScrollbar?.SetValueWithoutNotify(m_Vertical);
-            }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get => m_Horizontal;
-            set
-            {
-                m_Horizontal = Clamp01(value);
-                m_HorizontalScrollbar?.SetValueWithoutNotify(m_Horizontal);
             }
         }
 
@@ -59,24 +46,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public Scrollbar horizontalScrollbar
-        {
-            get => m_HorizontalScrollbar;
-            set
-            {
-                m_HorizontalScrollbar = value;
-                if (value != null)
-                {
-                    value.SetValueWithoutNotify(m_Horizontal);
-                    value.onValueChanged.AddListener(v => m_Horizontal = v);
-                }
-            }
-        }
-
-        public void StopMovement()
-        {
-        }
-
         private static float Clamp01(float v) => v < 0f ? 0f : (v > 1f ? 1f : v);
     }
 
@@ -95,8 +64,6 @@ namespace UnityEngine.UI
 
         private int m_ConstraintCount = 2;
 
-        public Vector2 cellSize { get; set; }
-        public Vector2 spacing { get; set; }
         public Constraint constraint { get; set; }
 
         public int constraintCount

@@ -11,12 +11,6 @@ namespace UnityEngine.UI
 
         public bool interactable { get; set; } = true;
 
-        public Graphic targetGraphic
-        {
-            get => m_TargetGraphic;
-            set => m_TargetGraphic = value;
-        }
-
         /// <summary>The target graphic as an Image; if none is set, the Image on this object (one is added, standing in for the scene's).</summary>
         public Image image
         {
@@ -83,8 +77,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public void SetIsOnWithoutNotify(bool value) { m_IsOn = value; }
-
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (IsActive() && IsInteractable())
@@ -117,12 +109,6 @@ namespace UnityEngine.UI
         {
             get => m_Value;
             set => Set(value, true);
-        }
-
-        public float normalizedValue
-        {
-            get => m_MaxValue == m_MinValue ? 0f : (m_Value - m_MinValue) / (m_MaxValue - m_MinValue);
-            set => this.value = m_MinValue + (m_MaxValue - m_MinValue) * value;
         }
 
         public void SetValueWithoutNotify(float input) { Set(input, false); }
