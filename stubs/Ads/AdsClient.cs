@@ -8,6 +8,11 @@ namespace Ads
     {
         private static bool interstitialLoaded;
 
+        static AdsClient()
+        {
+            Engine.Resetting += () => interstitialLoaded = false;
+        }
+
         public static bool IsRewardedVideoAvailable()
         {
             return true;

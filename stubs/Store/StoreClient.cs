@@ -10,6 +10,11 @@ namespace Store
         private static bool succeedNext;
         private static readonly HashSet<string> owned = new HashSet<string>();
 
+        static StoreClient()
+        {
+            Engine.Resetting += () => { succeedNext = false; owned.Clear(); };
+        }
+
         /// <summary>Answers on the player loop: initialised.</summary>
         public static void Initialize(string[] productIds, Action<bool> done)
         {

@@ -60,6 +60,9 @@ namespace UnityEngine
             Logged?.Invoke(type, message);
         }
 
+        /// <summary>Raised by Reset: stand-ins that keep a service's state in statics start afresh too.</summary>
+        public static event Action Resetting;
+
         /// <summary>A fresh world: no objects, time 0, PlayerPrefs reloaded from the folder; the scene table is kept.</summary>
         public static void Reset(string dataPath, string persistentDataPath)
         {
@@ -78,6 +81,7 @@ namespace UnityEngine
             Reachability = DefaultReachability();
             Application.SetPaths(dataPath, persistentDataPath);
             PlayerPrefs.Load();
+            Resetting?.Invoke();
         }
 
         /// <summary>Runs one frame.</summary>

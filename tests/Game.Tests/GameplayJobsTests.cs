@@ -126,7 +126,6 @@ public class GameplayJobsTests : GameTest
         PlayerPrefs.SetInt("TutorialLettuce", 1); // the seafood tutorial seen
         GameManage manage = Scene(slotType, "-Kitchen:" + kitchen);
         PlayerController customer = WaitCustomer(manage);
-        // The cake shop rows make cake-only orders of "cake 0", which no dish serves; such customers are passed over.
         int[] order = customer.idFood.Where(id => id > 0).ToArray();
 
         foreach (int id in order)

@@ -56,8 +56,6 @@ public class StartTests : GameTest
         }
         finally
         {
-            // The interstitial the menu loaded stays with the ads stand-in (static): shown, later tests start without one.
-            Ads.AdsClient.ShowInterstitial(null);
             server.Stop();
             Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
             Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, null);
