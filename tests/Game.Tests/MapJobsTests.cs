@@ -442,20 +442,20 @@ public class MapJobsTests : GameTest
     }
 
     [Fact]
-    public void RateCountersComeFromTheStoredSettingsElseTheirDefaults()
+    public void RatingPromptPaysItsFiveGemsOnlyTheFirstTime()
     {
-        var menu = (MenuController)Engine.BuildScene("ShowInterstitialScript", "MenuController")[1];
-        menu.enabled = false;
+        Engine.BuildScene("SoundManager");
+        GameConstan.SetGem(10);
 
-        menu.pasreData();
-        Assert.Equal(7, MenuController.RateCounter1);
-        Assert.Equal(12, MenuController.RateCounter2);
+        Engine.BuildScene("RatingPopup");
+        Engine.Step();
+        Assert.Equal(15, GameConstan.GetGem());
 
-        PlayerPrefs.SetString(GameConstan.rateCounter1, "3");
-        PlayerPrefs.SetString(GameConstan.rateCounter2, "x");
-        menu.pasreData();
-        Assert.Equal(3, MenuController.RateCounter1);
-        Assert.Equal(12, MenuController.RateCounter2);
+        Restart();
+        Engine.BuildScene("RatingPopup");
+        Engine.Step();
+        Assert.Equal(15, GameConstan.GetGem());
+        Assert.True(RatingPopup.fromRate);
     }
 
     [Fact]
