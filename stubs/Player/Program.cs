@@ -12,32 +12,33 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    /// <summary>The scenes the start reaches, with the project components that the code shows standing in each
-    /// (entries: "Type", or "Name:Type1,Type2" for a named object; "-" before a popup hidden until shown).</summary>
-    private static readonly (string Name, string[] Objects)[] SceneTable =
+    /// <summary>The boot scenes, with the project components that the code shows standing in each (entries: "Type", or
+    /// "Name:Type1,Type2" for a named object; "-" before a popup hidden until shown). The other scenes stand in the parts.</summary>
+    public static readonly (int Index, string Name, string[] Objects)[] Scenes =
     {
-        ("DownloadData", new[] { "Canvas:Canvas", "MyFirebase", "EasyDownloaderExample", "SocialManager:SocialManager,GoogleManager,FacebookController",
-                                 "UIManager", "Immortal", "SoundManager", "SetData", "IAPControler", "TermsAndPolicyController", "RandomMainMenu",
-                                 "ShowInterstitialScript", "MenuController" }),
-        ("DataSync", new[] { "Canvas:Canvas", "APIServerHandler", "UIDataSyncController" }),
-        ("Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart", "GridMapControl",
-                        "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB", "IAPControler",
-                        "ShowInterstitialScript", "ShowRewardedVideoScript", "-UIQuestWeekendHandle" }),
+        (0, "DownloadData", new[] { "Canvas:Canvas", "MyFirebase", "EasyDownloaderExample", "SocialManager:SocialManager,GoogleManager,FacebookController",
+                                    "UIManager", "Immortal", "SoundManager", "SetData", "IAPControler", "TermsAndPolicyController", "RandomMainMenu",
+                                    "ShowInterstitialScript", "MenuController" }),
+        (1, "DataSync", new[] { "Canvas:Canvas", "APIServerHandler", "UIDataSyncController" }),
     };
 
     /// <summary>What the scenes' objects hold beyond references, as the code reads it: "Type.field" = a value, or for an
     /// array its length ("N": blank entries; "N Name:Type1,Type2": an object of those components for each entry).</summary>
-    private static readonly (string Field, string Value)[] FieldTable =
-    {
-        ("GridMapControl.idRes", "1"), ("GridMapControl.dragLevel", "15 Level:DragSelectLevel,Button"), ("GridMapControl.iconLevel", "3"),
-        ("DragSelectLevel.star", "3"),
-    };
+    public static readonly (string Field, string Value)[] Fields = { };
 
     /// <summary>Prefabs loaded by Resources.Load that the code uses through a component.</summary>
-    private static readonly (string Path, string[] Components)[] PrefabTable =
+    public static readonly (string Path, string[] Components)[] Prefabs =
     {
         ("Prefab/loading", new[] { "LoadingAnimation" }),
     };
+
+    /// <summary>The parts of the player's tables (each: Scenes, Fields, Prefabs as above, and Arrange, which lays out what
+    /// the tables can't say once a scene or prefab is built). A scene's objects are those of every part that names its index.</summary>
+    private static readonly Type[] Parts = { typeof(Program), typeof(MapScene), typeof(MapShopScene), typeof(LevelScenes), typeof(LevelKitchens), typeof(UpgradeScenes), typeof(DecorateScenes) };
+
+    private static readonly Action<List<Component>>[] Arrangers = { MapScene.Arrange, MapShopScene.Arrange, LevelScenes.Arrange, LevelKitchens.Arrange, UpgradeScenes.Arrange, DecorateScenes.Arrange };
+
+    private static T[] FromParts<T>(string member) { return Parts.SelectMany(p => (T[])p.GetField(member).GetValue(null)).ToArray(); }
 
     /// <summary>Args: [frame limit (default 600)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT,
     /// GAME_REALTIME=0 (frames not paced to the wall clock), GAME_OFFLINE=1 (no internet).</summary>
@@ -85,13 +86,24 @@ public static class Program
     /// <summary>Puts the scene and prefab tables into the engine.</summary>
     public static void LoadTables()
     {
+        var scenes = FromParts<(int Index, string Name, string[] Objects)>("Scenes");
         Engine.Scenes.Clear();
-        foreach (var scene in SceneTable)
+        for (int i = 0; i <= scenes.Max(s => s.Index); i++)
         {
-            string[] objects = scene.Objects;
-            Engine.Scenes.Add((scene.Name, () => SetFields(Engine.BuildScene(objects))));
+            string[] objects = scenes.Where(s => s.Index == i).SelectMany(s => s.Objects).ToArray();
+            string name = scenes.Where(s => s.Index == i).Select(s => s.Name).FirstOrDefault() ?? "Scene" + i;
+            Engine.Scenes.Add((name, () => Arrange(Engine.BuildScene(objects))));
         }
-        foreach (var prefab in PrefabTable) Engine.Prefabs[prefab.Path] = prefab.Components;
+        Engine.Prefabs.Clear();
+        foreach (var prefab in FromParts<(string Path, string[] Components)>("Prefabs")) Engine.Prefabs[prefab.Path] = prefab.Components;
+        Engine.PrefabBuilt = Arrange;
+    }
+
+    /// <summary>Sets the tables' fields of the built components, then lets each part lay out the rest.</summary>
+    private static void Arrange(List<Component> made)
+    {
+        SetFields(made);
+        foreach (Action<List<Component>> arrange in Arrangers) arrange(made);
     }
 
     private static readonly Dictionary<MonoBehaviour, bool> Shown = new Dictionary<MonoBehaviour, bool>();
@@ -127,11 +139,12 @@ public static class Program
             Debug.Log("Screen: avatar on " + MapController.instance.avatar.transform.parent.name);
     }
 
-    /// <summary>Sets the FieldTable's fields of the built components (arrays only while empty).</summary>
+    /// <summary>Sets the tables' Fields of the built components (arrays only while empty).</summary>
     private static void SetFields(List<Component> made)
     {
+        var fields = FromParts<(string Field, string Value)>("Fields");
         foreach (Component c in made)
-            foreach (var (name, value) in FieldTable)
+            foreach (var (name, value) in fields)
             {
                 string[] parts = name.Split('.');
                 FieldInfo field = c.GetType().Name == parts[0] ? c.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;

@@ -27,6 +27,9 @@ namespace UnityEngine
         /// <summary>Prefabs that Resources.Load gives with components: path -> component type names (others are blank).</summary>
         public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>();
 
+        /// <summary>Called with a prefab's components once Resources.Load has built it (the player lays it out).</summary>
+        public static Action<List<Component>> PrefabBuilt;
+
         /// <summary>Seconds of unscaled time per Step.</summary>
         public static float FixedDeltaTime = 1f / 60f;
 

@@ -74,6 +74,7 @@ namespace UnityEngine
             {
                 List<Component> made = SceneBuilder.AddComponents(go, types);
                 foreach (Component c in made) SceneBuilder.FillReferences(c, made);
+                Engine.PrefabBuilt?.Invoke(made);
             }
             return go;
         }
