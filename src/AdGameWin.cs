@@ -76,6 +76,7 @@ public class AdGameWin : MonoBehaviour {
         // The coins were already granted once when the level ended; adding Current_Coins again
         // doubles them, which is why the counter animates to twice that amount.
         if (GameSetting.isNotCloseAds) {
+            AddNumWatchAds();
             DailyTaskControl.OnAddScore(DailyType.Type8, 1, false);
             AchievementControl.AddScoreAchiment(AchievementType.Type14, 1, false);
             gameObject.SetActive(false);

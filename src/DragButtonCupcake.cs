@@ -47,6 +47,7 @@ public class DragButtonCupcake : MonoBehaviour, IPointerDownHandler
             return;
         }
         GameConstan.AddNumberCupcake(-1);
+        DailyTaskControl.DailyGoalUseLollipop();
         target.cupcakeEat();
         UpdateStateCupcake();
     }

@@ -114,6 +114,7 @@ public class GameManage : MonoBehaviour
         if (GameConstan.doubleCoin && !BoostDoubleCoin.isUsedFromPause)
         {
             GameConstan.AddNumberDoubleCoin(-1);
+            DailyTaskControl.OnAddScoreUseXBoost();
         }
         if (GameConstan.fastCooking && !BoostFastCook.isUsedFromPause)
         {
@@ -159,7 +160,7 @@ public class GameManage : MonoBehaviour
 
     private void Update()
     {
-        if (isEnd || GameSetting._gameState != GameSetting.GameState.isPlaying || GameSetting.isDecorate)
+        if (isEnd || GameSetting._gameState != GameSetting.GameState.isPlaying || GameSetting.isDecorate || GameSetting.isTutorial())
         {
             return;
         }
@@ -218,7 +219,8 @@ public class GameManage : MonoBehaviour
     private IEnumerator CallCustomer(float delay)
     {
         yield return new WaitForSeconds(delay);
-        while (GameSetting._gameState != GameSetting.GameState.isPlaying && !isEnd)
+        // During a tutorial only its first customer comes.
+        while ((GameSetting._gameState != GameSetting.GameState.isPlaying || CountCus > 0 && GameSetting.isTutorial()) && !isEnd)
         {
             yield return null;
         }
@@ -416,6 +418,7 @@ public class GameManage : MonoBehaviour
         GameSetting.numCoinFood += bill;
         GameSetting.Current_Cus++;
         GameSetting.numCusDone++;
+        CountServe();
         if (TopBar.instance)
         {
             TopBar.instance.updateProgressCoin();
@@ -438,6 +441,24 @@ public class GameManage : MonoBehaviour
         if (GameSetting.isEndlessLv)
         {
             CheckStageEndless();
+        }
+    }
+
+    /// <summary>A served customer counts for the daily goals and the restaurant's serving achievement.</summary>
+    private static void CountServe()
+    {
+        DailyTaskControl.OnAddScoreServeCustomer();
+        switch (Restaurant(GameSetting.Num_Levels))
+        {
+            case 0: AchievementControl.AchievementServeBurgers(); break;
+            case 1: AchievementControl.AchievementServeCakes(); break;
+            case 2: AchievementControl.AchievementServeTaco(); AchievementControl.AchievementServeQuesadillas(); break;
+            case 3: AchievementControl.AchievementServeDonut(); break;
+            case 4: AchievementControl.AchievementServeSandwich(); break;
+            case 5: AchievementControl.AchievementServeRolls(); break;
+            case 6: AchievementControl.AchievementServePizza(); break;
+            case 7: AchievementControl.AchievementServeFish(); AchievementControl.AchievementServeLobster(); break;
+            default: AchievementControl.AchievementServeSudaes(); break;
         }
     }
 
@@ -689,6 +710,7 @@ public class GameManage : MonoBehaviour
         BoostDoubleCoin.isUsedFromPause = false;
         GameConstan.doubleCoin = true;
         GameConstan.AddNumberDoubleCoin(-1);
+        DailyTaskControl.OnAddScoreUseXBoost();
     }
 
     /// <summary>Turns fast cooking on and halves what is cooking now.</summary>
@@ -711,6 +733,7 @@ public class GameManage : MonoBehaviour
             return false;
         }
         customers[0].cupcakeEat();
+        DailyTaskControl.DailyGoalUseGroceries();
         return true;
     }
 
@@ -718,5 +741,6 @@ public class GameManage : MonoBehaviour
     public void StopTime(float seconds)
     {
         stopTimeLeft = seconds;
+        DailyTaskControl.DailyGoalUseHappyHour();
     }
 }

@@ -4,8 +4,9 @@ using UnityEngine.UI;
 /// <summary>
 /// Win screen of a level. SaveWin stores the result: the level's stars ("LevelUp" + level) become
 /// the class just won (1 to 3), new stars are added to "PlayerStar", and winning the newest level
-/// opens the next one ("Levels"). The screen shows the stars and the coins earned; the coins go to
-/// the wallet through the reward popup (AdGameWin, claim or x2 for a video) or, without one, at once.
+/// opens the next one ("Levels"); the win is counted for the weekend quest, the shop's daily gift,
+/// the daily happiness and the daily goals. The screen shows the stars and pays the coins earned;
+/// the x2 offer (AdGameWin) shows within its watch limit, and a three-star win opens the lucky box.
 /// </summary>
 public class GameWin : MonoBehaviour
 {
@@ -15,6 +16,7 @@ public class GameWin : MonoBehaviour
     public Text txt2x;
     public GameObject[] stars;
     public AdGameWin adGameWin;
+    public LuckyBox luckyBox;
 
     /// <summary>Stores a won level: its stars, the player's star total and the next level opened.</summary>
     public static void SaveWin()
@@ -31,6 +33,10 @@ public class GameWin : MonoBehaviour
         {
             DataSyncUtils.SetInt("Levels", level + 1);
         }
+        QuestWeekendManager.totalWinLevel++;
+        ShopManager.totalWinLevel++;
+        GameSupport.GameData.countTotalWinLevel++;
+        DailyTaskControl.DailyGoalCompleteLevelWithoutFailing();
     }
 
     private void OnEnable()
@@ -54,13 +60,15 @@ public class GameWin : MonoBehaviour
         {
             BackgroudMusic.Intance.Sound_GameWin();
         }
-        if (adGameWin)
+        GameConstan.AddCoin(GameSetting.Current_Coins, true);
+        if (adGameWin && AdGameWin.CheckEnableButtonWatchAds())
         {
             adGameWin.gameObject.SetActive(true);
         }
-        else
+        AdGameWin.AddLevelShowWatchAds();
+        if (luckyBox && GameSetting.Num_Class == 3)
         {
-            GameConstan.AddCoin(GameSetting.Current_Coins, true);
+            luckyBox.gameObject.SetActive(true);
         }
         MyFirebaseTracking.LevelComplete();
     }

@@ -900,6 +900,7 @@ public class LoadData : MonoBehaviour
 		LoadFood(idLevels);
 		_reader.Close();
 		_conn.Close();
+		LoadValueParFromDB();
 	}
 
 	public int OnGetPriceSpin(int spinTime)

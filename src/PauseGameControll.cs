@@ -83,42 +83,14 @@ public class PauseGameControll : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reloads the current level. The scene index is picked by level band: 1-15 uses scene 3, 16-40
-	/// scene 5, and so on up to 161 and above using scene 15.
+	/// Reloads the current level in its restaurant's scene.
 	/// </summary>
 	public void ResetGame()
 	{
 		GameSetting._gameState = GameSetting.GameState.isPlaying;
 		Time.timeScale = 1f;
 		LoadData.instance.LoadInfoGameplay(GameSetting.Num_Levels);
-		if (GameSetting.Num_Levels < 16)
-		{
-			SceneManager.LoadScene(3);
-		}
-		else if (GameSetting.Num_Levels < 41)
-		{
-			SceneManager.LoadScene(5);
-		}
-		else if (GameSetting.Num_Levels < 71)
-		{
-			SceneManager.LoadScene(7);
-		}
-		else if (GameSetting.Num_Levels < 101)
-		{
-			SceneManager.LoadScene(9);
-		}
-		else if (GameSetting.Num_Levels < 131)
-		{
-			SceneManager.LoadScene(11);
-		}
-		else if (GameSetting.Num_Levels < 161)
-		{
-			SceneManager.LoadScene(13);
-		}
-		else
-		{
-			SceneManager.LoadScene(15);
-		}
+		SceneManager.LoadScene(LevelScreen.GetSceneGameplay(GameSetting.Num_Levels));
 		SoundManager.instance.SoundButtonClick();
 		// Active boost flags are cleared so that they do not carry over into the restarted level.
 		if (GameConstan.notFire)
