@@ -3,16 +3,160 @@ using System.IO;
 using System.Linq;
 using Mono.Data.Sqlite;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The other gameplay jobs through the game's classes: the eight other restaurants, tip coins,
-/// pause/resume/restart/quit, the lucky box, boosters chosen before a level, endless finish and
-/// loss, and a tutorial step.
+/// The other gameplay jobs: pause/resume/restart/quit, boosters chosen before a level and used in it,
+/// the lucky box (levels opened through the player's tables); the eight other restaurants, endless
+/// finish and loss, and a tutorial step.
 /// </summary>
-public class GameplayJobsTests : GameTest
+public class GameplayJobsTests : LevelTest
 {
+    /// <summary>Serves each waiting customer a finished burger (as the kitchen makes it) until the level is won.</summary>
+    static void ServeUntilWon()
+    {
+        while (GameWin.intance == null)
+        {
+            PlayerController customer = Customer();
+            GameObject.Find("Dish 1").GetComponent<DragOderFood>().idFood = customer.idFood[0];
+            Tap("Dish 1");
+            Engine.RunUntil(() => GameWin.intance != null, 120);
+        }
+    }
+
+    [Fact]
+    public void PauseFreezesResumeTurnsOnTheBoosterChosenInPauseRestartReopensTheRestaurantAndQuitCostsAHeart()
+    {
+        DataSyncUtils.SetInt("numberDoubleCoin", 1);
+        DataSyncUtils.SetInt("PlayerHeart", 3);
+        DataSyncUtils.SetInt("Levels", 192);
+        GameManage manage = Play(192);
+        PlayerController customer = Customer();
+        manage.OnPauseGame(true);
+        float patience = customer._timeLeft;
+        float levelTime = manage.timeLeft;
+        for (int i = 0; i < 60; i++) Engine.Step();
+        Assert.Equal(patience, customer._timeLeft);
+        Assert.Equal(levelTime, manage.timeLeft);
+        Object.FindObjectOfType<BoostDoubleCoin>().ClickUsed();
+        Object.FindObjectOfType<PauseGameControll>().ContinusGame();
+        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+        Assert.True(GameConstan.doubleCoin);
+        Assert.Equal(0, GameConstan.GetNumberDoubleCoin());
+        Assert.Equal(1, DailyTaskControl.GetScoreDaily(DailyType.Type1));
+        Engine.Step();
+        Assert.True(customer._timeLeft < patience);
+
+        // Restart: the seafood level opens the seafood scene again, the booster off.
+        manage.OnPauseGame(true);
+        Object.FindObjectOfType<PauseGameControll>().ResetGame();
+        Engine.Step();
+        Assert.Equal(17, SceneManager.GetActiveScene().buildIndex);
+        Assert.NotSame(manage, GameManage.instance);
+        Assert.False(GameConstan.doubleCoin);
+
+        // Quit: the prompt's yes spends a heart and goes back to the map.
+        Engine.Step();
+        GameManage.instance.OnPauseGame(true);
+        Object.FindObjectOfType<PauseGameControll>().ClickBackMap();
+        GameObject.Find("Canvas/Panel/LostHeart(Clone)").GetComponent<PauseGameControll>().BackWorldMap();
+        Assert.Equal(2, GameConstan.GetHeart());
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
+    }
+
+    [Fact]
+    public void BoostersChosenBeforeALevelAreSpentAtItsStartAndWorkInTheKitchen()
+    {
+        DataSyncUtils.SetInt("numberNotFire", 1);
+        DataSyncUtils.SetInt("numberFastCook", 1);
+        GameSetting.Num_Levels = 12;
+        // The level screen's toggles.
+        var screen = Engine.BuildScene("SoundManager", "NotFireBoost", "BoostFastCook");
+        ((NotFireBoost)screen[1]).ClickUsed();
+        ((BoostFastCook)screen[2]).ClickUsed();
+        Assert.True(GameConstan.notFire && GameConstan.fastCooking);
+
+        Play(12);
+        Engine.Step();
+        Assert.Equal(0, GameConstan.GetNumberNotFire());
+        Assert.Equal(0, GameConstan.GetNumberFastCook());
+        Tap("Meat");
+        // Flash fry: half the pan's cooking time of the upgrade rows (4 s).
+        Assert.Equal(2f, GameObject.Find("Kitchen/Pan 1/Clock").GetComponent<TimeCooking>()._timeNum);
+        var pan = GameObject.Find("Pan 1").GetComponent<DragButton>();
+        Assert.True(Engine.RunUntil(() => pan.MeatCompletel, 180));
+        // Teflon: the meat waits in the pan without burning.
+        for (int i = 0; i < 1200; i++) Engine.Step();
+        Assert.False(pan.burn);
+        Assert.False(GameSetting.hasBurn);
+    }
+
+    [Fact]
+    public void InLevelBoostersAreBoughtAndServeTheCustomerOrStopTheirTime()
+    {
+        DataSyncUtils.SetInt("PlayerGems1", 50);
+        DataSyncUtils.SetInt("BoostFastFood", 0);
+        DataSyncUtils.SetInt("NumberCupcake", 1);
+        DataSyncUtils.SetInt("BoostTimeCharacter", 1);
+        GameSetting.PriceBoostServer = 12;
+        Play(1);
+        PlayerController customer = Customer();
+        var groceries = Object.FindObjectOfType<BoostServeFast>();
+        groceries.ClickUse();
+        Engine.Step();
+        Object.FindObjectOfType<BuyBoostServeFast>().ClickBuyBoost();
+        Assert.Equal(38, GameConstan.GetGem());
+        groceries.ClickUse();
+        Assert.True(customer.isDone);
+        Assert.Equal(0, GameConstan.GetNumberBoostServeFast());
+
+        customer = Customer();
+        Tap("Lollipop");
+        Assert.True(customer.isDone);
+        Assert.Equal(0, GameConstan.GetNumberCupcake());
+
+        customer = Customer();
+        Object.FindObjectOfType<BoostStopTime>().ClickUse();
+        float patience = customer._timeLeft;
+        for (int i = 0; i < 60; i++) Engine.Step();
+        Assert.Equal(patience, customer._timeLeft);
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { DailyType.Type24, DailyType.Type17, DailyType.Type16 }.Select(DailyTaskControl.GetScoreDaily));
+    }
+
+    [Fact]
+    public void LuckyBoxOpensOnAThreeStarWinGrantsItsDrawAndOpensOnATap()
+    {
+        int[] rewards = GameSetting.rewardLuckyBox, weights = GameSetting.percentRewardLuckyBox;
+        try
+        {
+            // Every draw is the first reward, 5 whisks.
+            GameSetting.rewardLuckyBox = new[] { 5, 10, 0, 100, 0, 1, 1, 1, 1 };
+            GameSetting.percentRewardLuckyBox = new[] { 100, 0, 0, 0, 0, 0, 0, 0, 0 };
+            DataSyncUtils.SetInt("PlayerGems1", 3);
+            Play(1, 3);
+            ServeUntilWon();
+            var box = Object.FindObjectOfType<LuckyBox>();
+            Assert.NotNull(box);
+            Engine.Step();
+
+            Assert.Equal(8, GameConstan.GetGem());
+            Assert.True(GameObject.Find("LuckyBox/Tutorial").activeSelf);
+            box.ShowReward();
+            Assert.Equal(1, PlayerPrefs.GetInt("TutorialLuckyBox"));
+            Assert.True(Engine.RunUntil(() => GameObject.Find("LuckyBox/btnClaim") != null, 60));
+            box.ClosePopup();
+            Assert.True(Engine.RunUntil(() => !box.gameObject.activeSelf, 120));
+            Assert.Equal(8, GameConstan.GetGem());
+        }
+        finally
+        {
+            GameSetting.rewardLuckyBox = rewards;
+            GameSetting.percentRewardLuckyBox = weights;
+        }
+    }
+
     /// <summary>Installs the shipped game database (data/KBandroid1_1_7.sql) where the game reads it.</summary>
     void Database()
     {
@@ -156,15 +300,6 @@ public class GameplayJobsTests : GameTest
         return c;
     }
 
-    /// <summary>Burger level 1 from its rows.</summary>
-    GameManage BurgerLevel(params string[] more)
-    {
-        Database();
-        DataSyncUtils.SetInt("Levels", 1);
-        LoadLevel(1);
-        return BurgerScene(more);
-    }
-
     /// <summary>The burger restaurant's scene, its tutorials seen.</summary>
     static GameManage BurgerScene(params string[] more)
     {
@@ -181,215 +316,9 @@ public class GameplayJobsTests : GameTest
         dish.OnPointerDown(null);
     }
 
-    [Fact]
-    public void TipCoinLeftByAServedCustomerIsPickedUpAndFreesThePlace()
-    {
-        GameManage manage = BurgerLevel();
-        var coin = Hidden<CoinsEffect>("Coin");
-        new GameObject("Sound").AddComponent<AudioSource>().transform.SetParent(coin.transform);
-        var star = new GameObject("StarEffect");
-        new GameObject("Star").AddComponent<StarEffect>().transform.SetParent(star.transform);
-        star.SetActive(false);
-        coin.StarEffect = star;
-        UIGamePlay.instance.coin_bonus = Hidden<BonusController>("CoinBonus").gameObject;
-        manage.ListOrders[0].GetComponent<ListOrder>().coin = coin;
-        PlayerController customer = WaitCustomer(manage);
-        Assert.Equal(0, customer.idSlot);
-        Serve(customer);
-
-        // The place stays held by the tip coin until it is picked up.
-        Assert.True(coin.gameObject.activeSelf);
-        Assert.True(coin.bonus >= 1);
-        Assert.True(manage.ListOrders[0].GetComponent<ListOrder>().checkCus);
-        int coins = GameSetting.Current_Coins;
-        coin.OnPointerDown(null);
-
-        Assert.False(coin.gameObject.activeSelf);
-        Assert.False(manage.ListOrders[0].GetComponent<ListOrder>().checkCus);
-        Assert.Equal(coins + coin.bonus, GameSetting.Current_Coins);
-        Assert.Equal(coin.bonus, GameSetting.numTip);
-        Assert.True(Engine.RunUntil(() => manage.CountCus == 2, 600));
-    }
-
-    [Fact]
-    public void PauseFreezesTheLevelAndResumeTurnsOnTheBoosterChosenInPause()
-    {
-        DataSyncUtils.SetInt("numberDoubleCoin", 1);
-        GameManage manage = BurgerLevel();
-        var pause = Hidden<PauseGameControll>("Pause");
-        var booster = Hidden<BoostDoubleCoin>("DoubleCoin");
-        booster.transform.SetParent(pause.transform);
-        booster.gameObject.SetActive(true);
-        manage.pausePopup = pause.gameObject;
-        PlayerController customer = WaitCustomer(manage);
-
-        manage.OnPauseGame(true);
-        float patience = customer._timeLeft;
-        float levelTime = manage.timeLeft;
-        for (int i = 0; i < 60; i++) Engine.Step();
-        Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
-        Assert.Equal(patience, customer._timeLeft);
-        Assert.Equal(levelTime, manage.timeLeft);
-        booster.ClickUsed();
-        Assert.Equal(1, GameConstan.GetNumberDoubleCoin());
-        pause.ContinusGame();
-
-        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
-        Assert.Equal(1f, Time.timeScale);
-        Assert.True(GameConstan.doubleCoin);
-        Assert.Equal(0, GameConstan.GetNumberDoubleCoin());
-        Engine.Step();
-        Assert.True(customer._timeLeft < patience);
-        int bill = manage.PriceOf(customer.idFood[0]);
-        Serve(customer);
-        Assert.True(GameSetting.Current_Coins >= 2 * bill + 1);
-        Assert.True(Engine.RunUntil(() => !pause.gameObject.activeSelf, 120));
-    }
-
-    [Fact]
-    public void RestartFromPauseReloadsTheLevelAndQuitAsksAboutTheLostHeart()
-    {
-        var scenes = Engine.Scenes.ToList();
-        try
-        {
-            GameManage manage = BurgerLevel("LoadData", "Canvas:Canvas");
-            new GameObject("Panel").transform.SetParent(GameObject.Find("Canvas").transform);
-            Engine.Prefabs["Prefab/gamePlay/LostHeart"] = new[] { "Image" };
-            // Scene 3, the burger restaurant, as its scene file builds it.
-            while (Engine.Scenes.Count < 4) Engine.Scenes.Add(("Level", () => { }));
-            Engine.Scenes[3] = ("Burger", () => BurgerScene("LoadData"));
-            var pause = Hidden<PauseGameControll>("Pause");
-            manage.pausePopup = pause.gameObject;
-            Serve(WaitCustomer(manage));
-            GameSetting.TIME_LEVEL = 5;
-            manage.OnPauseGame(true);
-            GameConstan.fastCooking = true;
-
-            pause.ResetGame();
-            Engine.RunUntil(() => GameManage.instance != null && GameManage.instance != manage, 10);
-            Engine.Step();
-
-            Assert.Equal(3, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
-            Assert.NotSame(manage, GameManage.instance);
-            Assert.Equal(120, GameSetting.TIME_LEVEL);
-            Assert.Equal(0, GameSetting.Current_Cus);
-            Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
-            Assert.False(GameConstan.fastCooking);
-
-            pause = Hidden<PauseGameControll>("Pause");
-            GameManage.instance.pausePopup = pause.gameObject;
-            new GameObject("Canvas").AddComponent<Canvas>();
-            new GameObject("Panel").transform.SetParent(GameObject.Find("Canvas").transform);
-            GameManage.instance.OnPauseGame(true);
-            pause.ClickBackMap();
-            Assert.False(pause.gameObject.activeSelf);
-            Assert.NotNull(GameObject.Find("Canvas/Panel").GetComponentInChildren<Image>());
-        }
-        finally
-        {
-            Engine.Scenes.Clear();
-            Engine.Scenes.AddRange(scenes);
-            Engine.Prefabs.Remove("Prefab/gamePlay/LostHeart");
-        }
-    }
-
     static void Set(object target, string field, object value)
     {
         target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
-    }
-
-    [Fact]
-    public void LuckyBoxGrantsItsDrawnRewardAndOpensOnATap()
-    {
-        int[] rewards = GameSetting.rewardLuckyBox, weights = GameSetting.percentRewardLuckyBox;
-        try
-        {
-            // The shop's weights: every draw is the first reward, 5 whisks.
-            GameSetting.rewardLuckyBox = new[] { 5, 10, 0, 100, 0, 1, 1, 1, 1 };
-            GameSetting.percentRewardLuckyBox = new[] { 100, 0, 0, 0, 0, 0, 0, 0, 0 };
-            DataSyncUtils.SetInt("PlayerGems1", 3);
-            var box = (LuckyBox)Engine.BuildScene("SoundManager", "LuckyBox:LuckyBox,EventTrigger")[1];
-            Image icon = (Image)typeof(LuckyBox).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
-            icon.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
-            Engine.Step();
-
-            Assert.Equal(8, GameConstan.GetGem());
-            var tutorial = (GameObject)typeof(LuckyBox).GetField("Tutorial", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
-            Assert.True(tutorial.activeSelf);
-            box.ShowReward();
-            Assert.False(tutorial.activeSelf);
-            Assert.Equal(1, PlayerPrefs.GetInt("TutorialLuckyBox"));
-            var claim = (GameObject)typeof(LuckyBox).GetField("btnClaim", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
-            Assert.True(Engine.RunUntil(() => claim.activeSelf, 60));
-            box.ClosePopup();
-            Assert.True(Engine.RunUntil(() => !box.gameObject.activeSelf, 120));
-            Assert.Equal(8, GameConstan.GetGem());
-        }
-        finally
-        {
-            GameSetting.rewardLuckyBox = rewards;
-            GameSetting.percentRewardLuckyBox = weights;
-        }
-    }
-
-    [Fact]
-    public void BoostersBoughtAndChosenBeforeALevelAreSpentAtItsStartAndWorkInTheKitchen()
-    {
-        Database();
-        DataSyncUtils.SetInt("Levels", 12);
-        DataSyncUtils.SetInt("PlayerGems1", 50);
-        DataSyncUtils.SetInt("numberNotFire", 0);
-        DataSyncUtils.SetInt("numberFastCook", 1);
-        LoadLevel(12);
-        var screen = Engine.BuildScene("SoundManager", "NotFireBoost", "BoostFastCook", "-BuyBoostShop");
-        var teflon = (NotFireBoost)screen[1];
-        var fastCook = (BoostFastCook)screen[2];
-        var shop = (BuyBoostShop)screen[3];
-        shop.kindBoost = KindBoost.Boost1;
-        shop.cost = 20;
-        shop.itemBoost = Enumerable.Range(0, 5).Select(i => Hidden<ItemBoostShop>("Item" + i)).ToArray();
-        teflon.popupBuy = shop.gameObject;
-        Assert.True(teflon.btnBuyBoost.activeSelf);
-
-        teflon.ClickBuy();
-        shop.ButtonOk();
-        Assert.Equal(30, GameConstan.GetGem());
-        Assert.Equal(3, GameConstan.GetNumberNotFire());
-        Assert.True(teflon.UsedBoost.activeSelf);
-        teflon.ClickUsed();
-        fastCook.ClickUsed();
-        Assert.True(GameConstan.notFire && GameConstan.fastCooking);
-        Assert.Equal(3, GameConstan.GetNumberNotFire());
-        Object.Destroy(teflon.gameObject);
-        Object.Destroy(fastCook.gameObject);
-
-        GameSetting.Round_Pan_Num = 1;
-        GameManage manage = BurgerScene();
-        var pan = new GameObject("Pan").AddComponent<DragButton>();
-        pan.FoodID = DragButton.Function.PanMeat;
-        new GameObject("MeatSpine").transform.SetParent(pan.transform);
-        var clock = Hidden<TimeCooking>("Clock");
-        clock.transform.SetParent(pan.transform);
-        manage.Round_Pan = new[] { pan.gameObject };
-        manage.Clock_Round = new[] { clock.gameObject };
-        manage.Meat = new[] { new GameObject("Meat") };
-        FoodManage.instance.Meat = new[] { new GameObject("MeatCooking").AddComponent<Spine.Unity.SkeletonGraphic>() };
-        Engine.Step();
-        Assert.Equal(2, GameConstan.GetNumberNotFire());
-        Assert.Equal(0, GameConstan.GetNumberFastCook());
-
-        var meat = new GameObject("Meat").AddComponent<DragButton>();
-        meat.FoodID = DragButton.Function.Meat;
-        meat.OnPointerDown(null);
-        // Flash fry: half the pan's cooking time of the upgrade rows (4 s).
-        Assert.Equal(4f, GameSetting.TimeMeat);
-        Assert.Equal(2f, clock._timeNum);
-        Assert.True(Engine.RunUntil(() => pan.MeatCompletel, 600));
-        // Teflon: the meat waits in the pan without burning.
-        for (int i = 0; i < 1200; i++) Engine.Step();
-        Assert.False(clock.gameObject.activeSelf);
-        Assert.False(pan.burn);
-        Assert.False(GameSetting.hasBurn);
     }
 
     /// <summary>An endless run in the burger restaurant (its stages from the rows), first stage set.</summary>

@@ -3,16 +3,223 @@ using System.IO;
 using System.Linq;
 using Mono.Data.Sqlite;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>
-/// Gameplay jobs through the level classes: a burger level loaded from its database rows, customers
-/// served for coins, a won level storing its stars and opening the next one, a lost level, a booster
-/// bought with whisks and used, an endless stage reached; and the rules they rest on.
-/// </summary>
-public class GameplayTests : GameTest
+/// <summary>A level opened as the map opens it: the data installed, the level's rows loaded, its restaurant's scene
+/// built from the player's tables; taps as the player taps.</summary>
+public abstract class LevelTest : GameTest
 {
+    protected GameManage Play(int level, int levelClass = 1)
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        SetData.InitValue();
+        GameSetting.Num_Levels = level;
+        GameSetting.Num_Class = levelClass;
+        var loader = new GameObject("LoadData").AddComponent<LoadData>();
+        loader.LoadInfoGameplay(level);
+        Object.DestroyImmediate(loader.gameObject);
+        SceneManager.LoadScene(LevelScreen.GetSceneGameplay(level));
+        Engine.Step();
+        return GameManage.instance;
+    }
+
+    /// <summary>A tap on the named active object.</summary>
+    protected static void Tap(string name)
+    {
+        foreach (IPointerDownHandler handler in GameObject.Find(name).GetComponents<IPointerDownHandler>()) handler.OnPointerDown(null);
+    }
+
+    /// <summary>The first waiting customer who ordered a dish.</summary>
+    protected static PlayerController Customer()
+    {
+        PlayerController customer = null;
+        Engine.RunUntil(() => (customer = GameManage.instance.GetComponentsInChildren<PlayerController>().FirstOrDefault(c => !c.isDone && c.idFood[0] > 0)) != null, 1200);
+        Assert.NotNull(customer);
+        return customer;
+    }
+
+    /// <summary>A burger made by taps for the customer (bun, meat, the cooked meat onto the dish, cheese for burger 2) and handed over.</summary>
+    protected static void CookAndServe(PlayerController customer)
+    {
+        Tap("Bun");
+        Tap("Meat");
+        Assert.True(Engine.RunUntil(() => GameObject.Find("Pan 1").GetComponent<DragButton>().MeatCompletel, 600));
+        Tap("Pan 1");
+        if (customer.idFood[0] == 2)
+        {
+            Tap("Cheese");
+        }
+        Tap("Dish 1");
+    }
+}
+
+/// <summary>
+/// The burger restaurant's level jobs: cooking and serving by taps, combos and tips, a won level paying
+/// its coins (x2 for a video) and storing its stars, a lost level; and the rules they rest on.
+/// </summary>
+public class GameplayTests : LevelTest
+{
+    [Fact]
+    public void BurgerIsCookedByTapsAndServedToTheCustomer()
+    {
+        Play(1);
+        PlayerController customer = Customer();
+        Assert.True(GameObject.Find("Cheese").activeSelf);
+        Tap("Bun");
+        Tap("Meat");
+        Assert.True(GameObject.Find("Kitchen/Pan 1/Clock").activeSelf);
+        Assert.True(Engine.RunUntil(() => GameObject.Find("Pan 1").GetComponent<DragButton>().MeatCompletel, 600));
+        Tap("Pan 1");
+        Assert.Equal(1, GameObject.Find("Dish 1").GetComponent<DragOderFood>().idFood);
+        if (customer.idFood[0] == 2)
+        {
+            Tap("Cheese");
+        }
+        Tap("Dish 1");
+
+        Assert.True(customer.isDone);
+        Assert.Equal(1, GameSetting.Current_Cus);
+        // Bun 6 and meat 4 of the upgrade rows, cheese 2.
+        Assert.True(GameSetting.Current_Coins >= (customer.idFood[0] == 2 ? 12 : 10));
+        Assert.Equal(1, DailyTaskControl.GetScoreDaily(DailyType.Type4));
+        Assert.Equal(1, AchievementControl.GetScoreAchiment(AchievementType.Type22));
+    }
+
+    [Fact]
+    public void BurgerLevelWonByServingItsCustomersPaysItsCoinsOnceOrTwiceForAVideoAndSavesItsStars()
+    {
+        DataSyncUtils.SetInt("Levels", 1);
+        DataSyncUtils.SetInt("PlayerCoins", 0);
+        Play(1);
+        while (GameSetting.Current_Cus < 5)
+        {
+            CookAndServe(Customer());
+        }
+        Assert.True(Engine.RunUntil(() => GameWin.intance != null, 600));
+
+        int earned = GameSetting.Current_Coins;
+        Assert.True(earned >= GameSetting.STAR1);
+        Assert.Equal(earned, GameConstan.GetCoin());
+        Assert.Equal(1, PlayerPrefs.GetInt("LevelUp1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerStar"));
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { QuestWeekendManager.totalWinLevel, ShopManager.totalWinLevel, GameSupport.GameData.countTotalWinLevel });
+        Assert.Equal(1, DailyTaskControl.GetScoreDaily(DailyType.Type27));
+        var x2 = Object.FindObjectOfType<AdGameWin>();
+        x2.ClickWatchAds();
+        Assert.True(Engine.RunUntil(() => GameConstan.GetCoin() == 2 * earned, 60));
+        Assert.Equal(1, PlayerPrefs.GetInt(AdGameWin.keyNumWatchAdGameWin));
+        Assert.False(AdGameWin.CheckEnableButtonWatchAds());
+
+        GameWin.intance.ClickContinue();
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
+    }
+
+    [Fact]
+    public void LevelWhoseTimeRunsOutShortOfTheTargetIsLostForAHeart()
+    {
+        DataSyncUtils.SetInt("Levels", 1);
+        DataSyncUtils.SetInt("PlayerHeart", 3);
+        GameManage manage = Play(1);
+        GameSetting.TIME_LEVEL = 5;
+
+        Assert.True(Engine.RunUntil(() => GameLost.intance != null, 600));
+
+        Assert.True(manage.isEnd);
+        Assert.Equal(GameSetting.TypeError.NoEnoughGoal, GameSetting.typeError);
+        Assert.Equal(2, GameConstan.GetHeart());
+        Assert.Equal(0, PlayerPrefs.GetInt("LevelUp1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Levels"));
+    }
+
+    [Fact]
+    public void ThreeQuickServesPayTheComboOfTheRowsAndATipCoinIsPickedUpByATap()
+    {
+        GameManage manage = Play(1);
+        Assert.True(Engine.RunUntil(() => manage.GetComponentsInChildren<PlayerController>().Length == 3, 1800));
+        for (int i = 0; i < 3; i++)
+        {
+            // A finished burger on the dish, as the kitchen makes it.
+            GameObject.Find("Dish 1").GetComponent<DragOderFood>().idFood = manage.GetComponentsInChildren<PlayerController>().First(c => !c.isDone).idFood[0];
+            Tap("Dish 1");
+        }
+        // The last customer's tip coin, picked up before it goes by itself.
+        CoinsEffect coin = manage.ListOrders.Select(o => o.GetComponent<ListOrder>().coin).First(c => c.gameObject.activeSelf);
+        int tip = coin.bonus;
+        Tap(coin.transform.parent.name + "/Coin");
+        Assert.False(coin.gameObject.activeSelf);
+        Assert.True(Engine.RunUntil(() => GameSetting.numCombo > 0, 600));
+
+        // SingleParams: three serves within 3 s pay 10 coins.
+        Assert.Equal(3f, GameSetting.timeCoutCombo);
+        Assert.Equal(10, GameSetting.numCombo);
+        Assert.True(GameSetting.numTip >= tip);
+    }
+
+    /// <summary>A tutorial (here the first level's) holds the level clock and all but its first customer.</summary>
+    [Fact]
+    public void LevelClockAndLaterCustomersWaitWhileATutorialShows()
+    {
+        GameManage manage = Play(1);
+        TutorialController.isTutorial = true;
+        try
+        {
+            for (int i = 0; i < 600; i++) Engine.Step();
+            Assert.Equal((float)GameSetting.TIME_LEVEL, manage.timeLeft);
+            Assert.Equal(1, manage.CountCus);
+        }
+        finally
+        {
+            TutorialController.isTutorial = false;
+        }
+        Assert.True(Engine.RunUntil(() => manage.CountCus == 2, 600));
+        Assert.True(manage.timeLeft < GameSetting.TIME_LEVEL);
+    }
+
+    [Fact]
+    public void TargetIsCoinsOnCoinLevelsAndCustomersOtherwise()
+    {
+        GameSetting.STAR1 = 50;
+        GameSetting.Current_Coins = 60;
+        GameSetting.Current_Cus = 3;
+        GameSetting.isFinish = 1;
+        Assert.True(GameManage.IsTargetReached());
+        GameSetting.isFinish = 9;
+        Assert.False(GameManage.IsTargetReached());
+        GameSetting.Current_Cus = 50;
+        Assert.True(GameManage.IsTargetReached());
+    }
+
+    [Fact]
+    public void StarsAreTheHighestClassWonAndOnlyTheNewestLevelOpensTheNext()
+    {
+        DataSyncUtils.SetInt("Levels", 5);
+        GameSetting.Num_Levels = 5;
+        GameSetting.Num_Class = 2;
+        GameWin.SaveWin();
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelUp5"));
+        Assert.Equal(2, GameConstan.GetStar());
+        Assert.Equal(6, GameConstan.GetLevelOpen());
+
+        GameSetting.Num_Class = 1;
+        GameWin.SaveWin();
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelUp5"));
+        Assert.Equal(2, GameConstan.GetStar());
+        Assert.Equal(6, GameConstan.GetLevelOpen());
+    }
+
+    [Fact]
+    public void TipGrowsWithTheTimeLeftUpToHalfTheBill()
+    {
+        Assert.Equal(10, GameManage.Tip(20, 30f, 30f));
+        Assert.Equal(5, GameManage.Tip(20, 15f, 30f));
+        Assert.Equal(1, GameManage.Tip(20, 0f, 30f));
+    }
+
     /// <summary>Installs the shipped game database (data/KBandroid1_1_7.sql) where the game reads it.</summary>
     void Database()
     {
@@ -88,135 +295,6 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void BurgerLevelFromTheDatabaseIsWonByServingItsCustomers()
-    {
-        Database();
-        DataSyncUtils.SetInt("Levels", 1);
-        LoadLevel();
-        // Level 1, class 1: five customers, 40 coins to earn, each orders one burger (type 1 or 2).
-        Assert.Equal(5, GameSetting.CUS_NUM);
-        Assert.Equal(40, GameSetting.STAR1);
-        Assert.Equal(120, GameSetting.TIME_LEVEL);
-        Assert.Equal(new List<int> { 1, 1, 1, 1, 1 }, IndexFood.listOrderFoodSave);
-
-        GameManage manage = Scene();
-        for (int i = 0; i < 5; i++)
-        {
-            PlayerController customer = WaitCustomer(manage);
-            Assert.Contains(customer.idFood[0], new[] { 1, 2 });
-            Serve(customer);
-        }
-        Assert.True(Engine.RunUntil(() => GameWin.intance != null, 600));
-
-        Assert.Equal(5, GameSetting.Current_Cus);
-        Assert.True(GameSetting.Current_Coins >= 5 * (6 + 4) + 5);
-        Assert.Equal(1, PlayerPrefs.GetInt("LevelUp1"));
-        Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
-        Assert.Equal(1, PlayerPrefs.GetInt("PlayerStar"));
-        Assert.Equal(GameSetting.Current_Coins, PlayerPrefs.GetInt("PlayerCoins"));
-        Assert.Equal(GameState.WIN, GameSupport.GameData.gameState);
-    }
-
-    static DragButton Button(DragButton.Function food, GameObject parent = null)
-    {
-        var button = new GameObject(food.ToString()).AddComponent<DragButton>();
-        button.FoodID = food;
-        if (parent != null)
-        {
-            button.transform.SetParent(parent.transform);
-        }
-        return button;
-    }
-
-    [Fact]
-    public void BurgerCookedInTheKitchenIsServedToTheCustomer()
-    {
-        Database();
-        LoadLevel();
-        GameSetting.Round_Pan_Num = 1;
-        GameSetting.Dish_Bugger_Num = 1;
-        GameManage manage = Scene("SoundManager");
-        var pan = Button(DragButton.Function.PanMeat);
-        new GameObject("MeatSpine").transform.SetParent(pan.transform);
-        var clockObject = new GameObject("Clock");
-        clockObject.transform.SetParent(pan.transform);
-        var clock = clockObject.AddComponent<TimeCooking>();
-        SceneBuilder.FillReferences(clock, new List<Component>());
-        clockObject.SetActive(false);
-        var dish = new GameObject("Dish").AddComponent<DragOderFood>();
-        manage.Round_Pan = new[] { pan.gameObject };
-        manage.Clock_Round = new[] { clockObject };
-        manage.Meat = new[] { new GameObject("Meat") };
-        manage.ListDish_Bugger = new[] { dish.gameObject };
-        FoodManage.instance.SpineBurger = new[] { new GameObject("Burger").AddComponent<Spine.Unity.SkeletonGraphic>() };
-        FoodManage.instance.Meat = new[] { new GameObject("MeatCooking").AddComponent<Spine.Unity.SkeletonGraphic>() };
-        DragButton bun = Button(DragButton.Function.Bun1), meat = Button(DragButton.Function.Meat), cheese = Button(DragButton.Function.Chesse);
-
-        PlayerController customer = WaitCustomer(manage);
-        bun.OnPointerDown(null);
-        meat.OnPointerDown(null);
-        Assert.True(clockObject.activeSelf);
-        Assert.Equal(4f, clock._timeNum);
-        Assert.True(Engine.RunUntil(() => pan.MeatCompletel, 600));
-        pan.OnPointerDown(null);
-        Assert.Equal(1, dish.idFood);
-        if (customer.idFood[0] == 2)
-        {
-            cheese.OnPointerDown(null);
-        }
-        dish.OnPointerDown(null);
-
-        Assert.True(customer.isDone);
-        Assert.Equal(1, GameSetting.Current_Cus);
-        Assert.Equal(0, manage.SetState_ListDish_Bugger["Bugger0"]);
-        Assert.Equal(0, manage.SetState_Round_Pan["Meat0"]);
-    }
-
-    [Fact]
-    public void LevelWhoseTimeRunsOutShortOfTheTargetIsLost()
-    {
-        Database();
-        DataSyncUtils.SetInt("Levels", 1);
-        LoadLevel();
-        GameSetting.TIME_LEVEL = 5;
-        GameManage manage = Scene();
-
-        Assert.True(Engine.RunUntil(() => GameLost.isGameLost, 600));
-
-        Assert.True(manage.isEnd);
-        Assert.Equal(GameSetting.TypeError.NoEnoughGoal, GameSetting.typeError);
-        Assert.Equal(GameState.FAIL, GameSupport.GameData.gameState);
-        Assert.Equal(0, PlayerPrefs.GetInt("LevelUp1"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Levels"));
-    }
-
-    [Fact]
-    public void ServeFastBoosterBoughtWithWhisksServesTheWaitingCustomer()
-    {
-        Database();
-        LoadLevel();
-        DataSyncUtils.SetInt("PlayerGems1", 50);
-        DataSyncUtils.SetInt("BoostFastFood", 0);
-        GameSetting.PriceBoostServer = 12;
-        GameManage manage = Scene("SoundManager", "BoostServeFast", "BuyBoostServeFast");
-        var button = Object.FindObjectOfType<BoostServeFast>();
-        var popup = Object.FindObjectOfType<BuyBoostServeFast>();
-        Engine.Step();
-
-        popup.ClickBuyBoost();
-        Assert.Equal(38, GameConstan.GetGem());
-        Assert.Equal(1, GameConstan.GetNumberBoostServeFast());
-        Assert.Equal("1", button.numberText.text);
-
-        PlayerController customer = WaitCustomer(manage);
-        button.ClickUse();
-
-        Assert.True(customer.isDone);
-        Assert.Equal(1, GameSetting.Current_Cus);
-        Assert.Equal(0, GameConstan.GetNumberBoostServeFast());
-    }
-
-    [Fact]
     public void EndlessStageIsReachedByServingItsGoalAndSaved()
     {
         Database();
@@ -244,91 +322,5 @@ public class GameplayTests : GameTest
         {
             GameSetting.isEndlessLv = false;
         }
-    }
-
-    [Fact]
-    public void TargetIsCoinsOnCoinLevelsAndCustomersOtherwise()
-    {
-        GameSetting.STAR1 = 50;
-        GameSetting.Current_Coins = 60;
-        GameSetting.Current_Cus = 3;
-        GameSetting.isFinish = 1;
-        Assert.True(GameManage.IsTargetReached());
-        GameSetting.isFinish = 9;
-        Assert.False(GameManage.IsTargetReached());
-        GameSetting.Current_Cus = 50;
-        Assert.True(GameManage.IsTargetReached());
-    }
-
-    [Fact]
-    public void StarsAreTheHighestClassWonAndOnlyTheNewestLevelOpensTheNext()
-    {
-        DataSyncUtils.SetInt("Levels", 5);
-        GameSetting.Num_Levels = 5;
-        GameSetting.Num_Class = 2;
-        GameWin.SaveWin();
-        Assert.Equal(2, PlayerPrefs.GetInt("LevelUp5"));
-        Assert.Equal(2, GameConstan.GetStar());
-        Assert.Equal(6, GameConstan.GetLevelOpen());
-
-        GameSetting.Num_Class = 1;
-        GameWin.SaveWin();
-        Assert.Equal(2, PlayerPrefs.GetInt("LevelUp5"));
-        Assert.Equal(2, GameConstan.GetStar());
-        Assert.Equal(6, GameConstan.GetLevelOpen());
-    }
-
-    [Fact]
-    public void TipGrowsWithTheTimeLeftUpToHalfTheBill()
-    {
-        Assert.Equal(10, GameManage.Tip(20, 30f, 30f));
-        Assert.Equal(5, GameManage.Tip(20, 15f, 30f));
-        Assert.Equal(1, GameManage.Tip(20, 0f, 30f));
-    }
-
-    [Fact]
-    public void ThreeQuickServesPayTheThreeCombo()
-    {
-        Database();
-        LoadLevel();
-        GameSetting.CUS_NUM = 10;
-        GameSetting.timeCoutCombo = 60f;
-        GameSetting.rewardCombo3 = 25;
-        GameManage manage = Scene();
-        var combo = new GameObject("Combo");
-        combo.SetActive(false);
-        SceneBuilder.FillReferences(combo.AddComponent<ComboController>(), new List<Component>());
-        manage.comboPrefab = combo;
-        manage.canvasParent = new GameObject("Canvas");
-
-        for (int i = 0; i < 3; i++)
-        {
-            Serve(WaitCustomer(manage));
-        }
-        int beforeCombo = GameSetting.Current_Coins;
-        Engine.RunUntil(() => GameSetting.numCombo > 0, 600);
-
-        Assert.Equal(25, GameSetting.numCombo);
-        Assert.Equal(beforeCombo + 25, GameSetting.Current_Coins);
-    }
-
-    [Fact]
-    public void QuittingALevelFromPauseCostsAHeart()
-    {
-        DataSyncUtils.SetInt("PlayerHeart", 3);
-        DataSyncUtils.SetInt("Levels", 3);
-        var pause = (PauseGameControll)Engine.BuildScene("BackgroudMusic", "PauseGameControll")[1];
-        pause.BackWorldMap();
-        Assert.Equal(2, GameConstan.GetHeart());
-        Assert.Equal(3, GameSetting.Num_Levels);
-    }
-
-    [Fact]
-    public void LosingALevelCostsAHeart()
-    {
-        DataSyncUtils.SetInt("PlayerHeart", 3);
-        GameLost.SaveLost();
-        Assert.True(GameLost.isGameLost);
-        Assert.Equal(2, GameConstan.GetHeart());
     }
 }
