@@ -40,7 +40,8 @@ public static class Program
 
     private static T[] FromParts<T>(string member) { return Parts.SelectMany(p => (T[])p.GetField(member).GetValue(null)).ToArray(); }
 
-    /// <summary>Args: [frame limit (default 600)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT,
+    /// <summary>Runs the player loop, and the lines typed on standard input between its frames (see Commands).
+    /// Args: [frame limit (default 600)] [seconds per frame (default 1/60)]; env GAME_HOME, GAME_FRAMES, GAME_DT,
     /// GAME_REALTIME=0 (frames not paced to the wall clock), GAME_OFFLINE=1 (no internet).</summary>
     public static int Main(string[] args)
     {
@@ -63,11 +64,13 @@ public static class Program
         Debug.Log("Player: home " + home + ", " + frames + " frames of " + dt + " s");
 
         SceneManager.LoadScene(0);
+        var commands = new Commands(Console.In);
         bool realtime = Environment.GetEnvironmentVariable("GAME_REALTIME") != "0";
         var clock = System.Diagnostics.Stopwatch.StartNew();
         int frame = 0;
         while (frame < frames && !Engine.QuitRequested)
         {
+            commands.RunNext();
             Engine.Step();
             PrintScreen();
             frame++;

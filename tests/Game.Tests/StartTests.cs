@@ -53,9 +53,19 @@ public class StartTests : GameTest
             Assert.Equal("1234", TopBarMap.instance.txtCoins.text);
             Assert.True(GridMapControl.instance.dragLevel[2].unlock);
             Assert.False(GridMapControl.instance.dragLevel[3].unlock);
+
+            // Typed lines: a tap on level 2, the call of level 3's button, then an object that isn't there.
+            var typed = new System.IO.StringWriter();
+            Console.SetOut(typed);
+            var commands = new Commands(new System.IO.StringReader("click \"Level 2\"\nwait 2\ncall \"Level 3\" DragSelectLevel.ClickButton\nclick Nothing\nlook\n"));
+            Assert.True(Engine.RunUntil(() => { commands.RunNext(); return GameSetting.Num_Levels == 2; }, 100));
+            Assert.True(Engine.RunUntil(() => { commands.RunNext(); return GameSetting.Num_Levels == 3; }, 100));
+            Assert.True(Engine.RunUntil(() => { commands.RunNext(); return typed.ToString().Contains("Look: scene 2 (Map)"); }, 100));
+            Assert.Contains("Player: no active object Nothing", typed.ToString());
         }
         finally
         {
+            Console.SetOut(new System.IO.StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
             server.Stop();
             Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
             Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, null);
