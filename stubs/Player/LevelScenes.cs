@@ -8,14 +8,14 @@ using UnityEngine.UI;
 public static class LevelScenes
 {
     /// <summary>What every level holds: the manager, its bars and art, three customer places, the in-level boosters
-    /// (lollipop, groceries, happy hour) and their buy popups, the combo and its templates, the pause popup with its
+    /// (lollipop, groceries, happy hour) and their buy popups, the customer, combo and effect templates, the pause popup with its
     /// boosters, the win (x2 coins, lucky box) and loss screens. "-" objects are laid out by Arrange before they wake.</summary>
     private static readonly string[] Level =
     {
         "Canvas:Canvas", "GameManage", "TopBar", "UIGamePlay", "UIGamePlayHandle", "SoundManager", "BackgroudMusic", "ShowRewardedVideoScript",
         "ShowInterstitialScript", "Order 1:ListOrder,MenuOrder", "Order 2:ListOrder,MenuOrder", "Order 3:ListOrder,MenuOrder",
         "CupCake", "Lollipop:DragButtonCupcake", "Groceries:BoostServeFast", "HappyHour:BoostStopTime", "-BuyBoostCake", "-BuyBoostServeFast",
-        "-BuyBoostStopTime", "-Combo:ComboController", "-CoinBonus:BonusController", "-FoodCupcake:MoveFoodCupCake", "-Star:StarEffect",
+        "-BuyBoostStopTime", "-Customer:PlayerController", "-Combo:ComboController", "-CoinBonus:BonusController", "-FoodCupcake:MoveFoodCupCake", "-Star:StarEffect",
         "-Pause:PauseGameControll", "-NotFireBoost", "-BoostDoubleCoin", "-BoostFastCook", "-GameWin", "-AdGameWin", "-LuckyBox:LuckyBox,EventTrigger",
         "-GameLost",
     };
@@ -48,6 +48,7 @@ public static class LevelScenes
         manage.pausePopup = Get<PauseGameControll>(made).gameObject;
         manage._gameWin = Get<GameWin>(made).gameObject;
         manage._gameLost = Get<GameLost>(made).gameObject;
+        manage.customerPrefab = Get<PlayerController>(made).gameObject;
         manage.comboPrefab = Get<ComboController>(made).gameObject;
         UIGamePlay.instance.coin_bonus = Get<BonusController>(made).gameObject;
         UIGamePlay.instance.food_cupcake = Get<MoveFoodCupCake>(made).gameObject;
