@@ -8,155 +8,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The other gameplay jobs: pause/resume/restart/quit, boosters chosen before a level and used in it,
-/// the lucky box (levels opened through the player's tables); the eight other restaurants, endless
-/// finish and loss, and a tutorial step.
+/// The other gameplay jobs through the game's classes: the eight other restaurants, tip coins,
+/// pause/resume/restart/quit, the lucky box, boosters chosen before a level, endless finish and
+/// loss, and a tutorial step.
 /// </summary>
 public class GameplayJobsTests : LevelTest
 {
-    /// <summary>Serves each waiting customer a finished burger (as the kitchen makes it) until the level is won.</summary>
-    static void ServeUntilWon()
-    {
-        while (GameWin.intance == null)
-        {
-            PlayerController customer = Customer();
-            GameObject.Find("Dish 1").GetComponent<DragOderFood>().idFood = customer.idFood[0];
-            Tap("Dish 1");
-            Engine.RunUntil(() => GameWin.intance != null, 120);
-        }
-    }
-
-    [Fact]
-    public void PauseFreezesResumeTurnsOnTheBoosterChosenInPauseRestartReopensTheRestaurantAndQuitCostsAHeart()
-    {
-        DataSyncUtils.SetInt("numberDoubleCoin", 1);
-        DataSyncUtils.SetInt("PlayerHeart", 3);
-        DataSyncUtils.SetInt("Levels", 192);
-        GameManage manage = Play(192);
-        PlayerController customer = Customer();
-        manage.OnPauseGame(true);
-        float patience = customer._timeLeft;
-        float levelTime = manage.timeLeft;
-        for (int i = 0; i < 60; i++) Engine.Step();
-        Assert.Equal(patience, customer._timeLeft);
-        Assert.Equal(levelTime, manage.timeLeft);
-        Object.FindObjectOfType<BoostDoubleCoin>().ClickUsed();
-        Object.FindObjectOfType<PauseGameControll>().ContinusGame();
-        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
-        Assert.True(GameConstan.doubleCoin);
-        Assert.Equal(0, GameConstan.GetNumberDoubleCoin());
-        Assert.Equal(1, DailyTaskControl.GetScoreDaily(DailyType.Type1));
-        Engine.Step();
-        Assert.True(customer._timeLeft < patience);
-
-        // Restart: the seafood level opens the seafood scene again, the booster off.
-        manage.OnPauseGame(true);
-        Object.FindObjectOfType<PauseGameControll>().ResetGame();
-        Engine.Step();
-        Assert.Equal(17, SceneManager.GetActiveScene().buildIndex);
-        Assert.NotSame(manage, GameManage.instance);
-        Assert.False(GameConstan.doubleCoin);
-
-        // Quit: the prompt's yes spends a heart and goes back to the map.
-        Engine.Step();
-        GameManage.instance.OnPauseGame(true);
-        Object.FindObjectOfType<PauseGameControll>().ClickBackMap();
-        GameObject.Find("Canvas/Panel/LostHeart(Clone)").GetComponent<PauseGameControll>().BackWorldMap();
-        Assert.Equal(2, GameConstan.GetHeart());
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
-    }
-
-    [Fact]
-    public void BoostersChosenBeforeALevelAreSpentAtItsStartAndWorkInTheKitchen()
-    {
-        DataSyncUtils.SetInt("numberNotFire", 1);
-        DataSyncUtils.SetInt("numberFastCook", 1);
-        GameSetting.Num_Levels = 12;
-        // The level screen's toggles.
-        var screen = Engine.BuildScene("SoundManager", "NotFireBoost", "BoostFastCook");
-        ((NotFireBoost)screen[1]).ClickUsed();
-        ((BoostFastCook)screen[2]).ClickUsed();
-        Assert.True(GameConstan.notFire && GameConstan.fastCooking);
-
-        Play(12);
-        Engine.Step();
-        Assert.Equal(0, GameConstan.GetNumberNotFire());
-        Assert.Equal(0, GameConstan.GetNumberFastCook());
-        Tap("Meat");
-        // Flash fry: half the pan's cooking time of the upgrade rows (4 s).
-        Assert.Equal(2f, GameObject.Find("Kitchen/Pan 1/Clock").GetComponent<TimeCooking>()._timeNum);
-        var pan = GameObject.Find("Pan 1").GetComponent<DragButton>();
-        Assert.True(Engine.RunUntil(() => pan.MeatCompletel, 180));
-        // Teflon: the meat waits in the pan without burning.
-        for (int i = 0; i < 1200; i++) Engine.Step();
-        Assert.False(pan.burn);
-        Assert.False(GameSetting.hasBurn);
-    }
-
-    [Fact]
-    public void InLevelBoostersAreBoughtAndServeTheCustomerOrStopTheirTime()
-    {
-        DataSyncUtils.SetInt("PlayerGems1", 50);
-        DataSyncUtils.SetInt("BoostFastFood", 0);
-        DataSyncUtils.SetInt("NumberCupcake", 1);
-        DataSyncUtils.SetInt("BoostTimeCharacter", 1);
-        GameSetting.PriceBoostServer = 12;
-        Play(1);
-        PlayerController customer = Customer();
-        var groceries = Object.FindObjectOfType<BoostServeFast>();
-        groceries.ClickUse();
-        Engine.Step();
-        Object.FindObjectOfType<BuyBoostServeFast>().ClickBuyBoost();
-        Assert.Equal(38, GameConstan.GetGem());
-        groceries.ClickUse();
-        Assert.True(customer.isDone);
-        Assert.Equal(0, GameConstan.GetNumberBoostServeFast());
-
-        customer = Customer();
-        Tap("Lollipop");
-        Assert.True(customer.isDone);
-        Assert.Equal(0, GameConstan.GetNumberCupcake());
-
-        customer = Customer();
-        Object.FindObjectOfType<BoostStopTime>().ClickUse();
-        float patience = customer._timeLeft;
-        for (int i = 0; i < 60; i++) Engine.Step();
-        Assert.Equal(patience, customer._timeLeft);
-        Assert.Equal(new[] { 1, 1, 1 }, new[] { DailyType.Type24, DailyType.Type17, DailyType.Type16 }.Select(DailyTaskControl.GetScoreDaily));
-    }
-
-    [Fact]
-    public void LuckyBoxOpensOnAThreeStarWinGrantsItsDrawAndOpensOnATap()
-    {
-        int[] rewards = GameSetting.rewardLuckyBox, weights = GameSetting.percentRewardLuckyBox;
-        try
-        {
-            // Every draw is the first reward, 5 whisks.
-            GameSetting.rewardLuckyBox = new[] { 5, 10, 0, 100, 0, 1, 1, 1, 1 };
-            GameSetting.percentRewardLuckyBox = new[] { 100, 0, 0, 0, 0, 0, 0, 0, 0 };
-            DataSyncUtils.SetInt("PlayerGems1", 3);
-            Play(1, 3);
-            ServeUntilWon();
-            var box = Object.FindObjectOfType<LuckyBox>();
-            Assert.NotNull(box);
-            Engine.Step();
-
-            Assert.Equal(8, GameConstan.GetGem());
-            Assert.True(GameObject.Find("LuckyBox/Tutorial").activeSelf);
-            box.ShowReward();
-            Assert.Equal(1, PlayerPrefs.GetInt("TutorialLuckyBox"));
-            Assert.True(Engine.RunUntil(() => GameObject.Find("LuckyBox/btnClaim") != null, 60));
-            box.ClosePopup();
-            Assert.True(Engine.RunUntil(() => !box.gameObject.activeSelf, 120));
-            Assert.Equal(8, GameConstan.GetGem());
-        }
-        finally
-        {
-            GameSetting.rewardLuckyBox = rewards;
-            GameSetting.percentRewardLuckyBox = weights;
-        }
-    }
-
     /// <summary>Installs the shipped game database (data/KBandroid1_1_7.sql) where the game reads it.</summary>
     void Database()
     {
@@ -316,9 +173,152 @@ public class GameplayJobsTests : LevelTest
         dish.OnPointerDown(null);
     }
 
+    /// <summary>Serves each waiting customer a finished burger (as the kitchen makes it) until the level is won.</summary>
+    static void ServeUntilWon()
+    {
+        while (GameWin.intance == null)
+        {
+            PlayerController customer = Customer();
+            GameObject.Find("Dish 1").GetComponent<DragOderFood>().idFood = customer.idFood[0];
+            Tap("Dish 1");
+            Engine.RunUntil(() => GameWin.intance != null, 120);
+        }
+    }
+
+    [Fact]
+    public void PauseFreezesResumeTurnsOnTheBoosterChosenInPauseRestartReopensTheRestaurantAndQuitCostsAHeart()
+    {
+        DataSyncUtils.SetInt("numberDoubleCoin", 1);
+        DataSyncUtils.SetInt("PlayerHeart", 3);
+        DataSyncUtils.SetInt("Levels", 192);
+        GameManage manage = Play(192);
+        PlayerController customer = Customer();
+        manage.OnPauseGame(true);
+        float patience = customer._timeLeft;
+        float levelTime = manage.timeLeft;
+        for (int i = 0; i < 60; i++) Engine.Step();
+        Assert.Equal(patience, customer._timeLeft);
+        Assert.Equal(levelTime, manage.timeLeft);
+        Object.FindObjectOfType<BoostDoubleCoin>().ClickUsed();
+        Object.FindObjectOfType<PauseGameControll>().ContinusGame();
+        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+        Assert.True(GameConstan.doubleCoin);
+        Assert.Equal(0, GameConstan.GetNumberDoubleCoin());
+        Assert.Equal(1, DailyTaskControl.GetScoreDaily(DailyType.Type1));
+        Engine.Step();
+        Assert.True(customer._timeLeft < patience);
+
+        // Restart: the seafood level opens the seafood scene again, the booster off.
+        manage.OnPauseGame(true);
+        Object.FindObjectOfType<PauseGameControll>().ResetGame();
+        Engine.Step();
+        Assert.Equal(17, SceneManager.GetActiveScene().buildIndex);
+        Assert.NotSame(manage, GameManage.instance);
+        Assert.False(GameConstan.doubleCoin);
+
+        // Quit: the prompt's yes spends a heart and goes back to the map.
+        Engine.Step();
+        GameManage.instance.OnPauseGame(true);
+        Object.FindObjectOfType<PauseGameControll>().ClickBackMap();
+        GameObject.Find("Canvas/Panel/LostHeart(Clone)").GetComponent<PauseGameControll>().BackWorldMap();
+        Assert.Equal(2, GameConstan.GetHeart());
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
+    }
+
+    [Fact]
+    public void InLevelBoostersAreBoughtAndServeTheCustomerOrStopTheirTime()
+    {
+        DataSyncUtils.SetInt("PlayerGems1", 50);
+        DataSyncUtils.SetInt("BoostFastFood", 0);
+        DataSyncUtils.SetInt("NumberCupcake", 1);
+        DataSyncUtils.SetInt("BoostTimeCharacter", 1);
+        GameSetting.PriceBoostServer = 12;
+        Play(1);
+        PlayerController customer = Customer();
+        var groceries = Object.FindObjectOfType<BoostServeFast>();
+        groceries.ClickUse();
+        Engine.Step();
+        Object.FindObjectOfType<BuyBoostServeFast>().ClickBuyBoost();
+        Assert.Equal(38, GameConstan.GetGem());
+        groceries.ClickUse();
+        Assert.True(customer.isDone);
+        Assert.Equal(0, GameConstan.GetNumberBoostServeFast());
+
+        customer = Customer();
+        Tap("Lollipop");
+        Assert.True(customer.isDone);
+        Assert.Equal(0, GameConstan.GetNumberCupcake());
+
+        customer = Customer();
+        Object.FindObjectOfType<BoostStopTime>().ClickUse();
+        float patience = customer._timeLeft;
+        for (int i = 0; i < 60; i++) Engine.Step();
+        Assert.Equal(patience, customer._timeLeft);
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { DailyType.Type24, DailyType.Type17, DailyType.Type16 }.Select(DailyTaskControl.GetScoreDaily));
+    }
+
     static void Set(object target, string field, object value)
     {
         target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    [Fact]
+    public void LuckyBoxOpensOnAThreeStarWinGrantsItsDrawAndOpensOnATap()
+    {
+        int[] rewards = GameSetting.rewardLuckyBox, weights = GameSetting.percentRewardLuckyBox;
+        try
+        {
+            // Every draw is the first reward, 5 whisks.
+            GameSetting.rewardLuckyBox = new[] { 5, 10, 0, 100, 0, 1, 1, 1, 1 };
+            GameSetting.percentRewardLuckyBox = new[] { 100, 0, 0, 0, 0, 0, 0, 0, 0 };
+            DataSyncUtils.SetInt("PlayerGems1", 3);
+            Play(1, 3);
+            ServeUntilWon();
+            var box = Object.FindObjectOfType<LuckyBox>();
+            Assert.NotNull(box);
+            Engine.Step();
+
+            Assert.Equal(8, GameConstan.GetGem());
+            Assert.True(GameObject.Find("LuckyBox/Tutorial").activeSelf);
+            box.ShowReward();
+            Assert.Equal(1, PlayerPrefs.GetInt("TutorialLuckyBox"));
+            Assert.True(Engine.RunUntil(() => GameObject.Find("LuckyBox/btnClaim") != null, 60));
+            box.ClosePopup();
+            Assert.True(Engine.RunUntil(() => !box.gameObject.activeSelf, 120));
+            Assert.Equal(8, GameConstan.GetGem());
+        }
+        finally
+        {
+            GameSetting.rewardLuckyBox = rewards;
+            GameSetting.percentRewardLuckyBox = weights;
+        }
+    }
+
+    [Fact]
+    public void BoostersChosenBeforeALevelAreSpentAtItsStartAndWorkInTheKitchen()
+    {
+        DataSyncUtils.SetInt("numberNotFire", 1);
+        DataSyncUtils.SetInt("numberFastCook", 1);
+        GameSetting.Num_Levels = 12;
+        // The level screen's toggles.
+        var screen = Engine.BuildScene("SoundManager", "NotFireBoost", "BoostFastCook");
+        ((NotFireBoost)screen[1]).ClickUsed();
+        ((BoostFastCook)screen[2]).ClickUsed();
+        Assert.True(GameConstan.notFire && GameConstan.fastCooking);
+
+        Play(12);
+        Engine.Step();
+        Assert.Equal(0, GameConstan.GetNumberNotFire());
+        Assert.Equal(0, GameConstan.GetNumberFastCook());
+        Tap("Meat");
+        // Flash fry: half the pan's cooking time of the upgrade rows (4 s).
+        Assert.Equal(2f, GameObject.Find("Kitchen/Pan 1/Clock").GetComponent<TimeCooking>()._timeNum);
+        var pan = GameObject.Find("Pan 1").GetComponent<DragButton>();
+        Assert.True(Engine.RunUntil(() => pan.MeatCompletel, 180));
+        // Teflon: the meat waits in the pan without burning.
+        for (int i = 0; i < 1200; i++) Engine.Step();
+        Assert.False(pan.burn);
+        Assert.False(GameSetting.hasBurn);
     }
 
     /// <summary>An endless run in the burger restaurant (its stages from the rows), first stage set.</summary>
