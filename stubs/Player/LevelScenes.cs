@@ -63,8 +63,7 @@ public static class LevelScenes
         GameObject starEffect = new GameObject("StarEffect");
         starEffect.SetActive(false);
         Under(Get<StarEffect>(made), starEffect.transform);
-        LuckyBox box = Get<LuckyBox>(made);
-        ((Image)typeof(LuckyBox).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box)).gameObject.AddComponent<EventTrigger>();
+        Get<LuckyBox>(made).transform.Find("iconLuckyBox").gameObject.AddComponent<EventTrigger>();
 
         ListOrder[] places = made.OfType<ListOrder>().ToArray();
         manage.ListOrders = places.Select(p => p.gameObject).ToArray();
