@@ -17,6 +17,9 @@ public abstract class LevelTest : GameTest
         Program.Install(RepoData, DataPath);
         Program.LoadTables();
         SetData.InitValue();
+        // Left by earlier scenes of the same process; the level screen's play clears the modes.
+        Time.timeScale = 1f;
+        GameSetting.isDecorate = GameSetting.isEndlessLv = false;
         GameSetting.Num_Levels = level;
         GameSetting.Num_Class = levelClass;
         var loader = new GameObject("LoadData").AddComponent<LoadData>();
