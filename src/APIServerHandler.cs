@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Facebook.Unity;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -39,6 +40,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
     private bool pushPending;
     private int pendingForce;
     private bool createdNewDevice;
+    private bool settled;
 
     public static string API_SERVER_URL
     {
@@ -64,6 +66,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
 
     private void Start()
     {
+        SceneManager.sceneLoaded += OnSceneLoaded;
         modelConfigSync = new ModelConfigSync(APIServerUtils.LoadLocalDataSyncConfig());
         ChangeLogHelper.LoadChangeLogItem();
         CheckConfigVersion();
@@ -220,11 +223,28 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
         }
     }
 
+    private void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+    }
+
+    /// <summary>
+    /// A login settled before the data-sync scene loaded (the handler made earlier) leaves it at once.
+    /// </summary>
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        if (settled && this != null)
+        {
+            LeaveDataSync();
+        }
+    }
+
     /// <summary>
     /// The data-sync scene ends when the login is settled (a profile chosen if asked): on to the map.
     /// </summary>
-    private static void LeaveDataSync()
+    private void LeaveDataSync()
     {
+        settled = true;
         if (SceneManager.GetActiveScene().buildIndex == GameConstan.id_scene_data_sync)
         {
             SceneManager.LoadScene(GameConstan.id_scene_map);
@@ -318,9 +338,10 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
         }
         pushing = true;
         var dataSync = new JObject();
-        dataSync["data"] = GetSyncSnapshot();
         string changeLog = ChangeLogHelper.GetChangeLogItemJson();
-        dataSync["change_log"] = string.IsNullOrEmpty(changeLog) ? new JArray() : JArray.Parse(changeLog);
+        JArray changes = string.IsNullOrEmpty(changeLog) ? new JArray() : JArray.Parse(changeLog);
+        dataSync["data"] = GetSyncSnapshot(changes);
+        dataSync["change_log"] = changes;
         new APIPushData((RequestResult result) => OnPushResult(result), dataSync.ToString(Formatting.None), force).Send();
     }
 
@@ -359,15 +380,24 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
     }
 
     /// <summary>
-    /// The synced keys that this device holds, by their config code.
+    /// The synced keys that this device holds, by their config code; a key deleted since the last
+    /// sync (named in the change log) is sent as null, so that the server deletes it too.
     /// </summary>
-    private JObject GetSyncSnapshot()
+    private JObject GetSyncSnapshot(JArray changeLog)
     {
         var data = new JObject();
         foreach (ModelItemConfig item in modelConfigSync.listModelItemConfigByKey.Values)
         {
-            if (item.is_not_sync == 1 || !PlayerPrefs.HasKey(item.key))
+            if (item.is_not_sync == 1)
             {
+                continue;
+            }
+            if (!PlayerPrefs.HasKey(item.key))
+            {
+                if (changeLog.Any(change => (string)change["desc"] == item.key))
+                {
+                    data[item.code] = JValue.CreateNull();
+                }
                 continue;
             }
             if (item.value_type == 0)
@@ -427,6 +457,8 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
         }
         DataLoginUtils.SyncLastTime = (string)all["last_time_sync"] ?? string.Empty;
         PlayerPrefs.Save();
+        // The upgrade levels and cook times that SetData copied at launch are loaded again.
+        SetData.InitValue();
     }
 
     private int ServerValue(JObject data, string key)

@@ -15,6 +15,7 @@ public class ChangeLogHelper
     /// In-memory queue of unsent changes; every change rewrites the whole list to PlayerPrefs.
     /// </summary>
     private static List<ChangeLogItem> listChangeLogItem = new List<ChangeLogItem>();
+    private static bool loaded;
 
     public static void AddBoosterChangeLog(EVENT_NAME eventName, int delta, string desc, BUY_LOCATION buyLocation = BUY_LOCATION.UNKNOWN)
     {
@@ -98,6 +99,10 @@ public class ChangeLogHelper
     /// </summary>
     public static void AddChangeLogItem(ChangeLogItem changeLogItem)
     {
+        if (!loaded)
+        {
+            LoadChangeLogItem();
+        }
         listChangeLogItem.Add(changeLogItem);
         SaveChangeLogItem();
         SingletonPersistent<APIServerHandler>.Instance.DoSyncChangeLogItem();
@@ -151,6 +156,7 @@ public class ChangeLogHelper
     /// </summary>
     public static void LoadChangeLogItem()
     {
+        loaded = true;
         try
         {
             string json = LocalStorage.GetGlobalString(CHANGE_LOG_STORAGE);

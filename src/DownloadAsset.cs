@@ -12,11 +12,9 @@ using UnityEngine;
 public class DownloadAsset : MonoBehaviour
 {
     /// <summary>
-    /// Host of the bundle files: the setting GAME_FILES_URL, else the local server stand-in.
+    /// Host of the bundle files: the setting GAME_FILES_URL, else the game server.
     /// </summary>
     public const string FILES_URL_SETTING = "GAME_FILES_URL";
-
-    public const string DEFAULT_FILES_URL = "http://127.0.0.1:8080";
 
     public static DownloadAsset instance;
 
@@ -120,7 +118,7 @@ public class DownloadAsset : MonoBehaviour
     private static string GetFilesUrl()
     {
         string url = Environment.GetEnvironmentVariable(FILES_URL_SETTING);
-        return string.IsNullOrEmpty(url) ? DEFAULT_FILES_URL : url.TrimEnd('/');
+        return string.IsNullOrEmpty(url) ? APIServerHandler.API_SERVER_URL : url.TrimEnd('/');
     }
 
     /// <summary>

@@ -10,13 +10,20 @@ using UnityEngine.SceneManagement;
 /// promo database and the config plist, and stores their paths (and the plist text) under the
 /// PlayerPrefs keys the game reads. A failed or broken download is dropped and the game keeps
 /// the database it ships. The files host comes from the GAME_FILES_URL setting (default the game
-/// server's address); only the path of each link is kept. Then the download scene moves on to
-/// the data sync.
+/// server's address); only the path of each link is kept. The plist's settings that the game reads
+/// are stored and the version check runs. Then, once the terms are accepted, the download scene
+/// moves on to the data sync.
 /// </summary>
 public class EasyDownloaderExample : MonoBehaviour
 {
     public const string FILES_URL_SETTING = "GAME_FILES_URL";
     private const string LOCAL_DB_VERSION = "LOCAL_DB_VERSION";
+
+    /// <summary>
+    /// The plist's settings that MenuController, the map and the what's-new popup read.
+    /// </summary>
+    private static readonly string[] plistKeys = { "Version", "WhatNewText", "rateCounter1", "rateCounter2", "AdsShowEvery", "SPShowEvery", "ClickComingSoons",
+        "TestModeBuild", "TestModeVersion", "CanshowCustomPopup", "custom_popup_name", "custom_popup_text", "custom_popup_url" };
 
     private static EasyDownloaderExample _instance;
 
@@ -94,10 +101,19 @@ public class EasyDownloaderExample : MonoBehaviour
         {
             PlayerPrefs.SetString(GameConstan.PATH_PLIST, plistPath);
             PlayerPrefs.SetString(GameConstan.KEY_CONTENT_PLIST, File.ReadAllText(plistPath));
+            foreach (string key in plistKeys)
+            {
+                GameSetting.getValueFromKeyInPlist(key);
+            }
+            if (MenuController.intance != null)
+            {
+                MenuController.intance.checkNewVersion();
+            }
         }));
         PlayerPrefs.Save();
         isDownloading = false;
-        // The download scene's job is done: on to the data sync.
+        // The download scene's job is done: on to the data sync once the terms are accepted.
+        yield return new WaitUntil(() => PlayerPrefs.GetInt("TermsAndPolicyAccepted", 0) == 1);
         if (SceneManager.GetActiveScene().buildIndex == GameConstan.id_scene_download_data)
         {
             SceneManager.LoadScene(GameConstan.id_scene_data_sync);

@@ -18,7 +18,12 @@ public class FacebookController : MonoBehaviour
         {
             FB.Init(() =>
             {
-                if (FB.IsInitialized)
+                if (MenuController.intance != null)
+                {
+                    // The menu's init step activates the app and fetches the deferred deep link.
+                    MenuController.intance.SendMessage("OnInitComplete");
+                }
+                else if (FB.IsInitialized)
                 {
                     FB.ActivateApp();
                 }

@@ -448,6 +448,8 @@ public class PlayerGameData
             PlayerPrefs.SetInt("LevelCupcake", 1);
 
         }
+        // The upgrade levels and cook times that SetData copied at launch are loaded again.
+        SetData.InitValue();
     }
 
     public static void SetGameData()

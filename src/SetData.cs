@@ -33,6 +33,14 @@ public class SetData : MonoBehaviour
         {
             DataSyncUtils.SetInt("ShowDaily", 1);
         }
+        // The restaurant last shown on the map is opened again.
+        GameSetting.idRestaurant = PlayerPrefs.GetInt("idRestaurant", 1);
+        // A first start gets the full stock of hearts, once.
+        if (!PlayerPrefs.HasKey(GameConstan.addHeartFisrtTime))
+        {
+            PlayerPrefs.SetInt(GameConstan.addHeartFisrtTime, 1);
+            GameConstan.AddHeart(TimerHeart.GetMaxHeart());
+        }
     }
 
     void Start()

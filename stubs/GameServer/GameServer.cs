@@ -1,4 +1,4 @@
-// Stands in for the game's own HTTP server (login, cloud sync, mail, sync config) on 127.0.0.1: only the
+// Stands in for the game's own HTTP server (login, cloud sync, mail, sync config, the downloaded files) on 127.0.0.1: only the
 // endpoints the game's request classes call, with users, data and mail kept in memory (stand-in; see README).
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,7 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Web;
+using Microsoft.Data.Sqlite;
 
 namespace GameServerStandIn
 {
@@ -47,6 +48,7 @@ namespace GameServerStandIn
         readonly string configText;
         readonly Dictionary<string, string> codeOfKey = new Dictionary<string, string>();
         readonly Dictionary<string, int> cateOfCode = new Dictionary<string, int>();
+        readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
         static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         HttpListener listener;
         Thread thread;
@@ -72,6 +74,46 @@ namespace GameServerStandIn
             {
                 codeOfKey[(string)row[0]] = (string)row[1];
                 cateOfCode[(string)row[1]] = (int)row[3];
+            }
+            LoadFiles();
+        }
+
+        /// <summary>
+        /// The files the game downloads, by path, built from data/: the promo database from its SQL, the config plist,
+        /// and the six downloadable restaurants' bundles as blank placeholders.
+        /// </summary>
+        void LoadFiles()
+        {
+            string promoSql = FindUp("data/PromoteKBAndroid.sql");
+            if (promoSql != null) files["/Android/PromoteKBAndroid.db"] = BuildDatabase(promoSql);
+            string plist = FindUp("data/CookIT.plist");
+            if (plist != null) files["/Android/CookIT.plist"] = File.ReadAllBytes(plist);
+            foreach (string name in new[] { "cakeshop", "mexican", "donut", "subway", "seafood", "icream" })
+            {
+                files["/" + name + ".android"] = Encoding.UTF8.GetBytes("Blank placeholder of the " + name + " restaurant bundle (stand-in; see README).\n");
+            }
+        }
+
+        static byte[] BuildDatabase(string sqlPath)
+        {
+            string db = Path.Combine(Path.GetTempPath(), "gameserver-" + Guid.NewGuid().ToString("N") + ".db");
+            try
+            {
+                using (var connection = new SqliteConnection("Data Source=" + db))
+                {
+                    connection.Open();
+                    using (SqliteCommand command = connection.CreateCommand())
+                    {
+                        command.CommandText = File.ReadAllText(sqlPath);
+                        command.ExecuteNonQuery();
+                    }
+                }
+                SqliteConnection.ClearAllPools();
+                return File.ReadAllBytes(db);
+            }
+            finally
+            {
+                File.Delete(db);
             }
         }
 
@@ -142,6 +184,15 @@ namespace GameServerStandIn
             using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
             NameValueCollection form = HttpUtility.ParseQueryString(body);
             form.Add(ctx.Request.QueryString);
+            byte[] file;
+            if (files.TryGetValue(ctx.Request.Url.AbsolutePath, out file))
+            {
+                ctx.Response.ContentType = "application/octet-stream";
+                ctx.Response.ContentLength64 = file.Length;
+                ctx.Response.OutputStream.Write(file, 0, file.Length);
+                ctx.Response.Close();
+                return;
+            }
             string[] parts = ctx.Request.Url.AbsolutePath.Trim('/').Split('/');
             string text;
             int code = 200;
@@ -336,7 +387,11 @@ namespace GameServerStandIn
             if (force) u.Data = new JsonObject();
             if (sync?["data"] is JsonObject data)
             {
-                foreach (var pair in data) u.Data[pair.Key] = pair.Value?.DeepClone();
+                foreach (var pair in data)
+                {
+                    if (pair.Value == null) u.Data.Remove(pair.Key);
+                    else u.Data[pair.Key] = pair.Value.DeepClone();
+                }
             }
             if (sync?["change_log"] is JsonArray log)
             {
