@@ -15,7 +15,6 @@ public class ChangeLogHelper
     /// In-memory queue of unsent changes; every change rewrites the whole list to PlayerPrefs.
     /// </summary>
     private static List<ChangeLogItem> listChangeLogItem = new List<ChangeLogItem>();
-    private static bool loaded;
 
     public static void AddBoosterChangeLog(EVENT_NAME eventName, int delta, string desc, BUY_LOCATION buyLocation = BUY_LOCATION.UNKNOWN)
     {
@@ -99,7 +98,8 @@ public class ChangeLogHelper
     /// </summary>
     public static void AddChangeLogItem(ChangeLogItem changeLogItem)
     {
-        if (!loaded)
+        // Until the stored list is loaded the queue is empty: the stored items are kept under the new one.
+        if (listChangeLogItem.Count == 0)
         {
             LoadChangeLogItem();
         }
@@ -156,7 +156,6 @@ public class ChangeLogHelper
     /// </summary>
     public static void LoadChangeLogItem()
     {
-        loaded = true;
         try
         {
             string json = LocalStorage.GetGlobalString(CHANGE_LOG_STORAGE);

@@ -93,6 +93,7 @@ public class DownloadAsset : MonoBehaviour
             yield break;
         }
         File.WriteAllBytes(Path.Combine(Application.persistentDataPath, name), www.bytes);
+        Debug.Log("Download " + name + ": saved to " + Path.Combine(Application.persistentDataPath, name));
         SetProgress(100);
         PlayerPrefs.SetInt("keyDownloadAsset", number);
         PlayerPrefs.Save();

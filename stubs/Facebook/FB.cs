@@ -49,6 +49,11 @@ namespace Facebook.Unity
 
         public static bool IsInitialized { get; private set; }
 
+        static FB()
+        {
+            Engine.Resetting += () => IsInitialized = false;
+        }
+
         public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
 
         public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
@@ -144,6 +149,7 @@ namespace Facebook.Unity
             /// <summary>Answers that the app was not opened from a deferred link.</summary>
             public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback = null)
             {
+                Debug.Log("FB.Mobile.FetchDeferredAppLinkData: no deferred link");
                 Answer(callback, new Result(new Dictionary<string, object>()));
             }
         }

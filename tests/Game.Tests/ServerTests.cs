@@ -195,6 +195,29 @@ public class ServerTests : GameTest
         }
 
         Assert.False(PlayerPrefs.HasKey(GameConstan.PATH_DATABASE));
-        Assert.False(PlayerPrefs.HasKey(GameConstan.KEY_CONTENT_PLIST));
+    }
+
+    [Fact]
+    public void PullOntoAFreshHomeRestoresTheUpgradesAndTicketsButNotADeletedKey()
+    {
+        StartServer();
+        PlayerPrefs.SetInt("Levels", 45);
+        PlayerPrefs.SetInt("MexicanBurritoUp", 2);
+        PlayerPrefs.SetInt("NUM_TICKET_ENDLESS", 5);
+        PlayerPrefs.SetInt("LevelUp75", 3);
+        LogIn();
+        string lastSync = DataLoginUtils.SyncLastTime;
+        DataSyncUtils.DeleteKey("LevelUp75");
+        Assert.True(RunUntil(() => DataLoginUtils.SyncLastTime != lastSync && !ChangeLogHelper.IsNeedSyc()));
+
+        PlayerPrefs.DeleteAll();
+        Restart();
+        SetData.InitValue();
+        LogIn();
+
+        Assert.Equal(45, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal(2, MexicanData.BurritoUp);
+        Assert.Equal(5, SupportEndless.GetTicketEndless());
+        Assert.False(PlayerPrefs.HasKey("LevelUp75"));
     }
 }

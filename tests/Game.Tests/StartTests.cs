@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using GameServerStandIn;
 using UnityEngine;
@@ -24,51 +25,122 @@ public class StartTests : GameTest
         Assert.False(terms.termsAndPolicyControllerPanel.activeSelf);
     }
 
-    [Fact]
-    public void StartWalksFromTheDownloadSceneThroughTheLoginToTheMapOfTheSavedProgress()
+    GameServer server;
+    readonly System.Collections.Generic.List<string> logged = new System.Collections.Generic.List<string>();
+
+    public override void Dispose()
     {
-        var server = new GameServer(null, null);
+        Engine.Logged -= Log;
+        Console.SetOut(new System.IO.StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        if (server != null) server.Stop();
+        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
+        base.Dispose();
+    }
+
+    /// <summary>The server stand-in (also the files host) and the player's tables, as the start has them.</summary>
+    void StartServer()
+    {
+        server = new GameServer(null, null);
         server.Start(0);
         Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, server.Url);
-        Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, server.Url);
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+    }
+
+    /// <summary>Runs frames (and the typed lines) until done, waiting in real time for the HTTP answers.</summary>
+    static bool RunUntil(Func<bool> done, Commands commands = null, int seconds = 20)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!done() && clock.Elapsed.TotalSeconds < seconds)
+        {
+            if (commands != null) commands.RunNext();
+            Engine.Step();
+            Thread.Sleep(2);
+        }
+        return done();
+    }
+
+    void Log(LogType type, string message)
+    {
+        logged.Add(message);
+    }
+
+    static bool OnMap()
+    {
+        return SceneManager.GetActiveScene().buildIndex == 2 && TopBarMap.instance != null && TopBarMap.instance.txtCoins.text != "";
+    }
+
+    [Fact]
+    public void FreshStartDownloadsStaysUntilTheTermsAreAcceptedThenReachesTheMapOfTheSavedProgressWithFullHearts()
+    {
+        StartServer();
+        PlayerPrefs.SetInt("Levels", 3);
+        PlayerPrefs.SetInt("PlayerCoins", 1234);
+        Engine.Logged += Log;
+
+        SceneManager.LoadScene(0);
+        Assert.True(RunUntil(() => PlayerPrefs.HasKey(GameConstan.KEY_CONTENT_PLIST) && !EasyDownloaderExample.instance.isDownloading));
+        Engine.RunUntil(() => false, 60);
+
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.True(File.Exists(PlayerPrefs.GetString(GameConstan.PATH_DATABASE_PROMOTE)));
+        Assert.Equal("7", PlayerPrefs.GetString("rateCounter1"));
+        Assert.Equal("Version " + Application.version, MenuController.intance.version.text);
+        Assert.Contains("FB.Mobile.FetchDeferredAppLinkData: no deferred link", logged);
+
+        var typed = new System.IO.StringWriter();
+        Console.SetOut(typed);
+        var commands = new Commands(new System.IO.StringReader("call TermsAndPolicyController TermsAndPolicyController.AcceptTermAndPolicyButton\n"));
+        Assert.True(RunUntil(OnMap, commands));
+
+        Assert.Equal(1, DataLoginUtils.SyncUserId);
+        Assert.Equal("1234", TopBarMap.instance.txtCoins.text);
+        Assert.Equal("3", TopBarMap.instance.txtHeart.text);
+        Assert.True(GridMapControl.instance.dragLevel[2].unlock);
+        Assert.False(GridMapControl.instance.dragLevel[3].unlock);
+
+        // Typed lines: a tap on level 2, the call of level 3's button, then an object that isn't there.
+        commands = new Commands(new System.IO.StringReader("click \"Level 2\"\nwait 2\ncall \"Level 3\" DragSelectLevel.ClickButton\nclick Nothing\nlook\n"));
+        Assert.True(Engine.RunUntil(() => { commands.RunNext(); return GameSetting.Num_Levels == 2; }, 100));
+        Assert.True(Engine.RunUntil(() => { commands.RunNext(); return GameSetting.Num_Levels == 3; }, 100));
+        Assert.True(Engine.RunUntil(() => { commands.RunNext(); return typed.ToString().Contains("Look: scene 2 (Map)"); }, 100));
+        Assert.Contains("Player: no active object Nothing", typed.ToString());
+    }
+
+    [Fact]
+    public void LaterLaunchKeepsTheStoredChangeLogAndLeavesTheDataSyncSceneForTheMap()
+    {
+        StartServer();
+        PlayerPrefs.SetInt("TermsAndPolicyAccepted", 1);
+        PlayerPrefs.SetInt(GameConstan.addHeartFisrtTime, 1);
+        PlayerPrefs.SetInt("TutorialDay1", 1);
+        PlayerPrefs.SetString("CHANGE_LOG_STORAGE", "[{\"change_type\":0,\"value\":\"40\",\"desc\":\"PlayerCoins\",\"detail\":\"40\"}]");
+
+        SceneManager.LoadScene(0);
+        Engine.Step();
+        string stored = PlayerPrefs.GetString("CHANGE_LOG_STORAGE");
+        Assert.True(RunUntil(OnMap));
+
+        Assert.Contains("\"PlayerCoins\"", stored);
+        Assert.Contains("\"ShowDaily\"", stored);
+        Assert.Equal("0", TopBarMap.instance.txtHeart.text);
+    }
+
+    [Fact]
+    public void LaunchOpensTheRestaurantLastShownOnTheMap()
+    {
+        Program.LoadTables();
+        PlayerPrefs.SetInt("idRestaurant", 3);
         try
         {
-            Program.Install(RepoData, DataPath);
-            Program.LoadTables();
-            PlayerPrefs.SetInt("Levels", 3);
-            PlayerPrefs.SetInt("PlayerCoins", 1234);
-
             SceneManager.LoadScene(0);
-            var clock = Stopwatch.StartNew();
-            while (!(SceneManager.GetActiveScene().buildIndex == 2 && TopBarMap.instance != null && TopBarMap.instance.txtCoins.text != "")
-                   && clock.Elapsed.TotalSeconds < 20)
-            {
-                Engine.Step();
-                Thread.Sleep(5);
-            }
+            Engine.Step();
 
-            Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
-            Assert.NotNull(LoadData.instance);
-            Assert.Equal(1, DataLoginUtils.SyncUserId);
-            Assert.Equal("1234", TopBarMap.instance.txtCoins.text);
-            Assert.True(GridMapControl.instance.dragLevel[2].unlock);
-            Assert.False(GridMapControl.instance.dragLevel[3].unlock);
-
-            // Typed lines: a tap on level 2, the call of level 3's button, then an object that isn't there.
-            var typed = new System.IO.StringWriter();
-            Console.SetOut(typed);
-            var commands = new Commands(new System.IO.StringReader("click \"Level 2\"\nwait 2\ncall \"Level 3\" DragSelectLevel.ClickButton\nclick Nothing\nlook\n"));
-            Assert.True(Engine.RunUntil(() => { commands.RunNext(); return GameSetting.Num_Levels == 2; }, 100));
-            Assert.True(Engine.RunUntil(() => { commands.RunNext(); return GameSetting.Num_Levels == 3; }, 100));
-            Assert.True(Engine.RunUntil(() => { commands.RunNext(); return typed.ToString().Contains("Look: scene 2 (Map)"); }, 100));
-            Assert.Contains("Player: no active object Nothing", typed.ToString());
+            Assert.Equal(3, GameSetting.idRestaurant);
         }
         finally
         {
-            Console.SetOut(new System.IO.StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-            server.Stop();
-            Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
-            Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, null);
+            GameSetting.idRestaurant = 1;
         }
     }
 }
