@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -26,12 +27,12 @@ public class StartTests : GameTest
     }
 
     GameServer server;
-    readonly System.Collections.Generic.List<string> logged = new System.Collections.Generic.List<string>();
+    readonly List<string> logged = new List<string>();
 
     public override void Dispose()
     {
         Engine.Logged -= Log;
-        Console.SetOut(new System.IO.StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
         if (server != null) server.Stop();
         Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
         base.Dispose();
@@ -88,9 +89,9 @@ public class StartTests : GameTest
         Assert.Equal("Version " + Application.version, MenuController.intance.version.text);
         Assert.Contains("FB.Mobile.FetchDeferredAppLinkData: no deferred link", logged);
 
-        var typed = new System.IO.StringWriter();
+        var typed = new StringWriter();
         Console.SetOut(typed);
-        var commands = new Commands(new System.IO.StringReader("call TermsAndPolicyController TermsAndPolicyController.AcceptTermAndPolicyButton\n"));
+        var commands = new Commands(new StringReader("call TermsAndPolicyController TermsAndPolicyController.AcceptTermAndPolicyButton\n"));
         Assert.True(RunUntil(OnMap, commands));
 
         Assert.Equal(1, DataLoginUtils.SyncUserId);
@@ -100,7 +101,7 @@ public class StartTests : GameTest
         Assert.False(GridMapControl.instance.dragLevel[3].unlock);
 
         // Typed lines: a tap on level 2, the call of level 3's button, then an object that isn't there.
-        commands = new Commands(new System.IO.StringReader("click \"Level 2\"\nwait 2\ncall \"Level 3\" DragSelectLevel.ClickButton\nclick Nothing\nlook\n"));
+        commands = new Commands(new StringReader("click \"Level 2\"\nwait 2\ncall \"Level 3\" DragSelectLevel.ClickButton\nclick Nothing\nlook\n"));
         Assert.True(Engine.RunUntil(() => { commands.RunNext(); return GameSetting.Num_Levels == 2; }, 100));
         Assert.True(Engine.RunUntil(() => { commands.RunNext(); return GameSetting.Num_Levels == 3; }, 100));
         Assert.True(Engine.RunUntil(() => { commands.RunNext(); return typed.ToString().Contains("Look: scene 2 (Map)"); }, 100));
