@@ -44,6 +44,7 @@ public class AchievementControl : MonoBehaviour
     void Awake()
     {
         intance = this;
+        AchievementController.Instance.OnLoadListAchievement();
     }
     IEnumerator Start()
     {

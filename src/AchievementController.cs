@@ -45,6 +45,28 @@ public class AchievementController : Singleton<AchievementController>
         return achievement;
     }
 
+    /// <summary>
+    /// Fills AchievementControl.listAchi from the Achivement table, one entry per row in table order
+    /// up to its 40 slots, with the score and tier the player has reached.
+    /// </summary>
+    public void OnLoadListAchievement()
+    {
+        ConnectDB();
+        _cmd = new SqliteCommand("select * from Achivement", _conn);
+        _reader = _cmd.ExecuteReader();
+        for (int i = 0; i < AchievementControl.listAchi.Length && _reader.Read(); i++)
+        {
+            AchievementType type = (AchievementType)(_reader.GetInt32(0) - 1);
+            string content = _reader.GetString(2);
+            AchievementControl.listAchi[i] = new AchievementObj(type, _reader.GetString(1), new[] { content, content, content },
+                _reader.GetInt32(3), _reader.GetInt32(4), _reader.GetInt32(5), _reader.GetInt32(6), _reader.GetInt32(7), _reader.GetInt32(8),
+                AchievementControl.GetScoreAchiment(type), AchievementControl.GetLevelDoneAchiment(type),
+                _reader.GetInt32(9), _reader.GetInt32(10), _reader.GetInt32(11), _reader.GetString(1));
+        }
+        _conn.Close();
+        _reader.Close();
+    }
+
     public void OnCheckAndResetAchievement(AchievementType achievementType)
     {
         achievementItem.archivnetType = achievementType;

@@ -64,6 +64,16 @@ public class CanvasPopupMap : MonoBehaviour {
 		tempObj.transform.localPosition = Vector3.zero;
         tempObj.SetActive(true);
     }
+	/// <summary>
+	/// The unlock popup's button: opens the restaurant chosen before the popup (GameSetting.idRestaurant) by
+	/// raising the unlock cap to its last level, the cap LoadData.ShowUnlockRes reads next (restaurant 2 up
+	/// to 40, 3 up to 70, and so on to 250), then shows its map.
+	/// </summary>
+	public void ClickUnlockRes(){
+		SoundManager.instance.SoundButtonClick ();
+		GameConstan.SetLevelUnlock (GameSetting.idRestaurant * 30 - 20);
+		GameSupport.GameSupportUI.OnLoadNextScene (2);
+	}
     public void ShowComplete15level()
     {
         SoundManager.instance.SoundButtonClick();

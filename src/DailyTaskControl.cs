@@ -267,6 +267,8 @@ public class DailyTaskControl : MonoBehaviour
         {
             if (i == PlayerPrefs.GetInt("rEasy") || i == PlayerPrefs.GetInt("rNormal") || i == PlayerPrefs.GetInt("rHard"))
             {
+                listDaily[i - 1].scoreCurrent = GetScoreDaily(listDaily[i - 1].dailyType);
+                listDaily[i - 1].levelDone = GetLevelDoneDaily(listDaily[i - 1].dailyType);
                 var g = DailyItem.DailyCreat(listDaily[i - 1]);
                 listDailyItem.Add(g);
 

@@ -83,7 +83,7 @@ public class DailyTaskProgress : MonoBehaviour
     public void OnShowEffect(ModelReward modelReward, int sortingLayer, Action onInit = null, Action callBackClaim = null)
     {
         // The sortingLayer parameter is not used here; 9 is passed instead.
-        SingletonPersistent<UIManager>.Instance.CreateGiftBoxAutoDestroy(transform, modelReward, 9, null, () =>
+        SingletonPersistent<UIManager>.Instance.CreateGiftBoxAutoDestroy(transform, modelReward, 9, callBackClaim, () =>
         {
             if (onInit != null)
             {

@@ -146,6 +146,13 @@ public class SpinWheel : MonoBehaviour
             WheelScene.spinResult = result;
             if (WheelScene.instance)
             {
+                // The day's free spin (no stage saved yet) opens the extra spins, the video one
+                // first, and starts the wheel's 24 h window.
+                if (PlayerPrefs.GetInt("SpinTime") == 0)
+                {
+                    DataSyncUtils.SetInt("SpinTime", 1);
+                    WheelScene.instance.onSaveTimeLeft();
+                }
                 WheelScene.instance.congratsPopUp.SetActive(true);
             }
         }

@@ -1,6 +1,8 @@
 // Part of the player's tables (the Unity player stand-in; see Program): the map scene (2), its popups and the prefabs that they open.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class MapScene
 {
@@ -8,17 +10,94 @@ public static class MapScene
     {
         (2, "Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart", "GridMapControl",
                            "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB", "IAPControler",
-                           "ShowInterstitialScript", "ShowRewardedVideoScript", "-UIQuestWeekendHandle" }),
+                           "ShowInterstitialScript", "ShowRewardedVideoScript", "-UIQuestWeekendHandle", "-QuestWeekend:UIQuestWeekend", "AdsController",
+                           "-DailyBonus", "DailyData", "AchievementData", "DailyGoal:AchievementControl,Canvas", "DailyTask:DailyTaskControl,Canvas", "DailyTaskProgress",
+                           "-Missions:MisionManage", "WheelScene", "SpinWheel", "-BuyHeart", "-PopupGoalEndless", "-RewardEndlessMap", "-LevelScreen",
+                           "-PopupFaceBook", "Navigation:ScrollNavication" }),
+        (21, "Wheel", new[] { "Canvas:Canvas", "WheelScene", "SpinWheel", "AdsController", "ShowRewardedVideoScript" }),
     };
 
     public static readonly (string Field, string Value)[] Fields =
     {
         ("GridMapControl.idRes", "1"), ("GridMapControl.dragLevel", "15 Level:DragSelectLevel,Button"), ("GridMapControl.iconLevel", "3"),
         ("DragSelectLevel.star", "3"),
+        ("DailyBonus.txtDay", "7 Day:Text"), ("DailyBonus.txtReward", "7 Reward:Text"), ("DailyBonus.imgToday", "7"), ("DailyBonus.checkDone", "7"),
+        ("DailyBonus.bgDailyDay", "7 Tile:Image,Button"), ("DailyBonus.imgClaim", "7 Claim:Image"), ("DailyBonus.numberReward", "7"),
+        ("DailyTaskControl.btnActive", "2"), ("DailyTaskProgress.imgCheck", "7 Check:Image"), ("DailyTaskProgress.txtDay", "7 Day:Text"),
+        ("AchievementItem.star", "3"), ("UIDailyHappiness.itemDone", "5"),
+        ("WheelScene.txtSpinSlot", "4 Slot:Text"), ("WheelScene.txtSpinReward", "9 Reward:Text"),
     };
 
-    public static readonly (string Path, string[] Components)[] Prefabs = { };
+    public static readonly (string Path, string[] Components)[] Prefabs =
+    {
+        ("Map/DailyItem", new[] { "DailyItem" }), ("Map/AchievementItem", new[] { "AchievementItem" }), ("Map/RewardGemAchi", new[] { "RewardGemAchi" }),
+        ("Map/MissionInfo", new[] { "MissionInfo" }), ("Map/ConfirmPopupIAP", new[] { "ConfirmPopupIAP" }),
+        ("Map/UIRewardSushi", new[] { "UIRewardSushi" }), ("Map/UnlockRestaurant", new string[0]),
+        ("UI/EmailBox", new[] { "EmailController" }), ("UI/EmailItem", new[] { "EmailItem" }), ("UI/Login", new[] { "UILoginController", "Canvas" }),
+        ("Prefab/Map/PopupInfiniteHeart", new[] { "UIPopupHeartInfinite" }),
+    };
 
-    /// <summary>Lays out what the tables can't say, once a scene or prefab is built.</summary>
-    public static void Arrange(List<Component> made) { }
+    private static GameObject Prefab(string path) { return Resources.Load<GameObject>(path); }
+
+    /// <summary>The object of the built scene holding a T, or the one given when there is none.</summary>
+    private static GameObject Find<T>(List<Component> made, GameObject otherwise) where T : Component { return made.OfType<T>().FirstOrDefault()?.gameObject ?? otherwise; }
+
+    /// <summary>Lays out what the tables can't say, once a scene or prefab is built: the prefabs that the map's popups copy
+    /// rows from, the panels behind the daily goal's tabs, the wheel's popups (hidden until it opens) and its button's
+    /// label and icon, the heart popup on the top bar and the level screen.</summary>
+    public static void Arrange(List<Component> made)
+    {
+        foreach (Component c in made)
+        {
+            switch (c)
+            {
+                case UIManager ui:
+                    ui.uiEmailBox = Prefab("UI/EmailBox");
+                    ui.uiLogin = Prefab("UI/Login");
+                    break;
+                case EmailController email:
+                    email.emailItemPrefab = Prefab("UI/EmailItem").GetComponent<EmailItem>();
+                    break;
+                case DailyData daily:
+                    daily.prefabItemDailyGoal = Prefab("Map/DailyItem");
+                    break;
+                case AchievementData achievements:
+                    achievements.prefabItemAchievement = Prefab("Map/AchievementItem");
+                    break;
+                case AchievementItem row:
+                    typeof(AchievementItem).GetField("gemIcon", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(row, Prefab("Map/RewardGemAchi"));
+                    break;
+                case MisionManage missions:
+                    missions._misson = Prefab("Map/MissionInfo");
+                    break;
+                case DailyTaskControl tasks:
+                    tasks.achivement = Find<AchievementControl>(made, tasks.achivement);
+                    tasks.dailyTask = tasks.gameObject;
+                    break;
+                case WheelScene wheel:
+                    wheel.wheel.SetActive(false);
+                    wheel.congratsPopUp.SetActive(false);
+                    new GameObject("Label").AddComponent<Text>().transform.SetParent(wheel.spineMore.transform, false);
+                    new GameObject("Gem").AddComponent<Image>().transform.SetParent(wheel.spineMore.transform, false);
+                    break;
+                case TopBarMap topBar:
+                    topBar.buyHeart = Find<BuyHeart>(made, topBar.buyHeart);
+                    break;
+                case MapController map:
+                    map.levelScreen = Find<LevelScreen>(made, map.levelScreen);
+                    break;
+                case CanvasPopupMap popups:
+                    popups.popupUnlockRes = Prefab("Map/UnlockRestaurant");
+                    popups.popupChangeRestaurant = Prefab("Map/UIRewardSushi");
+                    popups.popupFB = Find<PopupFaceBook>(made, popups.popupFB);
+                    break;
+                case UIMapHandle handle:
+                    if (handle.PopupConfirmIAP.GetComponent<ConfirmPopupIAP>() == null) handle.PopupConfirmIAP = Prefab("Map/ConfirmPopupIAP");
+                    break;
+                case EndlessMapControl endless:
+                    endless.popupRewardEndless = Find<RewardEndlessMap>(made, endless.popupRewardEndless);
+                    break;
+            }
+        }
+    }
 }
