@@ -47,6 +47,9 @@ public static class MapScene
     /// label and icon, the heart popup on the top bar and the level screen.</summary>
     public static void Arrange(List<Component> made)
     {
+        // The burger grid's level buttons are levels 1 to 15.
+        foreach (GridMapControl grid in made.OfType<GridMapControl>())
+            for (int i = 0; i < grid.dragLevel.Length; i++) grid.dragLevel[i].idLevel = i + 1;
         foreach (Component c in made)
         {
             switch (c)
