@@ -8,12 +8,13 @@ public static class MapScene
 {
     public static readonly (int Index, string Name, string[] Objects)[] Scenes =
     {
-        (2, "Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart", "GridMapControl",
+        (2, "Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart", "-GridMapControl",
                            "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB", "IAPControler",
                            "ShowInterstitialScript", "ShowRewardedVideoScript", "-UIQuestWeekendHandle", "-QuestWeekend:UIQuestWeekend", "AdsController",
                            "-DailyBonus", "DailyData", "AchievementData", "DailyGoal:AchievementControl,Canvas", "DailyTask:DailyTaskControl,Canvas", "DailyTaskProgress",
                            "-Missions:MisionManage", "WheelScene", "SpinWheel", "-BuyHeart", "-PopupGoalEndless", "-RewardEndlessMap", "-LevelScreen",
-                           "-PopupFaceBook", "Navigation:ScrollNavication" }),
+                           "-PopupFaceBook", "Navigation:ScrollNavication", "-UIAchievementAlert", "-UIDailyTaskAlert",
+                           "Teflon:NotFireBoost", "DoubleCoin:BoostDoubleCoin", "FastCook:BoostFastCook", "-BuyTeflon:BuyBoostShop", "-BuyDoubleCoin:BuyBoostShop", "-BuyFastCook:BuyBoostShop" }),
         (21, "Wheel", new[] { "Canvas:Canvas", "WheelScene", "SpinWheel", "AdsController", "ShowRewardedVideoScript" }),
     };
 
@@ -25,6 +26,7 @@ public static class MapScene
         ("DailyBonus.bgDailyDay", "7 Tile:Image,Button"), ("DailyBonus.imgClaim", "7 Claim:Image"), ("DailyBonus.numberReward", "7"),
         ("DailyTaskControl.btnActive", "2"), ("DailyTaskProgress.imgCheck", "7 Check:Image"), ("DailyTaskProgress.txtDay", "7 Day:Text"),
         ("AchievementItem.star", "3"), ("UIDailyHappiness.itemDone", "5"),
+        ("BuyBoostShop.itemBoost", "5 Item:ItemBoostShop"),
         ("WheelScene.txtSpinSlot", "4 Slot:Text"), ("WheelScene.txtSpinReward", "9 Reward:Text"),
     };
 
@@ -34,7 +36,10 @@ public static class MapScene
         ("Map/MissionInfo", new[] { "MissionInfo" }), ("Map/ConfirmPopupIAP", new[] { "ConfirmPopupIAP" }),
         ("Map/UIRewardSushi", new[] { "UIRewardSushi" }), ("Map/UnlockRestaurant", new string[0]),
         ("UI/EmailBox", new[] { "EmailController" }), ("UI/EmailItem", new[] { "EmailItem" }), ("UI/Login", new[] { "UILoginController", "Canvas" }),
-        ("Prefab/Map/PopupInfiniteHeart", new[] { "UIPopupHeartInfinite" }),
+        ("Prefab/Map/PopupInfiniteHeart", new[] { "UIPopupHeartInfinite" }), ("UI/GiftBox", new[] { "UIEffectHandle", "EventTrigger" }),
+        ("Map/Grid2", new[] { "GridMapControl" }), ("Map/Grid3", new[] { "GridMapControl" }), ("Map/Grid4", new[] { "GridMapControl" }),
+        ("Map/Grid5", new[] { "GridMapControl" }), ("Map/Grid6", new[] { "GridMapControl" }), ("Map/Grid7", new[] { "GridMapControl" }),
+        ("Map/Grid8", new[] { "GridMapControl" }), ("Map/Grid9", new[] { "GridMapControl" }),
     };
 
     private static GameObject Prefab(string path) { return Resources.Load<GameObject>(path); }
@@ -42,21 +47,48 @@ public static class MapScene
     /// <summary>The object of the built scene holding a T, or the one given when there is none.</summary>
     private static GameObject Find<T>(List<Component> made, GameObject otherwise) where T : Component { return made.OfType<T>().FirstOrDefault()?.gameObject ?? otherwise; }
 
+    /// <summary>The i-th booster purchase popup of the built scene, set to sell that booster.</summary>
+    private static GameObject BuyPopup(List<Component> made, int i, KindBoost kind, GameObject otherwise)
+    {
+        BuyBoostShop popup = made.OfType<BuyBoostShop>().ElementAtOrDefault(i);
+        if (popup == null) return otherwise;
+        popup.kindBoost = kind;
+        return popup.gameObject;
+    }
+
     /// <summary>Lays out what the tables can't say, once a scene or prefab is built: the prefabs that the map's popups copy
     /// rows from, the panels behind the daily goal's tabs, the wheel's popups (hidden until it opens) and its button's
     /// label and icon, the heart popup on the top bar and the level screen.</summary>
     public static void Arrange(List<Component> made)
     {
-        // The burger grid's level buttons are levels 1 to 15.
+        // The burger grid's level buttons are levels 1 to 15; the other restaurants' grids (prefabs Map/Grid2 to 9) hold
+        // 25 (cake shop, 16-40) or 30 levels each, from the first level of their restaurant.
         foreach (GridMapControl grid in made.OfType<GridMapControl>())
-            for (int i = 0; i < grid.dragLevel.Length; i++) grid.dragLevel[i].idLevel = i + 1;
+        {
+            if (grid.name.StartsWith("Grid") && int.TryParse(grid.name.Substring(4), out int id)) grid.idRes = id;
+            int first = grid.idRes <= 2 ? 1 + 15 * (grid.idRes - 1) : 30 * grid.idRes - 49;
+            int count = grid.idRes == 1 ? 15 : grid.idRes == 2 ? 25 : 30;
+            DragSelectLevel[] levels = grid.dragLevel;
+            grid.dragLevel = Enumerable.Range(0, count).Select(i => i < levels.Length ? levels[i] : Object.Instantiate(levels[0], grid.transform)).ToArray();
+            for (int i = 0; i < count; i++)
+            {
+                grid.dragLevel[i].idLevel = first + i;
+                grid.dragLevel[i].name = "Level " + (first + i);
+            }
+        }
         foreach (Component c in made)
         {
             switch (c)
             {
+                case LoadData loader:
+                    loader.gridMap1 = Find<GridMapControl>(made, loader.gridMap1);
+                    loader.gridMap = Enumerable.Range(1, 9).Select(id => id == 1 ? loader.gridMap1 : Prefab("Map/Grid" + id)).ToArray();
+                    new GameObject("Map").transform.SetParent(Find<Canvas>(made, loader.gameObject).transform, false);
+                    break;
                 case UIManager ui:
                     ui.uiEmailBox = Prefab("UI/EmailBox");
                     ui.uiLogin = Prefab("UI/Login");
+                    if (ui.uiEffectHandle.GetComponent<UIEffectHandle>() == null) ui.uiEffectHandle = Prefab("UI/GiftBox");
                     break;
                 case EmailController email:
                     email.emailItemPrefab = Prefab("UI/EmailItem").GetComponent<EmailItem>();
@@ -89,6 +121,18 @@ public static class MapScene
                 case MapController map:
                     map.levelScreen = Find<LevelScreen>(made, map.levelScreen);
                     break;
+                case NotFireBoost teflon:
+                    teflon.transform.SetParent(Find<LevelScreen>(made, null)?.transform, false);
+                    teflon.popupBuy = BuyPopup(made, 0, KindBoost.Boost1, teflon.popupBuy);
+                    break;
+                case BoostDoubleCoin doubleCoin:
+                    doubleCoin.transform.SetParent(Find<LevelScreen>(made, null)?.transform, false);
+                    doubleCoin.popupBuy = BuyPopup(made, 1, KindBoost.Boost2, doubleCoin.popupBuy);
+                    break;
+                case BoostFastCook fastCook:
+                    fastCook.transform.SetParent(Find<LevelScreen>(made, null)?.transform, false);
+                    fastCook.popupBuy = BuyPopup(made, 2, KindBoost.Boost3, fastCook.popupBuy);
+                    break;
                 case CanvasPopupMap popups:
                     popups.popupUnlockRes = Prefab("Map/UnlockRestaurant");
                     popups.popupChangeRestaurant = Prefab("Map/UIRewardSushi");
@@ -96,6 +140,16 @@ public static class MapScene
                     break;
                 case UIMapHandle handle:
                     if (handle.PopupConfirmIAP.GetComponent<ConfirmPopupIAP>() == null) handle.PopupConfirmIAP = Prefab("Map/ConfirmPopupIAP");
+                    break;
+                case ScrollNavication navigation:
+                    // The restaurant switcher's panel: one item a restaurant, hidden until the switcher's button opens it.
+                    navigation.panelNavi.SetActive(false);
+                    for (int id = 1; id <= 9; id++)
+                    {
+                        var item = (ItemNavication)Engine.BuildScene("Restaurant " + id + ":ItemNavication")[0];
+                        item.indexResNavi = id;
+                        item.transform.SetParent(navigation.panelNavi.transform, false);
+                    }
                     break;
                 case EndlessMapControl endless:
                     endless.popupRewardEndless = Find<RewardEndlessMap>(made, endless.popupRewardEndless);
