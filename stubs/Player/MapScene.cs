@@ -12,7 +12,7 @@ public static class MapScene
                            "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB", "IAPControler",
                            "ShowInterstitialScript", "ShowRewardedVideoScript", "-UIQuestWeekendHandle", "-QuestWeekend:UIQuestWeekend", "AdsController",
                            "-DailyBonus", "DailyData", "AchievementData", "DailyGoal:AchievementControl,Canvas", "DailyTask:DailyTaskControl,Canvas", "DailyTaskProgress",
-                           "-Missions:MisionManage", "WheelScene", "SpinWheel", "-BuyHeart", "-PopupGoalEndless", "-RewardEndlessMap", "-LevelScreen",
+                           "-Missions:MisionManage", "WheelScene", "SpinWheel", "-BuyHeart", "-PopupGoalEndless", "-RewardEndlessMap", "LevelScreen",
                            "-PopupFaceBook", "Navigation:ScrollNavication", "-UIAchievementAlert", "-UIDailyTaskAlert",
                            "Teflon:NotFireBoost", "DoubleCoin:BoostDoubleCoin", "FastCook:BoostFastCook", "-BuyTeflon:BuyBoostShop", "-BuyDoubleCoin:BuyBoostShop", "-BuyFastCook:BuyBoostShop" }),
         (21, "Wheel", new[] { "Canvas:Canvas", "WheelScene", "SpinWheel", "AdsController", "ShowRewardedVideoScript" }),
@@ -90,6 +90,11 @@ public static class MapScene
                     ui.uiLogin = Prefab("UI/Login");
                     if (ui.uiEffectHandle.GetComponent<UIEffectHandle>() == null) ui.uiEffectHandle = Prefab("UI/GiftBox");
                     break;
+                case UIEffectHandle box:
+                    // The gift box opens when its box icon is tapped.
+                    var icon = (Image)typeof(UIEffectHandle).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+                    if (icon.GetComponent<UnityEngine.EventSystems.EventTrigger>() == null) icon.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+                    break;
                 case EmailController email:
                     email.emailItemPrefab = Prefab("UI/EmailItem").GetComponent<EmailItem>();
                     break;
@@ -103,7 +108,9 @@ public static class MapScene
                     typeof(AchievementItem).GetField("gemIcon", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(row, Prefab("Map/RewardGemAchi"));
                     break;
                 case MisionManage missions:
+                    // The (legacy) missions panel stands open on the map; its rows are copies of the row prefab.
                     missions._misson = Prefab("Map/MissionInfo");
+                    missions.gameObject.SetActive(true);
                     break;
                 case DailyTaskControl tasks:
                     tasks.achivement = Find<AchievementControl>(made, tasks.achivement);
@@ -117,6 +124,10 @@ public static class MapScene
                     break;
                 case TopBarMap topBar:
                     topBar.buyHeart = Find<BuyHeart>(made, topBar.buyHeart);
+                    break;
+                case LevelScreen screen:
+                    // Woken with the map (its instance is where the weekend quest hangs its gift box), hidden until a level is chosen.
+                    screen.gameObject.SetActive(false);
                     break;
                 case MapController map:
                     map.levelScreen = Find<LevelScreen>(made, map.levelScreen);
@@ -140,6 +151,11 @@ public static class MapScene
                     break;
                 case UIMapHandle handle:
                     if (handle.PopupConfirmIAP.GetComponent<ConfirmPopupIAP>() == null) handle.PopupConfirmIAP = Prefab("Map/ConfirmPopupIAP");
+                    break;
+                case UIQuestWeekend quest:
+                    // The quest's progress and gifts stand in its popup.
+                    quest.transform.SetParent(Find<UIQuestWeekendHandle>(made, null)?.transform, false);
+                    quest.gameObject.SetActive(true);
                     break;
                 case ScrollNavication navigation:
                     // The restaurant switcher's panel: one item a restaurant, hidden until the switcher's button opens it.
