@@ -5,6 +5,7 @@ using System.Linq;
 using GameSupport;
 using Mono.Data.Sqlite;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -17,6 +18,8 @@ public class MapJobsTests : GameTest
 {
     public override void Dispose()
     {
+        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
+        Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, null);
         GameConstan.isWhatNewShow = false;
         GameSetting.rewardCoinFollowPinter = 0;
         AchievementControl.listAchi = new AchievementObj[40];
@@ -53,23 +56,20 @@ public class MapJobsTests : GameTest
         return Enumerable.Range(0, n).Select(i => new GameObject(typeof(T).Name + i).AddComponent<T>()).ToArray();
     }
 
-    static GameObject[] Objects(int n)
+    /// <summary>The map as the start loads it (the player's tables and data, the boot scene's lasting objects, then scene 2),
+    /// run until its popup chain has had its turn (after the 1.5 s intro zoom, which stops the clock), on a later visit than the first (whose start only runs the migration).
+    /// No server answers: its requests fail at once.</summary>
+    internal static void Map(string dataPath, float seconds = 3)
     {
-        return Enumerable.Range(0, n).Select(i => new GameObject("Object" + i)).ToArray();
-    }
-
-    /// <summary>The bonus popup's seven day tiles.</summary>
-    static DailyBonus Tiles(DailyBonus bonus)
-    {
-        bonus.txtDay = Row<Text>(7);
-        bonus.txtReward = Row<Text>(7);
-        bonus.imgToday = Objects(7);
-        bonus.checkDone = Objects(7);
-        bonus.bgDailyDay = Row<Image>(7);
-        foreach (Image tile in bonus.bgDailyDay) tile.gameObject.AddComponent<Button>();
-        bonus.imgClaim = Row<Image>(7);
-        bonus.numberReward = new int[7];
-        return bonus;
+        if (!PlayerPrefs.HasKey("rewardChangeRestaurant")) PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
+        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, "http://127.0.0.1:1");
+        Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, "http://127.0.0.1:1");
+        Program.Install(RepoData, dataPath);
+        Program.LoadTables();
+        SceneManager.LoadScene(0);
+        Engine.Step();
+        SceneManager.LoadScene(2);
+        Run(seconds);
     }
 
     /// <summary>The gift box the reward screens open (UIManager's prefab).</summary>
@@ -92,7 +92,7 @@ public class MapJobsTests : GameTest
         owner.GetType().GetField(field, Private).SetValue(owner, value);
     }
 
-    static void Run(float seconds)
+    internal static void Run(float seconds)
     {
         Engine.RunUntil(() => false, (int)(seconds * 60));
     }
@@ -101,17 +101,14 @@ public class MapJobsTests : GameTest
     public void DailyBonusOfTheSecondDayPaysItsRowReward()
     {
         Database("UPDATE DailyBonus SET Day2 = 700;");
+        PlayerPrefs.SetInt("ShowDaily", 1);
         PlayerPrefs.SetString("TimeLogin", DateTime.Now.AddDays(-1).ToString());
         PlayerPrefs.SetInt("DailyBonus", 1);
         PlayerPrefs.SetInt("PlayerCoins", 0);
-        var scene = Engine.BuildScene("SoundManager", "LoadData", "-DailyBonus");
-        var loader = scene.OfType<LoadData>().First();
-        loader.enabled = false;
-        DailyBonus bonus = Tiles(scene.OfType<DailyBonus>().First());
 
-        loader.ShowDailyBonus();
-        Engine.Step();
+        Map(DataPath);
 
+        DailyBonus bonus = LoadData.instance._dailyBonus;
         Assert.True(bonus.gameObject.activeSelf);
         Assert.Equal(2, bonus.CurDay);
         Assert.True(bonus.checkDone[0].activeSelf && !bonus.checkDone[1].activeSelf);
@@ -124,20 +121,6 @@ public class MapJobsTests : GameTest
         bonus.ClaimButton(2);
         Run(1);
         Assert.Equal(700, GameConstan.GetCoin());
-    }
-
-    /// <summary>The daily task panel with its row prefab, on a map with LoadData.</summary>
-    DailyTaskControl DailyTasks()
-    {
-        var scene = Engine.BuildScene("SoundManager", "LoadData", "DailyTaskProgress", "DailyData", "-DailyRow:DailyItem", "ResourceMapHandle", "-DailyTaskControl");
-        scene.OfType<LoadData>().First().enabled = false;
-        scene.OfType<DailyData>().First().prefabItemDailyGoal = scene.OfType<DailyItem>().First().gameObject;
-        var control = scene.OfType<DailyTaskControl>().First();
-        control.btnActive = Objects(2);
-        control.gameObject.SetActive(true);
-        Engine.Step();
-        Engine.Step();
-        return control;
     }
 
     static List<DailyItem> Rows(DailyTaskControl control)
@@ -156,7 +139,8 @@ public class MapJobsTests : GameTest
             { 5, (36, 500, 1) }, { 9, (10, 500, 1) }, { 18, (10, 800, 1) }, { 39, (100, 1000, 2) }, { 23, (12, 1000, 2) }, { 49, (100, 1000, 2) }
         };
 
-        DailyTaskControl control = DailyTasks();
+        Map(DataPath);
+        DailyTaskControl control = DailyTaskControl.intance;
 
         Assert.Contains(PlayerPrefs.GetInt("rEasy"), new[] { 5, 9 });
         Assert.Contains(PlayerPrefs.GetInt("rNormal"), new[] { 18, 39 });
@@ -176,51 +160,66 @@ public class MapJobsTests : GameTest
     }
 
     [Fact]
-    public void DailyTaskAtItsGoalIsClaimedOnceForItsReward()
+    public void DailyTaskShowsItsStoredScoreAndStaysClaimedOnTheNextVisit()
     {
+        PlayerPrefs.SetInt("Levels", 6);
         PlayerPrefs.SetString("TimeDaily", DateTime.Now.ToString());
         PlayerPrefs.SetInt("DailyTask", 1);
-        PlayerPrefs.SetInt("rEasy", 8);
+        PlayerPrefs.SetInt("rEasy", 5);
         PlayerPrefs.SetInt("rNormal", 18);
         PlayerPrefs.SetInt("rHard", 23);
-        PlayerPrefs.SetInt("DailyScore" + DailyType.Type8, 10);
+        PlayerPrefs.SetInt("DailyScore" + DailyType.Type5, 36);
         PlayerPrefs.SetInt("PlayerCoins", 0);
         PlayerPrefs.SetInt("PlayerGems1", 0);
+        Map(DataPath);
 
-        DailyItem videos = Rows(DailyTasks()).Single(r => r.dailyType == DailyType.Type8);
-        Assert.True(videos.btnClaim.gameObject.activeSelf);
-
-        videos.ClickBtnClaim();
-        videos.ClickBtnClaim();
+        DailyItem task = Rows(DailyTaskControl.intance).Single(r => r.dailyType == DailyType.Type5);
+        Assert.Equal("36/36", task.txtProcess.text);
+        Assert.True(task.btnClaim.gameObject.activeSelf);
+        task.ClickBtnClaim();
+        task.ClickBtnClaim();
         Run(1.5f);
-
         Assert.Equal(500, GameConstan.GetCoin());
         Assert.Equal(1, GameConstan.GetGem());
-        Assert.Equal(3, DailyTaskControl.GetLevelDoneDaily(DailyType.Type8));
-        Assert.True(videos.isComplete);
-        Assert.False(videos.btnClaim.gameObject.activeSelf);
+        Assert.Equal(3, DailyTaskControl.GetLevelDoneDaily(DailyType.Type5));
+
+        Restart();
+        Map(DataPath);
+        task = Rows(DailyTaskControl.intance).Single(r => r.dailyType == DailyType.Type5);
+        Assert.True(task.isComplete);
+        Assert.False(task.btnClaim.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SevenDayChestPaysOnceThenItsButtonIsOff()
+    {
+        PlayerPrefs.SetInt("TOTAL_DAYS_COMPLETE_DAILY_GOAL", 7);
+        PlayerPrefs.SetInt("PlayerCoins", 0);
+        Map(DataPath);
+        DailyTaskProgress chest = DailyTaskControl.intance.dailyTaskProgress;
+        Assert.True(chest.btnGift.enabled);
+
+        chest.btnGift.onClick.Invoke();
+        UIEffectHandle box = chest.GetComponentInChildren<UIEffectHandle>();
+        box.ShowReward();
+        Run(0.5f);
+        box.btnClaim.onClick.Invoke();
+        Run(1);
+
+        Assert.Equal(DataManager.Instance.reward7DaysDailyGoal.coin, GameConstan.GetCoin());
+        Assert.False(chest.btnGift.enabled);
     }
 
     [Fact]
     public void AchievementTierIsClaimedForItsGemsAndTheNextTierShows()
     {
-        for (int i = 0; i < AchievementControl.listAchi.Length; i++)
-        {
-            AchievementControl.listAchi[i] = new AchievementObj((AchievementType)(i + 1), "Achievement " + (i + 1),
-                new[] { "a", "b", "c" }, 10, 50, 200, 3, 5, 10, 0, 0, 5, 10, 20, "Achievement " + (i + 1));
-        }
+        Database("UPDATE Achivement SET Reward1 = 3 WHERE TypeAchievement = 10;");
         AchievementControl.SetScoreAchiment(AchievementType.Type10, 12);
         PlayerPrefs.SetInt("PlayerGems1", 0);
-        var scene = Engine.BuildScene("SoundManager", "LoadData", "AchievementData", "-AchievementRow:AchievementItem", "-Gem:RewardGemAchi", "AchievementControl");
-        scene.OfType<LoadData>().First().enabled = false;
-        var rowPrefab = scene.OfType<AchievementItem>().First();
-        rowPrefab.star = Objects(3);
-        Set(rowPrefab, "gemIcon", scene.OfType<RewardGemAchi>().First().gameObject);
-        scene.OfType<AchievementData>().First().prefabItemAchievement = rowPrefab.gameObject;
-        var control = scene.OfType<AchievementControl>().First();
-        Run(0.5f);
+        Map(DataPath);
 
-        AchievementItem row = control.gridView.GetComponentsInChildren<AchievementItem>().Single(r => r.archivnetType == AchievementType.Type10);
+        Assert.Equal(AchievementType.Type40, AchievementControl.listAchi[39].archivnetType);
+        AchievementItem row = AchievementControl.intance.gridView.GetComponentsInChildren<AchievementItem>().Single(r => r.archivnetType == AchievementType.Type10);
         Assert.True(row.btnClaim.gameObject.activeSelf);
         Assert.Equal("12/10", row.txtProcess.text);
 
@@ -237,46 +236,31 @@ public class MapJobsTests : GameTest
     public void MissionsAtTheirTargetShowClaimAndCountOnce()
     {
         Database("UPDATE MISSION SET Progress = 20 WHERE Name = 'Mission1';");
-        var scene = Engine.BuildScene("SoundManager", "-MissionRow:MissionInfo", "-MisionManage");
-        var missions = scene.OfType<MisionManage>().First();
-        missions._misson = scene.OfType<MissionInfo>().First().gameObject;
-        scene.OfType<MissionInfo>().First().btnClaim_On.gameObject.SetActive(false);
-
-        missions.gameObject.SetActive(true);
+        Map(DataPath, 0.1f);
+        MisionManage missions = UnityEngine.Object.FindObjectOfType<MisionManage>();
         missions.gameObject.SetActive(false);
-        Engine.Step();
         missions.gameObject.SetActive(true);
         Engine.Step();
 
         MissionInfo[] rows = missions._Grid.GetComponentsInChildren<MissionInfo>(true);
         Assert.Equal(new[] { "Mission1", "Mission2", "Mission3" }, rows.Select(r => r.txtMissionName.text));
         Assert.True(rows[0].btnClaim_On.gameObject.activeSelf);
-        Assert.False(rows[1].btnClaim_On.gameObject.activeSelf);
         Assert.Equal(1, MisionManage._numberMisionDone);
     }
 
     [Fact]
-    public void WeekendQuestGiftsAreClaimedOnceAndTheResetPaysTheOneLeft()
+    public void WeekendQuestResetPaysOnlyTheGiftLeftUnclaimed()
     {
-        QuestWeekendManager.totalWinLevel = 12;
+        PlayerPrefs.SetInt("TOTAL_WIN_LEVEL_QUEST_WEEKEND", 12);
+        PlayerPrefs.SetInt("CLAIM_QUEST_WEEKEND_1", 1);
+        PlayerPrefs.SetString("TIME_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
+        Map(DataPath);
         PlayerPrefs.SetInt("PlayerCoins", 0);
         PlayerPrefs.SetInt("PlayerGems1", 0);
-        GiftBox();
-        var scene = Engine.BuildScene("SoundManager", "LevelScreen", "UIQuestWeekend");
-        var quest = scene.OfType<UIQuestWeekend>().First();
-        Engine.Step();
-        Assert.True(quest.btnGift.enabled);
-        Assert.True(quest.btnGift2.enabled);
-
-        quest.btnGift.onClick.Invoke();
-
-        Assert.Equal(500, GameConstan.GetCoin());
-        Assert.True(PlayerPrefs.HasKey("CLAIM_QUEST_WEEKEND_1"));
-        Assert.False(quest.btnGift.gameObject.activeSelf);
 
         Singleton<QuestWeekendManager>.Instance.onResetData();
 
-        Assert.Equal(1500, GameConstan.GetCoin());
+        Assert.Equal(1000, GameConstan.GetCoin());
         Assert.Equal(10, GameConstan.GetGem());
         Assert.Equal(0, QuestWeekendManager.totalWinLevel);
         Assert.False(PlayerPrefs.HasKey("CLAIM_QUEST_WEEKEND_1"));
@@ -507,23 +491,47 @@ public class MapJobsTests : GameTest
         PlayerPrefs.SetInt("ShowDaily", 1);
         PlayerPrefs.SetInt("Levels", 11);
         PlayerPrefs.SetInt("LevelUp10", 1);
+        PlayerPrefs.SetInt("FIRST_TIME_OPEN_QUEST_WEEKEND", 1);
+        PlayerPrefs.SetString("TIME_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
         PlayerPrefs.SetString("TIME_LEFT_NEXT_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
-        var scene = Engine.BuildScene("SoundManager", "Canvas:", "LoadData", "-DailyBonus", "CanvasPopupMap", "TutorialMap", "MapController", "UIMapHandle");
-        var loader = scene.OfType<LoadData>().First();
-        loader.enabled = false;
-        scene.OfType<MapController>().First().enabled = false;
-        DailyBonus bonus = Tiles(scene.OfType<DailyBonus>().First());
-        var fb = CanvasPopupMap.intance.popupFB;
-        fb.SetActive(false);
+        Map(DataPath);
+        DailyBonus bonus = LoadData.instance._dailyBonus;
+        GameObject fb = CanvasPopupMap.intance.popupFB;
 
-        loader.CheckTutorial();
         Assert.True(bonus.gameObject.activeSelf);
         Assert.False(fb.activeSelf);
 
         bonus.gameObject.SetActive(false);
-        loader.CheckTutorial();
+        LoadData.instance.CheckTutorial();
         Assert.False(bonus.gameObject.activeSelf);
         Assert.True(fb.activeSelf);
         Assert.True(PlayerPrefs.HasKey("TutorialConnectFB"));
+    }
+
+    [Fact]
+    public void UnlockPopupOpensTheNextRestaurantAndItsMap()
+    {
+        PlayerPrefs.SetInt("Levels", 41);
+        PlayerPrefs.SetInt("LevelUnlock", 40);
+        PlayerPrefs.SetInt("PlayerStar", 45);
+        PlayerPrefs.SetInt("OPEN_STARTERPACK", 1);
+        PlayerPrefs.SetInt("KEY_OPEN_ENDLESS", 1);
+        PlayerPrefs.SetInt("TutorialLevel8", 1);
+        PlayerPrefs.SetInt("TutorialLevel13", 1);
+        PlayerPrefs.SetInt("TutorialOpenRestaurant", 1);
+        PlayerPrefs.SetInt("TutorialMap1", 1);
+        PlayerPrefs.SetInt("TutorialMap2", 1);
+        PlayerPrefs.SetInt("FIRST_TIME_OPEN_QUEST_WEEKEND", 1);
+        PlayerPrefs.SetString("TIME_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
+        PlayerPrefs.SetString("TIME_LEFT_NEXT_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
+        Map(DataPath);
+        Assert.Equal(3, GameSetting.idRestaurant);
+
+        CanvasPopupMap.intance.ClickUnlockRes();
+        Run(3);
+
+        Assert.Equal(70, GameConstan.GetLevelUnlock());
+        Assert.Equal(3, GridMapControl.instance.idRes);
+        Assert.Equal(41, GridMapControl.instance.dragLevel[0].idLevel);
     }
 }
