@@ -100,55 +100,38 @@ public class MapTests : GameTest
         Assert.Equal(HEART_INFINITE.NONE, TimerHeart.heartInfinite);
     }
 
-    BuyHeart BuildBuyHeart()
-    {
-        var scene = Engine.BuildScene("SoundManager", "TopBarMap", "TimerHeart", "Canvas:", "BuyHeart");
-        return scene.OfType<BuyHeart>().First();
-    }
-
-    /// <summary>
-    /// The screen that holds the not-enough-gems prompt (GameSetting.ShowConfirmIAP opens a copy).
-    /// </summary>
-    static void BuildConfirmPrompt()
-    {
-        var scene = Engine.BuildScene("SoundManager", "Canvas:", "UIGamePlayHandle", "Confirm:ConfirmPopupIAP");
-        UIGamePlayHandle.Instance.PopupConfirmIAP = scene.OfType<ConfirmPopupIAP>().First().gameObject;
-    }
-
-    [Fact]
-    public void BuyOneHeartFor50Gems()
+    /// <summary>The map with no hearts left: a tap on level 1 opens the heart popup.</summary>
+    BuyHeart HeartPopup(int gems)
     {
         PlayerPrefs.SetInt("PlayerHeart", 0);
-        SetGems(100);
-        BuyHeart buyHeart = BuildBuyHeart();
-
-        buyHeart.Buy1Heart();
-
-        Assert.Equal(1, GameConstan.GetHeart());
-        Assert.Equal(50, GameConstan.GetGem());
-        Assert.Equal("50", TopBarMap.instance.txtGems.text);
+        SetGems(gems);
+        MapJobsTests.Map(DataPath);
+        GridMapControl.instance.dragLevel[0].ClickButton();
+        Engine.Step();
+        Assert.True(TopBarMap.instance.buyHeart.activeSelf);
+        return TopBarMap.instance.buyHeart.GetComponent<BuyHeart>();
     }
 
-    [Fact]
-    public void NoHeartWithoutEnoughGems()
+    [Theory]
+    [InlineData(100, 1, 50)]
+    [InlineData(10, 0, 10)]
+    public void OneHeartCosts50GemsAndTooFewGemsOnlyOpenThePrompt(int gems, int hearts, int gemsAfter)
     {
-        PlayerPrefs.SetInt("PlayerHeart", 0);
-        SetGems(10);
-        BuildConfirmPrompt();
-        BuyHeart buyHeart = BuildBuyHeart();
+        BuyHeart buyHeart = HeartPopup(gems);
 
         buyHeart.Buy1Heart();
+        Engine.Step();
 
-        Assert.Equal(0, GameConstan.GetHeart());
-        Assert.Equal(10, GameConstan.GetGem());
+        Assert.Equal(hearts, GameConstan.GetHeart());
+        Assert.Equal(gemsAfter, GameConstan.GetGem());
+        Assert.Equal(gemsAfter.ToString(), TopBarMap.instance.txtGems.text);
+        Assert.Equal(hearts == 0, GameObject.Find("Canvas").GetComponentsInChildren<ConfirmPopupIAP>().Any());
     }
 
     [Fact]
     public void WatchedVideoGivesTwoHearts()
     {
-        PlayerPrefs.SetInt("PlayerHeart", 0);
-        var scene = Engine.BuildScene("SoundManager", "TopBarMap", "TimerHeart", "ShowRewardedVideoScript", "Canvas:", "BuyHeart");
-        BuyHeart buyHeart = scene.OfType<BuyHeart>().First();
+        BuyHeart buyHeart = HeartPopup(0);
 
         buyHeart.watchAndPlay();
 
@@ -177,42 +160,55 @@ public class MapTests : GameTest
         Assert.Equal("spin", SpinWheel.OnGetResult(39));
     }
 
-    [Fact]
-    public void GemSpinIsPaidThenTheWheelStopsOnThePrize()
+    static void Odds(int coins, int gems)
     {
-        SetGems(30);
-        SpinWheel.percent_kCoins = 0;
+        SpinWheel.percent_kCoins = coins;
         SpinWheel.percent_kTryAgain = 0;
-        SpinWheel.percent_kGems = 100;
+        SpinWheel.percent_kGems = gems;
         SpinWheel.percent_kTeflon = 0;
         SpinWheel.percent_kEco = 0;
         SpinWheel.percent_kInstant = 0;
         SpinWheel.percent_kHeart = 0;
         SpinWheel.percent_kFreeSpin = 0;
-        WheelScene.spinResult = null;
-        var wheel = (SpinWheel)Engine.BuildScene("SpinWheel")[0];
-        bool paid = false;
-
-        wheel.Spin2gems(20, () => paid = true);
-
-        Assert.True(paid);
-        Assert.Equal(10, GameConstan.GetGem());
-        Assert.True(Engine.RunUntil(() => WheelScene.spinResult != null, 600));
-        Assert.Equal("gems", WheelScene.spinResult);
     }
 
     [Fact]
-    public void GemSpinWithoutEnoughGemsCostsNothing()
+    public void FreeSpinOpensTheVideoSpinAndStartsTheWheelsDay()
     {
-        SetGems(5);
-        BuildConfirmPrompt();
-        var wheel = (SpinWheel)Engine.BuildScene("SpinWheel")[0];
-        bool paid = false;
+        MapJobsTests.Map(DataPath);
+        Odds(100, 0);
+        WheelScene.spinResult = null;
+        MapController.instance.OnShowSpinWheel();
+        Assert.True(WheelScene.instance.wheel.activeSelf);
 
-        wheel.Spin2gems(20, () => paid = true);
+        WheelScene.instance.spinWheel.FreeSpinAds();
+        Assert.True(Engine.RunUntil(() => WheelScene.spinResult != null, 600));
+        WheelScene.instance.Claim();
 
-        Assert.False(paid);
-        Assert.Equal(5, GameConstan.GetGem());
+        Assert.Equal(1, PlayerPrefs.GetInt("SpinTime"));
+        Assert.True(PlayerPrefs.HasKey("WheelDate"));
+        Assert.True(WheelScene.instance.spineMore.gameObject.activeSelf);
+        WheelScene.instance.spineMore.onClick.Invoke();
+        Assert.True(Engine.RunUntil(() => PlayerPrefs.GetInt("SpinTime") == 2, 60));
+    }
+
+    [Theory]
+    [InlineData(30, 10, true)]
+    [InlineData(5, 5, false)]
+    public void GemSpinIsPaidOnlyWhenTheGemsCoverIt(int gems, int gemsAfter, bool paid)
+    {
+        SetGems(gems);
+        MapJobsTests.Map(DataPath);
+        Odds(0, 100);
+        WheelScene.spinResult = null;
+        bool paidCalled = false;
+
+        SpinWheel.Instance.Spin2gems(20, () => paidCalled = true);
+
+        Assert.Equal(paid, paidCalled);
+        Assert.Equal(gemsAfter, GameConstan.GetGem());
+        Assert.Equal(paid, Engine.RunUntil(() => WheelScene.spinResult == "gems", 600));
+        Assert.Equal(!paid, GameObject.Find("Canvas").GetComponentsInChildren<ConfirmPopupIAP>().Any());
     }
 
     IAPItem BuildShopItem(IAPType type)
