@@ -37,6 +37,7 @@ public static class MapScene
         ("Map/UIRewardSushi", new[] { "UIRewardSushi" }), ("Map/UnlockRestaurant", new string[0]),
         ("UI/EmailBox", new[] { "EmailController" }), ("UI/EmailItem", new[] { "EmailItem" }), ("UI/Login", new[] { "UILoginController", "Canvas" }),
         ("Prefab/Map/PopupInfiniteHeart", new[] { "UIPopupHeartInfinite" }), ("UI/GiftBox", new[] { "UIEffectHandle", "EventTrigger" }),
+        ("UI/ChooseProfile", new[] { "UIChooseProfileData" }), ("UI/AccountNotice", new[] { "UIAccountNotice" }),
         ("Map/Grid2", new[] { "GridMapControl" }), ("Map/Grid3", new[] { "GridMapControl" }), ("Map/Grid4", new[] { "GridMapControl" }),
         ("Map/Grid5", new[] { "GridMapControl" }), ("Map/Grid6", new[] { "GridMapControl" }), ("Map/Grid7", new[] { "GridMapControl" }),
         ("Map/Grid8", new[] { "GridMapControl" }), ("Map/Grid9", new[] { "GridMapControl" }),
@@ -54,6 +55,23 @@ public static class MapScene
         if (popup == null) return otherwise;
         popup.kindBoost = kind;
         return popup.gameObject;
+    }
+
+    /// <summary>One side of the profile choice: its texts and its button, under an object of that name.</summary>
+    private static ChooseProfileItem Profile(Component popup, string name)
+    {
+        var side = new GameObject(name);
+        side.transform.SetParent(popup.transform, false);
+        Text Label(string field)
+        {
+            var text = new GameObject(field).AddComponent<Text>();
+            text.transform.SetParent(side.transform, false);
+            return text;
+        }
+        var button = new GameObject("btnChoose").AddComponent<Button>();
+        button.transform.SetParent(side.transform, false);
+        return new ChooseProfileItem { txtLevel = Label("txtLevel"), txtWhisk = Label("txtWhisk"), txtCoin = Label("txtCoin"),
+                                       txtTimeSync = Label("txtTimeSync"), txtDevice = Label("txtDevice"), btnChoose = button };
     }
 
     /// <summary>Lays out what the tables can't say, once a scene or prefab is built: the prefabs that the map's popups copy
@@ -94,6 +112,14 @@ public static class MapScene
                     // The gift box opens when its box icon is tapped.
                     var icon = (Image)typeof(UIEffectHandle).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
                     if (icon.GetComponent<UnityEngine.EventSystems.EventTrigger>() == null) icon.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+                    break;
+                case APIServerHandler server:
+                    server.uiChooseProfileData = Prefab("UI/ChooseProfile").GetComponent<UIChooseProfileData>();
+                    server.uiAccountNotice = Prefab("UI/AccountNotice").GetComponent<UIAccountNotice>();
+                    break;
+                case UIChooseProfileData choose:
+                    choose.chooseLocalItem = Profile(choose, "Local");
+                    choose.chooseServerItem = Profile(choose, "Server");
                     break;
                 case EmailController email:
                     email.emailItemPrefab = Prefab("UI/EmailItem").GetComponent<EmailItem>();
