@@ -62,6 +62,9 @@ public class MapJobsTests : GameTest
     internal static void Map(string dataPath, float seconds = 3)
     {
         if (!PlayerPrefs.HasKey("rewardChangeRestaurant")) PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
+        // As the program starts: the burger map, no heart leaving the row (statics that earlier tests leave set).
+        GameSetting.idRestaurant = 1;
+        HeartAnimationControl.isHeartAnimation = false;
         Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, "http://127.0.0.1:1");
         Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, "http://127.0.0.1:1");
         Program.Install(RepoData, dataPath);
