@@ -12,7 +12,7 @@ public static class MapScene
                            "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB", "IAPControler",
                            "ShowInterstitialScript", "ShowRewardedVideoScript", "-UIQuestWeekendHandle", "-QuestWeekend:UIQuestWeekend", "AdsController",
                            "-DailyBonus", "DailyData", "AchievementData", "DailyGoal:AchievementControl,Canvas", "DailyTask:DailyTaskControl,Canvas", "DailyTaskProgress",
-                           "-Missions:MisionManage", "WheelScene", "SpinWheel", "-BuyHeart", "-PopupGoalEndless", "-RewardEndlessMap", "LevelScreen",
+                           "-Missions:MisionManage", "WheelScene", "SpinWheel", "-BuyHeart", "-RewardHeart", "-PopupGoalEndless", "-RewardEndlessMap", "LevelScreen",
                            "-PopupFaceBook", "Navigation:ScrollNavication", "-UIAchievementAlert", "-UIDailyTaskAlert",
                            "Teflon:NotFireBoost", "DoubleCoin:BoostDoubleCoin", "FastCook:BoostFastCook", "-BuyTeflon:BuyBoostShop", "-BuyDoubleCoin:BuyBoostShop", "-BuyFastCook:BuyBoostShop" }),
         (21, "Wheel", new[] { "Canvas:Canvas", "WheelScene", "SpinWheel", "AdsController", "ShowRewardedVideoScript" }),
@@ -74,9 +74,10 @@ public static class MapScene
                                        txtTimeSync = Label("txtTimeSync"), txtDevice = Label("txtDevice"), btnChoose = button };
     }
 
-    /// <summary>Lays out what the tables can't say, once a scene or prefab is built: the prefabs that the map's popups copy
-    /// rows from, the panels behind the daily goal's tabs, the wheel's popups (hidden until it opens) and its button's
-    /// label and icon, the heart popup on the top bar and the level screen.</summary>
+    /// <summary>Lays out what the tables can't say, once a scene or prefab is built: the other restaurants' grids, the prefabs
+    /// that the map's popups and UIManager copy (rows, mail, login, profile choice, gift box), the panels behind the daily
+    /// goal's tabs, the wheel's popups (hidden until it opens) and its button's label and icon, the heart popups, the level
+    /// screen with its booster tiles, the restaurant switcher and the popups that stand inside others.</summary>
     public static void Arrange(List<Component> made)
     {
         // The burger grid's level buttons are levels 1 to 15; the other restaurants' grids (prefabs Map/Grid2 to 9) hold
@@ -147,6 +148,10 @@ public static class MapScene
                     wheel.congratsPopUp.SetActive(false);
                     new GameObject("Label").AddComponent<Text>().transform.SetParent(wheel.spineMore.transform, false);
                     new GameObject("Gem").AddComponent<Image>().transform.SetParent(wheel.spineMore.transform, false);
+                    break;
+                case BuyHeart buyHeart:
+                    buyHeart.RewardHeartPopUp = Find<RewardHeart>(made, buyHeart.RewardHeartPopUp);
+                    buyHeart.watchVideoForHeart.gameObject.AddComponent<Image>();
                     break;
                 case TopBarMap topBar:
                     topBar.buyHeart = Find<BuyHeart>(made, topBar.buyHeart);
