@@ -22,7 +22,6 @@ public class MapJobsTests : GameTest
         Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, null);
         GameConstan.isWhatNewShow = false;
         GameSetting.rewardCoinFollowPinter = 0;
-        AchievementControl.listAchi = new AchievementObj[40];
         base.Dispose();
     }
 
@@ -56,13 +55,12 @@ public class MapJobsTests : GameTest
         return Enumerable.Range(0, n).Select(i => new GameObject(typeof(T).Name + i).AddComponent<T>()).ToArray();
     }
 
-    /// <summary>The map as the start loads it (the player's tables and data, the boot scene's lasting objects, then scene 2),
-    /// run until its popup chain has had its turn (after the 1.5 s intro zoom, which stops the clock), on a later visit than the first (whose start only runs the migration).
-    /// No server answers: its requests fail at once.</summary>
+    /// <summary>The map as the start loads it (tables, data, the boot scene's lasting objects, scene 2) on a visit after the
+    /// first, run past its 1.5 s intro zoom until the popup chain has had its turn. No server answers.</summary>
     internal static void Map(string dataPath, float seconds = 3)
     {
         if (!PlayerPrefs.HasKey("rewardChangeRestaurant")) PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
-        // As the program starts: the burger map, no heart leaving the row (statics that earlier tests leave set).
+        // As the program starts (statics earlier tests leave set).
         GameSetting.idRestaurant = 1;
         HeartAnimationControl.isHeartAnimation = false;
         Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, "http://127.0.0.1:1");
@@ -93,6 +91,14 @@ public class MapJobsTests : GameTest
     static void Set(object owner, string field, object value)
     {
         owner.GetType().GetField(field, Private).SetValue(owner, value);
+    }
+
+    /// <summary>This weekend's quest already shown (the chain's third popup).</summary>
+    static void QuestSeen()
+    {
+        PlayerPrefs.SetInt("FIRST_TIME_OPEN_QUEST_WEEKEND", 1);
+        PlayerPrefs.SetString("TIME_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
+        PlayerPrefs.SetString("TIME_LEFT_NEXT_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
     }
 
     internal static void Run(float seconds)
@@ -494,9 +500,7 @@ public class MapJobsTests : GameTest
         PlayerPrefs.SetInt("ShowDaily", 1);
         PlayerPrefs.SetInt("Levels", 11);
         PlayerPrefs.SetInt("LevelUp10", 1);
-        PlayerPrefs.SetInt("FIRST_TIME_OPEN_QUEST_WEEKEND", 1);
-        PlayerPrefs.SetString("TIME_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
-        PlayerPrefs.SetString("TIME_LEFT_NEXT_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
+        QuestSeen();
         Map(DataPath);
         DailyBonus bonus = LoadData.instance._dailyBonus;
         GameObject fb = CanvasPopupMap.intance.popupFB;
@@ -519,14 +523,8 @@ public class MapJobsTests : GameTest
         PlayerPrefs.SetInt("PlayerStar", 45);
         PlayerPrefs.SetInt("OPEN_STARTERPACK", 1);
         PlayerPrefs.SetInt("KEY_OPEN_ENDLESS", 1);
-        PlayerPrefs.SetInt("TutorialLevel8", 1);
-        PlayerPrefs.SetInt("TutorialLevel13", 1);
-        PlayerPrefs.SetInt("TutorialOpenRestaurant", 1);
-        PlayerPrefs.SetInt("TutorialMap1", 1);
-        PlayerPrefs.SetInt("TutorialMap2", 1);
-        PlayerPrefs.SetInt("FIRST_TIME_OPEN_QUEST_WEEKEND", 1);
-        PlayerPrefs.SetString("TIME_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
-        PlayerPrefs.SetString("TIME_LEFT_NEXT_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
+        foreach (string seen in new[] { "TutorialLevel8", "TutorialLevel13", "TutorialOpenRestaurant", "TutorialMap1", "TutorialMap2" }) PlayerPrefs.SetInt(seen, 1);
+        QuestSeen();
         Map(DataPath);
         Assert.Equal(3, GameSetting.idRestaurant);
 
