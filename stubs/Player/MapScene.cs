@@ -34,8 +34,8 @@ public static class MapScene
     {
         ("Map/DailyItem", new[] { "DailyItem" }), ("Map/AchievementItem", new[] { "AchievementItem" }), ("Map/RewardGemAchi", new[] { "RewardGemAchi" }),
         ("Map/MissionInfo", new[] { "MissionInfo" }), ("Map/ConfirmPopupIAP", new[] { "ConfirmPopupIAP" }),
-        ("Map/UIRewardSushi", new[] { "UIRewardSushi" }), ("Map/UnlockRestaurant", new string[0]),
-        ("UI/EmailBox", new[] { "EmailController" }), ("UI/EmailItem", new[] { "EmailItem" }), ("UI/Login", new[] { "UILoginController", "Canvas" }),
+        ("Map/UIRewardSushi", new[] { "UIRewardSushi" }),
+        ("UI/EmailBox", new[] { "EmailController" }), ("UI/EmailItem", new[] { "EmailItem" }), ("UI/Login", new[] { "UILoginController" }),
         ("Prefab/Map/PopupInfiniteHeart", new[] { "UIPopupHeartInfinite" }), ("UI/GiftBox", new[] { "UIEffectHandle", "EventTrigger" }),
         ("UI/ChooseProfile", new[] { "UIChooseProfileData" }), ("UI/AccountNotice", new[] { "UIAccountNotice" }),
         ("Map/Grid2", new[] { "GridMapControl" }), ("Map/Grid3", new[] { "GridMapControl" }), ("Map/Grid4", new[] { "GridMapControl" }),
@@ -176,7 +176,6 @@ public static class MapScene
                     fastCook.popupBuy = BuyPopup(made, 2, KindBoost.Boost3, fastCook.popupBuy);
                     break;
                 case CanvasPopupMap popups:
-                    popups.popupUnlockRes = Prefab("Map/UnlockRestaurant");
                     popups.popupChangeRestaurant = Prefab("Map/UIRewardSushi");
                     popups.popupFB = Find<PopupFaceBook>(made, popups.popupFB);
                     break;
