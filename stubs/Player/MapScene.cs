@@ -183,8 +183,8 @@ public static class MapScene
                     if (handle.PopupConfirmIAP.GetComponent<ConfirmPopupIAP>() == null) handle.PopupConfirmIAP = Prefab("Map/ConfirmPopupIAP");
                     break;
                 case UIQuestWeekend quest:
-                    // The quest's progress and gifts stand in its popup.
-                    quest.transform.SetParent(Find<UIQuestWeekendHandle>(made, null)?.transform, false);
+                    // The quest's progress and gifts stand on the level screen (the gift box it opens hangs there).
+                    quest.transform.SetParent(Find<LevelScreen>(made, null)?.transform, false);
                     quest.gameObject.SetActive(true);
                     break;
                 case ScrollNavication navigation:

@@ -258,18 +258,28 @@ public class MapJobsTests : GameTest
     }
 
     [Fact]
-    public void WeekendQuestResetPaysOnlyTheGiftLeftUnclaimed()
+    public void WeekendQuestGiftsAreClaimedOnceAndTheResetPaysTheOneLeft()
     {
-        PlayerPrefs.SetInt("TOTAL_WIN_LEVEL_QUEST_WEEKEND", 12);
-        PlayerPrefs.SetInt("CLAIM_QUEST_WEEKEND_1", 1);
-        PlayerPrefs.SetString("TIME_QUEST_WEEKEND", DateTime.Now.AddDays(1).ToString());
+        QuestWeekendManager.totalWinLevel = 12;
+        PlayerPrefs.SetInt("PlayerHeart", 3);
+        QuestSeen();
         Map(DataPath);
         PlayerPrefs.SetInt("PlayerCoins", 0);
         PlayerPrefs.SetInt("PlayerGems1", 0);
+        GridMapControl.instance.dragLevel[0].ClickButton();
+        Run(0.5f);
+        UIQuestWeekend quest = LevelScreen.instance.GetComponentInChildren<UIQuestWeekend>();
+        Assert.True(quest.btnGift.enabled && quest.btnGift2.enabled);
+
+        quest.btnGift.onClick.Invoke();
+
+        Assert.Equal(500, GameConstan.GetCoin());
+        Assert.True(PlayerPrefs.HasKey("CLAIM_QUEST_WEEKEND_1"));
+        Assert.False(quest.btnGift.gameObject.activeSelf);
 
         Singleton<QuestWeekendManager>.Instance.onResetData();
 
-        Assert.Equal(1000, GameConstan.GetCoin());
+        Assert.Equal(1500, GameConstan.GetCoin());
         Assert.Equal(10, GameConstan.GetGem());
         Assert.Equal(0, QuestWeekendManager.totalWinLevel);
         Assert.False(PlayerPrefs.HasKey("CLAIM_QUEST_WEEKEND_1"));
