@@ -355,6 +355,10 @@ public class UIMapHandle : MonoBehaviour {
 
     public void OnSettingButtons()
     {
+        // UIMapHandle.Start and GridMapControl.Start both call this, so the listeners are cleared first, not added twice.
+        btnQuestWeekend.onClick.RemoveAllListeners();
+        btnEmailBox.onClick.RemoveAllListeners();
+        btnLogin.onClick.RemoveAllListeners();
         btnQuestWeekend.onClick.AddListener(OnClickBtnQuestWeekend);
 		btnEmailBox.onClick.AddListener(OnEmailBoxButtonClicked);
 		btnLogin.onClick.AddListener(OnClickBtnLogin);

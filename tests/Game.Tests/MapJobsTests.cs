@@ -57,13 +57,13 @@ public class MapJobsTests : GameTest
 
     /// <summary>The map as the start loads it (tables, data, the boot scene's lasting objects, scene 2) on a visit after the
     /// first, run past its 1.5 s intro zoom until the popup chain has had its turn. No server answers.</summary>
-    internal static void Map(string dataPath, float seconds = 3)
+    internal static void Map(string dataPath, float seconds = 3, string server = "http://127.0.0.1:1")
     {
         if (!PlayerPrefs.HasKey("rewardChangeRestaurant")) PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
         // As the program starts (statics earlier tests leave set).
         GameSetting.idRestaurant = 1;
         HeartAnimationControl.isHeartAnimation = false;
-        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, "http://127.0.0.1:1");
+        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, server);
         Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, "http://127.0.0.1:1");
         Program.Install(RepoData, dataPath);
         Program.LoadTables();
@@ -523,6 +523,35 @@ public class MapJobsTests : GameTest
         Assert.False(bonus.gameObject.activeSelf);
         Assert.True(fb.activeSelf);
         Assert.True(PlayerPrefs.HasKey("TutorialConnectFB"));
+    }
+
+    [Fact]
+    public void InboxOpensOnceFromTheMapAndAMailGiftIsClaimed()
+    {
+        string mail = Path.Combine(Root, "mail.json");
+        File.WriteAllText(mail, "[{\"id\": 7, \"title\": \"Gift\", \"content\": \"For you\", \"time_send\": \"2026-12-01T09:00:00Z\", \"sent_by\": \"Team\", \"email_type\": 1, \"gift\": {\"coin\": 500}}]");
+        var server = new GameServerStandIn.GameServer(mail);
+        server.Start(0);
+        try
+        {
+            Map(DataPath, 3, server.Url);
+            PlayerPrefs.SetInt("PlayerCoins", 0);
+            Func<EmailItem[]> rows = () => UnityEngine.Object.FindObjectsOfType<EmailItem>();
+            UIMapHandle.Instance.btnEmailBox.onClick.Invoke();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (rows().Length == 0 && clock.Elapsed.TotalSeconds < 10) Engine.Step();
+
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<EmailController>());
+            EmailItem row = Assert.Single(rows());
+            row.OnClicked();
+            row.GetComponentInParent<EmailController>().OnClaimClicked();
+            while (GameConstan.GetCoin() == 0 && clock.Elapsed.TotalSeconds < 10) Engine.Step();
+            Assert.Equal(500, GameConstan.GetCoin());
+        }
+        finally
+        {
+            server.Stop();
+        }
     }
 
     [Fact]
