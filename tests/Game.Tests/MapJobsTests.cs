@@ -529,7 +529,7 @@ public class MapJobsTests : GameTest
     public void InboxOpensOnceFromTheMapAndAMailGiftIsClaimed()
     {
         string mail = Path.Combine(Root, "mail.json");
-        File.WriteAllText(mail, "[{\"id\": 7, \"title\": \"Gift\", \"content\": \"For you\", \"time_send\": \"2026-12-01T09:00:00Z\", \"sent_by\": \"Team\", \"email_type\": 1, \"gift\": {\"coin\": 500}}]");
+        File.WriteAllText(mail, "[{\"id\": 7, \"title\": \"Gift\", \"email_type\": 1, \"gift\": {\"coin\": 500}}]");
         var server = new GameServerStandIn.GameServer(mail);
         server.Start(0);
         try
