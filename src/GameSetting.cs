@@ -421,13 +421,13 @@ public class GameSetting : MonoBehaviour
     public static int Price_Coin;
     public static int Price_Gem;
 
-    public static int iapCoin1;
-    public static int iapCoin2;
-    public static int iapCoin3;
+    public static int iapCoin1 = 2500;
+    public static int iapCoin2 = 4500;
+    public static int iapCoin3 = 10000;
 
-    public static int iapGem1;
-    public static int iapGem2;
-    public static int iapGem3;
+    public static int iapGem1 = 25;
+    public static int iapGem2 = 45;
+    public static int iapGem3 = 100;
 
     public static int iapCoinPack1;
     public static int iapCoinPack2;

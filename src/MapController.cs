@@ -266,6 +266,7 @@ public class MapController : MonoBehaviour
 	{
 		yield return new WaitForEndOfFrame();
 		audioMap.clip = map_music;
+		SettingSoundMusic.volumMusic = PlayerPrefsX.GetFloat(GameConstan.valeMusic, 1f);
 		audioMap.volume = SettingSoundMusic.volumMusic;
 		audioMap.Play();
 	}

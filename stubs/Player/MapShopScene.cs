@@ -1,15 +1,143 @@
 // Part of the player's tables (the Unity player stand-in; see Program): the map's shop, free rewards, settings, rating and news popups.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public static class MapShopScene
 {
-    public static readonly (int Index, string Name, string[] Objects)[] Scenes = {  };
+    public static readonly (int Index, string Name, string[] Objects)[] Scenes =
+    {
+        (2, "Map", new[] { "-UICoinIAP", "-Setting:SettingControler", "btnSetting:Button", "ResourceMapHandle", "NewRestaurant" }),
+    };
 
-    public static readonly (string Field, string Value)[] Fields = {  };
+    public static readonly (string Field, string Value)[] Fields =
+    {
+        ("BoostShopControler.items", "6 Boost:ItemBoostShop"), ("FreeCoinGem.RewardFreeCoin", "4"), ("FreeCoinGem.RewardFreeGem", "4"),
+        ("SettingControler.spriteFlag", "10"), ("SettingControler.spriteFlagDeselected", "10"), ("SettingSoundMusic._icon", "2"),
+        ("SettingSoundMusic._press", "2"), ("UIPopupMoreLanguage.modelLanguage", "10 Flag:ModelLanguage,Image"), ("TutorialMap.Tutorial", "42"),
+    };
 
-    public static readonly (string Path, string[] Components)[] Prefabs = { };
+    public static readonly (string Path, string[] Components)[] Prefabs =
+    {
+        ("Prefab/gamePlay/IAPScreen", new[] { "ShopManager", "BoostShopControler", "IAPInfo" }),
+        ("Prefab/StarterPack", new[] { "StarterPackControler", "UIStarterPack" }),
+        ("Prefab/Rating", new[] { "RatingPopup" }),
+        ("Prefab/RewardRate", new[] { "RewardRating" }),
+        ("Prefab/WhatNew", new[] { "UIWhatNews" }),
+        ("Prefab/Map/PopPromote", new[] { "RewardPromote" }),
+    };
+
+    /// <summary>The shop's booster rows, in BoostShopControler.items order.</summary>
+    private static readonly KindBoost[] Boosts = { KindBoost.Boost1, KindBoost.Boost2, KindBoost.Boost3, KindBoost.BoostIce, KindBoost.BoostCake, KindBoost.BoostServeFast };
+
+    private static readonly IAPType[] GemPacks = { IAPType.IAP_25_GEMS, IAPType.IAP_45_GEMS, IAPType.IAP_100_GEMS, IAPType.IAP_GEM_PACK1, IAPType.IAP_GEM_PACK2, IAPType.IAP_GEM_PACK3 };
+
+    private static readonly IAPType[] Bundles = { IAPType.IAP_BUNDLES_1, IAPType.IAP_BUNDLES_2, IAPType.IAP_BUNDLES_3, IAPType.IAP_BUNDLES_4 };
 
     /// <summary>Lays out what the tables can't say, once a scene or prefab is built.</summary>
-    public static void Arrange(List<Component> made) { }
+    public static void Arrange(List<Component> made)
+    {
+        foreach (Component c in made.ToArray())
+        {
+            if (c is UIManager ui)
+            {
+                ui.uiEffectHandle = Prefab(ui, "GiftBox:UIEffectHandle,EventTrigger");
+                ui.uiMessageBox = Prefab(ui, "MessageBox:UIMessageBox");
+                ui.uiLoadIndicator = Prefab(ui, "LoadIndicator:UILoadingIndicator");
+                ui.uiShop = Resources.Load<GameObject>("Prefab/gamePlay/IAPScreen");
+            }
+            else if (c is UIEffectHandle gift) gift.transform.Find("iconLuckyBox").gameObject.AddComponent<EventTrigger>();
+            else if (c is UIMapHandle map)
+            {
+                Set(map, "prefabIAPScreen", Resources.Load<GameObject>("Prefab/gamePlay/IAPScreen"));
+                Set(map, "prefabStarterPack", Resources.Load<GameObject>("Prefab/StarterPack"));
+                map.PopupConfirmIAP = Prefab(map, "PopupConfirmIAP:ConfirmPopupIAP");
+            }
+            else if (c is ShopManager shop)
+            {
+                shop.RewardGem = Prefab(shop, "Reward:RewardPopUp");
+                Engine.PrefabBuilt(new List<Component> { Add<FreeCoinGem>(shop.popupFree, made) });
+                foreach (IAPType pack in GemPacks) Under(shop.popupBuyGem.transform, pack + ":IAPItem", false).GetComponent<IAPItem>().iapType = pack;
+                foreach (IAPType pack in Bundles) Under(shop.popuBundles.transform, pack + ":IAPItem", false).GetComponent<IAPItem>().iapType = pack;
+            }
+            else if (c is BoostShopControler boosts)
+                for (int i = 0; i < boosts.items.Length && i < Boosts.Length; i++) boosts.items[i].kindBoost = Boosts[i];
+            else if (c is UIStarterPack starter) Set(starter, "prefabEffectGem", Prefab(starter, "EffectGem:UIEffectCoinGem"));
+            else if (c is CanvasPopupMap canvas)
+            {
+                canvas.popupRating = Resources.Load<GameObject>("Prefab/Rating");
+                canvas.popupWhatNew = Resources.Load<GameObject>("Prefab/WhatNew");
+                canvas.popupVipIAP = Prefab(canvas, "PopupVip:IAPVip");
+                canvas.popupVipIAPIOS = Prefab(canvas, "PopupVipIOS:IAPVipIOS,ScrollFx");
+                canvas.popupBuyIAPVip = Prefab(canvas, "PopupBuyVip:BuyIAPVip");
+                SettingControler setting = made.OfType<SettingControler>().FirstOrDefault();
+                if (setting == null) continue;
+                canvas.setting = setting.gameObject;
+                made.OfType<Button>().First(b => b.name == "btnSetting").onClick.AddListener(() => setting.gameObject.SetActive(true));
+            }
+            else if (c is SettingControler setting)
+            {
+                foreach (string text in new[] { "txtSetting", "txtLanguage", "txtSound" }) setting.transform.Find(text).gameObject.AddComponent<AutoTranslate>();
+                foreach (string slider in new[] { "SliderSound", "SliderMusic" })
+                {
+                    var holder = new GameObject(slider);
+                    holder.transform.SetParent(setting.transform, false);
+                    Under(holder.transform, slider.Substring(6) + ":SettingSoundMusic", false);
+                }
+                setting.uiPoupMoreLanguage = Under(setting, "MoreLanguage:UIPopupMoreLanguage").GetComponent<UIPopupMoreLanguage>();
+                Button more = Under(setting, "btnMoreLanguage:Button", false).GetComponent<Button>();
+                more.onClick.AddListener(() => setting.uiPoupMoreLanguage.gameObject.SetActive(true));
+            }
+            else if (c is UIPopupMoreLanguage languages)
+                for (int i = 0; i < languages.modelLanguage.Length; i++) languages.modelLanguage[i].language = (ModelLanguage.Language)i;
+            else if (c is TutorialMap tutorial)
+            {
+                foreach (GameObject step in tutorial.Tutorial) step.SetActive(false);
+                new GameObject("hand").transform.SetParent(tutorial.Tutorial[6].transform, false);
+                new GameObject("hand").transform.SetParent(tutorial.Tutorial[22].transform, false);
+            }
+        }
+    }
+
+    /// <summary>Builds the entry ("Name:Type1,Type2") under its owner without waking it, laid out as the tables do: hidden
+    /// (a prefab that the owner instantiates or a popup shown later), or shown with its owner.</summary>
+    private static GameObject Under(Component owner, string entry, bool hidden = true)
+    {
+        List<Component> made = Engine.BuildScene("-" + entry);
+        GameObject go = made[0].gameObject;
+        go.transform.SetParent(owner.transform, false);
+        Engine.PrefabBuilt(made);
+        if (!hidden) go.SetActive(true);
+        return go;
+    }
+
+    /// <summary>A prefab that the owner instantiates (no Resources path): built shown under a hidden holder of the owner, so
+    /// that it wakes only in its copies.</summary>
+    private static GameObject Prefab(Component owner, string entry)
+    {
+        Transform holder = owner.transform.Find("Prefabs");
+        if (holder == null)
+        {
+            holder = new GameObject("Prefabs").transform;
+            holder.gameObject.SetActive(false);
+            holder.SetParent(owner.transform, false);
+        }
+        return Under(holder, entry, false);
+    }
+
+    /// <summary>A component added to an object of a prefab, its references filled as in a scene.</summary>
+    private static T Add<T>(GameObject go, List<Component> made) where T : Component
+    {
+        T c = go.AddComponent<T>();
+        SceneBuilder.FillReferences(c, made);
+        return c;
+    }
+
+    /// <summary>A serialized private field of a component, as the scene wires it.</summary>
+    private static void Set(Component owner, string field, object value)
+    {
+        owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(owner, value);
+    }
 }

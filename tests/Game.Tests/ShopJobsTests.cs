@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GameSupport;
+using Mono.Data.Sqlite;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The map's shop-side jobs on the map that the player's tables build, as the start reaches it: shop tabs and
+/// the not-enough prompt, free gift and sale, free coins, promo codes, settings, rating, notifications and what's new.
+/// </summary>
+public class ShopJobsTests : GameTest
+{
+    public override void Dispose()
+    {
+        GameConstan.isWhatNewShow = false;
+        GameSetting.rewardCoinFollowPinter = 0;
+        base.Dispose();
+    }
+
+    /// <summary>The start's map: scene 0 (its persistent objects), then the map scene, from the player's tables.</summary>
+    void Map()
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        SceneManager.LoadScene(0);
+        Engine.Step();
+        SceneManager.LoadScene(2);
+        Assert.True(Engine.RunUntil(() => UIMapHandle.Instance != null && UIMapHandle.Instance.shopManager != null, 10));
+    }
+
+    static T Shown<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType<T>().Single();
+    }
+
+    static Button Field(Component owner, string name)
+    {
+        return owner.transform.Find(name).GetComponent<Button>();
+    }
+
+    static void Run(float seconds)
+    {
+        Engine.RunUntil(() => false, (int)(seconds * 60));
+    }
+
+    [Fact]
+    public void NotEnoughGemsPromptOpensTheShopOnGemsAndTabsSwitchPanels()
+    {
+        Map();
+        ShopManager shop = UIMapHandle.Instance.shopManager;
+
+        GameSetting.ShowConfirmIAP();
+        ConfirmPopupIAP prompt = Shown<ConfirmPopupIAP>();
+        Assert.Equal(LocalizationText.GetText("ui_99"), prompt.txtContent.text);
+        prompt.ClickButton();
+        Engine.Step();
+
+        Assert.True(shop.gameObject.activeSelf);
+        Assert.True(shop.popupBuyGem.activeSelf);
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<ConfirmPopupIAP>());
+
+        Field(shop, "btnTabBudles").onClick.Invoke();
+        Assert.True(shop.popuBundles.activeSelf);
+        Assert.False(shop.popupBuyGem.activeSelf);
+        Field(shop, "btnTabFree").onClick.Invoke();
+        Assert.True(shop.popupFree.activeSelf);
+        Assert.False(shop.popuBundles.activeSelf);
+    }
+
+    [Fact]
+    public void FreeGiftAfterTwoWinsAndTheSaleAreTakenThenWaitTheirTime()
+    {
+        DataManager.Instance.rewardDailyRewardIAP.coinPercent = 99;
+        PlayerPrefs.SetString("TIME_DAILY_REWARD_IAP_BOX", (DateTimeOffset.Now.ToUnixTimeSeconds() - 60).ToString());
+        PlayerPrefs.SetString("TIME_ROTATIONAL_SALE_IAP", DateTime.Now.AddMinutes(-1).ToString());
+        PlayerPrefs.SetInt("TutorialLevel6", 1);
+        PlayerPrefs.SetInt("PlayerCoins", 0);
+        ShopManager.totalWinLevel = 2;
+        Map();
+        ShopManager shop = UIMapHandle.Instance.shopManager;
+        UIMapHandle.Instance.OnShowShop(IAP_TAB.TAB_BUNDLES);
+        Engine.Step();
+        Assert.True(Field(shop, "btnDailyReward").enabled);
+        Assert.True(Field(shop, "btnRotationSale").enabled);
+
+        Field(shop, "btnDailyReward").onClick.Invoke();
+        Field(shop, "btnRotationSale").onClick.Invoke();
+        Run(1);
+
+        Assert.Equal(DataManager.Instance.rewardDailyRewardIAP.coin, GameConstan.GetCoin());
+        Assert.Equal(0, ShopManager.totalWinLevel);
+        Assert.False(Field(shop, "btnDailyReward").enabled);
+        Assert.Equal(KindBoost.Boost2.ToString(), PlayerPrefs.GetString("ITEM_SALE_BOOST"));
+        Assert.True(shop.boostShopController.items.Single(i => i.kindBoost == KindBoost.Boost2).saleTag.activeSelf);
+        Assert.InRange((TimeUtils.OnGetTimeRotationalSaleIAP() - DateTime.Now).TotalHours, 5.9, 6);
+        Assert.False(Field(shop, "btnRotationSale").enabled);
+    }
+
+    [Fact]
+    public void FollowingForCoinsPaysOnceWhenTheRewardIsCollected()
+    {
+        GameSetting.rewardCoinFollowPinter = 150;
+        PlayerPrefs.SetInt("PlayerCoins", 0);
+        Map();
+        UIMapHandle.Instance.OnShowShop(IAP_TAB.TAB_FREE);
+        Engine.Step();
+        FreeCoinGem free = UIMapHandle.Instance.shopManager.popupFree.GetComponent<FreeCoinGem>();
+
+        free.ChooseFreeCoin();
+        free.PinterestButton();
+        Run(1.2f);
+
+        RewardPopUp popup = Shown<RewardPopUp>();
+        Assert.Equal("x 150", popup.textNumber.text);
+        Assert.True(PlayerPrefs.HasKey("Pinterest"));
+        popup.ClosedPopup();
+        Assert.Equal(150, GameConstan.GetCoin());
+        Assert.False(free.watchVideoCoinButton.enabled);
+    }
+
+    [Fact]
+    public void PromoForThisDeviceIsOfferedOnceAndPaid()
+    {
+        Program.Install(RepoData, DataPath);
+        string promo = Path.Combine(DataPath, "PromoteKBAndroid.db");
+        var conn = new SqliteConnection("URI=file:" + promo);
+        conn.Open();
+        var cmd = new SqliteCommand("INSERT INTO AddGemsAndCoins VALUES (@device, 300, 4, 'promo-7', 0, 0, 0, 0, 0, 0, 0, 0);", conn);
+        cmd.Parameters.AddWithValue("@device", SystemInfo.deviceUniqueIdentifier);
+        cmd.ExecuteNonQuery();
+        conn.Close();
+        PlayerPrefs.SetString("PATH_DATABASE_PROMOTE", promo);
+        PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
+        PlayerPrefs.SetInt("PlayerCoins", 0);
+        PlayerPrefs.SetInt("PlayerGems1", 0);
+        Map();
+
+        Assert.True(LoadData.instance.havePromote);
+        RewardPromote popup = Shown<RewardPromote>();
+        Assert.Equal("promo-7", popup.keySave);
+        popup.OnRewardPromoteCode();
+        Assert.Equal(300, GameConstan.GetCoin());
+        Assert.Equal(4, GameConstan.GetGem());
+        Assert.Equal("promo-7", PlayerPrefs.GetString("PRC_UQID"));
+
+        Restart();
+        Map();
+        Assert.False(LoadData.instance.havePromote);
+    }
+
+    [Fact]
+    public void SoundAndMusicTogglesAreStoredAndTheMapMusicStartsFromThem()
+    {
+        Map();
+        GameObject.Find("btnSetting").GetComponent<Button>().onClick.Invoke();
+        Engine.Step();
+        SettingControler setting = SettingControler.intance;
+        SettingSoundMusic sound = setting.transform.Find("SliderSound").GetComponentInChildren<SettingSoundMusic>();
+        SettingSoundMusic music = setting.transform.Find("SliderMusic").GetComponentInChildren<SettingSoundMusic>();
+
+        sound.On_Off_Sound(1);
+        music.On_Off_Music(1);
+
+        Assert.Equal(0f, PlayerPrefs.GetFloat(GameConstan.valeSound, 1));
+        Assert.Equal(0f, PlayerPrefs.GetFloat(GameConstan.valeMusic, 1));
+        Assert.True(sound._icon[1].gameObject.activeSelf);
+        Assert.Equal(0f, MapController.instance.audioMap.volume);
+
+        Restart();
+        PlayerPrefs.SetFloat(GameConstan.valeMusic, 0.4f);
+        SettingSoundMusic.volumMusic = 1;
+        Map();
+        Engine.Step();
+        Assert.Equal(0.4f, MapController.instance.audioMap.volume);
+    }
+
+    [Fact]
+    public void RatingPromptPaysItsFiveGemsOnlyTheFirstTime()
+    {
+        PlayerPrefs.SetInt("PlayerGems1", 10);
+        Map();
+
+        MapController.instance.SendRate();
+        Engine.Step();
+        Assert.Equal(15, GameConstan.GetGem());
+        Assert.True(RatingPopup.fromRate);
+
+        Restart();
+        Map();
+        CanvasPopupMap.intance.ShowPopupRating();
+        Engine.Step();
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<RatingPopup>());
+        Assert.Equal(15, GameConstan.GetGem());
+    }
+
+    [Fact]
+    public void NotificationIsScheduledWithItsIdAndMessage()
+    {
+        var lines = new List<string>();
+        Action<LogType, string> log = (type, line) => lines.Add(line);
+        Engine.Logged += log;
+        try
+        {
+            GameSetting.showLocalNotificationID("Your hearts are full", 30, 5);
+        }
+        finally
+        {
+            Engine.Logged -= log;
+        }
+        Assert.Contains(lines, l => l.StartsWith("Notification #5 ") && l.EndsWith(Application.productName + " - Your hearts are full"));
+    }
+
+    [Fact]
+    public void WhatsNewShowsUntilSeenForTheStoredVersion()
+    {
+        GameConstan.isWhatNewShow = true;
+        PlayerPrefs.SetString("Version", "2.1");
+        PlayerPrefs.SetString("WhatNewText", "New restaurant");
+        Map();
+        GameObject button = MapController.instance.transform.Find("btnWhatNew").gameObject;
+        Assert.True(button.activeSelf);
+
+        CanvasPopupMap.intance.ShowPopupWhatNew();
+        Engine.Step();
+        UIWhatNews popup = Shown<UIWhatNews>();
+        Assert.Equal("New restaurant", popup.txtContent.text);
+        popup.btnClose.onClick.Invoke();
+
+        Assert.False(button.activeSelf);
+        PlayerPrefs.SetString("Version", "2.2");
+        MapController.instance.CheckWhatNew();
+        Assert.True(button.activeSelf);
+    }
+}
