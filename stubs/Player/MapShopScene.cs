@@ -27,6 +27,9 @@ public static class MapShopScene
         ("Prefab/RewardRate", new[] { "RewardRating" }),
         ("Prefab/WhatNew", new[] { "UIWhatNews" }),
         ("Prefab/Map/PopPromote", new[] { "RewardPromote" }),
+        ("UI/GiftBox", new[] { "UIEffectHandle", "EventTrigger" }), ("UI/MessageBox", new[] { "UIMessageBox" }), ("UI/LoadIndicator", new[] { "UILoadingIndicator" }),
+        ("Map/ConfirmPopupIAP", new[] { "ConfirmPopupIAP" }), ("Map/Reward", new[] { "RewardPopUp" }), ("Map/EffectGem", new[] { "UIEffectCoinGem" }),
+        ("Map/PopupVip", new[] { "IAPVip" }), ("Map/PopupVipIOS", new[] { "IAPVipIOS", "ScrollFx" }), ("Map/PopupBuyVip", new[] { "BuyIAPVip" }),
     };
 
     /// <summary>The shop's booster rows, in BoostShopControler.items order.</summary>
@@ -43,35 +46,35 @@ public static class MapShopScene
         {
             if (c is UIManager ui)
             {
-                ui.uiEffectHandle = Prefab(ui, "GiftBox:UIEffectHandle,EventTrigger");
-                ui.uiMessageBox = Prefab(ui, "MessageBox:UIMessageBox");
-                ui.uiLoadIndicator = Prefab(ui, "LoadIndicator:UILoadingIndicator");
-                ui.uiShop = Resources.Load<GameObject>("Prefab/gamePlay/IAPScreen");
+                ui.uiEffectHandle = Prefab("UI/GiftBox");
+                ui.uiMessageBox = Prefab("UI/MessageBox");
+                ui.uiLoadIndicator = Prefab("UI/LoadIndicator");
+                ui.uiShop = Prefab("Prefab/gamePlay/IAPScreen");
             }
             else if (c is UIEffectHandle gift) gift.transform.Find("iconLuckyBox").gameObject.AddComponent<EventTrigger>();
             else if (c is UIMapHandle map)
             {
-                Set(map, "prefabIAPScreen", Resources.Load<GameObject>("Prefab/gamePlay/IAPScreen"));
-                Set(map, "prefabStarterPack", Resources.Load<GameObject>("Prefab/StarterPack"));
-                map.PopupConfirmIAP = Prefab(map, "PopupConfirmIAP:ConfirmPopupIAP");
+                Set(map, "prefabIAPScreen", Prefab("Prefab/gamePlay/IAPScreen"));
+                Set(map, "prefabStarterPack", Prefab("Prefab/StarterPack"));
+                map.PopupConfirmIAP = Prefab("Map/ConfirmPopupIAP");
             }
             else if (c is ShopManager shop)
             {
-                shop.RewardGem = Prefab(shop, "Reward:RewardPopUp");
+                shop.RewardGem = Prefab("Map/Reward");
                 Engine.PrefabBuilt(new List<Component> { Add<FreeCoinGem>(shop.popupFree, made) });
                 foreach (IAPType pack in GemPacks) Under(shop.popupBuyGem.transform, pack + ":IAPItem", false).GetComponent<IAPItem>().iapType = pack;
                 foreach (IAPType pack in Bundles) Under(shop.popuBundles.transform, pack + ":IAPItem", false).GetComponent<IAPItem>().iapType = pack;
             }
             else if (c is BoostShopControler boosts)
                 for (int i = 0; i < boosts.items.Length && i < Boosts.Length; i++) boosts.items[i].kindBoost = Boosts[i];
-            else if (c is UIStarterPack starter) Set(starter, "prefabEffectGem", Prefab(starter, "EffectGem:UIEffectCoinGem"));
+            else if (c is UIStarterPack starter) Set(starter, "prefabEffectGem", Prefab("Map/EffectGem"));
             else if (c is CanvasPopupMap canvas)
             {
-                canvas.popupRating = Resources.Load<GameObject>("Prefab/Rating");
-                canvas.popupWhatNew = Resources.Load<GameObject>("Prefab/WhatNew");
-                canvas.popupVipIAP = Prefab(canvas, "PopupVip:IAPVip");
-                canvas.popupVipIAPIOS = Prefab(canvas, "PopupVipIOS:IAPVipIOS,ScrollFx");
-                canvas.popupBuyIAPVip = Prefab(canvas, "PopupBuyVip:BuyIAPVip");
+                canvas.popupRating = Prefab("Prefab/Rating");
+                canvas.popupWhatNew = Prefab("Prefab/WhatNew");
+                canvas.popupVipIAP = Prefab("Map/PopupVip");
+                canvas.popupVipIAPIOS = Prefab("Map/PopupVipIOS");
+                canvas.popupBuyIAPVip = Prefab("Map/PopupBuyVip");
                 SettingControler setting = made.OfType<SettingControler>().FirstOrDefault();
                 if (setting == null) continue;
                 canvas.setting = setting.gameObject;
@@ -92,6 +95,13 @@ public static class MapShopScene
             }
             else if (c is UIPopupMoreLanguage languages)
                 for (int i = 0; i < languages.modelLanguage.Length; i++) languages.modelLanguage[i].language = (ModelLanguage.Language)i;
+            else if (c is LoadData loader)
+            {
+                // The cupcake car stands two levels deep in the grid, as the level 8 tutorial step reads it.
+                Transform machine = new GameObject("CupcakeMachine").transform;
+                machine.SetParent(loader.grid.transform, false);
+                loader.carCupcake.transform.SetParent(machine, false);
+            }
             else if (c is TutorialMap tutorial)
             {
                 foreach (GameObject step in tutorial.Tutorial) step.SetActive(false);
@@ -102,7 +112,7 @@ public static class MapShopScene
     }
 
     /// <summary>Builds the entry ("Name:Type1,Type2") under its owner without waking it, laid out as the tables do: hidden
-    /// (a prefab that the owner instantiates or a popup shown later), or shown with its owner.</summary>
+    /// (a popup shown later), or shown with its owner.</summary>
     private static GameObject Under(Component owner, string entry, bool hidden = true)
     {
         List<Component> made = Engine.BuildScene("-" + entry);
@@ -113,19 +123,7 @@ public static class MapShopScene
         return go;
     }
 
-    /// <summary>A prefab that the owner instantiates (no Resources path): built shown under a hidden holder of the owner, so
-    /// that it wakes only in its copies.</summary>
-    private static GameObject Prefab(Component owner, string entry)
-    {
-        Transform holder = owner.transform.Find("Prefabs");
-        if (holder == null)
-        {
-            holder = new GameObject("Prefabs").transform;
-            holder.gameObject.SetActive(false);
-            holder.SetParent(owner.transform, false);
-        }
-        return Under(holder, entry, false);
-    }
+    private static GameObject Prefab(string path) { return Resources.Load<GameObject>(path); }
 
     /// <summary>A component added to an object of a prefab, its references filled as in a scene.</summary>
     private static T Add<T>(GameObject go, List<Component> made) where T : Component
