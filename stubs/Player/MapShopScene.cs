@@ -23,12 +23,11 @@ public static class MapShopScene
     {
         ("Prefab/gamePlay/IAPScreen", new[] { "ShopManager", "BoostShopControler", "IAPInfo" }),
         ("Prefab/StarterPack", new[] { "StarterPackControler", "UIStarterPack" }),
-        ("Prefab/Rating", new[] { "RatingPopup" }),
         ("Prefab/RewardRate", new[] { "RewardRating" }),
         ("Prefab/WhatNew", new[] { "UIWhatNews" }),
         ("Prefab/Map/PopPromote", new[] { "RewardPromote" }),
         ("UI/GiftBox", new[] { "UIEffectHandle", "EventTrigger" }), ("UI/MessageBox", new[] { "UIMessageBox" }), ("UI/LoadIndicator", new[] { "UILoadingIndicator" }),
-        ("Map/ConfirmPopupIAP", new[] { "ConfirmPopupIAP" }), ("Map/Reward", new[] { "RewardPopUp" }), ("Map/EffectGem", new[] { "UIEffectCoinGem" }),
+        ("Map/ConfirmPopupIAP", new[] { "ConfirmPopupIAP" }), ("Map/RatingPopup", new[] { "RatingPopup" }), ("Map/Reward", new[] { "RewardPopUp" }), ("Map/EffectGem", new[] { "UIEffectCoinGem" }),
         ("Map/PopupVip", new[] { "IAPVip" }), ("Map/PopupVipIOS", new[] { "IAPVipIOS", "ScrollFx" }), ("Map/PopupBuyVip", new[] { "BuyIAPVip" }),
     };
 
@@ -66,11 +65,15 @@ public static class MapShopScene
                 foreach (IAPType pack in Bundles) Under(shop.popuBundles.transform, pack + ":IAPItem", false).GetComponent<IAPItem>().iapType = pack;
             }
             else if (c is BoostShopControler boosts)
-                for (int i = 0; i < boosts.items.Length && i < Boosts.Length; i++) boosts.items[i].kindBoost = Boosts[i];
+                for (int i = 0; i < boosts.items.Length && i < Boosts.Length; i++)
+                {
+                    boosts.items[i].kindBoost = Boosts[i];
+                    boosts.items[i].transform.SetParent(boosts.GetComponent<ShopManager>().popupBoostShop.transform, false);
+                }
             else if (c is UIStarterPack starter) Set(starter, "prefabEffectGem", Prefab("Map/EffectGem"));
             else if (c is CanvasPopupMap canvas)
             {
-                canvas.popupRating = Prefab("Prefab/Rating");
+                canvas.popupRating = Prefab("Map/RatingPopup");
                 canvas.popupWhatNew = Prefab("Prefab/WhatNew");
                 canvas.popupVipIAP = Prefab("Map/PopupVip");
                 canvas.popupVipIAPIOS = Prefab("Map/PopupVipIOS");

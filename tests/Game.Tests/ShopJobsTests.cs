@@ -185,16 +185,18 @@ public class ShopJobsTests : GameTest
         PlayerPrefs.SetInt("PlayerGems1", 10);
         Map();
 
-        MapController.instance.SendRate();
+        CanvasPopupMap.intance.ShowPopupRating();
         Engine.Step();
         Assert.Equal(15, GameConstan.GetGem());
         Assert.True(RatingPopup.fromRate);
+        Shown<RatingPopup>().closeRate();
+        Engine.Step();
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<RatingPopup>());
 
         Restart();
         Map();
         CanvasPopupMap.intance.ShowPopupRating();
         Engine.Step();
-        Assert.Single(UnityEngine.Object.FindObjectsOfType<RatingPopup>());
         Assert.Equal(15, GameConstan.GetGem());
     }
 
