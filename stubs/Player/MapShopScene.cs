@@ -38,7 +38,9 @@ public static class MapShopScene
 
     private static readonly IAPType[] Bundles = { IAPType.IAP_BUNDLES_1, IAPType.IAP_BUNDLES_2, IAPType.IAP_BUNDLES_3, IAPType.IAP_BUNDLES_4 };
 
-    /// <summary>Lays out what the tables can't say, once a scene or prefab is built.</summary>
+    /// <summary>Lays out what the tables can't say, once a scene or prefab is built: UIManager's prefabs; the shop's pack rows,
+    /// booster rows and free-coins panel (its free tab); the prefabs that the map's handle and popup canvas instantiate; the
+    /// settings' sliders, language popup and the map's settings button; the map tutorial's step screens.</summary>
     public static void Arrange(List<Component> made)
     {
         foreach (Component c in made.ToArray())
@@ -60,7 +62,9 @@ public static class MapShopScene
             else if (c is ShopManager shop)
             {
                 shop.RewardGem = Prefab("Map/Reward");
-                Engine.PrefabBuilt(new List<Component> { Add<FreeCoinGem>(shop.popupFree, made) });
+                FreeCoinGem free = shop.popupFree.AddComponent<FreeCoinGem>();
+                SceneBuilder.FillReferences(free, made);
+                Engine.PrefabBuilt(new List<Component> { free });
                 foreach (IAPType pack in GemPacks) Under(shop.popupBuyGem.transform, pack + ":IAPItem", false).GetComponent<IAPItem>().iapType = pack;
                 foreach (IAPType pack in Bundles) Under(shop.popuBundles.transform, pack + ":IAPItem", false).GetComponent<IAPItem>().iapType = pack;
             }
@@ -127,14 +131,6 @@ public static class MapShopScene
     }
 
     private static GameObject Prefab(string path) { return Resources.Load<GameObject>(path); }
-
-    /// <summary>A component added to an object of a prefab, its references filled as in a scene.</summary>
-    private static T Add<T>(GameObject go, List<Component> made) where T : Component
-    {
-        T c = go.AddComponent<T>();
-        SceneBuilder.FillReferences(c, made);
-        return c;
-    }
 
     /// <summary>A serialized private field of a component, as the scene wires it.</summary>
     private static void Set(Component owner, string field, object value)
