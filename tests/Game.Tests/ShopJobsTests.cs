@@ -102,6 +102,28 @@ public class ShopJobsTests : GameTest
     }
 
     [Fact]
+    public void FullPantryOpensForBuyingAndAnUnpaidPurchasePaysNothing()
+    {
+        PlayerPrefs.SetInt("Levels", 17);
+        PlayerPrefs.SetInt("LevelUnlock", 16);
+        PlayerPrefs.SetInt("first_time_unlock_pantry", 1);
+        PlayerPrefs.SetInt("TOTAL_COIN_PANTRY", GameSetting.totalCoinPantryLevel1);
+        PlayerPrefs.SetInt("PlayerCoins", 0);
+        Map();
+
+        UIMapHandle.Instance.OnShowCoinIAP();
+        Run(0.6f);
+        UICoinIAP pantry = Shown<UICoinIAP>();
+        Assert.True(Field(pantry, "btnBuy").enabled);
+        Field(pantry, "btnBuy").onClick.Invoke();
+        Run(0.2f);
+
+        Assert.Equal(0, GameConstan.GetCoin());
+        Assert.Equal(GameSetting.totalCoinPantryLevel1, GameSupport.GameData.totalCoinPantry);
+        Assert.True(pantry.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void FollowingForCoinsPaysOnceWhenTheRewardIsCollected()
     {
         GameSetting.rewardCoinFollowPinter = 150;
