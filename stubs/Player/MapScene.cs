@@ -33,10 +33,10 @@ public static class MapScene
     public static readonly (string Path, string[] Components)[] Prefabs =
     {
         ("Map/DailyItem", new[] { "DailyItem" }), ("Map/AchievementItem", new[] { "AchievementItem" }), ("Map/RewardGemAchi", new[] { "RewardGemAchi" }),
-        ("Map/MissionInfo", new[] { "MissionInfo" }), ("Map/ConfirmPopupIAP", new[] { "ConfirmPopupIAP" }),
+        ("Map/MissionInfo", new[] { "MissionInfo" }),
         ("Map/UIRewardSushi", new[] { "UIRewardSushi" }),
         ("UI/EmailBox", new[] { "EmailController" }), ("UI/EmailItem", new[] { "EmailItem" }), ("UI/Login", new[] { "UILoginController" }),
-        ("Prefab/Map/PopupInfiniteHeart", new[] { "UIPopupHeartInfinite" }), ("UI/GiftBox", new[] { "UIEffectHandle", "EventTrigger" }),
+        ("Prefab/Map/PopupInfiniteHeart", new[] { "UIPopupHeartInfinite" }),
         ("UI/ChooseProfile", new[] { "UIChooseProfileData" }), ("UI/AccountNotice", new[] { "UIAccountNotice" }),
         ("Map/Grid2", new[] { "GridMapControl" }), ("Map/Grid3", new[] { "GridMapControl" }), ("Map/Grid4", new[] { "GridMapControl" }),
         ("Map/Grid5", new[] { "GridMapControl" }), ("Map/Grid6", new[] { "GridMapControl" }), ("Map/Grid7", new[] { "GridMapControl" }),
@@ -107,12 +107,6 @@ public static class MapScene
                 case UIManager ui:
                     ui.uiEmailBox = Prefab("UI/EmailBox");
                     ui.uiLogin = Prefab("UI/Login");
-                    if (ui.uiEffectHandle.GetComponent<UIEffectHandle>() == null) ui.uiEffectHandle = Prefab("UI/GiftBox");
-                    break;
-                case UIEffectHandle box:
-                    // The gift box opens when its box icon is tapped.
-                    var icon = (Image)typeof(UIEffectHandle).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
-                    if (icon.GetComponent<UnityEngine.EventSystems.EventTrigger>() == null) icon.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
                     break;
                 case APIServerHandler server:
                     server.uiChooseProfileData = Prefab("UI/ChooseProfile").GetComponent<UIChooseProfileData>();
@@ -178,9 +172,6 @@ public static class MapScene
                 case CanvasPopupMap popups:
                     popups.popupChangeRestaurant = Prefab("Map/UIRewardSushi");
                     popups.popupFB = Find<PopupFaceBook>(made, popups.popupFB);
-                    break;
-                case UIMapHandle handle:
-                    if (handle.PopupConfirmIAP.GetComponent<ConfirmPopupIAP>() == null) handle.PopupConfirmIAP = Prefab("Map/ConfirmPopupIAP");
                     break;
                 case UIQuestWeekend quest:
                     // The quest's progress and gifts stand on the level screen (the gift box it opens hangs there).
