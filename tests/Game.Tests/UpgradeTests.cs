@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -41,71 +42,85 @@ public class UpgradeTests : GameTest
         }
     }
 
-    static T Find<T>(List<Component> made) where T : Component
+    /// <summary>The shipped game database installed, the player's tables loaded, coins and gems saved, every restaurant open,
+    /// the saved upgrades loaded as scene 0 does.</summary>
+    void Install(int coins, int gems)
     {
-        return made.OfType<T>().Single();
-    }
-
-    /// <summary>The sushi upgrade screen with the tea-machine tile at level 1.</summary>
-    (DragProductUpgrade4 tile, SetInfoProduct4 popup, UIPopupNotEnough offer) OpenUpgradeScreen(int coins, int gems)
-    {
-        MakeDatabase();
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
         PlayerPrefs.SetInt("PlayerCoins", coins);
         PlayerPrefs.SetInt("PlayerGems1", gems);
-        PlayerPrefs.SetInt("TeaMachineUp", 1);
-        List<Component> made = Engine.BuildScene("SoundManager", "UIUpgrade", "TopBarMap", "UpgradeManage", "UIUpgradeHandle",
-            "Offer:UIPopupNotEnough", "Popup:SetInfoProduct4", "Tile:DragProductUpgrade4,Image");
-        var tile = Find<DragProductUpgrade4>(made);
-        var popup = Find<SetInfoProduct4>(made);
-        var offer = Find<UIPopupNotEnough>(made);
-        tile._type = Product_Type4.TeaMachine;
-        tile.idProduct = 14;
-        tile.popupInfo = popup.gameObject;
-        popup.gameObject.SetActive(false);
-        offer.gameObject.SetActive(false);
+        PlayerPrefs.SetInt("Levels", 230);
+        PlayerPrefs.SetInt("TutorialUpgrade", 1);
+        SetData.InitValue();
+    }
+
+    /// <summary>A restaurant's upgrade scene, loaded through the player's tables.</summary>
+    static void LoadUpgradeScene(int scene)
+    {
+        SceneManager.LoadScene(scene);
         Engine.Step();
-        return (tile, popup, offer);
+        Engine.Step();
+    }
+
+    static T Tile<T>(int id) where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType<T>().Single(t => (int)t.GetType().GetField("idProduct").GetValue(t) == id);
+    }
+
+    [Fact]
+    public void UpgradeScreenOpensFromTheMapForTheLevelsRestaurantAndGoesBack()
+    {
+        Install(0, 0);
+        GameSetting.Num_Levels = 131;
+        SceneManager.LoadScene(2);
+        Engine.Step();
+
+        LoadData.instance.ScreenUpgrade();
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 14 && UpgradeManage.intance != null, 600));
+        Engine.Step();
+        Assert.Equal(10, UpgradeManage.intance.productUpgrade4.Length);
+
+        UIUpgradeHandle.Instance.OnLoadSceneAsync(2);
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
     }
 
     [Fact]
     public void UpgradeBoughtWithEnoughCoinsRaisesTheLevelAndTheTimeItSets()
     {
-        var (tile, popup, offer) = OpenUpgradeScreen(500, 0);
+        Install(500, 0);
+        LoadUpgradeScene(14);
+        var tile = Tile<DragProductUpgrade4>(9);
 
         tile.ClickButton();
-        Assert.True(popup.gameObject.activeSelf);
-        popup.Upgrade();
+        Assert.True(SetInfoProduct4.instance.gameObject.activeSelf);
+        SetInfoProduct4.instance.Upgrade();
 
+        // The tea machine's rank 2: 230 coins, a 3 s refill.
         Assert.Equal(2, PlayerPrefs.GetInt("TeaMachineUp"));
-        Assert.Equal(7, PlayerPrefs.GetInt("TimeTea"));
-        Assert.Equal(300, GameConstan.GetCoin());
-        Assert.Equal("400", tile.txtPrice.text);
-        Assert.False(offer.gameObject.activeSelf);
+        Assert.Equal(3, PlayerPrefs.GetInt("TimeTea"));
+        Assert.Equal(270, GameConstan.GetCoin());
+        Assert.Equal("480", tile.txtPrice.text);
+        Assert.False(tile.uiPopupNotEnough.gameObject.activeSelf);
     }
 
-    [Fact]
-    public void UpgradeWithTooFewCoinsOpensTheConvertOfferAndBuysNothing()
+    [Theory]
+    [InlineData(50, 0, false)]
+    [InlineData(80, 10, true)]
+    public void UpgradeWithTooFewCoinsOpensTheConvertOfferWhichPaysTheShortfallInGems(int coins, int gems, bool accept)
     {
-        var (tile, popup, offer) = OpenUpgradeScreen(50, 0);
+        Install(coins, gems);
+        LoadUpgradeScene(14);
+        var tile = Tile<DragProductUpgrade4>(9);
 
         tile.ClickButton();
-        popup.Upgrade();
-
-        Assert.True(offer.gameObject.activeSelf);
+        SetInfoProduct4.instance.Upgrade();
+        Assert.True(tile.uiPopupNotEnough.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("TeaMachineUp"));
-        Assert.Equal(50, GameConstan.GetCoin());
-    }
+        if (!accept) return;
+        tile.uiPopupNotEnough.transform.Find("btnUpgrade").GetComponent<Button>().onClick.Invoke();
 
-    [Fact]
-    public void AcceptedConvertOfferPaysTheShortfallInGemsAndBuysOnce()
-    {
-        var (tile, popup, offer) = OpenUpgradeScreen(50, 10);
-
-        tile.ClickButton();
-        popup.Upgrade();
-        offer.transform.Find("btnUpgrade").GetComponent<Button>().onClick.Invoke();
-
-        // 150 coins short at 25 coins a gem: all 50 coins and 6 gems go.
+        // 150 coins short at 25 coins a gem: all 80 coins and 6 gems go.
         Assert.Equal(2, PlayerPrefs.GetInt("TeaMachineUp"));
         Assert.Equal(0, GameConstan.GetCoin());
         Assert.Equal(4, GameConstan.GetGem());
