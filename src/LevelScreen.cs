@@ -7,8 +7,9 @@ using UnityEngine.UI;
 /// <summary>
 /// The level-start screen the map opens for a chosen level (GameSetting.Num_Levels, goals read by
 /// LoadData.LoadInfoGameplay): it shows the level and its goal, holds the booster toggles, and
-/// Play starts the restaurant's gameplay scene. The static SetData* fill the sprite and Spine
-/// tables of a restaurant from its loaded bundle before its gameplay or upgrade scene opens.
+/// Play starts the restaurant's gameplay scene. The static SetData* load a restaurant's pan and dish
+/// levels (GameSetting's shared Round_Pan_Num, Square_Pan_Num, Dish_Bugger_Num, Dish_Hotdog_Num) and
+/// fill its sprite and Spine tables from its loaded bundle before its gameplay or upgrade scene opens.
 /// </summary>
 public class LevelScreen : MonoBehaviour
 {
@@ -120,44 +121,73 @@ public class LevelScreen : MonoBehaviour
 
     public static void SetDataBurger()
     {
+        GameSetting.Round_Pan_Num = PlayerPrefsX.GetInt("Pan1", 1);
+        GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("Disk1", 1);
         FillSprites(GameSetting.bundleBurger, GameSetting.listBurger);
     }
 
     public static void SetDataCakeShop()
     {
+        GameSetting.Round_Pan_Num = CakeShopData.GetValues("PanVanillaUp");
+        GameSetting.Square_Pan_Num = 1;
+        GameSetting.Dish_Bugger_Num = CakeShopData.GetValues("DishCakeUp");
+        GameSetting.Dish_Hotdog_Num = CakeShopData.GetValues("DishCanolliUp");
         FillSprites(GameSetting.bundleCakeShop, GameSetting.listCake);
         FillSpines(GameSetting.bundleCakeShop, GameSetting.listSpineCake);
     }
 
     public static void SetDataMexican()
     {
+        GameSetting.Round_Pan_Num = MexicanData.GetValues("PanBurrito");
+        GameSetting.Square_Pan_Num = MexicanData.GetValues("PanTaco");
+        GameSetting.Dish_Bugger_Num = MexicanData.GetValues("DishBurrito");
+        GameSetting.Dish_Hotdog_Num = MexicanData.GetValues("DishTaco");
         FillSprites(GameSetting.bundleMexican, GameSetting.listMexican);
         FillSpines(GameSetting.bundleMexican, GameSetting.listSpineMexican);
     }
 
     public static void SetDataDonut()
     {
+        GameSetting.Round_Pan_Num = PlayerPrefsX.GetInt("PanDonutUp", 1);
+        GameSetting.Dish_Bugger_Num = DonutData.GetValues("DishDonut");
+        GameSetting.Square_Pan_Num = 1;
+        GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("DishCreamUp", 1);
         FillSprites(GameSetting.bundleDonut, GameSetting.listDonut);
         FillSpines(GameSetting.bundleDonut, GameSetting.listSpineDonut);
     }
 
     public static void SetDataDeli()
     {
+        GameSetting.Round_Pan_Num = PlayerPrefsX.GetInt("SubwayPan", 1);
+        GameSetting.Square_Pan_Num = PlayerPrefsX.GetInt("DonutPan7", 1);
+        GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("SubwayDish", 1);
+        GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("DishDonut7", 1);
         FillSprites(GameSetting.bundleSubway, GameSetting.listSubway);
     }
 
     public static void SetDataSushi()
     {
+        GameSetting.Round_Pan_Num = 1;
+        GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("DishSushiUp", 1);
+        GameSetting.Square_Pan_Num = 0;
         FillSprites(GameSetting.bundleSushi, GameSetting.listSushi);
     }
 
     public static void SetDataPizza()
     {
+        GameSetting.Round_Pan_Num = 0;
+        GameSetting.Dish_Bugger_Num = 1;
+        GameSetting.Square_Pan_Num = PlayerPrefsX.GetInt("OvenPizza", 1);
+        GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("DishPizza", 1);
         FillSprites(GameSetting.bundlePizza, GameSetting.listPizza);
     }
 
     public static void SetDataSeafood()
     {
+        GameSetting.Round_Pan_Num = PlayerPrefsX.GetInt("FishPan", 1);
+        GameSetting.Square_Pan_Num = PlayerPrefsX.GetInt("ShrimpPan", 1);
+        GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("FishPlate", 1);
+        GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("ShrimpPlate", 1);
         FillSprites(GameSetting.bundleSeafood, GameSetting.listSeafood);
         FillSpines(GameSetting.bundleSeafood, GameSetting.listSpineSeafood);
     }

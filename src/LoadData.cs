@@ -729,6 +729,7 @@ public class LoadData : MonoBehaviour
 	/// </summary>
 	public void ScreenUpgrade()
 	{
+		LevelScreen.SetData();
 		if (GameSetting.Num_Levels < 16)
 		{
 			loadingDay(transform.root, 0, 4);

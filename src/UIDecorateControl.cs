@@ -310,6 +310,7 @@ public class UIDecorateControl : MonoBehaviour
         if (TutorialDecorate.isTutorial)
             return;
         SoundManager.instance.SoundButtonClick();
+        LevelScreen.SetData();
         if (FoodManage.instance)
         {
             loadingDay(transform.root, 0, 4);
