@@ -104,8 +104,9 @@ public class SetInforUpgradeControl : MonoBehaviour
         if (GameConstan.GetCoin() >= priceCoin || isBuyConvert)
         {
             // The stored level is raised by one from the default of 1. The item row re-reads it in
-            // LoadAllItemOnScene.
+            // LoadAllItemOnScene, and the restaurants' levels are loaded again for their kitchens.
             DataSyncUtils.SetInt(keyUpgrade, PlayerPrefs.GetInt(keyUpgrade,1)+1);
+            SetData.InitValue();
             if (!isBuyConvert)
             {
                 GameConstan.BuyUpgrade(priceCoin,0,true);
@@ -176,12 +177,11 @@ public class SetInforUpgradeControl : MonoBehaviour
     public void ShowConvertPopup()
     {
         int _coin = GameConstan.GetCoin();
-        // The gem count uses integer division, so it rounds down. For example, a price of 250, 100
-        // coins and rate 20 give 150/20 = 7 gems. That covers 100 + 140 = 240, which is below 250,
-        // so the gem shop branch is taken. Only a shortfall that divides exactly passes this
-        // check.
-        int _gemQuantity = (priceCoin - _coin)/GameConstan.exchangeRate;
-        if (_coin+(_gemQuantity*GameConstan.exchangeRate) >= priceCoin)
+        // The gem count rounds up, so the gems cover the whole shortfall. For example, a price of
+        // 250, 100 coins and rate 20 give 8 gems; the offer is taken only when that many gems are
+        // there, else it leads to the gem shop.
+        int _gemQuantity = (priceCoin - _coin + GameConstan.exchangeRate - 1)/GameConstan.exchangeRate;
+        if (GameConstan.GetGem() >= _gemQuantity)
         {
             UIUpgradeHandle.Instance.uiPopupNotEnough.onSetData(priceCoin,_gemQuantity);
             UIUpgradeHandle.Instance.uiPopupNotEnough.gameObject.SetActive(true);
