@@ -298,7 +298,7 @@ public class SetInforProduct5 : MonoBehaviour
                     GameSetting.CokeMachineUp++;
                     DataSyncUtils.SetInt("CokeMachineUp", GameSetting.CokeMachineUp);
                     DataSyncUtils.SetInt("TimeMachinCoke", setNew);
-                    GameSetting.TimeSoda = setNew;
+                    GameSetting.TimeMachinCoke = setNew;
 
                     if (!dragProduct.isBuyConvert)
                         GameConstan.BuyUpgrade(_price, _priceGem, true);

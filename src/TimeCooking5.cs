@@ -100,6 +100,14 @@ public class TimeCooking5 : MonoBehaviour {
 		isDone = false;
 		_timeCook = 0f;
 		imgClockFull.fillAmount = 0f;
+		// Each cook takes the time bought for its pan or machine, halved while fast cooking is on,
+		// as DragButton sets the burger's clocks.
+		_timeNum = _foodOption == FoodOption.Meat ? GameSetting.TimeFish : _foodOption == FoodOption.Sucsage ? GameSetting.TimeShrimp
+			: _foodOption == FoodOption.Coke ? GameSetting.TimeMachinCoke : GameSetting.TimeSoup2;
+		if (GameConstan.fastCooking)
+		{
+			_timeNum /= 2f;
+		}
 
 		if (GameConstan.fastCooking)
 		{
