@@ -13,7 +13,7 @@ public static class UpgradeScenes
     static string[] Screen(string tile, params string[] more)
     {
         var common = new[] { "Canvas:Canvas", "SoundManager", "UIUpgrade", "UpgradeManage", "UIUpgradeHandle", "TopBarMap",
-                             "-PopupInfo:PopupInfoUpgrade", "-Offer:UIPopupNotEnough", "-ConfirmIAP:ConfirmIAPupgrade" };
+                             "-PopupInfo:PopupInfoUpgrade", "-Offer:UIPopupNotEnough", "-ConfirmIAP:ConfirmIAPupgrade", "-Shop:ShopManager,IAPInfo" };
         return common.Concat(Enumerable.Range(1, 10).Select(i => "Tile" + i + ":" + tile)).Concat(more).ToArray();
     }
 
@@ -59,13 +59,14 @@ public static class UpgradeScenes
                                         Product_Type7.Cola, Product_Type7.Salad, Product_Type7.Cheese, Product_Type7.ColaMachine, Product_Type7.Tomato };
 
     /// <summary>Lays out what the tables can't say, once a scene or prefab is built: each tile's item, id and popup, the
-    /// generic tiles' table and keys, the locked-item popup, and the loading screen the back button instantiates.</summary>
+    /// generic tiles' table, keys and best icon (shown from level 3), the locked-item popup, the loading screen the back button instantiates and the shop the gem offers open.</summary>
     public static void Arrange(List<Component> made)
     {
         if (!made.OfType<UpgradeManage>().Any()) return;
         made.OfType<UpgradeManage>().Single().PopupInfo = made.OfType<PopupInfoUpgrade>().Single().gameObject;
         UIUpgradeHandle handle = made.OfType<UIUpgradeHandle>().Single();
         typeof(UIUpgradeHandle).GetField("prefabLoading", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(handle, Resources.Load<GameObject>("Prefab/loading"));
+        typeof(UIUpgradeHandle).GetField("prefabIAPScreen", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(handle, made.OfType<ShopManager>().Single().gameObject);
         GameObject popup = made.First(c => c.name == "Popup").gameObject;
         Tiles<DragProductUpgrade>(made, Burger, (t, type, i) => { t._type = (Product_Type)type; t.idProduct = i; t.popupInfo = popup; });
         Tiles<DragProductUpgrade1>(made, Mexican, (t, type, i) => { t._type = (Product_Type1)type; t.idProduct = i; t.popupInfo = popup; });
@@ -82,8 +83,9 @@ public static class UpgradeScenes
         {
             t.KeyUpgrade = (string)key;
             t.idProduct = i;
-            t.typeUpgrade = i == 1 || i == 9 ? TypeUpgrade.Time : i == 2 ? TypeUpgrade.Number : TypeUpgrade.Price;
+            t.typeUpgrade = t.KeyUpgrade.Contains("Dish") ? TypeUpgrade.Number : t.KeyUpgrade.Contains("Pan") || t.KeyUpgrade.Contains("Machine") ? TypeUpgrade.Time : TypeUpgrade.Price;
             t.btnPrice.gameObject.AddComponent<Image>();
+            t.iconBest.SetActive(false);
         });
     }
 

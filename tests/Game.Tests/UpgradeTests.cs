@@ -68,18 +68,23 @@ public class UpgradeTests : GameTest
         return UnityEngine.Object.FindObjectsOfType<T>().Single(t => (int)t.GetType().GetField("idProduct").GetValue(t) == id);
     }
 
+    /// <summary>The Mexican screen from the map, the burger's pan at level 4: the Mexican pan keeps its own level 1.</summary>
     [Fact]
-    public void UpgradeScreenOpensFromTheMapForTheLevelsRestaurantAndGoesBack()
+    public void UpgradeScreenOpensFromTheMapForTheLevelsRestaurantWithItsOwnLevelsAndGoesBack()
     {
         Install(0, 0);
-        GameSetting.Num_Levels = 131;
+        PlayerPrefs.SetInt("Pan1", 4);
+        SetData.InitValue();
+        GameSetting.Num_Levels = 41;
         SceneManager.LoadScene(2);
         Engine.Step();
 
         LoadData.instance.ScreenUpgrade();
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 14 && UpgradeManage.intance != null, 600));
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 8 && UpgradeManage.intance != null, 600));
         Engine.Step();
-        Assert.Equal(10, UpgradeManage.intance.productUpgrade4.Length);
+        Assert.Equal(10, UpgradeManage.intance.productUpgrade1.Length);
+        Assert.Equal(1, PlayerPrefs.GetInt("MexicanPanBurrito"));
+        Assert.Equal("150", Tile<DragProductUpgrade1>(1).txtPrice.text);
 
         UIUpgradeHandle.Instance.OnLoadSceneAsync(2);
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
@@ -125,6 +130,31 @@ public class UpgradeTests : GameTest
         Assert.Equal(0, GameConstan.GetCoin());
         Assert.Equal(4, GameConstan.GetGem());
         Assert.False(tile.isBuyConvert);
+    }
+
+    /// <summary>A generic tile (the cake shop's strawberry, 180 coins for rank 2) bought through the convert offer at 25 coins
+    /// a gem: the gems asked cover the whole shortfall, the kitchen's level is loaded again, and without the gems the offer
+    /// leads to the gem shop.</summary>
+    [Theory]
+    [InlineData(100, 4, 4, 2, 0)]
+    [InlineData(105, 0, 3, 1, 0)]
+    public void GenericTileConvertOfferAsksTheGemsThatCoverTheShortfall(int coins, int gems, int asked, int level, int gemsLeft)
+    {
+        Install(coins, gems);
+        LoadUpgradeScene(6);
+        var popup = UIUpgradeHandle.Instance.upgradeControl;
+        Tile<DragUpgradeControl>(4).ClickButtonPrice();
+        popup.ClickButtonUpgrade();
+        UIPopupNotEnough offer = UIUpgradeHandle.Instance.uiPopupNotEnough;
+        Assert.True(offer.gameObject.activeSelf);
+        Assert.Equal(asked.ToString(), offer.transform.Find("txtGem").GetComponent<Text>().text);
+        Engine.RunUntil(() => !popup.gameObject.activeSelf, 60);
+
+        offer.transform.Find("btnUpgrade").GetComponent<Button>().onClick.Invoke();
+
+        Assert.Equal(level, CakeShopData.StrawBerryUp);
+        Assert.Equal(gemsLeft, GameConstan.GetGem());
+        Assert.Equal(level == 1, UIUpgradeHandle.Instance.shopManager.gameObject.activeSelf);
     }
 
     /// <summary>An object of the scene not yet awake, its references filled as a loaded scene fills them.</summary>
