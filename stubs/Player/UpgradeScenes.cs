@@ -31,7 +31,7 @@ public static class UpgradeScenes
     };
 
     /// <summary>The item models of each tile: levels 1 to 3 and the finished item at index 4.</summary>
-    static IEnumerable<(string, string)> Models(string type, params string[] fields) { return fields.Select(f => (type + "." + f, "5")); }
+    static IEnumerable<(string, string)> Models(string type, params string[] fields) { return fields.Select(f => (type + "." + f, "5 Model:Image")); }
 
     public static readonly (string Field, string Value)[] Fields =
         Models("DragProductUpgrade", "Pan_BurgerLv", "DishBurger", "Bun_BurgerLv", "MeatLv", "TomatoLv", "CokeLv", "SodaLv", "ChesseLv", "LettuceLv", "BaconLv")
@@ -58,8 +58,8 @@ public static class UpgradeScenes
     static readonly object[] Subway = { Product_Type7.SubwayPan, Product_Type7.SubwayDish, Product_Type7.Bun, Product_Type7.Donut, Product_Type7.Meat,
                                         Product_Type7.Cola, Product_Type7.Salad, Product_Type7.Cheese, Product_Type7.ColaMachine, Product_Type7.Tomato };
 
-    /// <summary>Lays out what the tables can't say, once a scene or prefab is built: each tile's item, id and popup, the
-    /// generic tiles' table, keys and best icon (shown from level 3), the locked-item popup, the loading screen the back button instantiates and the shop the gem offers open.</summary>
+    /// <summary>Lays out what the tables can't say, once a scene or prefab is built: each tile's item, id, popup and best icon
+    /// (hidden until the item is at its best), the generic tiles' table and keys, the locked-item popup, the loading screen the back button instantiates and the shop the gem offers open.</summary>
     public static void Arrange(List<Component> made)
     {
         if (!made.OfType<UpgradeManage>().Any()) return;
@@ -68,12 +68,12 @@ public static class UpgradeScenes
         typeof(UIUpgradeHandle).GetField("prefabLoading", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(handle, Resources.Load<GameObject>("Prefab/loading"));
         typeof(UIUpgradeHandle).GetField("prefabIAPScreen", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(handle, made.OfType<ShopManager>().Single().gameObject);
         GameObject popup = made.First(c => c.name == "Popup").gameObject;
-        Tiles<DragProductUpgrade>(made, Burger, (t, type, i) => { t._type = (Product_Type)type; t.idProduct = i; t.popupInfo = popup; });
-        Tiles<DragProductUpgrade1>(made, Mexican, (t, type, i) => { t._type = (Product_Type1)type; t.idProduct = i; t.popupInfo = popup; });
-        Tiles<DragProductUpgrade4>(made, Sushi, (t, type, i) => { t._type = (Product_Type4)type; t.idProduct = i; t.popupInfo = popup; });
-        Tiles<DragProductUpgrade5>(made, Seafood, (t, type, i) => { t._type5 = (Product_Type5)type; t.idProduct = i; t.popupInfo = popup; });
-        Tiles<DragProductUpgrade6>(made, Pizza, (t, type, i) => { t._type6 = (Product_Type6)type; t.idProduct = i; t.popupInfo = popup; });
-        Tiles<DragProductUpgrade7>(made, Subway, (t, type, i) => { t._type = (Product_Type7)type; t.idProduct = i; t.popupInfo = popup; });
+        Tiles<DragProductUpgrade>(made, Burger, (t, type, i) => { t._type = (Product_Type)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
+        Tiles<DragProductUpgrade1>(made, Mexican, (t, type, i) => { t._type = (Product_Type1)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
+        Tiles<DragProductUpgrade4>(made, Sushi, (t, type, i) => { t._type = (Product_Type4)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
+        Tiles<DragProductUpgrade5>(made, Seafood, (t, type, i) => { t._type5 = (Product_Type5)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
+        Tiles<DragProductUpgrade6>(made, Pizza, (t, type, i) => { t._type6 = (Product_Type6)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
+        Tiles<DragProductUpgrade7>(made, Subway, (t, type, i) => { t._type = (Product_Type7)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
 
         // The cake shop, donut and ice cream screens use the generic tiles on their restaurant's table and synced keys.
         string[] keys = made.OfType<SetInforProduct8>().Any() ? KeyUpgrade.ListKeyUpradeShop2
