@@ -440,6 +440,7 @@ public class MapController : MonoBehaviour
 		GameSetting.endScaleGift = true;
 		isClickIconUpgrade = true;
 		LoadData.levelScroll = 1;
+		LevelScreen.SetDataBurger();
 		// Restaurant 1 covers levels up to 15, so Num_Levels is capped at 15 before loading. The
 		// scene only loads after the upgrade tutorial flag exists.
 		if (GameSetting.Num_Levels >= 15)
@@ -495,10 +496,7 @@ public class MapController : MonoBehaviour
 		GameSetting.endScaleGift = true;
 		isClickIconUpgrade = true;
 		LoadData.levelScroll = 41;
-		GameSetting.Round_Pan_Num = PlayerPrefsX.GetInt("PanDonutUp", 1);
-		GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("DishDonutUp", 1);
-		GameSetting.Square_Pan_Num = 1;
-		GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("DishCreamUp", 1);
+		LevelScreen.SetDataMexican();
 		if (GameSetting.Num_Levels > 40)
 		{
 			GameSetting.Num_Levels = PlayerPrefsX.GetInt("Levels", 1);
@@ -523,9 +521,7 @@ public class MapController : MonoBehaviour
 		GameSetting.endScaleGift = true;
 		isClickIconUpgrade = true;
 		LoadData.levelScroll = 71;
-		GameSetting.Round_Pan_Num = 1;
-		GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("DishSushiUp", 1);
-		GameSetting.Square_Pan_Num = 0;
+		LevelScreen.SetDataDonut();
 		if (GameSetting.Num_Levels > 70)
 		{
 			GameSetting.Num_Levels = PlayerPrefsX.GetInt("Levels", 1);
@@ -550,10 +546,7 @@ public class MapController : MonoBehaviour
 		GameSetting.endScaleGift = true;
 		isClickIconUpgrade = true;
 		LoadData.levelScroll = 101;
-		GameSetting.Round_Pan_Num = 1;
-		GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("FishPlate", 1);
-		GameSetting.Square_Pan_Num = PlayerPrefsX.GetInt("FishPan", 1);
-		GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("ShrimpPlate", 1);
+		LevelScreen.SetDataDeli();
 		if (GameSetting.Num_Levels > 100)
 		{
 			GameSetting.Num_Levels = PlayerPrefsX.GetInt("Levels", 1);
@@ -578,10 +571,7 @@ public class MapController : MonoBehaviour
 		GameSetting.endScaleGift = true;
 		isClickIconUpgrade = true;
 		LoadData.levelScroll = 131;
-		GameSetting.Round_Pan_Num = 0;
-		GameSetting.Dish_Bugger_Num = 1;
-		GameSetting.Square_Pan_Num = PlayerPrefsX.GetInt("OvenPizza", 1);
-		GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("DishPizza", 1);
+		LevelScreen.SetDataSushi();
 		if (GameSetting.Num_Levels > 130)
 		{
 			GameSetting.Num_Levels = PlayerPrefsX.GetInt("Levels", 1);
@@ -604,10 +594,7 @@ public class MapController : MonoBehaviour
 		GameSetting.endScaleGift = true;
 		isClickIconUpgrade = true;
 		LoadData.levelScroll = 161;
-		GameSetting.Square_Pan_Num = PlayerPrefsX.GetInt("DonutPan7", 1);
-		GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("DishDonut7", 1);
-		GameSetting.Round_Pan_Num = PlayerPrefsX.GetInt("SubwayPan", 1);
-		GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("SubwayDish", 1);
+		LevelScreen.SetDataPizza();
 		if (GameSetting.Num_Levels > 160)
 		{
 			GameSetting.Num_Levels = PlayerPrefsX.GetInt("Levels", 1);
@@ -628,10 +615,7 @@ public class MapController : MonoBehaviour
 		GameSetting.endScaleGift = true;
 		isClickIconUpgrade = true;
 		LoadData.levelScroll = 16;
-		GameSetting.Round_Pan_Num = PlayerPrefsX.GetInt("Pan1Up", 1);
-		GameSetting.Dish_Bugger_Num = PlayerPrefsX.GetInt("Disk1Up", 1);
-		GameSetting.Square_Pan_Num = PlayerPrefsX.GetInt("Pan2Up", 1);
-		GameSetting.Dish_Hotdog_Num = PlayerPrefsX.GetInt("Disk2Up", 1);
+		LevelScreen.SetDataCakeShop();
 		if (GameSetting.Num_Levels > 15)
 		{
 			GameSetting.Num_Levels = PlayerPrefsX.GetInt("Levels", 1);
