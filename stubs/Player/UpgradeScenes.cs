@@ -13,7 +13,7 @@ public static class UpgradeScenes
     static string[] Screen(string tile, params string[] more)
     {
         var common = new[] { "Canvas:Canvas", "SoundManager", "UIUpgrade", "UpgradeManage", "UIUpgradeHandle", "TopBarMap",
-                             "-PopupInfo:PopupInfoUpgrade", "-Offer:UIPopupNotEnough", "-ConfirmIAP:ConfirmIAPupgrade", "-Shop:ShopManager,IAPInfo" };
+                             "-PopupInfo:PopupInfoUpgrade", "-Offer:UIPopupNotEnough", "-ConfirmIAP:ConfirmIAPupgrade", "-Shop:ShopManager,IAPInfo,BoostShopControler" };
         return common.Concat(Enumerable.Range(1, 10).Select(i => "Tile" + i + ":" + tile)).Concat(more).ToArray();
     }
 
