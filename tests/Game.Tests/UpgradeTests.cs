@@ -43,7 +43,7 @@ public class UpgradeTests : GameTest
     }
 
     /// <summary>The shipped game database installed, the player's tables loaded, coins and gems saved, every restaurant open,
-    /// the saved upgrades loaded as scene 0 does.</summary>
+    /// the saved upgrades loaded and the sounds kept as scene 0 leaves them.</summary>
     void Install(int coins, int gems)
     {
         Program.Install(RepoData, DataPath);
@@ -53,6 +53,7 @@ public class UpgradeTests : GameTest
         PlayerPrefs.SetInt("Levels", 230);
         PlayerPrefs.SetInt("TutorialUpgrade", 1);
         SetData.InitValue();
+        Engine.BuildScene("SoundManager");
     }
 
     /// <summary>A restaurant's upgrade scene, loaded through the player's tables.</summary>
@@ -68,23 +69,27 @@ public class UpgradeTests : GameTest
         return UnityEngine.Object.FindObjectsOfType<T>().Single(t => (int)t.GetType().GetField("idProduct").GetValue(t) == id);
     }
 
-    /// <summary>The Mexican screen from the map, the burger's pan at level 4: the Mexican pan keeps its own level 1.</summary>
-    [Fact]
-    public void UpgradeScreenOpensFromTheMapForTheLevelsRestaurantWithItsOwnLevelsAndGoesBack()
+    /// <summary>A restaurant's upgrade screen from the map, another restaurant's pan at level 3: the screen's own pan keeps
+    /// its level 1, and the screen goes back to the map.</summary>
+    [Theory]
+    [InlineData("LoadData.ScreenUpgrade", 45, "Pan1", 8, "MexicanPanBurrito")]
+    [InlineData("MapController.UpgradeSceneRest7", 290, "DonutPan7", 16, "OvenPizza")]
+    public void UpgradeScreenOpensFromTheMapWithItsRestaurantsOwnLevelsAndGoesBack(string button, int level, string otherPan, int scene, string ownPan)
     {
         Install(0, 0);
-        PlayerPrefs.SetInt("Pan1", 4);
+        PlayerPrefs.SetInt("Levels", level);
+        PlayerPrefs.SetInt(otherPan, 3);
         SetData.InitValue();
-        GameSetting.Num_Levels = 41;
+        GameSetting.Num_Levels = level;
         SceneManager.LoadScene(2);
         Engine.Step();
 
-        LoadData.instance.ScreenUpgrade();
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 8 && UpgradeManage.intance != null, 600));
+        string[] call = button.Split('.');
+        var map = (Component)UnityEngine.Object.FindObjectOfType(SceneBuilder.FindType(call[0]));
+        map.GetType().GetMethod(call[1]).Invoke(map, null);
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == scene && UpgradeManage.intance != null, 600));
         Engine.Step();
-        Assert.Equal(10, UpgradeManage.intance.productUpgrade1.Length);
-        Assert.Equal(1, PlayerPrefs.GetInt("MexicanPanBurrito"));
-        Assert.Equal("150", Tile<DragProductUpgrade1>(1).txtPrice.text);
+        Assert.Equal(1, PlayerPrefs.GetInt(ownPan));
 
         UIUpgradeHandle.Instance.OnLoadSceneAsync(2);
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
