@@ -13,7 +13,7 @@ public static class UpgradeScenes
     static string[] Screen(string tile, params string[] more)
     {
         var common = new[] { "Canvas:Canvas", "SoundManager", "UIUpgrade", "UpgradeManage", "UIUpgradeHandle", "TopBarMap",
-                             "-PopupInfo:PopupInfoUpgrade", "-Offer:UIPopupNotEnough", "-ConfirmIAP:ConfirmIAPupgrade", "-Shop:ShopManager,IAPInfo,BoostShopControler" };
+                             "-ItemInfo:PopupInfoUpgrade", "-Offer:UIPopupNotEnough", "-ConfirmIAP:ConfirmIAPupgrade", "-Shop:ShopManager,IAPInfo,BoostShopControler" };
         return common.Concat(Enumerable.Range(1, 10).Select(i => "Tile" + i + ":" + tile)).Concat(more).ToArray();
     }
 
@@ -58,8 +58,8 @@ public static class UpgradeScenes
     static readonly object[] Subway = { Product_Type7.SubwayPan, Product_Type7.SubwayDish, Product_Type7.Bun, Product_Type7.Donut, Product_Type7.Meat,
                                         Product_Type7.Cola, Product_Type7.Salad, Product_Type7.Cheese, Product_Type7.ColaMachine, Product_Type7.Tomato };
 
-    /// <summary>Lays out what the tables can't say, once a scene or prefab is built: each tile's item, id, popup and best icon
-    /// (hidden until the item is at its best), the generic tiles' table and keys, the locked-item popup, the loading screen the back button instantiates and the shop the gem offers open.</summary>
+    /// <summary>Lays out what the tables can't say, once a scene or prefab is built: each tile's item, id, popup, price pulse and
+    /// best icon (hidden until the item is at its best), the generic tiles' table and keys, the locked-item popup, the loading screen the back button instantiates and the shop the gem offers open.</summary>
     public static void Arrange(List<Component> made)
     {
         if (!made.OfType<UpgradeManage>().Any()) return;
@@ -68,12 +68,12 @@ public static class UpgradeScenes
         typeof(UIUpgradeHandle).GetField("prefabLoading", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(handle, Resources.Load<GameObject>("Prefab/loading"));
         typeof(UIUpgradeHandle).GetField("prefabIAPScreen", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(handle, made.OfType<ShopManager>().Single().gameObject);
         GameObject popup = made.First(c => c.name == "Popup").gameObject;
-        Tiles<DragProductUpgrade>(made, Burger, (t, type, i) => { t._type = (Product_Type)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
-        Tiles<DragProductUpgrade1>(made, Mexican, (t, type, i) => { t._type = (Product_Type1)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
-        Tiles<DragProductUpgrade4>(made, Sushi, (t, type, i) => { t._type = (Product_Type4)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
-        Tiles<DragProductUpgrade5>(made, Seafood, (t, type, i) => { t._type5 = (Product_Type5)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
-        Tiles<DragProductUpgrade6>(made, Pizza, (t, type, i) => { t._type6 = (Product_Type6)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
-        Tiles<DragProductUpgrade7>(made, Subway, (t, type, i) => { t._type = (Product_Type7)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); });
+        Tiles<DragProductUpgrade>(made, Burger, (t, type, i) => { t._type = (Product_Type)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); t.animate = Pulse(t); });
+        Tiles<DragProductUpgrade1>(made, Mexican, (t, type, i) => { t._type = (Product_Type1)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); t.animate = Pulse(t); });
+        Tiles<DragProductUpgrade4>(made, Sushi, (t, type, i) => { t._type = (Product_Type4)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); t.animate = Pulse(t); });
+        Tiles<DragProductUpgrade5>(made, Seafood, (t, type, i) => { t._type5 = (Product_Type5)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); t.animate = Pulse(t); });
+        Tiles<DragProductUpgrade6>(made, Pizza, (t, type, i) => { t._type6 = (Product_Type6)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); t.animate = Pulse(t); });
+        Tiles<DragProductUpgrade7>(made, Subway, (t, type, i) => { t._type = (Product_Type7)type; t.idProduct = i; t.popupInfo = popup; t.iconBest.SetActive(false); t.animate = Pulse(t); });
 
         // The cake shop, donut and ice cream screens use the generic tiles on their restaurant's table and synced keys.
         string[] keys = made.OfType<SetInforProduct8>().Any() ? KeyUpgrade.ListKeyUpradeShop2
@@ -87,6 +87,14 @@ public static class UpgradeScenes
             t.btnPrice.gameObject.AddComponent<Image>();
             t.iconBest.SetActive(false);
         });
+    }
+
+    /// <summary>The price button's pulse, which a locked tile stops.</summary>
+    static AnimationButton Pulse(Component tile)
+    {
+        var button = new GameObject("animate");
+        button.transform.SetParent(tile.transform, false);
+        return button.AddComponent<AnimationButton>();
     }
 
     static void Tiles<T>(List<Component> made, object[] items, Action<T, object, int> set) where T : Component
