@@ -104,13 +104,10 @@ public class TimeCooking5 : MonoBehaviour {
 		// as DragButton sets the burger's clocks.
 		_timeNum = _foodOption == FoodOption.Meat ? GameSetting.TimeFish : _foodOption == FoodOption.Sucsage ? GameSetting.TimeShrimp
 			: _foodOption == FoodOption.Coke ? GameSetting.TimeMachinCoke : GameSetting.TimeSoup2;
-		if (GameConstan.fastCooking)
-		{
-			_timeNum /= 2f;
-		}
 
 		if (GameConstan.fastCooking)
 		{
+			_timeNum /= 2f;
 			if (UIGamePlay.instance)
 			{
 				imgClock.sprite = UIGamePlay.instance.clock3;
