@@ -141,9 +141,15 @@ public class GameManage : MonoBehaviour
         return 8;
     }
 
+    /// <summary>The restaurant played: an endless run's (SupportEndless.indexRestaurant), else the level's.</summary>
+    private static int RestaurantPlayed()
+    {
+        return GameSetting.isEndlessLv ? SupportEndless.indexRestaurant : Restaurant(GameSetting.Num_Levels);
+    }
+
     private void ResetOrderCounters()
     {
-        switch (Restaurant(GameSetting.Num_Levels))
+        switch (RestaurantPlayed())
         {
             case 0: IndexFood.instance.ResetRandom(); break;
             case 1: IndexFood8.ResetRandom(); break;
@@ -287,7 +293,7 @@ public class GameManage : MonoBehaviour
                 menu.listFood[i].fillAmount = 1f;
                 menu.listFood[i].transform.parent.gameObject.SetActive(true);
             }
-            switch (Restaurant(GameSetting.Num_Levels))
+            switch (RestaurantPlayed())
             {
                 case 0:
                     if (ShowOrderBurger.instance) { ShowOrderBurger.instance.CreateOrderBurger(obj, ShowOrderBurger.instance.randomFoodBurger(), obj.transform, idFood); return; }
@@ -331,7 +337,7 @@ public class GameManage : MonoBehaviour
 
     private static List<int> MenuPool()
     {
-        switch (Restaurant(GameSetting.Num_Levels))
+        switch (RestaurantPlayed())
         {
             case 0: return IndexFood.listOrderFood;
             case 1: return IndexFood8.listOrderFood;
@@ -368,7 +374,7 @@ public class GameManage : MonoBehaviour
     /// <summary>Coins paid for one dish: for the burger restaurant the upgraded prices of its parts.</summary>
     public int PriceOf(int idFood)
     {
-        if (Restaurant(GameSetting.Num_Levels) != 0)
+        if (RestaurantPlayed() != 0)
         {
             return priceDefault;
         }

@@ -352,8 +352,9 @@ public class GameSetting : MonoBehaviour
     public static int numCoiBuyEl = 0;
 
     // total reward coin+gem when end env
-    public static int Coin1Endless;
-    public static int Coin2Endless;
+    // the first continue's price, 50 customers served or fewer / more (BuyEndless's prices)
+    public static int Coin1Endless = 20;
+    public static int Coin2Endless = 40;
     public static int Gem1Endless;
     public static int Gem2Endless;
     public static bool hasBurn = false;
@@ -1009,7 +1010,7 @@ public class GameSetting : MonoBehaviour
 
     /// <summary>
     /// The later restaurant tutorials only count on the first level of their restaurant: 41, 71,
-    /// 101, 131 or 161. "TutorialDay1" counts on any level.
+    /// 101 or 161. "TutorialDay1" counts on any level.
     /// </summary>
     public static bool HasTutorial()
     {
@@ -1029,11 +1030,11 @@ public class GameSetting : MonoBehaviour
         {
             return true;
         }
-        if (TutorialRes6.HasTutorial("TutorialPizzaDay1") && Num_Levels == 131)
+        if (TutorialRes6.HasTutorial("TutorialPizzaDay1") && Num_Levels == 161)
         {
             return true;
         }
-        if (TutorialRes7.HasTutorial("TutorialSubwayDay1") && Num_Levels == 161)
+        if (TutorialRes7.HasTutorial("TutorialSubwayDay1") && Num_Levels == 101)
         {
             return true;
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Restaurant tutorial shown once on level 131 (key "TutorialPizzaDay1"); isTutorial is true while it
+/// Restaurant tutorial shown once on level 161 (key "TutorialPizzaDay1"); isTutorial is true while it
 /// shows.
 /// </summary>
 public class TutorialRes6 : MonoBehaviour
@@ -10,7 +10,7 @@ public class TutorialRes6 : MonoBehaviour
 
     private void Start()
     {
-        isTutorial = !PlayerPrefs.HasKey("TutorialPizzaDay1") && GameSetting.Num_Levels == 131;
+        isTutorial = !PlayerPrefs.HasKey("TutorialPizzaDay1") && GameSetting.Num_Levels == 161;
         if (!isTutorial)
         {
             gameObject.SetActive(false);

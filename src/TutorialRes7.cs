@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Restaurant tutorial shown once on level 161 (key "TutorialSubwayDay1"); isTutorial is true while it
+/// Restaurant tutorial shown once on level 101 (key "TutorialSubwayDay1"); isTutorial is true while it
 /// shows.
 /// </summary>
 public class TutorialRes7 : MonoBehaviour
@@ -10,7 +10,7 @@ public class TutorialRes7 : MonoBehaviour
 
     private void Start()
     {
-        isTutorial = !PlayerPrefs.HasKey("TutorialSubwayDay1") && GameSetting.Num_Levels == 161;
+        isTutorial = !PlayerPrefs.HasKey("TutorialSubwayDay1") && GameSetting.Num_Levels == 101;
         if (!isTutorial)
         {
             gameObject.SetActive(false);
