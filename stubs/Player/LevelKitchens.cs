@@ -58,6 +58,15 @@ public static class LevelKitchens
                 ((Text)Get(popup, row)).transform.SetParent(line.transform, false);
             }
 
+        // The gift box the endless results open (UIManager's prefab, kept with it): its overlay and box take taps.
+        foreach (UIManager ui in made.OfType<UIManager>().Where(u => u.uiEffectHandle != null && u.uiEffectHandle.GetComponent<UIEffectHandle>() == null))
+        {
+            var box = (UIEffectHandle)Engine.BuildScene("-GiftBox:UIEffectHandle,EventTrigger")[0];
+            ((Image)Get(box, "iconLuckyBox")).gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            box.transform.SetParent(ui.transform, false);
+            ui.uiEffectHandle = box.gameObject;
+        }
+
         // The drink machines: a clock in its dish, which it fills again after each serve.
         Machine<DragOrderFood8, TimeCooking8>(made, c => c._foodOption = TimeCooking8.FoodOption.Coke);
         Machine<DragOderFood2, TimeCooking2>(made, c => c._foodOption = TimeCooking2.FoodOption.Coffe);

@@ -7,9 +7,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The other gameplay jobs through the game's classes: the eight other restaurants, tip coins,
-/// pause/resume/restart/quit, the lucky box, boosters chosen before a level, endless finish and
-/// loss, and a tutorial step.
+/// The other gameplay jobs through the game's classes: tip coins, pause/resume/restart/quit, the
+/// lucky box and boosters chosen before a level.
 /// </summary>
 public class GameplayJobsTests : GameTest
 {
@@ -106,44 +105,6 @@ public class GameplayJobsTests : GameTest
         Engine.RunUntil(() => (customer = manage.GetComponentsInChildren<PlayerController>().FirstOrDefault(c => !c.isDone && c.idFood.Any(id => id > 0))) != null, 6000);
         Assert.NotNull(customer);
         return customer;
-    }
-
-    /// <summary>Level 1 of each other restaurant (its scene's order, art and dish classes): a customer is served.</summary>
-    [Theory]
-    [InlineData(16, "ShowOrderCake,FoodManager8", "CakeImage", "DragOrderFood8")]
-    [InlineData(41, "ShowOrderMexican,FoodManage1", null, null)]
-    [InlineData(71, "ShowOrderDonut,FoodManage2", null, "DragOderFood2")]
-    [InlineData(101, "ShowOrderSubway,FoodManager7", "SubwayOrder", null)]
-    [InlineData(131, "FoodManage4", null, null)]
-    [InlineData(161, "ShowOrderPizza,FoodManager6", "PizzaOrder", null)]
-    [InlineData(191, "ShowOrderSeafood,FoodManager5", null, "DragOrderFood5")]
-    [InlineData(221, "FoodManager9", null, null)]
-    public void EachOtherRestaurantPlaysItsLevelFromItsRows(int level, string kitchen, string slotType, string dish)
-    {
-        Database();
-        LoadLevel(level);
-        Assert.True(GameSetting.CUS_NUM > 0);
-        PlayerPrefs.SetInt("TutorialLettuce", 1); // the seafood tutorial seen
-        GameManage manage = Scene(slotType, "-Kitchen:" + kitchen);
-        PlayerController customer = WaitCustomer(manage);
-        int[] order = customer.idFood.Where(id => id > 0).ToArray();
-
-        foreach (int id in order)
-        {
-            if (dish == null)
-            {
-                // No dish class of this restaurant is in src: served the way every dish class serves.
-                Assert.True(manage.ServeFood(id));
-                continue;
-            }
-            var plate = (UnityEngine.EventSystems.IPointerDownHandler)new GameObject("Dish").AddComponent(SceneBuilder.FindType(dish));
-            plate.GetType().GetField("idFood").SetValue(plate, id);
-            plate.OnPointerDown(null);
-        }
-
-        Assert.True(customer.isDone);
-        Assert.Equal(1, GameSetting.Current_Cus);
-        Assert.True(GameSetting.Current_Coins >= order.Length * manage.priceDefault);
     }
 
     /// <summary>A hidden object of the scene's layout (e.g. a prefab or a popup), its references filled.</summary>
@@ -293,11 +254,6 @@ public class GameplayJobsTests : GameTest
         }
     }
 
-    static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
-    }
-
     [Fact]
     public void LuckyBoxGrantsItsDrawnRewardAndOpensOnATap()
     {
@@ -390,128 +346,5 @@ public class GameplayJobsTests : GameTest
         Assert.False(clock.gameObject.activeSelf);
         Assert.False(pan.burn);
         Assert.False(GameSetting.hasBurn);
-    }
-
-    /// <summary>An endless run in the burger restaurant (its stages from the rows), first stage set.</summary>
-    GameManage EndlessBurger(params string[] more)
-    {
-        Database();
-        LoadLevel(1);
-        GameSetting.isEndlessLv = true;
-        GameSetting.TIME_LEVEL = 0;
-        GameSetting.CUS_NUM = 1000000;
-        SupportEndless.indexRestaurant = 0;
-        GameManage manage = BurgerScene(new[] { "EndlessManager" }.Concat(more).ToArray());
-        Engine.Step();
-        return manage;
-    }
-
-    [Fact]
-    public void EndlessRunFinishedAtItsLastStageGivesTheStageRewardAndKeepsTheBestScore()
-    {
-        try
-        {
-            GameManage manage = EndlessBurger("UIManager");
-            var finish = Hidden<FinishEndless>("FinishEndless");
-            Set(EndlessManager.instance, "popupFinish", finish.gameObject);
-            var gift = Hidden<UIEffectHandle>("GiftBox");
-            gift.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
-            ((Image)typeof(UIEffectHandle).GetField("iconLuckyBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gift)).gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
-            UIManager.Instance.uiEffectHandle = gift.gameObject;
-            DataSyncUtils.SetInt("PlayerCoins", 0);
-            DataSyncUtils.SetInt("PlayerGems1", 0);
-            // Six stages played: the seventh ends the run.
-            SupportEndless.LevelEndless = 6;
-            SupportEndless.GoalEndless = 1;
-            Serve(WaitCustomer(manage));
-
-            Assert.True(finish.gameObject.activeSelf);
-            Assert.True(manage.isEnd);
-            Assert.Equal(7, SupportEndless.LevelEndless);
-            int run = GameSetting.Current_Coins;
-            int total = run + run * GameSetting.PercentTotalCoin / 100;
-            Assert.True(Engine.RunUntil(() => !PlayerPrefs.HasKey("KEY_INDEX_RESTAURANT"), 120));
-            Assert.Equal(run, SupportEndless.GetHightScoreEndless());
-            Assert.Equal(SupportEndless.List_Reward_Coin[6] + total * SupportEndless.List_Reward_Percent_Coin[6] / 100, GameConstan.GetCoin());
-            Assert.Equal(SupportEndless.List_Reward_Gem[6], GameConstan.GetGem());
-            Assert.Equal(SupportEndless.List_Reward_Ticket[6], SupportEndless.GetTicketEndless());
-            Assert.True(GameConstan.GetCoin() > 0);
-        }
-        finally
-        {
-            GameSetting.isEndlessLv = false;
-        }
-    }
-
-    [Fact]
-    public void EndlessRunLostByALeavingCustomerIsContinuedForCoinsOrQuitWithTheRunsCoins()
-    {
-        try
-        {
-            GameManage manage = EndlessBurger("Canvas:Canvas");
-            var loading = ((GameObject)Resources.Load("Prefab/loading")).AddComponent<LoadingAnimation>();
-            SceneBuilder.FillReferences(loading, new List<Component>());
-            Arrays(loading);
-            var lost = Hidden<GameLostEndless>("GameLostEndless");
-            TopBar.instance.gameLostEndless = lost.gameObject;
-            DataSyncUtils.SetInt("PlayerCoins", 500);
-            GameSetting.Coin1Endless = 100;
-            GameSetting.numBuyEl = 0;
-            GameSetting.TIME_CUS = 2;
-            Serve(WaitCustomer(manage));
-            int run = GameSetting.Current_Coins;
-
-            // The next customer waits in vain: the run is lost, a continue is offered.
-            Assert.True(Engine.RunUntil(() => lost.gameObject.activeSelf, 600));
-            Assert.Equal(0f, Time.timeScale);
-            lost.ButtonBuy();
-            Assert.Equal(400, GameConstan.GetCoin());
-            Assert.False(lost.gameObject.activeSelf);
-            Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
-            int came = manage.CountCus;
-            Assert.True(Engine.RunUntil(() => manage.CountCus > came, 600));
-
-            // The continue offer of the scene, declined: the loss screen, then back to the map.
-            var offer = Hidden<BuyEndless>("BuyEndless");
-            Set(offer, "GameLost", lost.gameObject);
-            offer.gameObject.SetActive(true);
-            Assert.Equal(0f, Time.timeScale);
-            offer.Quit();
-            Assert.True(lost.gameObject.activeSelf);
-            lost.BackMap();
-            Assert.Equal(400 + run, GameConstan.GetCoin());
-            Assert.Equal(1, PlayerPrefs.GetInt("LostEndlessLV"));
-            Assert.Equal(1f, Time.timeScale);
-            Assert.NotNull(Object.FindObjectOfType<LoadingAnimation>());
-        }
-        finally
-        {
-            GameSetting.isEndlessLv = false;
-        }
-    }
-
-    [Fact]
-    public void RestaurantTutorialHoldsTheCustomersUntilItIsDoneAndShowsOnce()
-    {
-        Database();
-        LoadLevel(41);
-        GameManage manage = Scene(null, "ShowOrderMexican", "FoodManage1", "TutorialRes2");
-        var tutorial = Object.FindObjectOfType<TutorialRes2>();
-        PlayerController customer = WaitCustomer(manage);
-        float patience = customer._timeLeft;
-        for (int i = 0; i < 60; i++) Engine.Step();
-
-        Assert.True(TutorialRes2.isTutorial);
-        Assert.True(tutorial.gameObject.activeSelf);
-        Assert.Equal(patience, customer._timeLeft);
-        tutorial.FinishTutorial();
-        Engine.Step();
-        Assert.True(customer._timeLeft < patience);
-        Assert.False(tutorial.gameObject.activeSelf);
-
-        Restart();
-        Scene(null, "ShowOrderMexican", "FoodManage1", "TutorialRes2");
-        Engine.Step();
-        Assert.False(TutorialRes2.isTutorial);
     }
 }

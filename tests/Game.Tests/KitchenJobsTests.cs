@@ -1,0 +1,211 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The kitchens of the eight other restaurants, the endless runs and the restaurants' tutorials: each level's scene
+/// is loaded through the player's tables, as the start loads it.
+/// </summary>
+public class KitchenJobsTests : GameTest
+{
+    /// <summary>The keys of the restaurants' first-level tutorials, seen.</summary>
+    static readonly string[] Tutorials = { "CakeShopChocolateIcing", "TutorialRes2", "TutorialRes3", "TutorialSubwayDay1", "TutorialRes4", "TutorialPizzaDay1", "TutorialLettuce", "TutorialRes9" };
+
+    /// <summary>A level (class 1) read from its rows as the map reads it, then its restaurant's scene.</summary>
+    GameManage Level(int level)
+    {
+        Program.Install(RepoData, DataPath);
+        GameSetting.Num_Levels = level;
+        GameSetting.Num_Class = 1;
+        var loader = new GameObject("LoadData").AddComponent<LoadData>();
+        loader.LoadInfoGameplay(level);
+        Object.DestroyImmediate(loader.gameObject);
+        return Scene(LevelScreen.GetSceneGameplay(level));
+    }
+
+    /// <summary>A scene from the player's tables, as the start loads it.</summary>
+    GameManage Scene(int index)
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        SceneManager.LoadScene(index);
+        Engine.Step();
+        return GameManage.instance;
+    }
+
+    /// <summary>The open scene's component of that type, shown or hidden.</summary>
+    static T InScene<T>() where T : Component
+    {
+        return SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<T>(true)).Single();
+    }
+
+    /// <summary>The first waiting customer who ordered a dish.</summary>
+    static PlayerController WaitCustomer(GameManage manage)
+    {
+        PlayerController customer = null;
+        Engine.RunUntil(() => (customer = manage.GetComponentsInChildren<PlayerController>().FirstOrDefault(c => !c.isDone && c.idFood.Any(id => id > 0))) != null, 6000);
+        Assert.NotNull(customer);
+        return customer;
+    }
+
+    /// <summary>Level 1 of each other restaurant, its tutorial seen: a customer is served, the drink from the dish its
+    /// machine fills (which then fills again), the rest as every dish class serves.</summary>
+    [Theory]
+    [InlineData(16, "DragOrderFood8", 14)]
+    [InlineData(41, null, 0)]
+    [InlineData(71, "DragOderFood2", 12)]
+    [InlineData(101, null, 0)]
+    [InlineData(131, null, 0)]
+    [InlineData(161, null, 0)]
+    [InlineData(191, "DragOrderFood5", 9)]
+    [InlineData(221, null, 0)]
+    public void EachOtherRestaurantPlaysItsLevelFromItsRows(int level, string dish, int drink)
+    {
+        foreach (string key in Tutorials) PlayerPrefs.SetInt(key, 1);
+        GameManage manage = Level(level);
+        Assert.True(GameSetting.CUS_NUM > 0);
+        PlayerController customer = WaitCustomer(manage);
+        int[] order = customer.idFood.Where(id => id > 0).ToArray();
+        var machine = dish == null ? null : (MonoBehaviour)Object.FindObjectOfType(SceneBuilder.FindType(dish));
+        if (machine != null) Assert.Equal(drink, machine.GetType().GetField("idFood").GetValue(machine));
+
+        foreach (int id in order)
+        {
+            if (machine != null && id == drink)
+            {
+                ((IPointerDownHandler)machine).OnPointerDown(null);
+                Assert.True(machine.transform.GetChild(0).gameObject.activeSelf);
+            }
+            else Assert.True(manage.ServeFood(id));
+        }
+
+        Assert.True(customer.isDone);
+        Assert.Equal(1, GameSetting.Current_Cus);
+        Assert.True(GameSetting.Current_Coins >= order.Length * manage.priceDefault);
+    }
+
+    /// <summary>Each restaurant's tutorial shows on its first level (today's order) until it is done, and once.</summary>
+    [Theory]
+    [InlineData(16, "TutorialRes8", "FinishTutorialDay1")]
+    [InlineData(41, "TutorialRes2", "FinishTutorial")]
+    [InlineData(71, "TutorialRes3", "FinishTutorial")]
+    [InlineData(101, "TutorialRes7", "FinishTutorial")]
+    [InlineData(131, "TutorialRes4", "FinishTutorial")]
+    [InlineData(161, "TutorialRes6", "FinishTutorial")]
+    [InlineData(191, "TutorialRestaurant1", "FinishTutorial")]
+    [InlineData(221, "TutorialRes9", "FinishTutorial")]
+    public void RestaurantTutorialShowsOnItsFirstLevelUntilItIsDoneAndOnce(int level, string type, string finish)
+    {
+        Level(level);
+        Assert.True(Engine.RunUntil(GameSetting.isTutorial, 10));
+        var tutorial = SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()).Single(t => t.GetType().Name == type);
+        tutorial.GetType().GetMethod(finish).Invoke(tutorial, new object[0]);
+        Engine.Step();
+        Assert.False(GameSetting.isTutorial());
+        Assert.NotNull(WaitCustomer(GameManage.instance));
+
+        Restart();
+        Level(level);
+        Engine.Step();
+        Assert.False(GameSetting.isTutorial());
+    }
+
+    /// <summary>An endless run in the cake shop as the map starts it (EndlessMapControl: its settings, the story
+    /// level left at the burger's 1); its first customer orders the cake shop's dishes.</summary>
+    GameManage EndlessCake()
+    {
+        GameSetting.Num_Levels = 1;
+        GameSetting.isEndlessLv = true;
+        SupportEndless.indexRestaurant = 1;
+        GameSetting.TIME_LEVEL = 0;
+        GameSetting.CUS_NUM = 1000000;
+        GameSetting.TIME_CUS = 30;
+        GameSetting.NUM_FOOD = 16;
+        GameSetting.FoodID1 = 5;
+        GameSetting.FoodID2 = 1;
+        GameSetting.FoodID3 = 0;
+        // The cake shop's levels played before its endless run opens: their tutorials seen.
+        PlayerPrefs.SetInt("CakeShopBlueBurry", 1);
+        GameManage manage = Scene(5);
+        PlayerController customer = WaitCustomer(manage);
+        Assert.Contains(customer.menuOrder.listFood, f => f.GetComponent<CakeImage>().numCake > 0 || f.sprite == FoodManager8.intance.cream1 || f.sprite == FoodManager8.intance.canolli);
+        return manage;
+    }
+
+    [Fact]
+    public void EndlessRunFinishedAtItsLastStageGivesTheStageRewardAndKeepsTheBestScore()
+    {
+        try
+        {
+            SceneManager.LoadScene(0);
+            Engine.Step();
+            GameManage manage = EndlessCake();
+            var finish = InScene<FinishEndless>();
+            DataSyncUtils.SetInt("PlayerCoins", 0);
+            DataSyncUtils.SetInt("PlayerGems1", 0);
+            // Six stages played: the seventh ends the run.
+            SupportEndless.LevelEndless = 6;
+            SupportEndless.GoalEndless = 1;
+            WaitCustomer(manage).cupcakeEat();
+
+            Assert.True(finish.gameObject.activeSelf);
+            Assert.True(manage.isEnd);
+            Assert.Equal(7, SupportEndless.LevelEndless);
+            int run = GameSetting.Current_Coins;
+            int total = run + run * GameSetting.PercentTotalCoin / 100;
+            Assert.True(Engine.RunUntil(() => !PlayerPrefs.HasKey("KEY_INDEX_RESTAURANT"), 120));
+            Assert.Equal(run, SupportEndless.GetHightScoreEndless());
+            Assert.Equal(SupportEndless.List_Reward_Coin[6] + total * SupportEndless.List_Reward_Percent_Coin[6] / 100, GameConstan.GetCoin());
+            Assert.Equal(SupportEndless.List_Reward_Gem[6], GameConstan.GetGem());
+            Assert.Equal(SupportEndless.List_Reward_Ticket[6], SupportEndless.GetTicketEndless());
+            Assert.True(GameConstan.GetCoin() > 0);
+        }
+        finally
+        {
+            GameSetting.isEndlessLv = false;
+        }
+    }
+
+    [Fact]
+    public void EndlessRunLostByALeavingCustomerIsContinuedForCoinsOrQuitWithTheRunsCoins()
+    {
+        try
+        {
+            GameManage manage = EndlessCake();
+            var lost = InScene<GameLostEndless>();
+            DataSyncUtils.SetInt("PlayerCoins", 500);
+            GameSetting.numBuyEl = 0;
+            WaitCustomer(manage).cupcakeEat();
+            int run = GameSetting.Current_Coins;
+            GameSetting.TIME_CUS = 2;
+
+            // The next customer waits in vain: the run is lost, a continue is offered at its first price.
+            Assert.True(Engine.RunUntil(() => lost.gameObject.activeSelf, 900));
+            Assert.Equal(0f, Time.timeScale);
+            lost.ButtonBuy();
+            Assert.Equal(480, GameConstan.GetCoin());
+            Assert.False(lost.gameObject.activeSelf);
+            Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+            int came = manage.CountCus;
+            Assert.True(Engine.RunUntil(() => manage.CountCus > came, 900));
+
+            // The continue offer of the scene, declined: the loss screen, then back to the map.
+            var offer = InScene<BuyEndless>();
+            offer.gameObject.SetActive(true);
+            Assert.Equal(0f, Time.timeScale);
+            offer.Quit();
+            Assert.True(lost.gameObject.activeSelf);
+            lost.BackMap();
+            Assert.Equal(480 + run, GameConstan.GetCoin());
+            Assert.Equal(1, PlayerPrefs.GetInt("LostEndlessLV"));
+            Assert.Equal(1f, Time.timeScale);
+            Assert.NotNull(Object.FindObjectOfType<LoadingAnimation>());
+        }
+        finally
+        {
+            GameSetting.isEndlessLv = false;
+        }
+    }
+}
