@@ -62,11 +62,23 @@ namespace GameSupport
         public static void CallDBExactly()
         {
             isCallDBExactly = true;
+            CallMenus(true);
         }
 
         public static void UnCallDBExactly()
         {
             isCallDBExactly = false;
+            CallMenus(false);
+        }
+
+        /// <summary>
+        /// The order classes keep to the level's menu rows (IndexFood*.isCall) only while the settings
+        /// come from the level table; an endless run orders from its whole menu.
+        /// </summary>
+        private static void CallMenus(bool call)
+        {
+            IndexFood.isCall = IndexFood1.isCall = IndexFood2.isCall = IndexFood3.isCall = IndexFood4.isCall = call;
+            IndexFood6.isCall = IndexFood7.isCall = IndexFood8.isCall = IndexFood9.isCall = call;
         }
 
         /// <summary>

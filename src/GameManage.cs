@@ -501,6 +501,8 @@ public class GameManage : MonoBehaviour
         {
             GameSetting.typeError = GameSetting.TypeError.NoCusLeave;
             TopBar.instance.CallGameLostEndless();
+            // The next customer comes once the run is continued.
+            AddCustomer();
             return;
         }
         if (GameSetting.LevelNoCusMove())

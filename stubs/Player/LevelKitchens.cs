@@ -32,6 +32,7 @@ public static class LevelKitchens
         ("FoodManager5.ListFoodFish", "4"), ("FoodManager5.ListFoodLobster", "4"), ("FoodManager5.ListSodaMachine", "3"),
         ("FoodManager5.SpineDishFish", "6"), ("FoodManager5.SpineDishLobster", "6"), ("FoodManager5.SpineFishCook", "6"),
         ("FoodManager5.SpineLobsterCook", "6"), ("TutorialRestaurant1.Tutorial", "28"), ("TimeCooking5._timeNum", "5"),
+        ("LoadingAnimation.ListFood", "5"), ("LoadingAnimation.listSpineFood", "5"),
     };
 
     public static readonly (string Path, string[] Components)[] Prefabs = { };
@@ -72,6 +73,14 @@ public static class LevelKitchens
         Machine<DragOderFood2, TimeCooking2>(made, c => c._foodOption = TimeCooking2.FoodOption.Coffe);
         Machine<DragOrderFood5, TimeCooking5>(made, c => c._foodOption = TimeCooking5.FoodOption.Coke);
         foreach (FoodManager5 seafood in made.OfType<FoodManager5>()) seafood.tutorialGamePlay1 = made.OfType<TutorialRestaurant1>().First().gameObject;
+        // The cake shop's pans (each with its clock) and dishes, as many shown as upgraded: its tutorial points at the first.
+        foreach (FoodManager8 cake in made.OfType<FoodManager8>())
+        {
+            GameManage manage = made.OfType<GameManage>().First();
+            manage.Round_Pan = Stations<DragButton8>("Pan", cake.transform, GameSetting.Round_Pan_Num);
+            manage.ListDish_Bugger = Stations<DragOrderFood8>("Dish", cake.transform, GameSetting.Dish_Bugger_Num);
+            foreach (GameObject pan in manage.Round_Pan) Engine.BuildScene("-Clock:TimeCooking8")[0].transform.SetParent(pan.transform, false);
+        }
 
         // The order pictures of the restaurants whose order class shows them on the slots (found through MenuOrder).
         foreach (Image slot in made.OfType<MenuOrder>().SelectMany(m => m.listFood ?? new Image[0]))
@@ -96,6 +105,19 @@ public static class LevelKitchens
             clock.transform.SetParent(dish.transform, false);
             clock.gameObject.SetActive(true);
         }
+    }
+
+    /// <summary>Four stations of that component under the kitchen, named name 1, name 2, ...; the first shown ones shown.</summary>
+    private static GameObject[] Stations<T>(string name, Transform kitchen, int shown) where T : Component
+    {
+        var stations = new GameObject[4];
+        for (int i = 0; i < stations.Length; i++)
+        {
+            stations[i] = Engine.BuildScene("-" + name + " " + (i + 1) + ":" + typeof(T).Name)[0].gameObject;
+            stations[i].transform.SetParent(kitchen, false);
+            stations[i].SetActive(i < Mathf.Max(shown, 1));
+        }
+        return stations;
     }
 
     /// <summary>count pictures under an order slot, named name 1, name 2, ... (the order's id picks which one shows).</summary>

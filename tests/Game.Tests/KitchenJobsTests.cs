@@ -53,13 +53,13 @@ public class KitchenJobsTests : GameTest
     /// <summary>Level 1 of each other restaurant, its tutorial seen: a customer is served, the drink from the dish its
     /// machine fills (which then fills again), the rest as every dish class serves.</summary>
     [Theory]
-    [InlineData(16, "DragOrderFood8", 14)]
+    [InlineData(16, "Cream", 14)]
     [InlineData(41, null, 0)]
-    [InlineData(71, "DragOderFood2", 12)]
+    [InlineData(71, "Coffee", 12)]
     [InlineData(101, null, 0)]
     [InlineData(131, null, 0)]
     [InlineData(161, null, 0)]
-    [InlineData(191, "DragOrderFood5", 9)]
+    [InlineData(191, "Soda", 9)]
     [InlineData(221, null, 0)]
     public void EachOtherRestaurantPlaysItsLevelFromItsRows(int level, string dish, int drink)
     {
@@ -68,7 +68,7 @@ public class KitchenJobsTests : GameTest
         Assert.True(GameSetting.CUS_NUM > 0);
         PlayerController customer = WaitCustomer(manage);
         int[] order = customer.idFood.Where(id => id > 0).ToArray();
-        var machine = dish == null ? null : (MonoBehaviour)Object.FindObjectOfType(SceneBuilder.FindType(dish));
+        var machine = dish == null ? null : (MonoBehaviour)GameObject.Find(dish).GetComponent<IPointerDownHandler>();
         if (machine != null) Assert.Equal(drink, machine.GetType().GetField("idFood").GetValue(machine));
 
         foreach (int id in order)
@@ -126,11 +126,17 @@ public class KitchenJobsTests : GameTest
         GameSetting.FoodID1 = 5;
         GameSetting.FoodID2 = 1;
         GameSetting.FoodID3 = 0;
+        GameSupport.GameData.UnCallDBExactly();
+        IndexFood8.ArrayMaxCake = new int[13]; // a fresh launch: no cake level's menu read yet
         // The cake shop's levels played before its endless run opens: their tutorials seen.
         PlayerPrefs.SetInt("CakeShopBlueBurry", 1);
         GameManage manage = Scene(5);
         PlayerController customer = WaitCustomer(manage);
         Assert.Contains(customer.menuOrder.listFood, f => f.GetComponent<CakeImage>().numCake > 0 || f.sprite == FoodManager8.intance.cream1 || f.sprite == FoodManager8.intance.canolli);
+        // An order of one cake holds one of the run's cakes: the run orders from its whole menu.
+        var cake = new int[3];
+        ShowOrderCake.instance.CreateOrderCake(customer.menuOrder.gameObject, 1, customer.menuOrder.transform, cake);
+        Assert.True(cake[0] > 0);
         return manage;
     }
 
@@ -139,8 +145,10 @@ public class KitchenJobsTests : GameTest
     {
         try
         {
-            SceneManager.LoadScene(0);
-            Engine.Step();
+            // The boot scene leaves its persistent UIManager, which opens the results' gift box (no server here).
+            System.Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, "http://127.0.0.1:9");
+            System.Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, "http://127.0.0.1:9");
+            Scene(0);
             GameManage manage = EndlessCake();
             var finish = InScene<FinishEndless>();
             DataSyncUtils.SetInt("PlayerCoins", 0);
@@ -164,6 +172,8 @@ public class KitchenJobsTests : GameTest
         }
         finally
         {
+            System.Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
+            System.Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, null);
             GameSetting.isEndlessLv = false;
         }
     }
@@ -178,8 +188,9 @@ public class KitchenJobsTests : GameTest
             DataSyncUtils.SetInt("PlayerCoins", 500);
             GameSetting.numBuyEl = 0;
             WaitCustomer(manage).cupcakeEat();
-            int run = GameSetting.Current_Coins;
             GameSetting.TIME_CUS = 2;
+            Assert.True(Engine.RunUntil(() => manage.CountCus == 2, 900));
+            GameSetting.TIME_CUS = 30;
 
             // The next customer waits in vain: the run is lost, a continue is offered at its first price.
             Assert.True(Engine.RunUntil(() => lost.gameObject.activeSelf, 900));
@@ -197,6 +208,8 @@ public class KitchenJobsTests : GameTest
             Assert.Equal(0f, Time.timeScale);
             offer.Quit();
             Assert.True(lost.gameObject.activeSelf);
+            int run = GameSetting.Current_Coins;
+            Assert.True(run > 0);
             lost.BackMap();
             Assert.Equal(480 + run, GameConstan.GetCoin());
             Assert.Equal(1, PlayerPrefs.GetInt("LostEndlessLV"));
