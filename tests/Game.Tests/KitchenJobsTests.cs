@@ -19,6 +19,7 @@ public class KitchenJobsTests : GameTest
         Program.Install(RepoData, DataPath);
         GameSetting.Num_Levels = level;
         GameSetting.Num_Class = 1;
+        GameSetting.isDecorate = false; // as the level screen's Play leaves it
         var loader = new GameObject("LoadData").AddComponent<LoadData>();
         loader.LoadInfoGameplay(level);
         Object.DestroyImmediate(loader.gameObject);
@@ -117,6 +118,7 @@ public class KitchenJobsTests : GameTest
     GameManage EndlessCake()
     {
         GameSetting.Num_Levels = 1;
+        GameSetting.isDecorate = false;
         GameSetting.isEndlessLv = true;
         SupportEndless.indexRestaurant = 1;
         GameSetting.TIME_LEVEL = 0;
