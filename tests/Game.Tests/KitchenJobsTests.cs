@@ -8,23 +8,10 @@ using Xunit;
 /// The kitchens of the eight other restaurants, the endless runs and the restaurants' tutorials: each level's scene
 /// is loaded through the player's tables, as the start loads it.
 /// </summary>
-public class KitchenJobsTests : GameTest
+public class KitchenJobsTests : LevelTest
 {
     /// <summary>The keys of the restaurants' first-level tutorials, seen.</summary>
     static readonly string[] Tutorials = { "CakeShopChocolateIcing", "TutorialRes2", "TutorialRes3", "TutorialSubwayDay1", "TutorialRes4", "TutorialPizzaDay1", "TutorialLettuce", "TutorialRes9" };
-
-    /// <summary>A level (class 1) read from its rows as the map reads it, then its restaurant's scene.</summary>
-    GameManage Level(int level)
-    {
-        Program.Install(RepoData, DataPath);
-        GameSetting.Num_Levels = level;
-        GameSetting.Num_Class = 1;
-        GameSetting.isDecorate = false; // as the level screen's Play leaves it
-        var loader = new GameObject("LoadData").AddComponent<LoadData>();
-        loader.LoadInfoGameplay(level);
-        Object.DestroyImmediate(loader.gameObject);
-        return Scene(LevelScreen.GetSceneGameplay(level));
-    }
 
     /// <summary>A scene from the player's tables, as the start loads it.</summary>
     GameManage Scene(int index)
@@ -65,7 +52,7 @@ public class KitchenJobsTests : GameTest
     public void EachOtherRestaurantPlaysItsLevelFromItsRows(int level, string dish, int drink)
     {
         foreach (string key in Tutorials) PlayerPrefs.SetInt(key, 1);
-        GameManage manage = Level(level);
+        GameManage manage = Play(level);
         Assert.True(GameSetting.CUS_NUM > 0);
         PlayerController customer = WaitCustomer(manage);
         int[] order = customer.idFood.Where(id => id > 0).ToArray();
@@ -99,7 +86,7 @@ public class KitchenJobsTests : GameTest
     [InlineData(221, "TutorialRes9", "FinishTutorial")]
     public void RestaurantTutorialShowsOnItsFirstLevelUntilItIsDoneAndOnce(int level, string type, string finish)
     {
-        Level(level);
+        Play(level);
         Assert.True(Engine.RunUntil(GameSetting.isTutorial, 10));
         var tutorial = SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()).Single(t => t.GetType().Name == type);
         tutorial.GetType().GetMethod(finish).Invoke(tutorial, new object[0]);
@@ -108,7 +95,7 @@ public class KitchenJobsTests : GameTest
         Assert.NotNull(WaitCustomer(GameManage.instance));
 
         Restart();
-        Level(level);
+        Play(level);
         Engine.Step();
         Assert.False(GameSetting.isTutorial());
     }
