@@ -107,7 +107,7 @@ public static class LevelKitchens
         }
     }
 
-    /// <summary>Four stations of that component under the kitchen, named name 1, name 2, ...; the first shown ones shown.</summary>
+    /// <summary>Four stations of that component under the kitchen, named name 1, name 2, ...; as many shown as upgraded (one at least).</summary>
     private static GameObject[] Stations<T>(string name, Transform kitchen, int shown) where T : Component
     {
         var stations = new GameObject[4];
