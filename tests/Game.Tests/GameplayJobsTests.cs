@@ -67,33 +67,6 @@ public class GameplayJobsTests : LevelTest
     }
 
     [Fact]
-    public void BoostersChosenBeforeALevelAreSpentAtItsStartAndWorkInTheKitchen()
-    {
-        DataSyncUtils.SetInt("numberNotFire", 1);
-        DataSyncUtils.SetInt("numberFastCook", 1);
-        GameSetting.Num_Levels = 12;
-        // The level screen's toggles.
-        var screen = Engine.BuildScene("SoundManager", "NotFireBoost", "BoostFastCook");
-        ((NotFireBoost)screen[1]).ClickUsed();
-        ((BoostFastCook)screen[2]).ClickUsed();
-        Assert.True(GameConstan.notFire && GameConstan.fastCooking);
-
-        Play(12);
-        Engine.Step();
-        Assert.Equal(0, GameConstan.GetNumberNotFire());
-        Assert.Equal(0, GameConstan.GetNumberFastCook());
-        Tap("Meat");
-        // Flash fry: half the pan's cooking time of the upgrade rows (4 s).
-        Assert.Equal(2f, GameObject.Find("Kitchen/Pan 1/Clock").GetComponent<TimeCooking>()._timeNum);
-        var pan = GameObject.Find("Pan 1").GetComponent<DragButton>();
-        Assert.True(Engine.RunUntil(() => pan.MeatCompletel, 180));
-        // Teflon: the meat waits in the pan without burning.
-        for (int i = 0; i < 1200; i++) Engine.Step();
-        Assert.False(pan.burn);
-        Assert.False(GameSetting.hasBurn);
-    }
-
-    [Fact]
     public void InLevelBoostersAreBoughtAndServeTheCustomerOrStopTheirTime()
     {
         DataSyncUtils.SetInt("PlayerGems1", 50);
@@ -155,5 +128,32 @@ public class GameplayJobsTests : LevelTest
             GameSetting.rewardLuckyBox = rewards;
             GameSetting.percentRewardLuckyBox = weights;
         }
+    }
+
+    [Fact]
+    public void BoostersChosenBeforeALevelAreSpentAtItsStartAndWorkInTheKitchen()
+    {
+        DataSyncUtils.SetInt("numberNotFire", 1);
+        DataSyncUtils.SetInt("numberFastCook", 1);
+        GameSetting.Num_Levels = 12;
+        // The level screen's toggles.
+        var screen = Engine.BuildScene("SoundManager", "NotFireBoost", "BoostFastCook");
+        ((NotFireBoost)screen[1]).ClickUsed();
+        ((BoostFastCook)screen[2]).ClickUsed();
+        Assert.True(GameConstan.notFire && GameConstan.fastCooking);
+
+        Play(12);
+        Engine.Step();
+        Assert.Equal(0, GameConstan.GetNumberNotFire());
+        Assert.Equal(0, GameConstan.GetNumberFastCook());
+        Tap("Meat");
+        // Flash fry: half the pan's cooking time of the upgrade rows (4 s).
+        Assert.Equal(2f, GameObject.Find("Kitchen/Pan 1/Clock").GetComponent<TimeCooking>()._timeNum);
+        var pan = GameObject.Find("Pan 1").GetComponent<DragButton>();
+        Assert.True(Engine.RunUntil(() => pan.MeatCompletel, 180));
+        // Teflon: the meat waits in the pan without burning.
+        for (int i = 0; i < 1200; i++) Engine.Step();
+        Assert.False(pan.burn);
+        Assert.False(GameSetting.hasBurn);
     }
 }
