@@ -114,6 +114,7 @@ public class GameManage : MonoBehaviour
         if (GameConstan.doubleCoin && !BoostDoubleCoin.isUsedFromPause)
         {
             GameConstan.AddNumberDoubleCoin(-1);
+            DailyTaskControl.OnAddScoreUseXBoost();
         }
         if (GameConstan.fastCooking && !BoostFastCook.isUsedFromPause)
         {
@@ -141,9 +142,15 @@ public class GameManage : MonoBehaviour
         return 8;
     }
 
+    /// <summary>The restaurant played: an endless run's (SupportEndless.indexRestaurant), else the level's.</summary>
+    private static int RestaurantPlayed()
+    {
+        return GameSetting.isEndlessLv ? SupportEndless.indexRestaurant : Restaurant(GameSetting.Num_Levels);
+    }
+
     private void ResetOrderCounters()
     {
-        switch (Restaurant(GameSetting.Num_Levels))
+        switch (RestaurantPlayed())
         {
             case 0: IndexFood.instance.ResetRandom(); break;
             case 1: IndexFood8.ResetRandom(); break;
@@ -159,7 +166,7 @@ public class GameManage : MonoBehaviour
 
     private void Update()
     {
-        if (isEnd || GameSetting._gameState != GameSetting.GameState.isPlaying || GameSetting.isDecorate)
+        if (isEnd || GameSetting._gameState != GameSetting.GameState.isPlaying || GameSetting.isDecorate || GameSetting.isTutorial())
         {
             return;
         }
@@ -218,7 +225,8 @@ public class GameManage : MonoBehaviour
     private IEnumerator CallCustomer(float delay)
     {
         yield return new WaitForSeconds(delay);
-        while (GameSetting._gameState != GameSetting.GameState.isPlaying && !isEnd)
+        // During a tutorial only its first customer comes.
+        while ((GameSetting._gameState != GameSetting.GameState.isPlaying || CountCus > 0 && GameSetting.isTutorial()) && !isEnd)
         {
             yield return null;
         }
@@ -287,7 +295,7 @@ public class GameManage : MonoBehaviour
                 menu.listFood[i].fillAmount = 1f;
                 menu.listFood[i].transform.parent.gameObject.SetActive(true);
             }
-            switch (Restaurant(GameSetting.Num_Levels))
+            switch (RestaurantPlayed())
             {
                 case 0:
                     if (ShowOrderBurger.instance) { ShowOrderBurger.instance.CreateOrderBurger(obj, ShowOrderBurger.instance.randomFoodBurger(), obj.transform, idFood); return; }
@@ -331,7 +339,7 @@ public class GameManage : MonoBehaviour
 
     private static List<int> MenuPool()
     {
-        switch (Restaurant(GameSetting.Num_Levels))
+        switch (RestaurantPlayed())
         {
             case 0: return IndexFood.listOrderFood;
             case 1: return IndexFood8.listOrderFood;
@@ -368,7 +376,7 @@ public class GameManage : MonoBehaviour
     /// <summary>Coins paid for one dish: for the burger restaurant the upgraded prices of its parts.</summary>
     public int PriceOf(int idFood)
     {
-        if (Restaurant(GameSetting.Num_Levels) != 0)
+        if (RestaurantPlayed() != 0)
         {
             return priceDefault;
         }
@@ -416,6 +424,7 @@ public class GameManage : MonoBehaviour
         GameSetting.numCoinFood += bill;
         GameSetting.Current_Cus++;
         GameSetting.numCusDone++;
+        CountServe();
         if (TopBar.instance)
         {
             TopBar.instance.updateProgressCoin();
@@ -438,6 +447,24 @@ public class GameManage : MonoBehaviour
         if (GameSetting.isEndlessLv)
         {
             CheckStageEndless();
+        }
+    }
+
+    /// <summary>A served customer counts for the daily goals and the restaurant's serving achievement.</summary>
+    private static void CountServe()
+    {
+        DailyTaskControl.OnAddScoreServeCustomer();
+        switch (Restaurant(GameSetting.Num_Levels))
+        {
+            case 0: AchievementControl.AchievementServeBurgers(); break;
+            case 1: AchievementControl.AchievementServeCakes(); break;
+            case 2: AchievementControl.AchievementServeTaco(); AchievementControl.AchievementServeQuesadillas(); break;
+            case 3: AchievementControl.AchievementServeDonut(); break;
+            case 4: AchievementControl.AchievementServeSandwich(); break;
+            case 5: AchievementControl.AchievementServeRolls(); break;
+            case 6: AchievementControl.AchievementServePizza(); break;
+            case 7: AchievementControl.AchievementServeFish(); AchievementControl.AchievementServeLobster(); break;
+            default: AchievementControl.AchievementServeSudaes(); break;
         }
     }
 
@@ -495,6 +522,8 @@ public class GameManage : MonoBehaviour
         {
             GameSetting.typeError = GameSetting.TypeError.NoCusLeave;
             TopBar.instance.CallGameLostEndless();
+            // The next customer comes once the run is continued.
+            AddCustomer();
             return;
         }
         if (GameSetting.LevelNoCusMove())
@@ -689,6 +718,7 @@ public class GameManage : MonoBehaviour
         BoostDoubleCoin.isUsedFromPause = false;
         GameConstan.doubleCoin = true;
         GameConstan.AddNumberDoubleCoin(-1);
+        DailyTaskControl.OnAddScoreUseXBoost();
     }
 
     /// <summary>Turns fast cooking on and halves what is cooking now.</summary>
@@ -711,6 +741,7 @@ public class GameManage : MonoBehaviour
             return false;
         }
         customers[0].cupcakeEat();
+        DailyTaskControl.DailyGoalUseGroceries();
         return true;
     }
 
@@ -718,5 +749,6 @@ public class GameManage : MonoBehaviour
     public void StopTime(float seconds)
     {
         stopTimeLeft = seconds;
+        DailyTaskControl.DailyGoalUseHappyHour();
     }
 }
