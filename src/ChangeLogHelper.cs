@@ -98,6 +98,11 @@ public class ChangeLogHelper
     /// </summary>
     public static void AddChangeLogItem(ChangeLogItem changeLogItem)
     {
+        // Until the stored list is loaded the queue is empty: the stored items are kept under the new one.
+        if (listChangeLogItem.Count == 0)
+        {
+            LoadChangeLogItem();
+        }
         listChangeLogItem.Add(changeLogItem);
         SaveChangeLogItem();
         SingletonPersistent<APIServerHandler>.Instance.DoSyncChangeLogItem();

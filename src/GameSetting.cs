@@ -352,8 +352,9 @@ public class GameSetting : MonoBehaviour
     public static int numCoiBuyEl = 0;
 
     // total reward coin+gem when end env
-    public static int Coin1Endless;
-    public static int Coin2Endless;
+    // the first continue's price, 50 customers served or fewer / more (BuyEndless's prices)
+    public static int Coin1Endless = 20;
+    public static int Coin2Endless = 40;
     public static int Gem1Endless;
     public static int Gem2Endless;
     public static bool hasBurn = false;
@@ -421,13 +422,13 @@ public class GameSetting : MonoBehaviour
     public static int Price_Coin;
     public static int Price_Gem;
 
-    public static int iapCoin1;
-    public static int iapCoin2;
-    public static int iapCoin3;
+    public static int iapCoin1 = 2500;
+    public static int iapCoin2 = 4500;
+    public static int iapCoin3 = 10000;
 
-    public static int iapGem1;
-    public static int iapGem2;
-    public static int iapGem3;
+    public static int iapGem1 = 25;
+    public static int iapGem2 = 45;
+    public static int iapGem3 = 100;
 
     public static int iapCoinPack1;
     public static int iapCoinPack2;
@@ -1009,7 +1010,7 @@ public class GameSetting : MonoBehaviour
 
     /// <summary>
     /// The later restaurant tutorials only count on the first level of their restaurant: 41, 71,
-    /// 101, 131 or 161. "TutorialDay1" counts on any level.
+    /// 101 or 161. "TutorialDay1" counts on any level.
     /// </summary>
     public static bool HasTutorial()
     {
@@ -1029,11 +1030,11 @@ public class GameSetting : MonoBehaviour
         {
             return true;
         }
-        if (TutorialRes6.HasTutorial("TutorialPizzaDay1") && Num_Levels == 131)
+        if (TutorialRes6.HasTutorial("TutorialPizzaDay1") && Num_Levels == 161)
         {
             return true;
         }
-        if (TutorialRes7.HasTutorial("TutorialSubwayDay1") && Num_Levels == 161)
+        if (TutorialRes7.HasTutorial("TutorialSubwayDay1") && Num_Levels == 101)
         {
             return true;
         }

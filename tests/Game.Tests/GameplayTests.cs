@@ -22,6 +22,7 @@ public abstract class LevelTest : GameTest
         GameSetting.isDecorate = GameSetting.isEndlessLv = false;
         GameSetting.Num_Levels = level;
         GameSetting.Num_Class = levelClass;
+        GameSetting.isDecorate = false; // as the level screen's Play leaves it
         var loader = new GameObject("LoadData").AddComponent<LoadData>();
         loader.LoadInfoGameplay(level);
         Object.DestroyImmediate(loader.gameObject);
