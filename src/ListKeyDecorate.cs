@@ -22,10 +22,10 @@ public class ListKeyDecorate : MonoBehaviour
     /// <summary>
     /// Static tables indexed by item number minus 1, shared by every slot type.
     /// </summary>
-    public static int[] PriceCoin;
-    public static int[] PriceGem;
-    public static int[] TimeWait;
-    public static int[] PriceTime;
+    public static int[] PriceCoin = new int[3];
+    public static int[] PriceGem = new int[3];
+    public static int[] TimeWait = new int[3];
+    public static int[] PriceTime = new int[3];
 
     public int idRestaurant;
     public int MAX_LEVEL_DECORATE;
