@@ -411,7 +411,9 @@ public class GameManage : MonoBehaviour
             GameSetting.numDoubleCoin += bill;
             bill *= 2;
         }
-        GameSetting.Current_Coins += bill;
+        int decorate = bill * GameSetting.PercentTotalCoin / 100;
+        GameSetting.Current_Coins += bill + decorate;
+        SupportTracking.coin_by_decorate += decorate;
         GameSetting.Current_XP += bill;
         GameSetting.numCoinFood += bill;
         GameSetting.Current_Cus++;
@@ -578,6 +580,8 @@ public class GameManage : MonoBehaviour
         GameSupport.GameData.gameState = GameState.WIN;
         GameSupport.GameData.changeCoinPantry = true;
         GameWin.SaveWin();
+        GameSetting.WiskEarnDecorate = GameSetting.Current_Coins * GameSetting.PercentTotalWisk / 100 / GameConstan.exchangeRate;
+        GameConstan.AddGem(GameSetting.WiskEarnDecorate, true);
         if (_gameWin)
         {
             if (!_gameWin.GetComponent<GameWin>())
