@@ -601,7 +601,7 @@ public class GameManage : MonoBehaviour
         GameSupport.GameData.gameState = GameState.WIN;
         GameSupport.GameData.changeCoinPantry = true;
         GameWin.SaveWin();
-        GameSetting.WiskEarnDecorate = GameSetting.Current_Coins * GameSetting.PercentTotalWisk / 100 / GameConstan.exchangeRate;
+        GameSetting.WiskEarnDecorate = GameSetting.Current_Coins * GameSetting.PercentTotalWisk / 100;
         GameConstan.AddGem(GameSetting.WiskEarnDecorate, true);
         if (_gameWin)
         {
