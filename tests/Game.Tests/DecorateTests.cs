@@ -10,6 +10,8 @@ using Xunit;
 /// </summary>
 public class DecorateTests : GameTest
 {
+    const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
     public override void Dispose()
     {
         GameSetting.isDecorate = false;
@@ -17,20 +19,116 @@ public class DecorateTests : GameTest
         base.Dispose();
     }
 
-    /// <summary>The burger restaurant's scene in decorate mode, as MapController.LoadDecorateBurger opens it.</summary>
-    GameObject OpenBurger(int coins, int gems)
+    /// <summary>The burger restaurant's scene, in decorate mode as MapController.LoadDecorateBurger opens it (the
+    /// decorate tutorial done unless asked for).</summary>
+    GameObject OpenBurger(int coins, int gems, bool decorate = true, bool tutorial = false)
     {
         Program.Install(RepoData, DataPath);
         Program.LoadTables();
         PlayerPrefs.SetInt("PlayerCoins", coins);
         PlayerPrefs.SetInt("PlayerGems1", gems);
-        PlayerPrefs.SetInt("TutorialDecorate", 1);
+        if (!tutorial) PlayerPrefs.SetInt("TutorialDecorate", 1);
         GameSetting.Num_Levels = 1;
-        GameSetting.isDecorate = true;
+        GameSetting.isDecorate = decorate;
         SceneManager.LoadScene(3);
         Engine.Step();
         Engine.Step();
         return GameObject.Find("LeftCounter");
+    }
+
+    /// <summary>Every burger item of every rank bought and built: 5 slots x (3% + 2% for all three ranks) coins, 5 x 1% whisks.</summary>
+    static void DecorateAll()
+    {
+        foreach (string item in new[] { "car", "char", "table", "flower", "machine" })
+            for (int rank = 1; rank <= 3; rank++) PlayerPrefs.SetInt("DecorateBurger" + item + rank, 1);
+        PlayerPrefs.SetInt("DecorateBurgerLevel", 15);
+    }
+
+    [Fact]
+    public void DecorateModeOpensFromTheMapAndGoesBack()
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        PlayerPrefs.SetInt("Levels", 7);
+        PlayerPrefs.SetInt("TutorialDecorate", 1);
+        SceneManager.LoadScene(2);
+        Assert.True(Engine.RunUntil(() => MapController.instance != null, 60));
+        Engine.Step();
+
+        MapController.instance.LoadDecorateBurger();
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3 && UIDecorateControl.instace != null, 600));
+        Engine.Step();
+        Assert.True(GameSetting.isDecorate);
+        Assert.True(UIDecorateControl.instace.btnMap.activeSelf);
+        Assert.True(UIDecorateControl.instace.BarCoinGem.activeSelf);
+        Assert.False(UIDecorateControl.instace.topBar.activeSelf);
+
+        UIDecorateControl.instace.ClickBackMap();
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
+    }
+
+    [Fact]
+    public void FullDecorationOpensTheGiftBoxAndMarksTheDaysRecommendation()
+    {
+        DecorateAll();
+        OpenBurger(0, 0);
+        var screen = UIDecorateControl.instace;
+
+        Assert.Equal("100%", ((UnityEngine.UI.Text)typeof(UIDecorateControl).GetField("txtPercent", Private).GetValue(screen)).text);
+        var box = (GameObject)typeof(UIDecorateControl).GetField("boxTopBar", Private).GetValue(screen);
+        Assert.True(box.activeSelf);
+        Assert.True(box.GetComponent<UnityEngine.UI.Image>().raycastTarget);
+        Assert.True(PlayerPrefs.HasKey("key_new_day_decorate"));
+    }
+
+    [Fact]
+    public void FinishedDecorationsRaiseEachServeAndPayWhisksAtTheWin()
+    {
+        DecorateAll();
+        Program.Install(RepoData, DataPath);
+        var loader = new GameObject("LoadData").AddComponent<LoadData>();
+        GameSetting.Num_Class = 1;
+        loader.LoadInfoGameplay(1);
+        UnityEngine.Object.DestroyImmediate(loader.gameObject);
+        OpenBurger(0, 0, decorate: false);
+        Assert.Equal(25, GameSetting.PercentTotalCoin);
+        Assert.Equal(5, GameSetting.PercentTotalWisk);
+
+        GameManage manage = GameManage.instance;
+        PlayerController customer = null;
+        Assert.True(Engine.RunUntil(() => (customer = manage.GetComponentsInChildren<PlayerController>().FirstOrDefault(c => c.idFood.Any(id => id > 0))) != null, 6000));
+        foreach (int id in customer.idFood.Where(id => id > 0).ToArray()) manage.ServeFood(id);
+
+        Assert.True(GameSetting.numCoinFood > 0);
+        Assert.Equal(GameSetting.numCoinFood * 25 / 100, SupportTracking.coin_by_decorate);
+        Assert.Equal(GameSetting.numCoinFood + SupportTracking.coin_by_decorate + GameSetting.numTip, GameSetting.Current_Coins);
+        manage.LevelWin();
+        Assert.Equal(GameSetting.Current_Coins * 5 / 100, GameSetting.WiskEarnDecorate);
+        Assert.Equal(GameSetting.WiskEarnDecorate, GameConstan.GetGem());
+    }
+
+    [Fact]
+    public void DecorateTutorialBuysAndSpeedsUpTheCarThenFreesTheButtons()
+    {
+        GameObject spot = OpenBurger(1000, 0, tutorial: true);
+        Assert.True(TutorialDecorate.isTutorial);
+        Assert.True(TutorialDecorate.instance.gameObject.activeSelf);
+
+        TutorialDecorate.instance.ClickCarTutorial();
+        ListKeyDecorate.instance.popupDecorate.ClickBuyItem(1);
+        Tap(spot);
+        TutorialDecorate.instance.ClickBuyTime();
+        Assert.Equal(2, TutorialDecorate.CurrentStep);
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.False(PlayerPrefs.HasKey("Dem1car1"));
+        UIDecorateControl.instace.ClickBackMap();
+        Engine.Step();
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+
+        TutorialDecorate.instance.FinishTutorialDecorate();
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialDecorate"));
+        UIDecorateControl.instace.ClickBackMap();
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
     }
 
     static void Tap(GameObject spot)
