@@ -41,7 +41,8 @@ public static class DecorateScenes
     };
 
     /// <summary>Lays out what the tables can't say, once a scene or prefab is built: the restaurant's keys, the shop
-    /// popup's three item cards, and each decoration slot with its tap spot (child 0) and build timer (child 1).</summary>
+    /// popup's three item cards, and each decoration slot with its tap spot (child 0), build timer (child 1) and the box
+    /// that a finished build leaves (beside the timer, which hides when it ends).</summary>
     public static void Arrange(List<Component> made)
     {
         ListKeyDecorate keys = made.OfType<ListKeyDecorate>().FirstOrDefault();
@@ -94,10 +95,11 @@ public static class DecorateScenes
             GameObject timer = Child(slot.transform, "Timer" + type);
             timer.SetActive(false);
             var count = timer.AddComponent<CountTimeDecorateControl>();
+            count.imgBox = Child(slot.transform, "Box" + type).AddComponent<Button>();
+            count.imgBox.gameObject.SetActive(false);
             SceneBuilder.FillReferences(count, made);
             count._type_decorate = type;
             typeof(CountTimeDecorateControl).GetField("imgParent", Private).SetValue(count, slot);
-            count.imgBox.gameObject.SetActive(false);
             spot.AddComponent<Image>();
             var click = spot.AddComponent<ClickDecorateControl>();
             click._type = type;

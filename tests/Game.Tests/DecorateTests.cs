@@ -205,5 +205,6 @@ public class DecorateTests : GameTest
 
         Assert.False(PlayerPrefs.HasKey("Dem1car1"));
         Assert.Equal(3, GameSetting.PercentTotalCoin);
+        Assert.True(Engine.RunUntil(() => GameObject.Find("BoxLeftCounter") != null, 60));
     }
 }
