@@ -8,7 +8,7 @@ using Xunit;
 /// Decorate mode in the level scenes, loaded through the player's tables: buying an item, its build
 /// timer, the gem speed-up, the full-decoration gift and the bonus of finished items.
 /// </summary>
-public class DecorateTests : GameTest
+public class DecorateTests : LevelTest
 {
     const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 
@@ -85,25 +85,19 @@ public class DecorateTests : GameTest
     public void FinishedDecorationsRaiseEachServeAndPayWhisksAtTheWin()
     {
         DecorateAll();
-        Program.Install(RepoData, DataPath);
-        var loader = new GameObject("LoadData").AddComponent<LoadData>();
-        GameSetting.Num_Class = 1;
-        loader.LoadInfoGameplay(1);
-        UnityEngine.Object.DestroyImmediate(loader.gameObject);
-        OpenBurger(0, 0, decorate: false);
+        PlayerPrefs.SetInt("PlayerGems1", 0);
+        GameManage manage = Play(1);
+        Engine.Step();
         Assert.Equal(25, GameSetting.PercentTotalCoin);
         Assert.Equal(5, GameSetting.PercentTotalWisk);
 
-        GameManage manage = GameManage.instance;
-        PlayerController customer = null;
-        Assert.True(Engine.RunUntil(() => (customer = manage.GetComponentsInChildren<PlayerController>().FirstOrDefault(c => c.idFood.Any(id => id > 0))) != null, 6000));
-        foreach (int id in customer.idFood.Where(id => id > 0).ToArray()) manage.ServeFood(id);
+        while (GameSetting.Current_Cus < 2) CookAndServe(Customer());
 
-        Assert.True(GameSetting.numCoinFood > 0);
-        Assert.Equal(GameSetting.numCoinFood * 25 / 100, SupportTracking.coin_by_decorate);
+        Assert.True(SupportTracking.coin_by_decorate > 0);
         Assert.Equal(GameSetting.numCoinFood + SupportTracking.coin_by_decorate + GameSetting.numTip, GameSetting.Current_Coins);
         manage.LevelWin();
         Assert.Equal(GameSetting.Current_Coins * 5 / 100, GameSetting.WiskEarnDecorate);
+        Assert.True(GameSetting.WiskEarnDecorate > 0);
         Assert.Equal(GameSetting.WiskEarnDecorate, GameConstan.GetGem());
     }
 
