@@ -19,9 +19,9 @@ public class DecorateTests : LevelTest
         base.Dispose();
     }
 
-    /// <summary>The burger restaurant's scene, in decorate mode as MapController.LoadDecorateBurger opens it (the
+    /// <summary>The burger restaurant's scene in decorate mode, as MapController.LoadDecorateBurger opens it (the
     /// decorate tutorial done unless asked for).</summary>
-    GameObject OpenBurger(int coins, int gems, bool decorate = true, bool tutorial = false)
+    GameObject OpenBurger(int coins, int gems, bool tutorial = false)
     {
         Program.Install(RepoData, DataPath);
         Program.LoadTables();
@@ -29,7 +29,7 @@ public class DecorateTests : LevelTest
         PlayerPrefs.SetInt("PlayerGems1", gems);
         if (!tutorial) PlayerPrefs.SetInt("TutorialDecorate", 1);
         GameSetting.Num_Levels = 1;
-        GameSetting.isDecorate = decorate;
+        GameSetting.isDecorate = true;
         SceneManager.LoadScene(3);
         Engine.Step();
         Engine.Step();
