@@ -24,7 +24,10 @@ public static class Program
 
     /// <summary>What the scenes' objects hold beyond references, as the code reads it: "Type.field" = a value, or for an
     /// array its length ("N": blank entries; "N Name:Type1,Type2": an object of those components for each entry).</summary>
-    public static readonly (string Field, string Value)[] Fields = { };
+    public static readonly (string Field, string Value)[] Fields =
+    {
+        ("LoadingAnimation.ListFood", "5"), ("LoadingAnimation.listSpineFood", "5"),
+    };
 
     /// <summary>Prefabs loaded by Resources.Load that the code uses through a component.</summary>
     public static readonly (string Path, string[] Components)[] Prefabs =

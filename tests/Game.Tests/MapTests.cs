@@ -104,6 +104,7 @@ public class MapTests : GameTest
     BuyHeart HeartPopup(int gems)
     {
         PlayerPrefs.SetInt("PlayerHeart", 0);
+        PlayerPrefs.SetInt(GameConstan.addHeartFisrtTime, 1);
         SetGems(gems);
         MapJobsTests.Map(DataPath);
         GridMapControl.instance.dragLevel[0].ClickButton();
