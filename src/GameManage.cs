@@ -456,7 +456,7 @@ public class GameManage : MonoBehaviour
     private static void CountServe()
     {
         DailyTaskControl.OnAddScoreServeCustomer();
-        switch (Restaurant(GameSetting.Num_Levels))
+        switch (RestaurantPlayed())
         {
             case 0: AchievementControl.AchievementServeBurgers(); break;
             case 1: AchievementControl.AchievementServeCakes(); break;
