@@ -60,6 +60,7 @@ public class MapJobsTests : GameTest
         // As the program starts (statics earlier tests leave set).
         GameSetting.idRestaurant = 1;
         HeartAnimationControl.isHeartAnimation = false;
+        GameSupport.GameData.gameState = default(GameState);
         Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, server);
         Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, "http://127.0.0.1:1");
         Program.Install(RepoData, dataPath);
