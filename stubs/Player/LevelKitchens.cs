@@ -1,7 +1,6 @@
 // Part of the player's tables (the Unity player stand-in; see Program): each restaurant's kitchen, orders and tutorials, and the endless parts, in its level scene.
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -45,28 +44,19 @@ public static class LevelKitchens
         GameObject lost = made.OfType<GameLostEndless>().Select(c => c.gameObject).FirstOrDefault();
         foreach (EndlessManager manager in made.OfType<EndlessManager>())
         {
-            Set(manager, "popupFinish", finish);
-            Set(manager, "popupExit", made.OfType<QuitEndless>().First().gameObject);
+            Program.Set(manager, "popupFinish", finish);
+            Program.Set(manager, "popupExit", made.OfType<QuitEndless>().First().gameObject);
         }
         foreach (TopBar bar in made.OfType<TopBar>()) bar.gameLostEndless = lost ?? bar.gameLostEndless;
-        foreach (BuyEndless offer in made.OfType<BuyEndless>()) Set(offer, "GameLost", lost);
+        foreach (BuyEndless offer in made.OfType<BuyEndless>()) Program.Set(offer, "GameLost", lost);
         // Each reward count stands in its own row of the reward group (a row whose count is 0 is hidden).
         foreach (FinishEndless popup in made.OfType<FinishEndless>())
             foreach (string row in new[] { "txtCoin", "txtGem", "txtHappy", "txtLolli", "txtServer", "txtTicket" })
             {
                 var line = new GameObject(row.Substring(3));
-                line.transform.SetParent(((GameObject)Get(popup, "groupReward")).transform, false);
-                ((Text)Get(popup, row)).transform.SetParent(line.transform, false);
+                line.transform.SetParent(((GameObject)Program.Get(popup, "groupReward")).transform, false);
+                ((Text)Program.Get(popup, row)).transform.SetParent(line.transform, false);
             }
-
-        // The gift box the endless results open (UIManager's prefab, kept with it): its overlay and box take taps.
-        foreach (UIManager ui in made.OfType<UIManager>().Where(u => u.uiEffectHandle != null && u.uiEffectHandle.GetComponent<UIEffectHandle>() == null))
-        {
-            var box = (UIEffectHandle)Engine.BuildScene("-GiftBox:UIEffectHandle,EventTrigger")[0];
-            ((Image)Get(box, "iconLuckyBox")).gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
-            box.transform.SetParent(ui.transform, false);
-            ui.uiEffectHandle = box.gameObject;
-        }
 
         // The drink machines: a clock in its dish, which it fills again after each serve.
         Machine<DragOrderFood8, TimeCooking8>(made, c => c._foodOption = TimeCooking8.FoodOption.Coke);
@@ -132,10 +122,4 @@ public static class LevelKitchens
         }
         return pictures;
     }
-
-    private static FieldInfo Field(object target, string name) { return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); }
-
-    private static object Get(object target, string name) { return Field(target, name).GetValue(target); }
-
-    private static void Set(object target, string name, object value) { Field(target, name).SetValue(target, value); }
 }

@@ -43,8 +43,6 @@ public static class MapScene
         ("Map/Grid8", new[] { "GridMapControl" }), ("Map/Grid9", new[] { "GridMapControl" }),
     };
 
-    private static GameObject Prefab(string path) { return Resources.Load<GameObject>(path); }
-
     /// <summary>The object of the built scene holding a T, or the one given when there is none.</summary>
     private static GameObject Find<T>(List<Component> made, GameObject otherwise) where T : Component { return made.OfType<T>().FirstOrDefault()?.gameObject ?? otherwise; }
 
@@ -101,36 +99,36 @@ public static class MapScene
             {
                 case LoadData loader:
                     loader.gridMap1 = Find<GridMapControl>(made, loader.gridMap1);
-                    loader.gridMap = Enumerable.Range(1, 9).Select(id => id == 1 ? loader.gridMap1 : Prefab("Map/Grid" + id)).ToArray();
+                    loader.gridMap = Enumerable.Range(1, 9).Select(id => id == 1 ? loader.gridMap1 : Program.Prefab("Map/Grid" + id)).ToArray();
                     new GameObject("Map").transform.SetParent(Find<Canvas>(made, loader.gameObject).transform, false);
                     break;
                 case UIManager ui:
-                    ui.uiEmailBox = Prefab("UI/EmailBox");
-                    ui.uiLogin = Prefab("UI/Login");
+                    ui.uiEmailBox = Program.Prefab("UI/EmailBox");
+                    ui.uiLogin = Program.Prefab("UI/Login");
                     break;
                 case APIServerHandler server:
-                    server.uiChooseProfileData = Prefab("UI/ChooseProfile").GetComponent<UIChooseProfileData>();
-                    server.uiAccountNotice = Prefab("UI/AccountNotice").GetComponent<UIAccountNotice>();
+                    server.uiChooseProfileData = Program.Prefab("UI/ChooseProfile").GetComponent<UIChooseProfileData>();
+                    server.uiAccountNotice = Program.Prefab("UI/AccountNotice").GetComponent<UIAccountNotice>();
                     break;
                 case UIChooseProfileData choose:
                     choose.chooseLocalItem = Profile(choose, "Local");
                     choose.chooseServerItem = Profile(choose, "Server");
                     break;
                 case EmailController email:
-                    email.emailItemPrefab = Prefab("UI/EmailItem").GetComponent<EmailItem>();
+                    email.emailItemPrefab = Program.Prefab("UI/EmailItem").GetComponent<EmailItem>();
                     break;
                 case DailyData daily:
-                    daily.prefabItemDailyGoal = Prefab("Map/DailyItem");
+                    daily.prefabItemDailyGoal = Program.Prefab("Map/DailyItem");
                     break;
                 case AchievementData achievements:
-                    achievements.prefabItemAchievement = Prefab("Map/AchievementItem");
+                    achievements.prefabItemAchievement = Program.Prefab("Map/AchievementItem");
                     break;
                 case AchievementItem row:
-                    typeof(AchievementItem).GetField("gemIcon", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(row, Prefab("Map/RewardGemAchi"));
+                    typeof(AchievementItem).GetField("gemIcon", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(row, Program.Prefab("Map/RewardGemAchi"));
                     break;
                 case MisionManage missions:
                     // The (legacy) missions panel stands open on the map; its rows are copies of the row prefab.
-                    missions._misson = Prefab("Map/MissionInfo");
+                    missions._misson = Program.Prefab("Map/MissionInfo");
                     missions.gameObject.SetActive(true);
                     break;
                 case DailyTaskControl tasks:
@@ -170,7 +168,7 @@ public static class MapScene
                     fastCook.popupBuy = BuyPopup(made, 2, KindBoost.Boost3, fastCook.popupBuy);
                     break;
                 case CanvasPopupMap popups:
-                    popups.popupChangeRestaurant = Prefab("Map/UIRewardSushi");
+                    popups.popupChangeRestaurant = Program.Prefab("Map/UIRewardSushi");
                     popups.popupFB = Find<PopupFaceBook>(made, popups.popupFB);
                     break;
                 case UIQuestWeekend quest:

@@ -47,21 +47,21 @@ public static class MapShopScene
         {
             if (c is UIManager ui)
             {
-                ui.uiEffectHandle = Prefab("UI/GiftBox");
-                ui.uiMessageBox = Prefab("UI/MessageBox");
-                ui.uiLoadIndicator = Prefab("UI/LoadIndicator");
-                ui.uiShop = Prefab("Prefab/gamePlay/IAPScreen");
+                ui.uiEffectHandle = Program.Prefab("UI/GiftBox");
+                ui.uiMessageBox = Program.Prefab("UI/MessageBox");
+                ui.uiLoadIndicator = Program.Prefab("UI/LoadIndicator");
+                ui.uiShop = Program.Prefab("Prefab/gamePlay/IAPScreen");
             }
             else if (c is UIEffectHandle gift) gift.transform.Find("iconLuckyBox").gameObject.AddComponent<EventTrigger>();
             else if (c is UIMapHandle map)
             {
-                Set(map, "prefabIAPScreen", Prefab("Prefab/gamePlay/IAPScreen"));
-                Set(map, "prefabStarterPack", Prefab("Prefab/StarterPack"));
-                map.PopupConfirmIAP = Prefab("Map/ConfirmPopupIAP");
+                Program.Set(map, "prefabIAPScreen", Program.Prefab("Prefab/gamePlay/IAPScreen"));
+                Program.Set(map, "prefabStarterPack", Program.Prefab("Prefab/StarterPack"));
+                map.PopupConfirmIAP = Program.Prefab("Map/ConfirmPopupIAP");
             }
             else if (c is ShopManager shop)
             {
-                shop.RewardGem = Prefab("Map/Reward");
+                shop.RewardGem = Program.Prefab("Map/Reward");
                 FreeCoinGem free = shop.popupFree.AddComponent<FreeCoinGem>();
                 SceneBuilder.FillReferences(free, made);
                 Engine.PrefabBuilt(new List<Component> { free });
@@ -74,14 +74,14 @@ public static class MapShopScene
                     boosts.items[i].kindBoost = Boosts[i];
                     boosts.items[i].transform.SetParent(boosts.GetComponent<ShopManager>().popupBoostShop.transform, false);
                 }
-            else if (c is UIStarterPack starter) Set(starter, "prefabEffectGem", Prefab("Map/EffectGem"));
+            else if (c is UIStarterPack starter) Program.Set(starter, "prefabEffectGem", Program.Prefab("Map/EffectGem"));
             else if (c is CanvasPopupMap canvas)
             {
-                canvas.popupRating = Prefab("Map/RatingPopup");
-                canvas.popupWhatNew = Prefab("Prefab/WhatNew");
-                canvas.popupVipIAP = Prefab("Map/PopupVip");
-                canvas.popupVipIAPIOS = Prefab("Map/PopupVipIOS");
-                canvas.popupBuyIAPVip = Prefab("Map/PopupBuyVip");
+                canvas.popupRating = Program.Prefab("Map/RatingPopup");
+                canvas.popupWhatNew = Program.Prefab("Prefab/WhatNew");
+                canvas.popupVipIAP = Program.Prefab("Map/PopupVip");
+                canvas.popupVipIAPIOS = Program.Prefab("Map/PopupVipIOS");
+                canvas.popupBuyIAPVip = Program.Prefab("Map/PopupBuyVip");
                 SettingControler setting = made.OfType<SettingControler>().FirstOrDefault();
                 if (setting == null) continue;
                 canvas.setting = setting.gameObject;
@@ -128,13 +128,5 @@ public static class MapShopScene
         Engine.PrefabBuilt(made);
         if (!hidden) go.SetActive(true);
         return go;
-    }
-
-    private static GameObject Prefab(string path) { return Resources.Load<GameObject>(path); }
-
-    /// <summary>A serialized private field of a component, as the scene wires it.</summary>
-    private static void Set(Component owner, string field, object value)
-    {
-        owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(owner, value);
     }
 }

@@ -41,6 +41,16 @@ public static class Program
 
     private static readonly Action<List<Component>>[] Arrangers = { MapScene.Arrange, MapShopScene.Arrange, LevelScenes.Arrange, LevelKitchens.Arrange, UpgradeScenes.Arrange, DecorateScenes.Arrange };
 
+    /// <summary>The prefab asset at a Resources path, as a scene's reference to it.</summary>
+    internal static GameObject Prefab(string path) { return Resources.Load<GameObject>(path); }
+
+    /// <summary>A serialized field of a component, public or private, as the scene wires it.</summary>
+    internal static object Get(object target, string name) { return Field(target, name).GetValue(target); }
+
+    internal static void Set(object target, string name, object value) { Field(target, name).SetValue(target, value); }
+
+    private static FieldInfo Field(object target, string name) { return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); }
+
     private static T[] FromParts<T>(string member) { return Parts.SelectMany(p => (T[])p.GetField(member).GetValue(null)).ToArray(); }
 
     /// <summary>Runs the player loop, and the lines typed on standard input between its frames (see Commands).
