@@ -71,13 +71,6 @@ public class MapJobsTests : GameTest
         Run(seconds);
     }
 
-    /// <summary>The gift box the reward screens open (UIManager's prefab).</summary>
-    static void GiftBox()
-    {
-        var box = Engine.BuildScene("-GiftBox:UIEffectHandle,EventTrigger")[0];
-        SingletonPersistent<UIManager>.Instance.uiEffectHandle = box.gameObject;
-    }
-
     const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 
     /// <summary>A serialized private field of a screen, as the scene wires it.</summary>
