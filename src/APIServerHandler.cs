@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -64,11 +65,24 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
         get { return Path.Combine(Application.persistentDataPath, "server_data_config_sync.txt"); }
     }
 
-    private void Start()
+    /// <summary>
+    /// The popups come from Resources when the handler is made without them; the server is reached
+    /// only once the terms are accepted.
+    /// </summary>
+    private IEnumerator Start()
     {
+        if (uiChooseProfileData == null)
+        {
+            uiChooseProfileData = Resources.Load<GameObject>("UI/ChooseProfile").GetComponent<UIChooseProfileData>();
+        }
+        if (uiAccountNotice == null)
+        {
+            uiAccountNotice = Resources.Load<GameObject>("UI/AccountNotice").GetComponent<UIAccountNotice>();
+        }
         SceneManager.sceneLoaded += OnSceneLoaded;
         modelConfigSync = new ModelConfigSync(APIServerUtils.LoadLocalDataSyncConfig());
         ChangeLogHelper.LoadChangeLogItem();
+        yield return new WaitUntil(() => PlayerPrefs.GetInt("TermsAndPolicyAccepted", 0) == 1);
         CheckConfigVersion();
         DoLoginByDevice();
     }
@@ -474,7 +488,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
 
     /// <summary>
     /// Lets the player keep this device's progress (pushed over the server's) or take the
-    /// server's; with no popup in the scene the local progress is kept.
+    /// server's; the popup stays through scene loads (under the handler) until the player chooses.
     /// </summary>
     private void ShowChooseProfile(string allData)
     {
@@ -512,12 +526,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
             ReloadMap();
             LeaveDataSync();
         };
-        UIChooseProfileData popup = UIChooseProfileData.Instance != null ? UIChooseProfileData.Instance : (uiChooseProfileData != null ? Instantiate(uiChooseProfileData) : null);
-        if (popup == null)
-        {
-            chooseLocal();
-            return;
-        }
+        UIChooseProfileData popup = UIChooseProfileData.Instance != null ? UIChooseProfileData.Instance : Instantiate(uiChooseProfileData, transform);
         popup.chooseLocalCallBack = chooseLocal;
         popup.chooseServerCallBack = chooseServer;
         popup.gameObject.SetActive(true);
@@ -555,12 +564,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
             PushData(1);
             ReloadMap();
         };
-        UIChooseProfileData popup = UIChooseProfileData.Instance != null ? UIChooseProfileData.Instance : (uiChooseProfileData != null ? Instantiate(uiChooseProfileData) : null);
-        if (popup == null)
-        {
-            chooseLocal();
-            return;
-        }
+        UIChooseProfileData popup = UIChooseProfileData.Instance != null ? UIChooseProfileData.Instance : Instantiate(uiChooseProfileData, transform);
         popup.chooseLocalCallBack = chooseLocal;
         popup.chooseServerCallBack = chooseCloud;
         popup.gameObject.SetActive(true);
@@ -568,8 +572,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
     }
 
     /// <summary>
-    /// The account is used elsewhere: log in again (and take the server's answer) or log out.
-    /// With no notice in the scene the game logs in again.
+    /// The account is used elsewhere: the player logs in again (and takes the server's answer) or logs out.
     /// </summary>
     private void ShowAccountNotice()
     {
@@ -589,12 +592,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
                 DoLoginByDevice();
             }
         };
-        if (uiAccountNotice == null)
-        {
-            relogin();
-            return;
-        }
-        UIAccountNotice notice = Instantiate(uiAccountNotice);
+        UIAccountNotice notice = Instantiate(uiAccountNotice, transform);
         notice.chooseOkAction = relogin;
         notice.chooseLogOutAction = DoLogOutAction;
         notice.gameObject.SetActive(true);

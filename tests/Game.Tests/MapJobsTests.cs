@@ -57,6 +57,7 @@ public class MapJobsTests : GameTest
     internal static void Map(string dataPath, float seconds = 3, string server = "http://127.0.0.1:1")
     {
         if (!PlayerPrefs.HasKey("rewardChangeRestaurant")) PlayerPrefs.SetInt("rewardChangeRestaurant", 1);
+        PlayerPrefs.SetInt("TermsAndPolicyAccepted", 1);
         // As the program starts (statics earlier tests leave set).
         GameSetting.idRestaurant = 1;
         HeartAnimationControl.isHeartAnimation = false;

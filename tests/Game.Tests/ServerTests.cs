@@ -58,9 +58,10 @@ public class ServerTests : GameTest
         return done();
     }
 
-    /// <summary>Starts the session (its Start logs in by device) and waits for the first push to land.</summary>
+    /// <summary>Starts the session of a player past the terms (its Start logs in by device) and waits for the first push to land.</summary>
     static APIServerHandler LogIn()
     {
+        PlayerPrefs.SetInt("TermsAndPolicyAccepted", 1);
         APIServerHandler handler = SingletonPersistent<APIServerHandler>.Instance;
         Assert.True(RunUntil(() => DataLoginUtils.SyncUserId != 0 && DataLoginUtils.SyncLastTime != ""));
         return handler;

@@ -84,6 +84,7 @@ public class StartTests : GameTest
         Engine.RunUntil(() => false, 60);
 
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, server.UserIdOfDevice(SystemInfo.deviceUniqueIdentifier));
         Assert.True(File.Exists(PlayerPrefs.GetString(GameConstan.PATH_DATABASE_PROMOTE)));
         Assert.Equal("7", PlayerPrefs.GetString("rateCounter1"));
         Assert.Equal("Version " + Application.version, MenuController.intance.version.text);
@@ -125,6 +126,31 @@ public class StartTests : GameTest
         Assert.Contains("\"PlayerCoins\"", stored);
         Assert.Contains("\"ShowDaily\"", stored);
         Assert.Equal("0", TopBarMap.instance.txtHeart.text);
+    }
+
+    [Fact]
+    public void ReturningPlayerIsAskedBetweenTheDevicesAndTheServersProgressAndTakesTheServers()
+    {
+        StartServer();
+        PlayerPrefs.SetInt("TermsAndPolicyAccepted", 1);
+        PlayerPrefs.SetInt("PlayerCoins", 7777);
+        SceneManager.LoadScene(0);
+        Assert.True(RunUntil(() => OnMap() && DataLoginUtils.SyncLastTime != ""));
+        PlayerPrefs.DeleteAll();
+        Restart();
+        Program.LoadTables();
+        PlayerPrefs.SetInt("TermsAndPolicyAccepted", 1);
+        PlayerPrefs.SetInt("TutorialDay1", 1);
+        PlayerPrefs.SetInt("Levels", 3);
+        PlayerPrefs.SetInt("PlayerCoins", 1111);
+
+        SceneManager.LoadScene(0);
+        Assert.True(RunUntil(() => UIChooseProfileData.Instance != null && SceneManager.GetActiveScene().buildIndex == 1));
+        Engine.RunUntil(() => false, 30);
+        Assert.Equal(1111, GameConstan.GetCoin());
+        Assert.True(RunUntil(OnMap, new Commands(new StringReader("click Server/btnChoose\n"))));
+
+        Assert.Equal("7777", TopBarMap.instance.txtCoins.text);
     }
 
     [Fact]
