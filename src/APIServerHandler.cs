@@ -42,6 +42,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
     private int pendingForce;
     private bool createdNewDevice;
     private bool settled;
+    private int sentChanges;
 
     public static string API_SERVER_URL
     {
@@ -354,6 +355,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
         var dataSync = new JObject();
         string changeLog = ChangeLogHelper.GetChangeLogItemJson();
         JArray changes = string.IsNullOrEmpty(changeLog) ? new JArray() : JArray.Parse(changeLog);
+        sentChanges = changes.Count;
         dataSync["data"] = GetSyncSnapshot(changes);
         dataSync["change_log"] = changes;
         new APIPushData((RequestResult result) => OnPushResult(result), dataSync.ToString(Formatting.None), force).Send();
@@ -383,7 +385,7 @@ public class APIServerHandler : SingletonPersistent<APIServerHandler>
         }
         DataLoginUtils.SyncLastTime = push.LastTimeSync;
         DataLoginUtils.ForceUpdateField = 0;
-        ChangeLogHelper.ClearAll();
+        ChangeLogHelper.ClearSent(sentChanges);
         if (pushPending)
         {
             pushPending = false;

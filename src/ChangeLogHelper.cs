@@ -143,6 +143,15 @@ public class ChangeLogHelper
     }
 
     /// <summary>
+    /// Removes the first count items, those sent; the items queued since stay for the next push.
+    /// </summary>
+    public static void ClearSent(int count)
+    {
+        listChangeLogItem.RemoveRange(0, Mathf.Min(count, listChangeLogItem.Count));
+        SaveChangeLogItem();
+    }
+
+    /// <summary>
     /// Sync is needed while any item remains unsent.
     /// </summary>
     public static bool IsNeedSyc()

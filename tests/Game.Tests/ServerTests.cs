@@ -104,6 +104,31 @@ public class ServerTests : GameTest
     }
 
     [Fact]
+    public void ChangeQueuedWhileAPushIsInFlightGoesInTheNextPush()
+    {
+        StartServer();
+        LogIn();
+        Assert.True(RunUntil(() => !ChangeLogHelper.IsNeedSyc()));
+        Engine.RunUntil(() => false, 30);
+        var pushed = new System.Collections.Generic.List<string>();
+        Action<LogType, string> log = (type, message) => { if (message.Contains("PushDataToServer")) pushed.Add(message); };
+        Engine.Logged += log;
+        try
+        {
+            DataSyncUtils.SetInt("PlayerCoins", 10);
+            DataSyncUtils.SetInt("PlayerGems1", 3);
+            Assert.True(RunUntil(() => pushed.Count == 2 && !ChangeLogHelper.IsNeedSyc()));
+        }
+        finally
+        {
+            Engine.Logged -= log;
+        }
+
+        Assert.Contains("\"desc\":\"PlayerCoins\"", pushed[0]);
+        Assert.Contains("\"desc\":\"PlayerGems1\"", pushed[1]);
+    }
+
+    [Fact]
     public void FacebookSignInLinksTheAccountAndEarnsTheFirstLoginGift()
     {
         StartServer();
