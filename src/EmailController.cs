@@ -127,11 +127,11 @@ public class EmailController : MonoBehaviour
             return;
         }
         GiftData gift = item.emailData.giftData;
+        ShowGift(gift);
         ChangeLogHelper.AddChangeLog(EVENT_NAME.EMAIL_GIFT_REWARD, gift.gem, "email " + item.emailData.id);
         MyFirebaseTracking.WhiskChange(EVENT_NAME.EMAIL_GIFT_REWARD, null, null, gift.gem);
         MyFirebaseTracking.CoinChange(EVENT_COIN.EMAIL_GIFT_REWARD, null, null, gift.coin);
         RemoveItem(item);
-        ShowGift(gift);
     }
 
     /// <summary>
@@ -154,6 +154,7 @@ public class EmailController : MonoBehaviour
         {
             GameConstan.SetStar(gift.set_stars);
         }
+        ShowGift(gift);
         ChangeLogHelper.AddChangeLog(EVENT_NAME.EMAIL_FORCE_SET, gift.gem, "email " + item.emailData.id);
         MyFirebaseTracking.CoinChange(EVENT_COIN.EMAIL_FORCE_SET, null, null, gift.coin);
         new APIEmailForceSetSuccess((RequestResult done) =>
@@ -164,7 +165,6 @@ public class EmailController : MonoBehaviour
             }
         }, item.emailData.id).Send();
         RemoveItem(item);
-        ShowGift(gift);
     }
 
     /// <summary>

@@ -162,10 +162,9 @@ public class ServerTests : GameTest
         StartServer("[{\"id\": 7, \"title\": \"Gift\", \"content\": \"For you\", \"time_send\": \"2026-12-01T09:00:00Z\", \"sent_by\": \"Team\", \"email_type\": 1, \"gift\": {\"coin\": 500}}]");
         LogIn();
         PlayerPrefs.SetInt("PlayerCoins", 100);
-        var scene = Engine.BuildScene("UIManager", "UIEffectHandle", "EmailController", "EmailItem");
-        var effect = scene.OfType<UIEffectHandle>().Single();
-        scene.OfType<UIManager>().Single().uiEffectHandle = effect.gameObject;
-        effect.gameObject.SetActive(false);
+        Program.LoadTables();
+        var scene = Engine.BuildScene("UIManager", "EmailController", "EmailItem");
+        scene.OfType<UIManager>().Single().uiEffectHandle = Resources.Load<GameObject>("UI/GiftBox");
         EmailItem template = scene.OfType<EmailItem>().Single();
         template.gameObject.SetActive(false);
         EmailController inbox = scene.OfType<EmailController>().Single();
@@ -175,9 +174,14 @@ public class ServerTests : GameTest
         EmailItem row = inbox.contentList.GetComponentsInChildren<EmailItem>(true)[0];
         Assert.Equal(7, row.emailData.id);
         row.OnClicked();
+        string tracked = null;
+        Action<LogType, string> log = (type, message) => { if (message.Contains("LogAppEvent CoinChange")) tracked = message; };
+        Engine.Logged += log;
         inbox.OnClaimClicked();
 
         Assert.True(RunUntil(() => GameConstan.GetCoin() == 600));
+        Engine.Logged -= log;
+        Assert.Contains("\"change_type\":\"EMAIL_GIFT_REWARD\",\"desc\":\"null\",\"detail\":\"null\",\"value_change\":500,\"value_after\":600", tracked);
         int unread = -1;
         Singleton<EmailManager>.Instance.HasEmailItem(n => unread = n);
         Assert.True(RunUntil(() => unread == 0));
