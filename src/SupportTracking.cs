@@ -40,6 +40,12 @@ public class SupportTracking : MonoBehaviour
 	public static Dictionary<string, int> levelPlayer = new Dictionary<string, int>();
 	#endregion
 
+	// The tables are filled before their first use, so a booster earned before any level is counted.
+	static SupportTracking()
+	{
+		ResetKeyTracking();
+	}
+
 	public static void ResetKeyTracking()
 	{
 		cus_out_hungry = 0;

@@ -35,6 +35,7 @@ public class StartTests : GameTest
         Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
         if (server != null) server.Stop();
         Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, null);
+        Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, null);
         base.Dispose();
     }
 
@@ -151,6 +152,38 @@ public class StartTests : GameTest
         Assert.True(RunUntil(OnMap, new Commands(new StringReader("click Server/btnChoose\n"))));
 
         Assert.Equal("7777", TopBarMap.instance.txtCoins.text);
+    }
+
+    /// <summary>The full-decoration box of decorate mode, opened before any level of the launch (run alone, this is the
+    /// first use of the boosters' tracking tables in the process).</summary>
+    [Fact]
+    public void FullDecorationBoxPaysItsBoostersBeforeAnyLevel()
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        foreach (string item in new[] { "car", "char", "table", "flower", "machine" })
+            for (int rank = 1; rank <= 3; rank++) PlayerPrefs.SetInt("DecorateBurger" + item + rank, 1);
+        PlayerPrefs.SetInt("DecorateBurgerLevel", 15);
+        PlayerPrefs.SetInt("TutorialDecorate", 1);
+        Environment.SetEnvironmentVariable(APIServerHandler.SERVER_URL_SETTING, "http://127.0.0.1:1");
+        Environment.SetEnvironmentVariable(DownloadAsset.FILES_URL_SETTING, "http://127.0.0.1:1");
+        SceneManager.LoadScene(0);
+        Engine.Step();
+        GameSetting.isDecorate = true;
+        try
+        {
+            SceneManager.LoadScene(3);
+            Engine.Step();
+            Engine.Step();
+            UIDecorateControl.instace.ClickBoxTopBar();
+        }
+        finally
+        {
+            GameSetting.isDecorate = false;
+        }
+
+        Assert.Equal(500, GameConstan.GetCoin());
+        Assert.True(SupportTracking.boost_earned["LOLLIPOP_EARNED"] > 0);
     }
 
     [Fact]
