@@ -488,27 +488,27 @@ INSERT INTO DailyBonus VALUES
 
 CREATE TABLE Achivement (TypeAchievement INTEGER, Name TEXT, Content TEXT, Level1 INTEGER, Level2 INTEGER, Level3 INTEGER, Reward1 INTEGER, Reward2 INTEGER, Reward3 INTEGER, Goal1 INTEGER, Goal2 INTEGER, Goal3 INTEGER);
 INSERT INTO Achivement VALUES
-(1,'Achievement 1','Content 1',10,50,200,0,0,0,5,10,20),(2,'Achievement 2','Content 2',10,50,200,0,0,0,5,10,20),(3,'Achievement 3','Content 3',10,50,200,0,0,0,5,10,20),
-(4,'Achievement 4','Content 4',10,50,200,0,0,0,5,10,20),(5,'Achievement 5','Content 5',10,50,200,0,0,0,5,10,20),(6,'Achievement 6','Content 6',10,50,200,0,0,0,5,10,20),
-(7,'Achievement 7','Content 7',10,50,200,0,0,0,5,10,20),(8,'Achievement 8','Content 8',10,50,200,0,0,0,5,10,20),(9,'Achievement 9','Content 9',10,50,200,0,0,0,5,10,20),
-(10,'Achievement 10','Content 10',10,50,200,0,0,0,5,10,20),(11,'Achievement 11','Content 11',10,50,200,0,0,0,5,10,20),(12,'Achievement 12','Content 12',10,50,200,0,0,0,5,10,20),
-(13,'Achievement 13','Content 13',10,50,200,0,0,0,5,10,20),(14,'Achievement 14','Content 14',10,50,200,0,0,0,5,10,20),(15,'Achievement 15','Content 15',10,50,200,0,0,0,5,10,20),
-(16,'Achievement 16','Content 16',10,50,200,0,0,0,5,10,20),(17,'Achievement 17','Content 17',10,50,200,0,0,0,5,10,20),(18,'Achievement 18','Content 18',10,50,200,0,0,0,5,10,20),
-(19,'Achievement 19','Content 19',10,50,200,0,0,0,5,10,20),(20,'Achievement 20','Content 20',10,50,200,0,0,0,5,10,20),(21,'Achievement 21','Content 21',10,50,200,0,0,0,5,10,20),
-(22,'Achievement 22','Content 22',10,50,200,0,0,0,5,10,20),(23,'Achievement 23','Content 23',10,50,200,0,0,0,5,10,20),(24,'Achievement 24','Content 24',10,50,200,0,0,0,5,10,20),
-(25,'Achievement 25','Content 25',10,50,200,0,0,0,5,10,20),(26,'Achievement 26','Content 26',10,50,200,0,0,0,5,10,20),(27,'Achievement 27','Content 27',10,50,200,0,0,0,5,10,20),
-(28,'Achievement 28','Content 28',10,50,200,0,0,0,5,10,20),(29,'Achievement 29','Content 29',10,50,200,0,0,0,5,10,20),(30,'Achievement 30','Content 30',10,50,200,0,0,0,5,10,20),
-(31,'Achievement 31','Content 31',10,50,200,0,0,0,5,10,20),(32,'Achievement 32','Content 32',10,50,200,0,0,0,5,10,20),(33,'Achievement 33','Content 33',10,50,200,0,0,0,5,10,20),
-(34,'Achievement 34','Content 34',10,50,200,0,0,0,5,10,20),(35,'Achievement 35','Content 35',10,50,200,0,0,0,5,10,20),(36,'Achievement 36','Content 36',10,50,200,0,0,0,5,10,20),
-(37,'Achievement 37','Content 37',10,50,200,0,0,0,5,10,20),(38,'Achievement 38','Content 38',10,50,200,0,0,0,5,10,20),(39,'Achievement 39','Content 39',10,50,200,0,0,0,5,10,20),
-(40,'Achievement 40','Content 40',10,50,200,0,0,0,5,10,20),(41,'Achievement 41','Content 41',10,50,200,0,0,0,5,10,20),(42,'Achievement 42','Content 42',10,50,200,0,0,0,5,10,20),
-(43,'Achievement 43','Content 43',10,50,200,0,0,0,5,10,20),(44,'Achievement 44','Content 44',10,50,200,0,0,0,5,10,20),(45,'Achievement 45','Content 45',10,50,200,0,0,0,5,10,20),
-(46,'Achievement 46','Content 46',10,50,200,0,0,0,5,10,20),(47,'Achievement 47','Content 47',10,50,200,0,0,0,5,10,20),(48,'Achievement 48','Content 48',10,50,200,0,0,0,5,10,20),
-(49,'Achievement 49','Content 49',10,50,200,0,0,0,5,10,20),(50,'Achievement 50','Content 50',10,50,200,0,0,0,5,10,20),(51,'Achievement 51','Content 51',10,50,200,0,0,0,5,10,20),
-(52,'Achievement 52','Content 52',10,50,200,0,0,0,5,10,20),(53,'Achievement 53','Content 53',10,50,200,0,0,0,5,10,20),(54,'Achievement 54','Content 54',10,50,200,0,0,0,5,10,20),
-(55,'Achievement 55','Content 55',10,50,200,0,0,0,5,10,20),(56,'Achievement 56','Content 56',10,50,200,0,0,0,5,10,20),(57,'Achievement 57','Content 57',10,50,200,0,0,0,5,10,20),
-(58,'Achievement 58','Content 58',10,50,200,0,0,0,5,10,20),(59,'Achievement 59','Content 59',10,50,200,0,0,0,5,10,20),(60,'Achievement 60','Content 60',10,50,200,0,0,0,5,10,20),
-(61,'Achievement 61','Content 61',10,50,200,0,0,0,5,10,20);
+(1,'Achievement 1','Content 1',10,50,200,2,5,10,5,10,20),(2,'Achievement 2','Content 2',10,50,200,2,5,10,5,10,20),(3,'Achievement 3','Content 3',10,50,200,2,5,10,5,10,20),
+(4,'Achievement 4','Content 4',10,50,200,2,5,10,5,10,20),(5,'Achievement 5','Content 5',10,50,200,2,5,10,5,10,20),(6,'Achievement 6','Content 6',10,50,200,2,5,10,5,10,20),
+(7,'Achievement 7','Content 7',10,50,200,2,5,10,5,10,20),(8,'Achievement 8','Content 8',10,50,200,2,5,10,5,10,20),(9,'Achievement 9','Content 9',10,50,200,2,5,10,5,10,20),
+(10,'Achievement 10','Content 10',10,50,200,2,5,10,5,10,20),(11,'Achievement 11','Content 11',10,50,200,2,5,10,5,10,20),(12,'Achievement 12','Content 12',10,50,200,2,5,10,5,10,20),
+(13,'Achievement 13','Content 13',10,50,200,2,5,10,5,10,20),(14,'Achievement 14','Content 14',10,50,200,2,5,10,5,10,20),(15,'Achievement 15','Content 15',10,50,200,2,5,10,5,10,20),
+(16,'Achievement 16','Content 16',10,50,200,2,5,10,5,10,20),(17,'Achievement 17','Content 17',10,50,200,2,5,10,5,10,20),(18,'Achievement 18','Content 18',10,50,200,2,5,10,5,10,20),
+(19,'Achievement 19','Content 19',10,50,200,2,5,10,5,10,20),(20,'Achievement 20','Content 20',10,50,200,2,5,10,5,10,20),(21,'Achievement 21','Content 21',10,50,200,2,5,10,5,10,20),
+(22,'Achievement 22','Content 22',10,50,200,2,5,10,5,10,20),(23,'Achievement 23','Content 23',10,50,200,2,5,10,5,10,20),(24,'Achievement 24','Content 24',10,50,200,2,5,10,5,10,20),
+(25,'Achievement 25','Content 25',10,50,200,2,5,10,5,10,20),(26,'Achievement 26','Content 26',10,50,200,2,5,10,5,10,20),(27,'Achievement 27','Content 27',10,50,200,2,5,10,5,10,20),
+(28,'Achievement 28','Content 28',10,50,200,2,5,10,5,10,20),(29,'Achievement 29','Content 29',10,50,200,2,5,10,5,10,20),(30,'Achievement 30','Content 30',10,50,200,2,5,10,5,10,20),
+(31,'Achievement 31','Content 31',10,50,200,2,5,10,5,10,20),(32,'Achievement 32','Content 32',10,50,200,2,5,10,5,10,20),(33,'Achievement 33','Content 33',10,50,200,2,5,10,5,10,20),
+(34,'Achievement 34','Content 34',10,50,200,2,5,10,5,10,20),(35,'Achievement 35','Content 35',10,50,200,2,5,10,5,10,20),(36,'Achievement 36','Content 36',10,50,200,2,5,10,5,10,20),
+(37,'Achievement 37','Content 37',10,50,200,2,5,10,5,10,20),(38,'Achievement 38','Content 38',10,50,200,2,5,10,5,10,20),(39,'Achievement 39','Content 39',10,50,200,2,5,10,5,10,20),
+(40,'Achievement 40','Content 40',10,50,200,2,5,10,5,10,20),(41,'Achievement 41','Content 41',10,50,200,2,5,10,5,10,20),(42,'Achievement 42','Content 42',10,50,200,2,5,10,5,10,20),
+(43,'Achievement 43','Content 43',10,50,200,2,5,10,5,10,20),(44,'Achievement 44','Content 44',10,50,200,2,5,10,5,10,20),(45,'Achievement 45','Content 45',10,50,200,2,5,10,5,10,20),
+(46,'Achievement 46','Content 46',10,50,200,2,5,10,5,10,20),(47,'Achievement 47','Content 47',10,50,200,2,5,10,5,10,20),(48,'Achievement 48','Content 48',10,50,200,2,5,10,5,10,20),
+(49,'Achievement 49','Content 49',10,50,200,2,5,10,5,10,20),(50,'Achievement 50','Content 50',10,50,200,2,5,10,5,10,20),(51,'Achievement 51','Content 51',10,50,200,2,5,10,5,10,20),
+(52,'Achievement 52','Content 52',10,50,200,2,5,10,5,10,20),(53,'Achievement 53','Content 53',10,50,200,2,5,10,5,10,20),(54,'Achievement 54','Content 54',10,50,200,2,5,10,5,10,20),
+(55,'Achievement 55','Content 55',10,50,200,2,5,10,5,10,20),(56,'Achievement 56','Content 56',10,50,200,2,5,10,5,10,20),(57,'Achievement 57','Content 57',10,50,200,2,5,10,5,10,20),
+(58,'Achievement 58','Content 58',10,50,200,2,5,10,5,10,20),(59,'Achievement 59','Content 59',10,50,200,2,5,10,5,10,20),(60,'Achievement 60','Content 60',10,50,200,2,5,10,5,10,20),
+(61,'Achievement 61','Content 61',10,50,200,2,5,10,5,10,20);
 
 CREATE TABLE DailyTask (ID INTEGER, Name TEXT, Content TEXT, Level1 INTEGER, Reward1 INTEGER, Reward2 INTEGER, Reward3 INTEGER, Level2 INTEGER);
 INSERT INTO DailyTask VALUES

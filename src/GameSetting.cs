@@ -252,8 +252,9 @@ public class GameSetting : MonoBehaviour
     //--------Starter Pack ----
     public static float moneyStarterPackSale;
 
-    public static int[] rewardLuckyBox = new int[9];
-    public static int[] percentRewardLuckyBox = new int[9];
+    // placeholders (no data ships them): the lucky box's whisks (0, 1), coins (3), boosters (5 to 8), and the odds of each in %
+    public static int[] rewardLuckyBox = new int[] { 5, 10, 0, 100, 0, 1, 1, 1, 1 };
+    public static int[] percentRewardLuckyBox = new int[] { 10, 5, 30, 10, 10, 10, 10, 10, 5 };
     public static List<int> rewardDailyRewardIAP = new List<int>();
     public static List<int> percentRewardIAP = new List<int>();
     public static int percentSaleBoost = 10;
@@ -355,8 +356,9 @@ public class GameSetting : MonoBehaviour
     // the first continue's price, 50 customers served or fewer / more (BuyEndless's prices)
     public static int Coin1Endless = 20;
     public static int Coin2Endless = 40;
-    public static int Gem1Endless;
-    public static int Gem2Endless;
+    // placeholders: whisks earned by waves of 25 customers (GameLostEndless.CaculateGemEarn)
+    public static int Gem1Endless = 1;
+    public static int Gem2Endless = 6;
     public static bool hasBurn = false;
     public static bool hasBin = false;
     public static bool showSpinedaily;
@@ -546,18 +548,19 @@ public class GameSetting : MonoBehaviour
     public static int timeStopBoost = 10;
     public static int hardLevel = 0;
     // ------ top bar ------
-    public static int rewardGemConnect;
-    public static int rewardGemLike;
-    public static int rewardGemFollowPinter;
-    public static int rewardGemFollowIntar;
-    public static int rewardCoinInvite;
-    public static int rewardCoinLike;
-    public static int rewardCoinFollowPinter;
-    public static int rewardCoinFollowIntar;
+    // placeholders: the free coins and whisks of the social buttons, and the whisks of one in-level booster
+    public static int rewardGemConnect = 5;
+    public static int rewardGemLike = 3;
+    public static int rewardGemFollowPinter = 3;
+    public static int rewardGemFollowIntar = 3;
+    public static int rewardCoinInvite = 150;
+    public static int rewardCoinLike = 150;
+    public static int rewardCoinFollowPinter = 150;
+    public static int rewardCoinFollowIntar = 150;
 
-    public static int PriceBoostIce;
-    public static int PriceBoostCake;
-    public static int PriceBoostServer;
+    public static int PriceBoostIce = 5;
+    public static int PriceBoostCake = 5;
+    public static int PriceBoostServer = 5;
     public static int priceBoostNoBurn;
     public static int priceBoostFastCook;
     public static int priceBoostDoubleCoin;
