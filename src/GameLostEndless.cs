@@ -118,6 +118,7 @@ public class GameLostEndless : MonoBehaviour
             this.gameObject.SetActive(false);
             GameConstan.AddCoin(-numberCoin, true);
             UnityAnalyticsManager.Coin_spending(numberCoin);
+            GameSetting.numBuyEl++;
             Time.timeScale = 1;
             BackgroudMusic.Intance.PlayMusic();
             // After a fire loss, every pan is cleared so the burnt food does not end the run again
@@ -191,8 +192,8 @@ public class GameLostEndless : MonoBehaviour
     /// <summary>
     /// Price of the next continue. The first continue costs Coin1Endless when 50 or fewer customers
     /// were served, or Coin2Endless above that. Each later continue doubles the last price; for
-    /// example 100 becomes 200, then 400. numBuyEl is only raised from 0 to 1 here, so the reset
-    /// and the count live elsewhere.
+    /// example 100 becomes 200, then 400. numBuyEl counts the run's continues (ButtonBuy) from 1;
+    /// GameManage.StartLevel resets it for a new run.
     /// </summary>
     int CaculateNumCoin(int numCus)
     {

@@ -93,7 +93,7 @@ public class GameManage : MonoBehaviour
         GameSetting.Current_Cus = 0;
         GameSetting.Current_XP = 0;
         GameSetting.numTip = GameSetting.numCombo = GameSetting.numCoinFood = GameSetting.numDoubleCoin = GameSetting.numCoinBin = 0;
-        GameSetting.numCusDone = 0;
+        GameSetting.numCusDone = GameSetting.numBuyEl = 0;
         GameSetting.numTypeError = 0;
         GameSetting.hasBurn = GameSetting.hasBin = false;
         SupportTracking.ResetKeyTracking();
@@ -608,6 +608,9 @@ public class GameManage : MonoBehaviour
         StopLevel();
         GameSupport.GameData.gameState = GameState.WIN;
         GameSupport.GameData.changeCoinPantry = true;
+        // The coins the map shows going into the pantry, up to the pack's price (UICoinIAP's level 1 or 2).
+        int pantryLimit = PlayerPrefs.HasKey("first_time_unlock_pantry") ? GameSetting.totalCoinPantryLevel1 : GameSetting.totalCoinPantryLevel2;
+        GameSupport.GameData.totalCoinPantry = Mathf.Min(GameSupport.GameData.totalCoinPantry + GameSetting.Current_Coins + AnimationWin.totalCoinBonus, pantryLimit);
         GameWin.SaveWin();
         GameSetting.WiskEarnDecorate = GameSetting.Current_Coins * GameSetting.PercentTotalWisk / 100;
         GameConstan.AddGem(GameSetting.WiskEarnDecorate, true);
