@@ -344,6 +344,7 @@ public class MyFirebase : MonoBehaviour
 			return;
 		}
 		DontDestroyOnLoad(gameObject);
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => MyFirebaseTracking.ScreenVisit(scene.buildIndex);
 	}
 
 	public static MyFirebase getInstance()

@@ -86,6 +86,7 @@ public class AdGameWin : MonoBehaviour {
             GameWin.intance.txt2x.gameObject.SetActive(true);
 
             GameWin.OnPlayCountEffect(0, GameSetting.Current_Coins * 2, 0.5f, GameWin.intance.txtTotalCoin);
+            MyFirebaseTracking.LevelWinX2CoinByAds();
         }
     }
 

@@ -276,6 +276,7 @@ public class DragSelectLevel : MonoBehaviour
 	private void ShowLevelScreen()
 	{
 		MapController.instance.levelScreen.SetActive(value: true);
+		MyFirebaseTracking.MapShowLevelTarget();
 	}
 
 	/// <summary>
@@ -326,7 +327,7 @@ public class DragSelectLevel : MonoBehaviour
 					DataSyncUtils.SetInt("startBoost3", 1);
 				}
 				LoadData.instance.LoadInfoGameplay(idLevel);
-				MapController.instance.levelScreen.SetActive(value: true);
+				ShowLevelScreen();
 				OnSetIDRestaurant();
 			}
 		}

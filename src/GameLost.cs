@@ -35,6 +35,11 @@ public class GameLost : MonoBehaviour
             BackgroudMusic.Intance.Sound_GameLose();
         }
         MyFirebaseTracking.LevelLose();
+        MyFirebaseTracking.LevelLoseA();
+        MyFirebaseTracking.LevelLoseB();
+        MyFirebaseTracking.LevelLoseC();
+        MyFirebaseTracking.LevelEndStateCustomer("Lose");
+        MyFirebaseTracking.LevelEndDishesOrder("Lose");
     }
 
     private void OnDisable()
@@ -51,9 +56,12 @@ public class GameLost : MonoBehaviour
         SoundManager.instance.SoundButtonClick();
         if (GameConstan.GetHeart() <= 0 && !TimerHeart.CanInfiniteHeart())
         {
+            MyFirebaseTracking.GamePlayNotStart();
             GameSetting.ShowBuyHeart();
             return;
         }
+        // A replay of the lost level, which costs the heart a loss takes; the attempts so far (LevelStart's count).
+        MyFirebaseTracking.Level_Retry("Replay", 1, SupportTracking.levelPlayer[GameSetting.Num_Levels + "_" + GameSetting.Num_Class]);
         if (LoadData.instance)
         {
             LoadData.instance.LoadInfoGameplay(GameSetting.Num_Levels);

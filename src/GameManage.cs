@@ -97,6 +97,9 @@ public class GameManage : MonoBehaviour
         GameSetting.numTypeError = 0;
         GameSetting.hasBurn = GameSetting.hasBin = false;
         SupportTracking.ResetKeyTracking();
+        MyFirebaseTracking.LevelStart();
+        MyFirebaseTracking.Level_StartEndless();
+        MyFirebaseTracking.GamePlayStartPlay();
         GameLost.isGameLost = false;
         GameLost.errorPlay = false;
         GameSupport.GameData.gameState = GameSetting.isEndlessLv ? GameState.ENDLESS : GameState.PLAY;

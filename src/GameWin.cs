@@ -71,6 +71,11 @@ public class GameWin : MonoBehaviour
             luckyBox.gameObject.SetActive(true);
         }
         MyFirebaseTracking.LevelComplete();
+        MyFirebaseTracking.LevelCompleteA();
+        MyFirebaseTracking.LevelCompleteB();
+        MyFirebaseTracking.LevelCompleteC();
+        MyFirebaseTracking.LevelEndStateCustomer("Win");
+        MyFirebaseTracking.LevelEndDishesOrder("Win");
     }
 
     private void OnDisable()

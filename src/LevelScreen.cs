@@ -54,6 +54,7 @@ public class LevelScreen : MonoBehaviour
         {
             SoundManager.instance.SoundButtonClick();
         }
+        MyFirebaseTracking.MapClickPlayLevel();
         SetData();
         GameSetting.isDecorate = false;
         GameSetting.isEndlessLv = false;
@@ -66,6 +67,7 @@ public class LevelScreen : MonoBehaviour
         {
             SoundManager.instance.SoundButtonClosed();
         }
+        MyFirebaseTracking.Level_NotStart();
         gameObject.SetActive(false);
     }
 

@@ -110,6 +110,9 @@ public class PauseGameControll : MonoBehaviour
 	public void BackWorldMap()
 	{
 		Time.timeScale = 1f;
+		MyFirebaseTracking.LevelQuitA();
+		MyFirebaseTracking.LevelQuitB();
+		MyFirebaseTracking.LevelQuitC();
 		// Leaving costs one heart. The heart animation plays only when hearts are not infinite.
 		TimerHeart.Sub_1Heart();
 		HeartAnimationControl.isHeartAnimation = !TimerHeart.CanInfiniteHeart();
@@ -133,6 +136,7 @@ public class PauseGameControll : MonoBehaviour
 	{
 		// Must be set before SetActive(false), or OnDisable would resume the game.
 		this.isClickQuit = true;
+		MyFirebaseTracking.GamePlayClickQuit();
 		base.gameObject.SetActive(false);
 		base.transform.localScale = Vector3.zero;
 		if (!GameSetting.isEndlessLv)

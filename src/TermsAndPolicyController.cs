@@ -37,6 +37,7 @@ public class TermsAndPolicyController : MonoBehaviour
 	public void AcceptTermAndPolicyButton()
 	{
 		PlayerPrefs.SetInt("TermsAndPolicyAccepted", 1);
+		MyFirebaseTracking.FirstInteraction();
 	}
 
 	public GameObject termsAndPolicyControllerPanel;
