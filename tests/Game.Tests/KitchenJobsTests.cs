@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -5,8 +6,9 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The kitchens of the eight other restaurants, the endless runs and the restaurants' tutorials: each level's scene
-/// is loaded through the player's tables, as the start loads it.
+/// The kitchens of the eight other restaurants, the endless runs, the restaurants' tutorials, and what a level's end
+/// leaves (the pantry's coins, the analytics): each level's scene is loaded through the player's tables, as the start
+/// loads it.
 /// </summary>
 public class KitchenJobsTests : LevelTest
 {
@@ -172,10 +174,10 @@ public class KitchenJobsTests : LevelTest
     {
         try
         {
+            GameSetting.numBuyEl = 2; // an earlier run's continues: a new run counts afresh
             GameManage manage = EndlessCake();
             var lost = InScene<GameLostEndless>();
             DataSyncUtils.SetInt("PlayerCoins", 500);
-            GameSetting.numBuyEl = 0;
             WaitCustomer(manage).cupcakeEat();
             GameSetting.TIME_CUS = 2;
             Assert.True(Engine.RunUntil(() => manage.CountCus == 2, 900));
@@ -191,6 +193,11 @@ public class KitchenJobsTests : LevelTest
             int came = manage.CountCus;
             Assert.True(Engine.RunUntil(() => manage.CountCus > came, 900));
 
+            // Lost again: the second continue costs double the first.
+            Assert.True(Engine.RunUntil(() => lost.gameObject.activeSelf, 3000));
+            lost.ButtonBuy();
+            Assert.Equal(440, GameConstan.GetCoin());
+
             // The continue offer of the scene, declined: the loss screen, then back to the map.
             var offer = InScene<BuyEndless>();
             offer.gameObject.SetActive(true);
@@ -200,7 +207,7 @@ public class KitchenJobsTests : LevelTest
             int run = GameSetting.Current_Coins;
             Assert.True(run > 0);
             lost.BackMap();
-            Assert.Equal(480 + run, GameConstan.GetCoin());
+            Assert.Equal(440 + run, GameConstan.GetCoin());
             Assert.Equal(1, PlayerPrefs.GetInt("LostEndlessLV"));
             Assert.Equal(1f, Time.timeScale);
             Assert.NotNull(Object.FindObjectOfType<LoadingAnimation>());
@@ -209,5 +216,65 @@ public class KitchenJobsTests : LevelTest
         {
             GameSetting.isEndlessLv = false;
         }
+    }
+
+    /// <summary>Level 1 from the tables, started (its first frame run).</summary>
+    GameManage Started()
+    {
+        GameManage manage = Play(1);
+        Engine.Step();
+        return manage;
+    }
+
+    /// <summary>A won level's coins, the gain the map shows (its coins and the win bonus), go into the pantry, up to the
+    /// pack's price that the pantry popup reads.</summary>
+    [Fact]
+    public void AWonLevelsCoinsGoIntoThePantryUpToThePacksPrice()
+    {
+        PlayerPrefs.SetInt("TOTAL_COIN_PANTRY", 100);
+        GameManage manage = Started();
+        GameSetting.Current_Coins = GameSetting.STAR1 + 7;
+        manage.EndLevel();
+        Assert.NotNull(GameWin.intance);
+        Assert.Equal(100 + GameSetting.Current_Coins + AnimationWin.totalCoinBonus, GameSupport.GameData.totalCoinPantry);
+
+        PlayerPrefs.SetInt("first_time_unlock_pantry", 1);
+        PlayerPrefs.SetInt("TOTAL_COIN_PANTRY", GameSetting.totalCoinPantryLevel1 - 5);
+        manage = Started();
+        GameSetting.Current_Coins = GameSetting.STAR1;
+        manage.EndLevel();
+        Assert.Equal(GameSetting.totalCoinPantryLevel1, GameSupport.GameData.totalCoinPantry);
+    }
+
+    /// <summary>A level's start, win, loss and quit each log their analytics events, once.</summary>
+    [Fact]
+    public void ALevelsStartWinLossAndQuitLogTheirEventsOnce()
+    {
+        string[] levelEvents = { "Level_Start", "GamePlayStartPlay", "LevelWinA", "LevelWinB", "LevelLoseA", "LevelLoseB", "LevelEndStateCustomer", "GamePlayClickQuit", "LevelQuitA", "LevelQuitB" };
+        var seen = new List<string>();
+        System.Action<LogType, string> log = (type, line) =>
+        {
+            string[] words = line.Split(' ');
+            if (words[0] == "FirebaseAnalytics" && words[1] == "event" && levelEvents.Contains(words[2])) seen.Add(words[2]);
+        };
+        Assert.True(System.Threading.SpinWait.SpinUntil(MyFirebase.getInstance().IsFirebaseReady, 2000));
+        Engine.Logged += log;
+        try
+        {
+            GameManage manage = Started();
+            GameSetting.Current_Coins = GameSetting.STAR1;
+            manage.EndLevel();
+            Started().LevelLost();
+            Started().OnPauseGame(true);
+            Object.FindObjectOfType<PauseGameControll>().ClickBackMap();
+            GameObject.Find("Canvas/Panel/LostHeart(Clone)").GetComponent<PauseGameControll>().BackWorldMap();
+        }
+        finally
+        {
+            Engine.Logged -= log;
+        }
+        Assert.Equal(new[] { "Level_Start", "GamePlayStartPlay", "LevelWinA", "LevelWinB", "LevelEndStateCustomer",
+            "Level_Start", "GamePlayStartPlay", "LevelLoseA", "LevelLoseB", "LevelEndStateCustomer",
+            "Level_Start", "GamePlayStartPlay", "GamePlayClickQuit", "LevelQuitA", "LevelQuitB" }, seen);
     }
 }

@@ -417,4 +417,16 @@ public class MapTests : GameTest
         Assert.True(rows[1].saleTag.activeSelf);
         Assert.Equal(GameConstan.GetNumberNotFire().ToString(), rows[0].txtNumber.text);
     }
+
+    /// <summary>An achievement's first tier pays the whisks of its row in the shipped database.</summary>
+    [Fact]
+    public void AchievementTierPaysItsShippedRowsWhisks()
+    {
+        AchievementControl.SetScoreAchiment(AchievementType.Type1, 12);
+        SetGems(0);
+        MapJobsTests.Map(DataPath);
+        AchievementItem row = AchievementControl.intance.gridView.GetComponentsInChildren<AchievementItem>().Single(r => r.archivnetType == AchievementType.Type1);
+        row.ClickBtnClaim();
+        Assert.Equal(2, GameConstan.GetGem());
+    }
 }
