@@ -60,7 +60,7 @@ public class GameLost : MonoBehaviour
             GameSetting.ShowBuyHeart();
             return;
         }
-        // A replay of the lost level, which costs the heart a loss takes; the attempts so far (LevelStart's count).
+        // Its cost: the heart each loss takes; its attempt: LevelStart's count for this level and tier.
         MyFirebaseTracking.Level_Retry("Replay", 1, SupportTracking.levelPlayer[GameSetting.Num_Levels + "_" + GameSetting.Num_Class]);
         if (LoadData.instance)
         {
