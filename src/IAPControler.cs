@@ -44,7 +44,9 @@ public class IAPControler : MonoBehaviour
 
     private void Awake()
     {
+        // Made once in scene 0 and kept for every scene that opens the shop.
         instance = this;
+        DontDestroyOnLoad(gameObject);
     }
 
     private void Start()

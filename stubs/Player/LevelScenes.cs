@@ -45,6 +45,10 @@ public static class LevelScenes
         GameObject canvas = made.OfType<Canvas>().First().gameObject;
         new GameObject("Panel").transform.SetParent(canvas.transform, false);
         manage.canvasParent = canvas;
+        UIGamePlayHandle handle = Get<UIGamePlayHandle>(made);
+        handle.prefabIAPScreen = Program.Prefab("Prefab/gamePlay/IAPScreen");
+        handle.canvasIAPScreen = canvas;
+        handle.PopupConfirmIAP = Program.Prefab("Map/ConfirmPopupIAP");
         manage.pausePopup = Get<PauseGameControll>(made).gameObject;
         manage._gameWin = Get<GameWin>(made).gameObject;
         manage._gameLost = Get<GameLost>(made).gameObject;

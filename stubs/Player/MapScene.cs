@@ -9,7 +9,7 @@ public static class MapScene
     public static readonly (int Index, string Name, string[] Objects)[] Scenes =
     {
         (2, "Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart", "-GridMapControl",
-                           "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB", "IAPControler",
+                           "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB",
                            "ShowInterstitialScript", "ShowRewardedVideoScript", "-UIQuestWeekendHandle", "-QuestWeekend:UIQuestWeekend", "AdsController",
                            "-DailyBonus", "DailyData", "AchievementData", "DailyGoal:AchievementControl,Canvas", "DailyTask:DailyTaskControl,Canvas", "DailyTaskProgress",
                            "-Missions:MisionManage", "WheelScene", "SpinWheel", "-BuyHeart", "-RewardHeart", "-PopupGoalEndless", "-RewardEndlessMap", "LevelScreen",
