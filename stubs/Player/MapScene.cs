@@ -9,7 +9,7 @@ public static class MapScene
     public static readonly (int Index, string Name, string[] Objects)[] Scenes =
     {
         (2, "Map", new[] { "Canvas:Canvas", "LoadData", "MapController", "UIMapHandle", "CanvasPopupMap", "TopBarMap", "TimerHeart", "-GridMapControl",
-                           "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB",
+                           "TutorialMap", "EndlessMapControl", "DownloadAsset", "LoadingAssetBundle", "-UIDailyHappiness", "AvatarFB", "IAPVipController",
                            "ShowInterstitialScript", "ShowRewardedVideoScript", "-UIQuestWeekendHandle", "-QuestWeekend:UIQuestWeekend", "AdsController",
                            "-DailyBonus", "DailyData", "AchievementData", "DailyGoal:AchievementControl,Canvas", "DailyTask:DailyTaskControl,Canvas", "DailyTaskProgress",
                            "-Missions:MisionManage", "WheelScene", "SpinWheel", "-BuyHeart", "-RewardHeart", "-PopupGoalEndless", "-RewardEndlessMap", "LevelScreen",
@@ -75,7 +75,7 @@ public static class MapScene
     /// <summary>Lays out what the tables can't say, once a scene or prefab is built: the other restaurants' grids, the prefabs
     /// that the map's popups and UIManager copy (rows, mail, login, profile choice, gift box), the panels behind the daily
     /// goal's tabs, the wheel's popups (hidden until it opens) and its button's label and icon, the heart popups, the level
-    /// screen with its booster tiles, the restaurant switcher and the popups that stand inside others.</summary>
+    /// screen with its booster tiles, the restaurant switcher, the VIP icon's button and the popups that stand inside others.</summary>
     public static void Arrange(List<Component> made)
     {
         // The burger grid's level buttons are levels 1 to 15; the other restaurants' grids (prefabs Map/Grid2 to 9) hold
@@ -188,6 +188,11 @@ public static class MapScene
                     break;
                 case EndlessMapControl endless:
                     endless.popupRewardEndless = Find<RewardEndlessMap>(made, endless.popupRewardEndless);
+                    break;
+                case IAPVipController vip:
+                    // The VIP icon: its button opens the VIP offer or pays the day's reward into a gift box on the canvas.
+                    vip.canvas = Find<Canvas>(made, vip.canvas);
+                    vip.btnButton.onClick.AddListener(vip.ClickButton);
                     break;
             }
         }
