@@ -79,6 +79,7 @@ public static class MapShopScene
             {
                 canvas.popupRating = Program.Prefab("Map/RatingPopup");
                 canvas.popupWhatNew = Program.Prefab("Prefab/WhatNew");
+                canvas.popupCommingSoon = Program.Prefab("Prefab/CommingSoon"); // the popup MapController.callComingSoon shows too: art, no code reads it
                 canvas.popupVipIAP = Program.Prefab("Map/PopupVip");
                 canvas.popupVipIAPIOS = Program.Prefab("Map/PopupVipIOS");
                 canvas.popupBuyIAPVip = Program.Prefab("Map/PopupBuyVip");
