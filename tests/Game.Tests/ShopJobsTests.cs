@@ -11,7 +11,8 @@ using Xunit;
 
 /// <summary>
 /// The map's shop-side jobs on the map that the player's tables build, as the start reaches it: shop tabs and
-/// the not-enough prompt, free gift and sale, free coins, promo codes, settings, rating, notifications and what's new.
+/// the not-enough prompt, free gift and sale, free coins, promo codes, settings, rating, notifications and what's new; the
+/// VIP icon, the need-internet popup, and the shops and prompts of the upgrade and level scenes.
 /// </summary>
 public class ShopJobsTests : GameTest
 {
@@ -19,6 +20,8 @@ public class ShopJobsTests : GameTest
     {
         GameConstan.isWhatNewShow = false;
         GameSetting.rewardCoinFollowPinter = 0;
+        GameSetting.isDecorate = false;
+        Time.timeScale = 1f;
         base.Dispose();
     }
 
@@ -259,5 +262,125 @@ public class ShopJobsTests : GameTest
         PlayerPrefs.SetString("Version", "2.2");
         MapController.instance.CheckWhatNew();
         Assert.True(button.activeSelf);
+    }
+
+    /// <summary>Scene 0 (the store is set up there), then another scene of the player's tables, as the start reaches it.</summary>
+    static void FromStart(int scene)
+    {
+        SceneManager.LoadScene(0);
+        Assert.True(Engine.RunUntil(() => IAPControler.instance != null && IAPControler.isInitDone, 60));
+        SceneManager.LoadScene(scene);
+        Engine.Step();
+        Engine.Step();
+    }
+
+    [Fact]
+    public void GemPackBoughtFromAnUpgradeScenesShopIsNotPaid()
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        PlayerPrefs.SetInt("TutorialUpgrade", 1);
+        PlayerPrefs.SetInt("PlayerGems1", 0);
+        FromStart(4);
+        var lines = new List<string>();
+        Action<LogType, string> log = (type, line) => lines.Add(line);
+        Engine.Logged += log;
+        try
+        {
+            GameSetting.ShopShow();
+            UIUpgradeHandle.Instance.shopManager.popupBuyGem.GetComponentsInChildren<IAPItem>().First().ClickBuy();
+            Engine.Step();
+        }
+        finally
+        {
+            Engine.Logged -= log;
+        }
+        Assert.Contains(lines, l => l.StartsWith("IAP: purchase of ") && l.EndsWith(" failed"));
+        Assert.Equal(0, GameConstan.GetGem());
+    }
+
+    [Fact]
+    public void DecorationShortOfCoinsInALevelOffersTheConvertThenAsksForWhisksAndOpensTheLevelsShop()
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        PlayerPrefs.SetInt("PlayerCoins", 40);
+        PlayerPrefs.SetInt("PlayerGems1", 0);
+        PlayerPrefs.SetInt("TutorialDecorate", 1);
+        GameSetting.Num_Levels = 1;
+        GameSetting.isDecorate = true;
+        FromStart(3);
+        GameObject.Find("LeftCounter").GetComponent<ClickDecorateControl>().OnPointerClick(null);
+        DecorateManager decorations = ListKeyDecorate.instance.popupDecorate;
+
+        decorations.ClickBuyItem(1);
+        Assert.True(decorations.PopupConvert.gameObject.activeSelf);
+        decorations.btnBuyConvert.onClick.Invoke();
+        ConfirmPopupIAP prompt = Shown<ConfirmPopupIAP>();
+        Assert.Equal(LocalizationText.GetText("ui_99"), prompt.txtContent.text);
+        prompt.ClickButton();
+        Engine.Step();
+
+        Assert.True(UIGamePlayHandle.Instance.shopManager.popupBuyGem.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("DecorateBurgercar1"));
+    }
+
+    [Fact]
+    public void EndlessContinueShortOfCoinsOpensTheLevelsShop()
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        PlayerPrefs.SetInt("PlayerCoins", 0);
+        GameSetting.numBuyEl = 0;
+        FromStart(3);
+        var lost = SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<GameLostEndless>(true)).Single();
+        lost.gameObject.SetActive(true);
+
+        lost.ButtonBuy();
+        Engine.Step();
+
+        Assert.True(UIGamePlayHandle.Instance.shopManager.gameObject.activeSelf);
+        Assert.True(lost.gameObject.activeSelf);
+        Assert.Equal(0, GameConstan.GetCoin());
+    }
+
+    [Fact]
+    public void ReplayWithNoHeartLeftOffersHearts()
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        FromStart(3);
+        PlayerPrefs.SetInt("PlayerHeart", 0);
+
+        SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<GameLost>(true)).Single().ClickReplay();
+        Engine.Step();
+
+        Assert.Equal("Refill 50", Shown<BuyHeart>().txtPrice.text);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void VipIconOpensTheVipOffer()
+    {
+        IAPVip.hasVip1 = IAPVip.hasVip2 = IAPVip.hasVip3 = false; // as the program starts (earlier tests leave a tier)
+        Map();
+        Assert.True(Engine.RunUntil(() => IAPControler.isInitDone, 60));
+
+        Shown<IAPVipController>().btnButton.onClick.Invoke();
+
+        Assert.True(Shown<IAPVip>().gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RestaurantNotDownloadedWithoutInternetAsksForIt()
+    {
+        PlayerPrefs.SetInt("Levels", 20);
+        Map();
+        Engine.Reachability = NetworkReachability.NotReachable;
+
+        MapController.instance.LoadDecorateCake();
+
+        Assert.Equal(LocalizationText.GetText("ui_111") + " " + LocalizationText.GetText("ui_112"), Shown<PopupNotIE>().txtContent.text);
+        Assert.Null(GameSetting.bundleCakeShop);
     }
 }
