@@ -123,10 +123,11 @@ public static class Program
     }
 
     private static readonly Dictionary<MonoBehaviour, bool> Shown = new Dictionary<MonoBehaviour, bool>();
+    private static readonly HashSet<GameObject> ArtShown = new HashSet<GameObject>();
     private static int screenScene = -1;
     private static bool textsPrinted;
 
-    /// <summary>Prints what the screen would show: the project objects that open or close (or are instantiated), and once a
+    /// <summary>Prints what the screen would show: the project objects that open or close (or are instantiated, art-only copies too), and once a
     /// scene has run a second its texts and where the player's avatar stands.</summary>
     private static void PrintScreen()
     {
@@ -135,6 +136,7 @@ public static class Program
         if (first)
         {
             Shown.Clear();
+            ArtShown.Clear();
             screenScene = scene.buildIndex;
             textsPrinted = false;
         }
@@ -147,6 +149,10 @@ public static class Program
             if (!first && (known ? was != active : active && mb.name.EndsWith("(Clone)"))) Debug.Log("Screen: " + mb.GetType().Name + (active ? " shown" : " hidden"));
             Shown[mb] = active;
         }
+        // A copied prefab that holds none of the game's code (art only, e.g. the rating or coming-soon popup) shows by its name.
+        foreach (Transform t in roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t => t.name.EndsWith("(Clone)")))
+            if (!t.GetComponents<MonoBehaviour>().Any(m => m.GetType().Assembly == typeof(LoadData).Assembly) && ArtShown.Add(t.gameObject) && !first)
+                Debug.Log("Screen: " + t.name + " shown");
         if (textsPrinted || Time.timeSinceLevelLoad < 1f) return;
         textsPrinted = true;
         var texts = roots.SelectMany(r => r.GetComponentsInChildren<Text>()).Where(t => !string.IsNullOrEmpty(t.text)).Select(t => t.name + "=" + t.text);
