@@ -19,7 +19,6 @@ public class ShopJobsTests : GameTest
     public override void Dispose()
     {
         GameConstan.isWhatNewShow = false;
-        GameSetting.rewardCoinFollowPinter = 0;
         GameSetting.isDecorate = false;
         Time.timeScale = 1f;
         base.Dispose();
@@ -129,7 +128,6 @@ public class ShopJobsTests : GameTest
     [Fact]
     public void FollowingForCoinsPaysOnceWhenTheRewardIsCollected()
     {
-        GameSetting.rewardCoinFollowPinter = 150;
         PlayerPrefs.SetInt("PlayerCoins", 0);
         Map();
         UIMapHandle.Instance.OnShowShop(IAP_TAB.TAB_FREE);
