@@ -62,6 +62,12 @@ public static class LevelKitchens
         Machine<DragOrderFood8, TimeCooking8>(made, c => c._foodOption = TimeCooking8.FoodOption.Coke);
         Machine<DragOderFood2, TimeCooking2>(made, c => c._foodOption = TimeCooking2.FoodOption.Coffe);
         Machine<DragOrderFood5, TimeCooking5>(made, c => c._foodOption = TimeCooking5.FoodOption.Coke);
+        foreach (DragOrderFood5 soda in made.OfType<DragOrderFood5>())
+        {
+            GameManage manage = made.OfType<GameManage>().First();
+            Object.DestroyImmediate(manage.Soda); // the scene's blank: the soda machine's dish is the Soda
+            manage.Soda = soda.gameObject;
+        }
         foreach (FoodManager5 seafood in made.OfType<FoodManager5>()) seafood.tutorialGamePlay1 = made.OfType<TutorialRestaurant1>().First().gameObject;
         // The cake shop's pans (each with its clock) and dishes, as many shown as upgraded: its tutorial points at the first.
         foreach (FoodManager8 cake in made.OfType<FoodManager8>())

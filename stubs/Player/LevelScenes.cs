@@ -94,7 +94,7 @@ public static class LevelScenes
 
     /// <summary>The burger kitchen: the ingredient buttons (toppings hidden until the level's FoodID1 shows them), four
     /// pans with their meat and clock, four dishes, the drink button and the glasses of each drink upgrade; the pans and
-    /// dishes beyond the upgraded numbers are hidden.</summary>
+    /// dishes beyond the upgraded numbers are hidden; and the first days' tutorial.</summary>
     private static void BurgerKitchen(FoodManage food, GameManage manage)
     {
         Transform kitchen = food.transform;
@@ -137,6 +137,7 @@ public static class LevelScenes
         // Drinks: one glass (CokeUp 1), two (CokeUp 2) or three (CokeUp 3), each filled by its clock.
         GameObject[] clocks = Enumerable.Range(0, 6).Select(i => Glass("Glass " + (i + 1), kitchen)).ToArray();
         manage.ClockCoke = clocks[0];
+        Object.DestroyImmediate(manage.Soda); // the scene's blank: the first glass is the Soda
         manage.Soda = clocks[0].transform.parent.gameObject;
         manage.Soda.name = "Soda";
         manage.ClockCokeUp1 = clocks.Skip(1).Take(2).ToArray();
@@ -145,6 +146,23 @@ public static class LevelScenes
         {
             clock.transform.parent.gameObject.SetActive(GameSetting.CokeUp == (manage.ClockCokeUp1.Contains(clock) ? 2 : 3));
         }
+
+        // The first days' tutorial, which FoodManage instantiates: a screen for each of its 29 steps, hidden until shown;
+        // step 2's hand (shown at step 3, once the meat is done) puts the first pan's meat on the dish, step 4's dish serves.
+        TutorialController tutorial = Make<TutorialController>("Tutorial", kitchen);
+        foreach (GameObject blank in new[] { tutorial.btnPanT1, tutorial.btnDish1, tutorial.Coke }) Object.DestroyImmediate(blank); // the kitchen's, on enable
+        tutorial.Tutorial = Enumerable.Range(0, 29).Select(i => new GameObject("Tutorial " + (i + 1))).ToArray();
+        foreach (GameObject step in tutorial.Tutorial)
+        {
+            step.transform.SetParent(tutorial.transform, false);
+            step.SetActive(false);
+        }
+        DragButton hand = Make<DragButton>("hand", tutorial.Tutorial[2].transform);
+        hand.FoodID = DragButton.Function.PanMeat;
+        hand.MeatCompletel = true;
+        hand.enabled = false;
+        Make<DragOderFood>("btnDish1", tutorial.Tutorial[4].transform).gameObject.SetActive(true);
+        food.tutorialGamePlay = tutorial.gameObject;
         food.gameObject.SetActive(true);
     }
 
