@@ -19,6 +19,12 @@ public class DragOderFood : MonoBehaviour, IPointerDownHandler
         idFood = 0;
         GameManage manage = GameManage.instance;
         int dish = System.Array.IndexOf(manage.ListDish_Bugger, gameObject);
+        // The tutorial's dish (TutorialController's btnDish1) stands over the first one: the burger served is that one's.
+        if (dish < 0 && GetComponentInParent<TutorialController>() != null)
+        {
+            dish = 0;
+            manage.ListDish_Bugger[0].GetComponent<DragOderFood>().idFood = 0;
+        }
         if (dish >= 0)
         {
             manage.SetState_ListDish_Bugger["Bugger" + dish] = 0;

@@ -148,6 +148,11 @@ public class TimeCooking : MonoBehaviour
         }
         ClickButton.PanMeatID = IDFood;
         ClickButton.MeatCompletel = true;
+        // The first day's tutorial waits on the meat (step 2), then shows the hand that puts it on the dish.
+        if (TutorialController.isTutorial && TutorialController.CurrentStep == 2)
+        {
+            TutorialController.instance.SetStep(3);
+        }
         if (audio)
         {
             audio.clip = sound_done;
