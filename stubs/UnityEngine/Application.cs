@@ -29,7 +29,16 @@ namespace UnityEngine
             streamingAssetsPath = Path.Combine(dataPath, "StreamingAssets");
         }
 
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
+        /// <summary>As on a phone, the game leaves for the page and comes back: OnApplicationPause(true), then (false), next frame.</summary>
+        public static void OpenURL(string url)
+        {
+            Debug.Log("Application.OpenURL: " + url);
+            Engine.Post(() =>
+            {
+                Engine.Broadcast("OnApplicationPause", true);
+                Engine.Broadcast("OnApplicationPause", false);
+            });
+        }
 
         public static void Quit() { Engine.Quit(); }
         public static void Quit(int exitCode) { Engine.Quit(); }
