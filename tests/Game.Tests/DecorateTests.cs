@@ -86,6 +86,7 @@ public class DecorateTests : LevelTest
     {
         DecorateAll();
         PlayerPrefs.SetInt("PlayerGems1", 0);
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
         GameManage manage = Play(1);
         Engine.Step();
         Assert.Equal(25, GameSetting.PercentTotalCoin);

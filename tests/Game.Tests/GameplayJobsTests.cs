@@ -9,7 +9,8 @@ using Xunit;
 
 /// <summary>
 /// The other gameplay jobs: pause/resume/restart/quit, boosters chosen before a level and used in it,
-/// the lucky box (levels opened through the player's tables).
+/// the lucky box, the first day's tutorial, the burger's drink (levels opened through the player's tables); the page
+/// like of the free-coins panel.
 /// </summary>
 public class GameplayJobsTests : LevelTest
 {
@@ -74,6 +75,7 @@ public class GameplayJobsTests : LevelTest
         DataSyncUtils.SetInt("NumberCupcake", 1);
         DataSyncUtils.SetInt("BoostTimeCharacter", 1);
         GameSetting.PriceBoostServer = 12;
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
         Play(1);
         PlayerController customer = Customer();
         var groceries = Object.FindObjectOfType<BoostServeFast>();
@@ -108,6 +110,7 @@ public class GameplayJobsTests : LevelTest
             GameSetting.rewardLuckyBox = new[] { 5, 10, 0, 100, 0, 1, 1, 1, 1 };
             GameSetting.percentRewardLuckyBox = new[] { 100, 0, 0, 0, 0, 0, 0, 0, 0 };
             DataSyncUtils.SetInt("PlayerGems1", 3);
+            PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
             Play(1, 3);
             ServeUntilWon();
             var box = Object.FindObjectOfType<LuckyBox>();
@@ -155,5 +158,71 @@ public class GameplayJobsTests : LevelTest
         for (int i = 0; i < 1200; i++) Engine.Step();
         Assert.False(pan.burn);
         Assert.False(GameSetting.hasBurn);
+    }
+
+    /// <summary>A fresh home's burger level 1: its tutorial is played by taps on what it points at (its screens' buttons
+    /// between) to its end, the burger it teaches served from its own dish, and it is saved as done.</summary>
+    [Fact]
+    public void FirstDayTutorialIsPlayedByTapsToItsEnd()
+    {
+        Play(1);
+        PlayerController customer = Customer();
+        var tutorial = GameObject.Find("Canvas/Panel/Tutorial").GetComponent<TutorialController>();
+        Assert.True(TutorialController.isTutorial);
+        tutorial.SetStep(0);
+        Tap("Bun");
+        Tap("Meat");
+        Assert.True(Engine.RunUntil(() => TutorialController.CurrentStep == 3, 600));
+        Tap("hand");
+        Tap("Cheese");
+        Tap("btnDish1");
+        Assert.True(customer.isDone);
+        Assert.Equal(0, GameObject.Find("Dish 1").GetComponent<DragOderFood>().idFood);
+        tutorial.FinishTutorialDay1();
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialDay1"));
+        Assert.True(Engine.RunUntil(() => GameManage.instance.CountCus == 2, 600));
+    }
+
+    [Fact]
+    public void BurgerColaOrderIsServedByATapOnTheSoda()
+    {
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
+        Play(1);
+        IndexFood.listOrderFood = IndexFood.listOrderFoodSave = new List<int> { 2 }; // the level's orders: a cola
+        PlayerController customer = Customer();
+        Assert.True(Engine.RunUntil(() => GameObject.Find("Soda").GetComponent<DragOderFood>().idFood == 8, 600));
+        Tap("Soda");
+        Assert.True(customer.isDone);
+        Assert.True(GameObject.Find("Kitchen/Soda/Clock").activeSelf);
+    }
+
+    /// <summary>The map shop's free-coins panel: a like of the game's page pays once the game is back from the page.</summary>
+    [Fact]
+    public void PageLikedFromTheFreeCoinsPanelPaysWhenTheGameComesBack()
+    {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
+        SceneManager.LoadScene(0);
+        Engine.Step();
+        SceneManager.LoadScene(2);
+        Assert.True(Engine.RunUntil(() => UIMapHandle.Instance != null && UIMapHandle.Instance.shopManager != null, 10));
+        MapController.instance.CoinsIAPShow();
+        Engine.Step();
+        GameObject.Find("btnTabFree").GetComponent<Button>().onClick.Invoke();
+        FreeCoinGem free = Object.FindObjectOfType<FreeCoinGem>();
+        Facebook.Unity.FB.LogInWithReadPermissions();
+        try
+        {
+            free.ChooseFreeCoin();
+            free.FBLike();
+            Assert.False(PlayerPrefs.HasKey("LikeFB")); // not before the game is back
+            Engine.Step();
+            Assert.NotNull(Object.FindObjectOfType<RewardPopUp>());
+            Assert.True(PlayerPrefs.HasKey("LikeFB"));
+        }
+        finally
+        {
+            Facebook.Unity.FB.LogOut();
+        }
     }
 }

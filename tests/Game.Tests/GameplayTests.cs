@@ -67,6 +67,7 @@ public class GameplayTests : LevelTest
     [Fact]
     public void BurgerIsCookedByTapsAndServedToTheCustomer()
     {
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
         Play(1);
         PlayerController customer = Customer();
         Assert.True(GameObject.Find("Cheese").activeSelf);
@@ -95,6 +96,7 @@ public class GameplayTests : LevelTest
     {
         DataSyncUtils.SetInt("Levels", 1);
         DataSyncUtils.SetInt("PlayerCoins", 0);
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
         Play(1);
         while (GameSetting.Current_Cus < 5)
         {
@@ -125,6 +127,7 @@ public class GameplayTests : LevelTest
     {
         DataSyncUtils.SetInt("Levels", 1);
         DataSyncUtils.SetInt("PlayerHeart", 3);
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
         GameManage manage = Play(1);
         GameSetting.TIME_LEVEL = 5;
 
@@ -140,6 +143,7 @@ public class GameplayTests : LevelTest
     [Fact]
     public void ThreeQuickServesPayTheComboOfTheRowsAndATipCoinIsPickedUpByATap()
     {
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
         GameManage manage = Play(1);
         Assert.True(Engine.RunUntil(() => manage.GetComponentsInChildren<PlayerController>().Length == 3, 1800));
         for (int i = 0; i < 3; i++)
