@@ -74,7 +74,6 @@ public class GameplayJobsTests : LevelTest
         DataSyncUtils.SetInt("BoostFastFood", 0);
         DataSyncUtils.SetInt("NumberCupcake", 1);
         DataSyncUtils.SetInt("BoostTimeCharacter", 1);
-        GameSetting.PriceBoostServer = 12;
         PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
         Play(1);
         PlayerController customer = Customer();
@@ -82,7 +81,7 @@ public class GameplayJobsTests : LevelTest
         groceries.ClickUse();
         Engine.Step();
         Object.FindObjectOfType<BuyBoostServeFast>().ClickBuyBoost();
-        Assert.Equal(38, GameConstan.GetGem());
+        Assert.Equal(45, GameConstan.GetGem());
         groceries.ClickUse();
         Assert.True(customer.isDone);
         Assert.Equal(0, GameConstan.GetNumberBoostServeFast());

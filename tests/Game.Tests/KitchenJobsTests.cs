@@ -218,9 +218,10 @@ public class KitchenJobsTests : LevelTest
         }
     }
 
-    /// <summary>Level 1 from the tables, started (its first frame run).</summary>
+    /// <summary>Level 1 from the tables, its first day's tutorial seen, started (its first frame run).</summary>
     GameManage Started()
     {
+        PlayerPrefs.SetInt("TutorialDay1", 1);
         GameManage manage = Play(1);
         Engine.Step();
         return manage;
