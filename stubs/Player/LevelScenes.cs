@@ -7,12 +7,13 @@ using UnityEngine.UI;
 
 public static class LevelScenes
 {
-    /// <summary>What every level holds: the manager, its bars and art, three customer places, the in-level boosters
+    /// <summary>What every level holds: the manager, its bars (the map's top bar too, whose hearts and gems a purchase in
+    /// the level refreshes) and art, three customer places, the in-level boosters
     /// (lollipop, groceries, happy hour) and their buy popups, the customer, combo and effect templates, the pause popup with its
     /// boosters, the win (x2 coins, lucky box) and loss screens. "-" objects are laid out by Arrange before they wake.</summary>
     private static readonly string[] Level =
     {
-        "Canvas:Canvas", "GameManage", "TopBar", "UIGamePlay", "UIGamePlayHandle", "SoundManager", "BackgroudMusic", "ShowRewardedVideoScript",
+        "Canvas:Canvas", "GameManage", "TopBar", "TopBarMap", "UIGamePlay", "UIGamePlayHandle", "SoundManager", "BackgroudMusic", "ShowRewardedVideoScript",
         "ShowInterstitialScript", "Order 1:ListOrder,MenuOrder", "Order 2:ListOrder,MenuOrder", "Order 3:ListOrder,MenuOrder",
         "CupCake", "Lollipop:DragButtonCupcake", "Groceries:BoostServeFast", "HappyHour:BoostStopTime", "-BuyBoostCake", "-BuyBoostServeFast",
         "-BuyBoostStopTime", "-Customer:PlayerController", "-Combo:ComboController", "-CoinBonus:BonusController", "-FoodCupcake:MoveFoodCupCake", "-Star:StarEffect",
@@ -49,6 +50,7 @@ public static class LevelScenes
         handle.prefabIAPScreen = Program.Prefab("Prefab/gamePlay/IAPScreen");
         handle.canvasIAPScreen = canvas;
         handle.PopupConfirmIAP = Program.Prefab("Map/ConfirmPopupIAP");
+        manage.topBarMap = Get<TopBarMap>(made).gameObject;
         manage.pausePopup = Get<PauseGameControll>(made).gameObject;
         manage._gameWin = Get<GameWin>(made).gameObject;
         manage._gameLost = Get<GameLost>(made).gameObject;

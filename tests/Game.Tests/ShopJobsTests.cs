@@ -343,7 +343,7 @@ public class ShopJobsTests : GameTest
     }
 
     [Fact]
-    public void ReplayWithNoHeartLeftOffersHearts()
+    public void ReplayWithNoHeartLeftOffersHeartsThatAreBoughtInTheLevel()
     {
         Program.Install(RepoData, DataPath);
         Program.LoadTables();
@@ -355,6 +355,11 @@ public class ShopJobsTests : GameTest
 
         Assert.Equal("Refill 50", Shown<BuyHeart>().txtPrice.text);
         Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+
+        // Bought there with whisks: the heart is paid in the level.
+        PlayerPrefs.SetInt("PlayerGems1", 60);
+        Shown<BuyHeart>().Buy1Heart();
+        Assert.Equal(new[] { 1, 10 }, new[] { GameConstan.GetHeart(), GameConstan.GetGem() });
     }
 
     [Fact]
