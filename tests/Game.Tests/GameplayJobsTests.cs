@@ -9,8 +9,7 @@ using Xunit;
 
 /// <summary>
 /// The other gameplay jobs: pause/resume/restart/quit, boosters chosen before a level and used in it,
-/// the lucky box, the first day's tutorial, the burger's drink (levels opened through the player's tables); the page
-/// like of the free-coins panel.
+/// the lucky box, the first day's tutorial, the burger's drink (levels opened through the player's tables).
 /// </summary>
 public class GameplayJobsTests : LevelTest
 {
@@ -193,35 +192,5 @@ public class GameplayJobsTests : LevelTest
         Tap("Soda");
         Assert.True(customer.isDone);
         Assert.True(GameObject.Find("Kitchen/Soda/Clock").activeSelf);
-    }
-
-    /// <summary>The map shop's free-coins panel: a like of the game's page pays once the game is back from the page.</summary>
-    [Fact]
-    public void PageLikedFromTheFreeCoinsPanelPaysWhenTheGameComesBack()
-    {
-        Program.Install(RepoData, DataPath);
-        Program.LoadTables();
-        SceneManager.LoadScene(0);
-        Engine.Step();
-        SceneManager.LoadScene(2);
-        Assert.True(Engine.RunUntil(() => UIMapHandle.Instance != null && UIMapHandle.Instance.shopManager != null, 10));
-        MapController.instance.CoinsIAPShow();
-        Engine.Step();
-        GameObject.Find("btnTabFree").GetComponent<Button>().onClick.Invoke();
-        FreeCoinGem free = Object.FindObjectOfType<FreeCoinGem>();
-        Facebook.Unity.FB.LogInWithReadPermissions();
-        try
-        {
-            free.ChooseFreeCoin();
-            free.FBLike();
-            Assert.False(PlayerPrefs.HasKey("LikeFB")); // not before the game is back
-            Engine.Step();
-            Assert.NotNull(Object.FindObjectOfType<RewardPopUp>());
-            Assert.True(PlayerPrefs.HasKey("LikeFB"));
-        }
-        finally
-        {
-            Facebook.Unity.FB.LogOut();
-        }
     }
 }

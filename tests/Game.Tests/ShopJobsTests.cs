@@ -11,7 +11,7 @@ using Xunit;
 
 /// <summary>
 /// The map's shop-side jobs on the map that the player's tables build, as the start reaches it: shop tabs and
-/// the not-enough prompt, free gift and sale, free coins, promo codes, settings, rating, notifications and what's new; the
+/// the not-enough prompt, free gift and sale, free coins and the page like, promo codes, settings, rating, notifications and what's new; the
 /// VIP icon, the need-internet popup, and the shops and prompts of the upgrade and level scenes.
 /// </summary>
 public class ShopJobsTests : GameTest
@@ -144,6 +144,31 @@ public class ShopJobsTests : GameTest
         popup.ClosedPopup();
         Assert.Equal(150, GameConstan.GetCoin());
         Assert.False(free.watchVideoCoinButton.enabled);
+    }
+
+    /// <summary>The map shop's free-coins panel: a like of the game's page pays once the game is back from the page.</summary>
+    [Fact]
+    public void PageLikedFromTheFreeCoinsPanelPaysWhenTheGameComesBack()
+    {
+        Map();
+        MapController.instance.CoinsIAPShow();
+        Engine.Step();
+        GameObject.Find("btnTabFree").GetComponent<Button>().onClick.Invoke();
+        FreeCoinGem free = UnityEngine.Object.FindObjectOfType<FreeCoinGem>();
+        Facebook.Unity.FB.LogInWithReadPermissions();
+        try
+        {
+            free.ChooseFreeCoin();
+            free.FBLike();
+            Assert.False(PlayerPrefs.HasKey("LikeFB")); // not before the game is back
+            Engine.Step();
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<RewardPopUp>());
+            Assert.True(PlayerPrefs.HasKey("LikeFB"));
+        }
+        finally
+        {
+            Facebook.Unity.FB.LogOut();
+        }
     }
 
     [Fact]
