@@ -287,9 +287,12 @@ public class ShopJobsTests : GameTest
         Assert.True(button.activeSelf);
     }
 
-    /// <summary>Scene 0 (the store is set up there), then another scene of the player's tables, as the start reaches it.</summary>
-    static void FromStart(int scene)
+    /// <summary>The game installed, scene 0 (the store is set up there), then another scene of the player's tables, as the
+    /// start reaches it.</summary>
+    void FromStart(int scene)
     {
+        Program.Install(RepoData, DataPath);
+        Program.LoadTables();
         SceneManager.LoadScene(0);
         Assert.True(Engine.RunUntil(() => IAPControler.instance != null && IAPControler.isInitDone, 60));
         SceneManager.LoadScene(scene);
@@ -300,8 +303,6 @@ public class ShopJobsTests : GameTest
     [Fact]
     public void GemPackBoughtFromAnUpgradeScenesShopIsNotPaid()
     {
-        Program.Install(RepoData, DataPath);
-        Program.LoadTables();
         PlayerPrefs.SetInt("TutorialUpgrade", 1);
         PlayerPrefs.SetInt("PlayerGems1", 0);
         FromStart(4);
@@ -325,8 +326,6 @@ public class ShopJobsTests : GameTest
     [Fact]
     public void DecorationShortOfCoinsInALevelOffersTheConvertThenAsksForWhisksAndOpensTheLevelsShop()
     {
-        Program.Install(RepoData, DataPath);
-        Program.LoadTables();
         PlayerPrefs.SetInt("PlayerCoins", 40);
         PlayerPrefs.SetInt("PlayerGems1", 0);
         PlayerPrefs.SetInt("TutorialDecorate", 1);
@@ -351,8 +350,6 @@ public class ShopJobsTests : GameTest
     [Fact]
     public void EndlessContinueShortOfCoinsOpensTheLevelsShop()
     {
-        Program.Install(RepoData, DataPath);
-        Program.LoadTables();
         PlayerPrefs.SetInt("PlayerCoins", 0);
         GameSetting.numBuyEl = 0;
         FromStart(3);
@@ -370,8 +367,6 @@ public class ShopJobsTests : GameTest
     [Fact]
     public void ReplayWithNoHeartLeftOffersHeartsThatAreBoughtInTheLevel()
     {
-        Program.Install(RepoData, DataPath);
-        Program.LoadTables();
         FromStart(3);
         PlayerPrefs.SetInt("PlayerHeart", 0);
 
