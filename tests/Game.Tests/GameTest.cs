@@ -22,6 +22,7 @@ public abstract class GameTest : IDisposable
         Directory.CreateDirectory(PersistentPath);
         Engine.ResourcesRoot = Path.Combine(RepoData, "Resources");
         Engine.Reset(DataPath, PersistentPath);
+        TutorialController.isTutorial = false; // left by an earlier test's burger level 1 stopped in its tutorial
     }
 
     /// <summary>The repository's data folder, found upward from this source file.</summary>
