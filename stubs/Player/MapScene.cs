@@ -74,7 +74,7 @@ public static class MapScene
     }
 
     /// <summary>Lays out what the tables can't say, once a scene or prefab is built: the other restaurants' grids, the prefabs
-    /// that the map's popups and UIManager copy (rows, mail, login, profile choice, gift box), the panels behind the daily
+    /// that the map's popups and UIManager copy (rows, mail, login, gift box), the profile choice's two sides, the panels behind the daily
     /// goal's tabs, the wheel's popups (hidden until it opens) and its button's label and icon, the heart popups, the level
     /// screen with its booster tiles, the restaurant switcher, the VIP icon's button and the popups that stand inside others.</summary>
     public static void Arrange(List<Component> made)
@@ -106,10 +106,6 @@ public static class MapScene
                 case UIManager ui:
                     ui.uiEmailBox = Program.Prefab("UI/EmailBox");
                     ui.uiLogin = Program.Prefab("UI/Login");
-                    break;
-                case APIServerHandler server:
-                    server.uiChooseProfileData = Program.Prefab("UI/ChooseProfile").GetComponent<UIChooseProfileData>();
-                    server.uiAccountNotice = Program.Prefab("UI/AccountNotice").GetComponent<UIAccountNotice>();
                     break;
                 case UIChooseProfileData choose:
                     choose.chooseLocalItem = Profile(choose, "Local");
