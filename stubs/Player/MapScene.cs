@@ -14,7 +14,8 @@ public static class MapScene
                            "-DailyBonus", "DailyData", "AchievementData", "DailyGoal:AchievementControl,Canvas", "DailyTask:DailyTaskControl,Canvas", "DailyTaskProgress",
                            "-Missions:MisionManage", "WheelScene", "SpinWheel", "-BuyHeart", "-RewardHeart", "-PopupGoalEndless", "-RewardEndlessMap", "LevelScreen",
                            "-PopupFaceBook", "Navigation:ScrollNavication", "-UIAchievementAlert", "-UIDailyTaskAlert",
-                           "Teflon:NotFireBoost", "DoubleCoin:BoostDoubleCoin", "FastCook:BoostFastCook", "-BuyTeflon:BuyBoostShop", "-BuyDoubleCoin:BuyBoostShop", "-BuyFastCook:BuyBoostShop" }),
+                           "Teflon:NotFireBoost", "DoubleCoin:BoostDoubleCoin", "FastCook:BoostFastCook", "-BuyTeflon:BuyBoostShop", "-BuyDoubleCoin:BuyBoostShop", "-BuyFastCook:BuyBoostShop",
+                           "-BuyCoinGem:ConfirmPopupIAP" }),
         (21, "Wheel", new[] { "Canvas:Canvas", "WheelScene", "SpinWheel", "AdsController", "ShowRewardedVideoScript" }),
     };
 
@@ -76,7 +77,7 @@ public static class MapScene
     /// <summary>Lays out what the tables can't say, once a scene or prefab is built: the other restaurants' grids, the prefabs
     /// that the map's popups and UIManager copy (rows, mail, login, gift box), the profile choice's two sides, the panels behind the daily
     /// goal's tabs, the wheel's popups (hidden until it opens) and its button's label and icon, the heart popups, the level
-    /// screen with its booster tiles, the restaurant switcher, the VIP icon's button and the popups that stand inside others.</summary>
+    /// screen with its booster tiles and their packs' whisk-shortage prompt, the restaurant switcher, the VIP icon's button and the popups that stand inside others.</summary>
     public static void Arrange(List<Component> made)
     {
         // The burger grid's level buttons are levels 1 to 15; the other restaurants' grids (prefabs Map/Grid2 to 9) hold
@@ -163,6 +164,13 @@ public static class MapScene
                 case BoostFastCook fastCook:
                     fastCook.transform.SetParent(Find<LevelScreen>(made, null)?.transform, false);
                     fastCook.popupBuy = BuyPopup(made, 2, KindBoost.Boost3, fastCook.popupBuy);
+                    break;
+                case BuyBoostShop buyBoost:
+                    // A pack bought with too few whisks swaps to the map's whisk-shortage prompt, which opens the whisk shop.
+                    buyBoost.buyCoinGem = Find<ConfirmPopupIAP>(made, buyBoost.buyCoinGem);
+                    break;
+                case ConfirmPopupIAP prompt:
+                    prompt.OnSetData();
                     break;
                 case CanvasPopupMap popups:
                     popups.popupChangeRestaurant = Program.Prefab("Map/UIRewardSushi");

@@ -347,4 +347,25 @@ public class MapJobsTests : GameTest
         Assert.Equal(3, GridMapControl.instance.idRes);
         Assert.Equal(41, GridMapControl.instance.dragLevel[0].idLevel);
     }
+
+    [Fact]
+    public void BoosterPackShortOfWhisksSwapsToThePromptThatOpensTheWhiskShop()
+    {
+        PlayerPrefs.SetInt("PlayerGems1", 5);
+        QuestSeen();
+        Map(DataPath);
+        GridMapControl.instance.dragLevel[0].ClickButton();
+        Run(0.5f);
+        UnityEngine.Object.FindObjectOfType<BoostDoubleCoin>().ClickBuy();
+        BuyBoostShop pack = UnityEngine.Object.FindObjectsOfType<BuyBoostShop>().Single();
+
+        pack.ButtonOk();
+        ConfirmPopupIAP prompt = UnityEngine.Object.FindObjectsOfType<ConfirmPopupIAP>().Single();
+        Assert.False(pack.gameObject.activeSelf);
+        Assert.Equal(5, GameConstan.GetGem());
+        prompt.ClickButton();
+        Engine.Step();
+
+        Assert.True(UIMapHandle.Instance.shopManager.popupBuyGem.activeInHierarchy);
+    }
 }
