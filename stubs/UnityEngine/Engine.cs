@@ -131,10 +131,12 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
-        /// <summary>The end of the run, after Application.Quit: every object is destroyed (OnDisable, OnDestroy), PlayerPrefs written.</summary>
+        /// <summary>The end of the run, after Application.Quit, as Unity's quit: every object is disabled (OnDisable), then destroyed (OnDestroy), PlayerPrefs written.</summary>
         public static void Shutdown()
         {
             if (!QuitRequested) Quit();
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (!mb.destroyed && mb.enabledCalled) { mb.enabledCalled = false; Messages.Call(mb, "OnDisable"); }
             foreach (GameObject go in roots.ToArray()) DestroyNow(go);
             PlayerPrefs.Save();
         }

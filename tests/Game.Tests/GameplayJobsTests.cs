@@ -67,6 +67,19 @@ public class GameplayJobsTests : LevelTest
     }
 
     [Fact]
+    public void QuittingThePlayerDuringAPausedLevelEndsWithNoException()
+    {
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
+        Play(1).OnPauseGame(true);
+        var errors = new List<string>();
+        System.Action<LogType, string> log = (type, line) => { if (type == LogType.Exception) errors.Add(line); };
+        Engine.Logged += log;
+        try { Restart(); }
+        finally { Engine.Logged -= log; }
+        Assert.Empty(errors);
+    }
+
+    [Fact]
     public void InLevelBoostersAreBoughtAndServeTheCustomerOrStopTheirTime()
     {
         DataSyncUtils.SetInt("PlayerGems1", 50);
