@@ -1,6 +1,5 @@
-// Stands in for the Google Sign-In plug-in (namespace Google): no Google account on this machine, so
-// sign-in fails unless a test sets TestAccount (stand-in; see README).
-using System;
+// Stands in for the Google Sign-In plug-in (namespace Google): sign-in answers a local account, no network
+// (stand-in; see README).
 using System.Threading.Tasks;
 
 namespace Google
@@ -24,17 +23,12 @@ namespace Google
         public static GoogleSignInConfiguration Configuration;
         public static readonly GoogleSignIn DefaultInstance = new GoogleSignIn();
 
-        /// <summary>The account a sign-in answers with; null (the default) makes sign-in fail.</summary>
-        public static GoogleSignInUser TestAccount;
+        public const string LocalUserId = "local-google-user";
 
-        /// <summary>Completes at once: the test account, or a failure when there is none.</summary>
+        /// <summary>Completes at once with the local account.</summary>
         public Task<GoogleSignInUser> SignIn()
         {
-            if (TestAccount == null)
-            {
-                return Task.FromException<GoogleSignInUser>(new InvalidOperationException("No Google account signed in"));
-            }
-            return Task.FromResult(TestAccount);
+            return Task.FromResult(new GoogleSignInUser { UserId = LocalUserId, DisplayName = "Local Google User", AuthCode = "local-auth-code" });
         }
 
         public void SignOut()

@@ -14,7 +14,7 @@ using Xunit;
 
 /// <summary>
 /// The game-server jobs against the server stand-in started in-process on a free loopback port:
-/// device login, progress push and get, cloud sign-in, mail gift claim, and an unreachable server.
+/// device login, progress push and get, Facebook and Google cloud sign-in, mail gift claim, and an unreachable server.
 /// </summary>
 public class ServerTests : GameTest
 {
@@ -128,24 +128,38 @@ public class ServerTests : GameTest
         Assert.Contains("\"desc\":\"PlayerGems1\"", pushed[1]);
     }
 
-    [Fact]
-    public void FacebookSignInLinksTheAccountAndEarnsTheFirstLoginGift()
+    /// <summary>Runs a cloud sign-in with the sign-in services of scene 0 and waits for its result.</summary>
+    static APILoginCloudResult CloudLogin(Action signIn)
     {
-        StartServer();
-        LogIn();
-        int deviceUser = DataLoginUtils.SyncUserId;
         Engine.BuildScene("SocialManager", "FacebookController", "GoogleManager");
         APILoginCloudResult loginResult = null;
         Action<APILoginCloudResult, bool> listener = (result, cloud) => loginResult = result;
         APIServerHandler.onLoginEvent += listener;
         try
         {
-            SingletonPersistent<APIServerHandler>.Instance.LoginByFacebook();
+            signIn();
             Assert.True(RunUntil(() => loginResult != null));
         }
         finally
         {
             APIServerHandler.onLoginEvent -= listener;
+        }
+        return loginResult;
+    }
+
+    [Fact]
+    public void FacebookSignInLinksTheAccountAndEarnsTheFirstLoginGift()
+    {
+        StartServer();
+        LogIn();
+        int deviceUser = DataLoginUtils.SyncUserId;
+        APILoginCloudResult loginResult;
+        try
+        {
+            loginResult = CloudLogin(SingletonPersistent<APIServerHandler>.Instance.LoginByFacebook);
+        }
+        finally
+        {
             FB.LogOut();
         }
 
@@ -154,6 +168,21 @@ public class ServerTests : GameTest
         Assert.Equal(deviceUser, DataLoginUtils.SyncUserId);
         Assert.Equal(1, loginResult.IsFirstLoginCloud);
         Assert.NotNull(SingletonPersistent<APIServerHandler>.Instance.rewardLoginCallBack);
+    }
+
+    [Fact]
+    public void GoogleSignInLinksTheAccountInTheCloudLogin()
+    {
+        StartServer();
+        LogIn();
+        int deviceUser = DataLoginUtils.SyncUserId;
+
+        APILoginCloudResult loginResult = CloudLogin(SingletonPersistent<APIServerHandler>.Instance.LoginGoogleAccount);
+
+        Assert.Equal(LOGIN_TYPE.GOOGLE, DataLoginUtils.GetLoginTypeEnum());
+        Assert.Equal(Google.GoogleSignIn.LocalUserId, DataLoginUtils.GoogleId);
+        Assert.Equal(deviceUser, DataLoginUtils.SyncUserId);
+        Assert.Equal(1, loginResult.IsFirstLoginCloud);
     }
 
     [Fact]
