@@ -36,14 +36,18 @@ namespace Facebook.Unity
     /// <summary>
     /// The SDK's entry point. Init succeeds; login answers a fixed local test identity
     /// (LocalUserId) and stays logged in until LogOut; Graph calls answer "me" with that
-    /// identity's id and name, other reads with an empty "data" list, writes with an empty
-    /// object; app requests come back
-    /// cancelled; events are logged. Callbacks run on the player loop.
+    /// identity's id and name, "me/friends" with the invited friends, other reads with an empty
+    /// "data" list, writes with an empty object; app requests go to the friends that the
+    /// GAME_FB_INVITE_IDS setting names (comma-separated ids), who take them, and come back
+    /// cancelled without it; the deferred app link is the GAME_FB_DEFERRED_LINK setting, none
+    /// without it; events are logged. Callbacks run on the player loop.
     /// </summary>
     public static class FB
     {
         public const string LocalUserId = "local-test-user";
         public const string LocalUserName = "Local Test User";
+        public const string InviteIdsSetting = "GAME_FB_INVITE_IDS";
+        public const string DeferredLinkSetting = "GAME_FB_DEFERRED_LINK";
 
         public static string AppId { get { return "local-test-app"; } }
 
@@ -120,7 +124,7 @@ namespace Facebook.Unity
             }
             else if (method == HttpMethod.GET)
             {
-                data["data"] = new List<object>();
+                data["data"] = path == "me/friends" ? InvitedIds().Select(id => (object)new Dictionary<string, object> { { "id", id } }).ToList() : new List<object>();
             }
             Answer(callback, new Result(data));
         }
@@ -128,7 +132,17 @@ namespace Facebook.Unity
         public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate<IAppRequestResult> callback = null)
         {
             Debug.Log("FB.AppRequest " + title + ": " + message);
+            if (InvitedIds().Length > 0)
+            {
+                Answer(callback, new Result(new Dictionary<string, object> { { "to", string.Join(",", InvitedIds()) } }));
+                return;
+            }
             Answer(callback, new Result(new Dictionary<string, object> { { "cancelled", true } }) { Cancelled = true });
+        }
+
+        static string[] InvitedIds()
+        {
+            return (Environment.GetEnvironmentVariable(InviteIdsSetting) ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries);
         }
 
         public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
@@ -146,11 +160,18 @@ namespace Facebook.Unity
         {
             public static ShareDialogMode ShareDialogMode { get; set; }
 
-            /// <summary>Answers that the app was not opened from a deferred link.</summary>
+            /// <summary>Answers the link of the GAME_FB_DEFERRED_LINK setting, or that the app was not opened from one.</summary>
             public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback = null)
             {
-                Debug.Log("FB.Mobile.FetchDeferredAppLinkData: no deferred link");
-                Answer(callback, new Result(new Dictionary<string, object>()));
+                string link = Environment.GetEnvironmentVariable(DeferredLinkSetting);
+                if (string.IsNullOrEmpty(link))
+                {
+                    Debug.Log("FB.Mobile.FetchDeferredAppLinkData: no deferred link");
+                    Answer(callback, new Result(new Dictionary<string, object>()));
+                    return;
+                }
+                Debug.Log("FB.Mobile.FetchDeferredAppLinkData: " + link);
+                Answer(callback, new Result(new Dictionary<string, object> { { "url", link }, { "target_url", link } }) { Url = link, TargetUrl = link });
             }
         }
     }

@@ -146,15 +146,21 @@ public class ShopJobsTests : GameTest
         Assert.False(free.watchVideoCoinButton.enabled);
     }
 
+    /// <summary>The map shop's free-coins panel, opened from the map's coins button and its free tab.</summary>
+    static FreeCoinGem FreePanel()
+    {
+        MapController.instance.CoinsIAPShow();
+        Engine.Step();
+        GameObject.Find("btnTabFree").GetComponent<Button>().onClick.Invoke();
+        return UnityEngine.Object.FindObjectOfType<FreeCoinGem>();
+    }
+
     /// <summary>The map shop's free-coins panel: a like of the game's page pays once the game is back from the page.</summary>
     [Fact]
     public void PageLikedFromTheFreeCoinsPanelPaysWhenTheGameComesBack()
     {
         Map();
-        MapController.instance.CoinsIAPShow();
-        Engine.Step();
-        GameObject.Find("btnTabFree").GetComponent<Button>().onClick.Invoke();
-        FreeCoinGem free = UnityEngine.Object.FindObjectOfType<FreeCoinGem>();
+        FreeCoinGem free = FreePanel();
         Facebook.Unity.FB.LogInWithReadPermissions();
         try
         {
@@ -168,6 +174,55 @@ public class ShopJobsTests : GameTest
         finally
         {
             Facebook.Unity.FB.LogOut();
+        }
+    }
+
+    /// <summary>Friends invited from the free-coins panel, twice, pay a whisk each once they play (the map's friends check).</summary>
+    [Fact]
+    public void InvitedFriendsPayAWhiskEachOnce()
+    {
+        PlayerPrefs.SetInt("PlayerGems1", 0);
+        Environment.SetEnvironmentVariable(Facebook.Unity.FB.InviteIdsSetting, "1001,1002");
+        Map();
+        FreeCoinGem free = FreePanel();
+        Facebook.Unity.FB.LogInWithReadPermissions();
+        try
+        {
+            free.FBInvite();
+            Engine.Step();
+            free.FBInvite();
+            Engine.Step();
+            MapController.instance.GetPublishPermission();
+            Run(0.1f);
+            Assert.Equal(2, GameConstan.GetGem());
+            MapController.instance.GetPublishPermission();
+            Run(0.1f);
+            Assert.Equal(2, GameConstan.GetGem());
+        }
+        finally
+        {
+            Facebook.Unity.FB.LogOut();
+            Environment.SetEnvironmentVariable(Facebook.Unity.FB.InviteIdsSetting, null);
+        }
+    }
+
+    /// <summary>A start from a deferred link grants the promo of the plist that the link names.</summary>
+    [Fact]
+    public void DeferredLinkGrantsThePlistsPromoAtStart()
+    {
+        PlayerPrefs.SetString(GameConstan.KEY_CONTENT_PLIST, File.ReadAllText(Path.Combine(RepoData, "CookIT.plist")));
+        PlayerPrefs.SetInt("PlayerGems1", 0);
+        Environment.SetEnvironmentVariable(Facebook.Unity.FB.DeferredLinkSetting, "https://fb.me/cookgame?promo_code%3Dpromo_gems_1");
+        try
+        {
+            Program.Install(RepoData, DataPath);
+            Program.LoadTables();
+            SceneManager.LoadScene(0);
+            Assert.True(Engine.RunUntil(() => GameConstan.GetGem() == 5, 30));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable(Facebook.Unity.FB.DeferredLinkSetting, null);
         }
     }
 
