@@ -41,6 +41,7 @@ public class BoostFixError : MonoBehaviour
             return;
         }
         GameConstan.AddGem(-GameSetting.priceBuyNSC1, true);
+        SupportTracking.need_more_second_chance++;
         GameSetting.numTypeError = 0;
         GameSetting.hasBurn = false;
         GameLost.errorPlay = false;

@@ -266,7 +266,9 @@ public class GameManage : MonoBehaviour
         MenuOrder menu = order.menuOrder ? order.menuOrder : ListOrders[slot].GetComponent<MenuOrder>();
         // Counted first: the order classes give the level's first customer (CountCus 1) a set order.
         CountCus++;
+        SupportTracking.total_cus++;
         CreateOrder(menu, idFood);
+        foreach (int id in idFood) SupportTracking.CountIdFoodByType(ID_FOOD_TYPE.Order, id);
         ShowOrder(menu, idFood);
         float patience = GameSetting.TIME_CUS > 0 ? GameSetting.TIME_CUS : 30f;
         customer.Init(slot, idFood, patience, menu);
@@ -429,6 +431,7 @@ public class GameManage : MonoBehaviour
         GameSetting.numCoinFood += bill;
         GameSetting.Current_Cus++;
         GameSetting.numCusDone++;
+        SupportTracking.cus_serve++;
         CountServe();
         if (TopBar.instance)
         {
@@ -520,6 +523,7 @@ public class GameManage : MonoBehaviour
     {
         customers.Remove(customer);
         SupportTracking.cus_out_hungry++;
+        for (int i = 0; i < customer.idFood.Length; i++) if (!customer.served[i]) SupportTracking.CountIdFoodByType(ID_FOOD_TYPE.Hungry, customer.idFood[i]);
         comboCount = 0;
         ShowOrder(customer.menuOrder, null);
         ListOrders[customer.idSlot].GetComponent<ListOrder>().checkCus = false;

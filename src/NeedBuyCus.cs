@@ -49,6 +49,14 @@ public class NeedBuyCus : MonoBehaviour
             return;
         }
         GameConstan.AddGem(-Price, true);
+        if (isTime)
+        {
+            SupportTracking.need_more_time_count++;
+        }
+        else
+        {
+            SupportTracking.need_more_cus_count++;
+        }
         gameObject.SetActive(false);
         GameManage.instance.AddMore(isTime ? moreSeconds : 0f, isTime ? 0 : moreCustomers);
     }

@@ -42,6 +42,9 @@ public class PlayerController : MonoBehaviour
             return;
         }
         _timeLeft -= Time.deltaTime;
+        // Impatient once half their patience is gone, angry once three quarters are.
+        if (_timeLeft <= _timeMax / 2f && _timeLeft + Time.deltaTime > _timeMax / 2f) SupportTracking.cus_Sad++;
+        if (_timeLeft <= _timeMax / 4f && _timeLeft + Time.deltaTime > _timeMax / 4f) SupportTracking.cus_Angry++;
         if (imgTime)
         {
             imgTime.fillAmount = _timeMax > 0f ? _timeLeft / _timeMax : 0f;
@@ -67,6 +70,8 @@ public class PlayerController : MonoBehaviour
             if (dish > 0 && idFood[i] == dish && !served[i])
             {
                 served[i] = true;
+                SupportTracking.order_sever++;
+                SupportTracking.CountIdFoodByType(ID_FOOD_TYPE.Serve, dish);
                 bill += GameManage.instance.PriceOf(dish);
                 if (menuOrder)
                 {
@@ -119,6 +124,8 @@ public class PlayerController : MonoBehaviour
             if (idFood[i] > 0 && !served[i])
             {
                 served[i] = true;
+                SupportTracking.order_sever++;
+                SupportTracking.CountIdFoodByType(ID_FOOD_TYPE.Serve, idFood[i]);
                 bill += GameManage.instance.PriceOf(idFood[i]);
                 if (menuOrder)
                 {

@@ -122,6 +122,23 @@ public class GameplayTests : LevelTest
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
     }
 
+    /// <summary>A customer left waiting turns impatient at half their patience, angry at a quarter, then leaves hungry for
+    /// the dish they ordered.</summary>
+    [Fact]
+    public void CustomerLeftWaitingTurnsImpatientThenAngryAndLeavesHungry()
+    {
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
+        Play(1);
+        PlayerController customer = Customer();
+        Assert.True(Engine.RunUntil(() => customer._timeLeft <= customer._timeMax / 2f, 1800));
+        Assert.Equal(new[] { 1, 0 }, new[] { SupportTracking.cus_Sad, SupportTracking.cus_Angry });
+        Assert.True(Engine.RunUntil(() => customer._timeLeft <= customer._timeMax / 4f, 1800));
+        Assert.Equal(1, SupportTracking.cus_Angry);
+        Assert.True(Engine.RunUntil(() => customer.isDone, 1800));
+        Assert.Equal(1, SupportTracking.cus_out_hungry);
+        Assert.Equal(1, SupportTracking.id_food_hungry["food" + customer.idFood[0]]);
+    }
+
     [Fact]
     public void LevelWhoseTimeRunsOutShortOfTheTargetIsLostForAHeart()
     {
