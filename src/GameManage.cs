@@ -71,6 +71,8 @@ public class GameManage : MonoBehaviour
         {
             instance = null;
         }
+        // Leaving the level ends its boosters, once its win, loss or quit reports have read them.
+        GameConstan.notFire = GameConstan.doubleCoin = GameConstan.fastCooking = false;
     }
 
     private void Start()
@@ -607,7 +609,6 @@ public class GameManage : MonoBehaviour
         StopAllCoroutines();
         isAddCustomer = false;
         GameSetting._gameState = GameSetting.GameState.isGameover;
-        GameConstan.notFire = GameConstan.doubleCoin = GameConstan.fastCooking = false;
     }
 
     public void LevelWin()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -120,6 +121,43 @@ public class GameplayTests : LevelTest
 
         GameWin.intance.ClickContinue();
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
+    }
+
+    /// <summary>A won level's reports give its customers, its dishes ordered and served, and the booster it used, which
+    /// ends with the level.</summary>
+    [Fact]
+    public void WonLevelsReportsGiveItsCustomersDishesAndTheBoosterItUsed()
+    {
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
+        var events = new List<string>();
+        System.Action<LogType, string> log = (type, line) => { if (line.StartsWith("FirebaseAnalytics event ")) events.Add(line.Substring(24)); };
+        Assert.True(System.Threading.SpinWait.SpinUntil(MyFirebase.getInstance().IsFirebaseReady, 2000));
+        ((BoostDoubleCoin)Engine.BuildScene("SoundManager", "BoostDoubleCoin")[1]).ClickUsed(); // the level screen's toggle
+        Engine.Logged += log;
+        try
+        {
+            Play(1);
+            for (int i = 0; i < 5; i++)
+            {
+                CookAndServe(Customer());
+            }
+            Assert.True(Engine.RunUntil(() => GameWin.intance != null, 600));
+        }
+        finally
+        {
+            Engine.Logged -= log;
+        }
+
+        // Level 1 orders five single burgers, plain (food1) or with cheese (food2).
+        int plain = SupportTracking.id_food_serve["food1"], cheese = SupportTracking.id_food_serve["food2"];
+        Assert.Equal(5, plain + cheese);
+        Assert.Contains(events, e => e.StartsWith("LevelEndStateCustomer") && e.Contains("total_cus=5, cus_serve=5, cus_hungry=0"));
+        Assert.Contains(events, e => e.StartsWith("LevelEndDishesOrderA") && e.Contains($"food1={plain}, food2={cheese}, food3=0"));
+        Assert.Contains(events, e => e.StartsWith("LevelWinB") && e.Contains($"1stDishRank={plain}, 2stDishRank={cheese}, 3stDishRank=0"));
+        Assert.Contains(events, e => e.StartsWith("LevelWinA") && e.Contains("Booster1Used=1") && e.Contains("OrderCompletedCount=5, DishServedCount=5"));
+        GameWin.intance.ClickContinue();
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
+        Assert.False(GameConstan.doubleCoin);
     }
 
     /// <summary>A customer left waiting turns impatient at half their patience, angry at a quarter, then leaves hungry for
