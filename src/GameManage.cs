@@ -705,9 +705,11 @@ public class GameManage : MonoBehaviour
         GameSupport.GameSupportUI.OnLoadNextScene(2);
     }
 
-    /// <summary>A dish changed: the dishes holding a burger that a waiting customer ordered stand out.</summary>
+    /// <summary>A topping went on a burger: it counts for the achievement and the daily goals, and the dishes
+    /// holding a burger that a waiting customer ordered stand out.</summary>
     public void CheckTaskDisk()
     {
+        AchievementControl.AchievementAndDailyGoalTopping();
         foreach (GameObject dish in ListDish_Bugger)
         {
             DragOderFood food = dish.GetComponent<DragOderFood>();

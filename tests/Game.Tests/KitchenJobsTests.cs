@@ -278,4 +278,20 @@ public class KitchenJobsTests : LevelTest
             "Level_Start", "GamePlayStartPlay", "LevelLoseA", "LevelLoseB", "LevelEndStateCustomer",
             "Level_Start", "GamePlayStartPlay", "GamePlayClickQuit", "LevelQuitA", "LevelQuitB" }, seen);
     }
+
+    /// <summary>Cheese put on a burger counts a topping: the Topping Master achievement and the add-toppings daily goals.</summary>
+    [Fact]
+    public void CheeseOnABurgerCountsForToppingMasterAndTheToppingGoals()
+    {
+        PlayerPrefs.SetInt("TutorialDay1", 1);
+        Play(2);
+        Tap("Bun");
+        Tap("Meat");
+        Assert.True(Engine.RunUntil(() => GameObject.Find("Pan 1").GetComponent<DragButton>().MeatCompletel, 600));
+        Tap("Pan 1");
+        Tap("Cheese");
+
+        Assert.Equal(1, AchievementControl.GetScoreAchiment(AchievementType.Type7));
+        foreach (DailyType goal in new[] { DailyType.Type2, DailyType.Type11, DailyType.Type20 }) Assert.Equal(1, DailyTaskControl.GetScoreDaily(goal));
+    }
 }
