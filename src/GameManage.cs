@@ -468,8 +468,8 @@ public class GameManage : MonoBehaviour
             case 4: AchievementControl.AchievementServeSandwich(); break;
             case 5: AchievementControl.AchievementServeRolls(); break;
             case 6: AchievementControl.AchievementServePizza(); break;
-            case 7: AchievementControl.AchievementServeFish(); AchievementControl.AchievementServeLobster(); break;
-            default: AchievementControl.AchievementServeSudaes(); break;
+            case 7: AchievementControl.AchievementServeFish(); AchievementControl.AchievementServeLobster(); DailyTaskControl.DailyGoalServeShrimps(); break;
+            default: AchievementControl.AchievementServeSudaes(); AchievementControl.AchievementServeFloats(); break;
         }
     }
 

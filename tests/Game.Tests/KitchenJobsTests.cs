@@ -294,4 +294,44 @@ public class KitchenJobsTests : LevelTest
         Assert.Equal(1, AchievementControl.GetScoreAchiment(AchievementType.Type7));
         foreach (DailyType goal in new[] { DailyType.Type2, DailyType.Type11, DailyType.Type20 }) Assert.Equal(1, DailyTaskControl.GetScoreDaily(goal));
     }
+
+    /// <summary>A serve in the ice-cream restaurant counts for Float Chef, as for Sundae Chef.</summary>
+    [Fact]
+    public void AnIceCreamServeCountsForFloatChef()
+    {
+        PlayerPrefs.SetInt("TutorialRes9", 1);
+        WaitCustomer(Play(221)).cupcakeEat();
+        Assert.Equal(1, AchievementControl.GetScoreAchiment(AchievementType.Type40));
+        Assert.Equal(1, AchievementControl.GetScoreAchiment(AchievementType.Type39));
+    }
+
+    /// <summary>A serve in a seafood endless run, set as the map starts it (EndlessMapControl), counts for the
+    /// serve-shrimps daily goals.</summary>
+    [Fact]
+    public void ASeafoodEndlessServeCountsForTheShrimpsGoals()
+    {
+        try
+        {
+            PlayerPrefs.SetInt("TutorialLettuce", 1);
+            GameSetting.Num_Levels = 1;
+            GameSetting.isDecorate = false;
+            GameSetting.isEndlessLv = true;
+            SupportEndless.indexRestaurant = 7;
+            GameSetting.TIME_LEVEL = 0;
+            GameSetting.CUS_NUM = 1000000;
+            GameSetting.TIME_CUS = 30;
+            GameSupport.GameData.UnCallDBExactly();
+            LevelScreen.SetDataSeafood();
+            GameSetting.NUM_FOOD = 18;
+            GameSetting.FoodID1 = 2;
+            GameSetting.FoodID2 = 3;
+            GameSetting.FoodID3 = 1;
+            WaitCustomer(Scene(17)).cupcakeEat();
+            foreach (DailyType goal in new[] { DailyType.Type36, DailyType.Type47, DailyType.Type58 }) Assert.Equal(1, DailyTaskControl.GetScoreDaily(goal));
+        }
+        finally
+        {
+            GameSetting.isEndlessLv = false;
+        }
+    }
 }
