@@ -16,11 +16,12 @@ public class GameLost : MonoBehaviour
 
     public Text txtReason;
 
-    /// <summary>Records the loss; it costs one heart.</summary>
+    /// <summary>Records the loss; it costs one heart and resets the complete-levels-without-failing goals.</summary>
     public static void SaveLost()
     {
         isGameLost = true;
         TimerHeart.Sub_1Heart();
+        DailyTaskControl.OnCheckAndResetCompleteLevelWithoutFailing();
     }
 
     private void OnEnable()

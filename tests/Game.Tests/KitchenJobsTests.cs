@@ -334,4 +334,18 @@ public class KitchenJobsTests : LevelTest
             GameSetting.isEndlessLv = false;
         }
     }
+
+    /// <summary>A lost level resets the complete-levels-without-failing goals short of their target (their DailyTask
+    /// row's Level2); one at its target keeps its score.</summary>
+    [Fact]
+    public void ALostLevelResetsTheWithoutFailingGoalsShortOfTheirTarget()
+    {
+        DailyTaskControl.SetScoreDaily(DailyType.Type27, 3);
+        DailyTaskControl.SetScoreDaily(DailyType.Type38, 3);
+        DailyTaskControl.SetScoreDaily(DailyType.Type49, 5);
+        Started().LevelLost();
+        Assert.Equal(0, DailyTaskControl.GetScoreDaily(DailyType.Type27));
+        Assert.Equal(0, DailyTaskControl.GetScoreDaily(DailyType.Type38));
+        Assert.Equal(5, DailyTaskControl.GetScoreDaily(DailyType.Type49));
+    }
 }
