@@ -11,7 +11,7 @@ public class TutorialBoostGamePlay : MonoBehaviour
 
     private static string Key
     {
-        get { return GameSetting.Num_Levels == 8 ? "TutorialBoostLollipop" : "TutorialBoostHappyHour"; }
+        get { return GameSetting.Num_Levels == 8 ? "TutorialUseCake" : "TutorialBoostHappyHour"; }
     }
 
     private void Start()

@@ -21,9 +21,10 @@ public static class LevelScenes
         "-GameLost",
     };
 
+    /// <summary>The burger levels also hold the booster tutorial of levels 8 and 10, which hides itself on the others.</summary>
     public static readonly (int Index, string Name, string[] Objects)[] Scenes =
     {
-        (3, "Burger", Level.Concat(new[] { "ShowOrderBurger", "-Kitchen:FoodManage" }).ToArray()),
+        (3, "Burger", Level.Concat(new[] { "ShowOrderBurger", "-Kitchen:FoodManage", "TutorialBoost:TutorialBoostGamePlay" }).ToArray()),
         (5, "CakeShop", Level), (7, "Mexican", Level), (9, "Donut", Level), (11, "Subway", Level), (13, "Sushi", Level),
         (15, "Pizza", Level), (17, "Seafood", Level), (19, "IceCream", Level),
     };

@@ -348,4 +348,17 @@ public class KitchenJobsTests : LevelTest
         Assert.Equal(0, DailyTaskControl.GetScoreDaily(DailyType.Type38));
         Assert.Equal(5, DailyTaskControl.GetScoreDaily(DailyType.Type49));
     }
+
+    /// <summary>Level 8 shows the lollipop's tutorial until it is finished; it is saved under the key that the daily
+    /// goals' pick reads before it offers the use-a-lollipop goal.</summary>
+    [Fact]
+    public void LevelEightsLollipopTutorialIsSavedUnderTheKeyTheDailyPickReads()
+    {
+        PlayerPrefs.SetInt("TutorialDay1", 1);
+        Play(8);
+        Engine.Step();
+        Assert.True(TutorialBoostGamePlay.isTutorial);
+        InScene<TutorialBoostGamePlay>().FinishTutorial();
+        Assert.True(PlayerPrefs.HasKey("TutorialUseCake"));
+    }
 }
