@@ -473,8 +473,8 @@ public class GameManage : MonoBehaviour
             case 4: AchievementControl.AchievementServeSandwich(); break;
             case 5: AchievementControl.AchievementServeRolls(); break;
             case 6: AchievementControl.AchievementServePizza(); break;
-            case 7: AchievementControl.AchievementServeFish(); AchievementControl.AchievementServeLobster(); break;
-            default: AchievementControl.AchievementServeSudaes(); break;
+            case 7: AchievementControl.AchievementServeFish(); AchievementControl.AchievementServeLobster(); DailyTaskControl.DailyGoalServeShrimps(); break;
+            default: AchievementControl.AchievementServeSudaes(); AchievementControl.AchievementServeFloats(); break;
         }
     }
 
@@ -710,9 +710,11 @@ public class GameManage : MonoBehaviour
         GameSupport.GameSupportUI.OnLoadNextScene(2);
     }
 
-    /// <summary>A dish changed: the dishes holding a burger that a waiting customer ordered stand out.</summary>
+    /// <summary>A topping went on a burger: it counts for the achievement and the daily goals, and the dishes
+    /// holding a burger that a waiting customer ordered stand out.</summary>
     public void CheckTaskDisk()
     {
+        AchievementControl.AchievementAndDailyGoalTopping();
         foreach (GameObject dish in ListDish_Bugger)
         {
             DragOderFood food = dish.GetComponent<DragOderFood>();

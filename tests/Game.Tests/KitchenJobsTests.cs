@@ -278,4 +278,87 @@ public class KitchenJobsTests : LevelTest
             "Level_Start", "GamePlayStartPlay", "LevelLoseA", "LevelLoseB", "LevelEndStateCustomer",
             "Level_Start", "GamePlayStartPlay", "GamePlayClickQuit", "LevelQuitA", "LevelQuitB" }, seen);
     }
+
+    /// <summary>Cheese put on a burger counts a topping: the Topping Master achievement and the add-toppings daily goals.</summary>
+    [Fact]
+    public void CheeseOnABurgerCountsForToppingMasterAndTheToppingGoals()
+    {
+        PlayerPrefs.SetInt("TutorialDay1", 1);
+        Play(2);
+        Tap("Bun");
+        Tap("Meat");
+        Assert.True(Engine.RunUntil(() => GameObject.Find("Pan 1").GetComponent<DragButton>().MeatCompletel, 600));
+        Tap("Pan 1");
+        Tap("Cheese");
+
+        Assert.Equal(1, AchievementControl.GetScoreAchiment(AchievementType.Type7));
+        foreach (DailyType goal in new[] { DailyType.Type2, DailyType.Type11, DailyType.Type20 }) Assert.Equal(1, DailyTaskControl.GetScoreDaily(goal));
+    }
+
+    /// <summary>A serve in the ice-cream restaurant counts for Float Chef, as for Sundae Chef.</summary>
+    [Fact]
+    public void AnIceCreamServeCountsForFloatChef()
+    {
+        PlayerPrefs.SetInt("TutorialRes9", 1);
+        WaitCustomer(Play(221)).cupcakeEat();
+        Assert.Equal(1, AchievementControl.GetScoreAchiment(AchievementType.Type40));
+        Assert.Equal(1, AchievementControl.GetScoreAchiment(AchievementType.Type39));
+    }
+
+    /// <summary>A serve in a seafood endless run, set as the map starts it (EndlessMapControl), counts for the
+    /// serve-shrimps daily goals.</summary>
+    [Fact]
+    public void ASeafoodEndlessServeCountsForTheShrimpsGoals()
+    {
+        try
+        {
+            PlayerPrefs.SetInt("TutorialLettuce", 1);
+            GameSetting.Num_Levels = 1;
+            GameSetting.isDecorate = false;
+            GameSetting.isEndlessLv = true;
+            SupportEndless.indexRestaurant = 7;
+            GameSetting.TIME_LEVEL = 0;
+            GameSetting.CUS_NUM = 1000000;
+            GameSetting.TIME_CUS = 30;
+            GameSupport.GameData.UnCallDBExactly();
+            LevelScreen.SetDataSeafood();
+            GameSetting.NUM_FOOD = 18;
+            GameSetting.FoodID1 = 2;
+            GameSetting.FoodID2 = 3;
+            GameSetting.FoodID3 = 1;
+            WaitCustomer(Scene(17)).cupcakeEat();
+            foreach (DailyType goal in new[] { DailyType.Type36, DailyType.Type47, DailyType.Type58 }) Assert.Equal(1, DailyTaskControl.GetScoreDaily(goal));
+        }
+        finally
+        {
+            GameSetting.isEndlessLv = false;
+        }
+    }
+
+    /// <summary>A lost level resets the complete-levels-without-failing goals short of their target (their DailyTask
+    /// row's Level2); one at its target keeps its score.</summary>
+    [Fact]
+    public void ALostLevelResetsTheWithoutFailingGoalsShortOfTheirTarget()
+    {
+        DailyTaskControl.SetScoreDaily(DailyType.Type27, 3);
+        DailyTaskControl.SetScoreDaily(DailyType.Type38, 3);
+        DailyTaskControl.SetScoreDaily(DailyType.Type49, 5);
+        Started().LevelLost();
+        Assert.Equal(0, DailyTaskControl.GetScoreDaily(DailyType.Type27));
+        Assert.Equal(0, DailyTaskControl.GetScoreDaily(DailyType.Type38));
+        Assert.Equal(5, DailyTaskControl.GetScoreDaily(DailyType.Type49));
+    }
+
+    /// <summary>Level 8 shows the lollipop's tutorial until it is finished; it is saved under the key that the daily
+    /// goals' pick reads before it offers the use-a-lollipop goal.</summary>
+    [Fact]
+    public void LevelEightsLollipopTutorialIsSavedUnderTheKeyTheDailyPickReads()
+    {
+        PlayerPrefs.SetInt("TutorialDay1", 1);
+        Play(8);
+        Engine.Step();
+        Assert.True(TutorialBoostGamePlay.isTutorial);
+        InScene<TutorialBoostGamePlay>().FinishTutorial();
+        Assert.True(PlayerPrefs.HasKey("TutorialUseCake"));
+    }
 }
