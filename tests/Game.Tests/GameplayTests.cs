@@ -18,6 +18,7 @@ public abstract class LevelTest : GameTest
         // Left by earlier scenes of the same process; the level screen's play clears the modes.
         Time.timeScale = 1f;
         GameSetting.isDecorate = GameSetting.isEndlessLv = false;
+        GameSetting.Current_Cus = 0; // the level's Start clears it on the next frame; a served-count loop reads it first
         GameSetting.Num_Levels = level;
         GameSetting.Num_Class = levelClass;
         GameSetting.isDecorate = false; // as the level screen's Play leaves it
