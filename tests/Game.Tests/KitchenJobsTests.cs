@@ -102,22 +102,28 @@ public class KitchenJobsTests : LevelTest
         Assert.False(GameSetting.isTutorial());
     }
 
-    /// <summary>An endless run in the cake shop as the map starts it (EndlessMapControl: its settings, the story
-    /// level left at the burger's 1); its first customer orders the cake shop's dishes.</summary>
-    GameManage EndlessCake()
+    /// <summary>An endless run's settings as EndlessMapControl sets them: the restaurant, its menu and the story level
+    /// left at the burger's 1.</summary>
+    static void Endless(int restaurant, int foods, int food1, int food2, int food3)
     {
         GameSetting.Num_Levels = 1;
         GameSetting.isDecorate = false;
         GameSetting.isEndlessLv = true;
-        SupportEndless.indexRestaurant = 1;
+        SupportEndless.indexRestaurant = restaurant;
         GameSetting.TIME_LEVEL = 0;
         GameSetting.CUS_NUM = 1000000;
         GameSetting.TIME_CUS = 30;
-        GameSetting.NUM_FOOD = 16;
-        GameSetting.FoodID1 = 5;
-        GameSetting.FoodID2 = 1;
-        GameSetting.FoodID3 = 0;
+        GameSetting.NUM_FOOD = foods;
+        GameSetting.FoodID1 = food1;
+        GameSetting.FoodID2 = food2;
+        GameSetting.FoodID3 = food3;
         GameSupport.GameData.UnCallDBExactly();
+    }
+
+    /// <summary>An endless run in the cake shop as the map starts it; its first customer orders the cake shop's dishes.</summary>
+    GameManage EndlessCake()
+    {
+        Endless(1, 16, 5, 1, 0);
         IndexFood8.ArrayMaxCake = new int[13]; // a fresh launch: no cake level's menu read yet
         // The cake shop's levels played before its endless run opens: their tutorials seen.
         PlayerPrefs.SetInt("CakeShopBlueBurry", 1);
@@ -305,27 +311,15 @@ public class KitchenJobsTests : LevelTest
         Assert.Equal(1, AchievementControl.GetScoreAchiment(AchievementType.Type39));
     }
 
-    /// <summary>A serve in a seafood endless run, set as the map starts it (EndlessMapControl), counts for the
-    /// serve-shrimps daily goals.</summary>
+    /// <summary>A serve in a seafood endless run counts for the serve-shrimps daily goals.</summary>
     [Fact]
     public void ASeafoodEndlessServeCountsForTheShrimpsGoals()
     {
         try
         {
             PlayerPrefs.SetInt("TutorialLettuce", 1);
-            GameSetting.Num_Levels = 1;
-            GameSetting.isDecorate = false;
-            GameSetting.isEndlessLv = true;
-            SupportEndless.indexRestaurant = 7;
-            GameSetting.TIME_LEVEL = 0;
-            GameSetting.CUS_NUM = 1000000;
-            GameSetting.TIME_CUS = 30;
-            GameSupport.GameData.UnCallDBExactly();
+            Endless(7, 18, 2, 3, 1);
             LevelScreen.SetDataSeafood();
-            GameSetting.NUM_FOOD = 18;
-            GameSetting.FoodID1 = 2;
-            GameSetting.FoodID2 = 3;
-            GameSetting.FoodID3 = 1;
             WaitCustomer(Scene(17)).cupcakeEat();
             foreach (DailyType goal in new[] { DailyType.Type36, DailyType.Type47, DailyType.Type58 }) Assert.Equal(1, DailyTaskControl.GetScoreDaily(goal));
         }
