@@ -171,7 +171,7 @@ namespace Facebook.Unity
                     return;
                 }
                 Debug.Log("FB.Mobile.FetchDeferredAppLinkData: " + link);
-                Answer(callback, new Result(new Dictionary<string, object> { { "url", link }, { "target_url", link } }) { Url = link, TargetUrl = link });
+                Answer(callback, new Result(new Dictionary<string, object> { { "url", link } }) { Url = link, TargetUrl = link });
             }
         }
     }
