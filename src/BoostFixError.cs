@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Popup offered once when a mistake (burnt food, the bin, a customer who left) loses a level: pay
+/// Popup offered (up to five times a level) when a mistake (burnt food, the bin, a customer who left) loses a level: pay
 /// whisks to forgive it and play on, or close it and lose the level.
 /// </summary>
 public class BoostFixError : MonoBehaviour
@@ -11,10 +11,20 @@ public class BoostFixError : MonoBehaviour
 
     public Text txtPrice, txtCoin, txtGem;
 
+    /// <summary>The price rises with each second chance bought in the level.</summary>
+    private static int Price
+    {
+        get
+        {
+            int[] prices = { GameSetting.priceBuyNSC1, GameSetting.priceBuyNSC2, GameSetting.priceBuyNSC3, GameSetting.priceBuyNSC4, GameSetting.priceBuyNSC5 };
+            return prices[Mathf.Min(SupportTracking.need_more_second_chance, 4)];
+        }
+    }
+
     private void OnEnable()
     {
         intance = this;
-        txtPrice.text = GameSetting.priceBuyNSC1.ToString();
+        txtPrice.text = Price.ToString();
         updateTextCoinGem();
     }
 
@@ -35,12 +45,12 @@ public class BoostFixError : MonoBehaviour
 
     public void ClickBuy()
     {
-        if (GameConstan.GetGem() < GameSetting.priceBuyNSC1)
+        if (GameConstan.GetGem() < Price)
         {
             GameSetting.ShowConfirmIAP(true);
             return;
         }
-        GameConstan.AddGem(-GameSetting.priceBuyNSC1, true);
+        GameConstan.AddGem(-Price, true);
         SupportTracking.need_more_second_chance++;
         GameSetting.numTypeError = 0;
         GameSetting.hasBurn = false;

@@ -41,7 +41,6 @@ public class GameManage : MonoBehaviour
     private int comboCount;
     private float lastServeTime = -100f;
     private int stageServed;
-    private bool secondChanceUsed, fixErrorUsed;
 
     private void Awake()
     {
@@ -110,7 +109,6 @@ public class GameManage : MonoBehaviour
         stageServed = comboCount = 0;
         TutorialBoostGamePlay.countCus = 0;
         isEnd = false;
-        secondChanceUsed = fixErrorUsed = false;
         ResetOrderCounters();
         if (GameConstan.notFire && !NotFireBoost.isUsedFromPause)
         {
@@ -518,8 +516,8 @@ public class GameManage : MonoBehaviour
     }
 
     /// <summary>
-    /// A customer ran out of time and left: a lost level where customers must not leave, a lost run
-    /// in endless mode, else only their place is freed.
+    /// A customer ran out of time and left: a lost run in endless mode, a lost level where customers
+    /// must not leave (unless that mistake is forgiven); their place is freed for the next customer.
     /// </summary>
     public void CustomerLeft(PlayerController customer)
     {
@@ -541,7 +539,6 @@ public class GameManage : MonoBehaviour
         {
             GameSetting.numTypeError = 3;
             TopBar.instance.CallGameLost();
-            return;
         }
         AddCustomer();
     }
@@ -567,8 +564,8 @@ public class GameManage : MonoBehaviour
     }
 
     /// <summary>
-    /// The level is over: won when the target is met; otherwise the player may buy more time or
-    /// customers once (when the scene has that popup), or the level is lost.
+    /// The level is over: won when the target is met; otherwise the player may buy more of what ran out
+    /// (time when it is up, else customers) up to five times a level (when the scene has that popup), or the level is lost.
     /// </summary>
     public void EndLevel()
     {
@@ -581,10 +578,10 @@ public class GameManage : MonoBehaviour
             LevelWin();
             return;
         }
-        GameObject more = GameSetting.TIME_LEVEL > 0 ? _CusBuyTime : _CusBuy;
-        if (!secondChanceUsed && more != null && more.GetComponent<NeedBuyCus>() != null)
+        GameObject more = GameSetting.TIME_LEVEL > 0 && timeLeft <= 0f ? _CusBuyTime : _CusBuy;
+        int bought = more == _CusBuyTime ? SupportTracking.need_more_time_count : SupportTracking.need_more_cus_count;
+        if (bought < 5 && more != null && more.GetComponent<NeedBuyCus>() != null)
         {
-            secondChanceUsed = true;
             OnPauseGame(false);
             more.SetActive(true);
             return;
@@ -633,8 +630,8 @@ public class GameManage : MonoBehaviour
     }
 
     /// <summary>
-    /// The level is lost. A loss by a mistake may first be forgiven for whisks, once, when the scene
-    /// has that popup.
+    /// The level is lost. A loss by a mistake may first be forgiven for whisks, up to five times a level,
+    /// when the scene has that popup.
     /// </summary>
     public void LevelLost()
     {
@@ -642,9 +639,8 @@ public class GameManage : MonoBehaviour
         {
             return;
         }
-        if (GameSetting.numTypeError > 0 && !fixErrorUsed && _fixError != null && _fixError.GetComponent<BoostFixError>() != null)
+        if (GameSetting.numTypeError > 0 && SupportTracking.need_more_second_chance < 5 && _fixError != null && _fixError.GetComponent<BoostFixError>() != null)
         {
-            fixErrorUsed = true;
             OnPauseGame(false);
             _fixError.SetActive(true);
             return;

@@ -14,9 +14,16 @@ public class NeedBuyCus : MonoBehaviour
     public int moreCustomers = 3;
     public Text txtPrice, txtCoin, txtGem;
 
+    /// <summary>The price rises with each purchase of the kind in the level (GameManage offers five at most).</summary>
     private int Price
     {
-        get { return isTime ? GameSetting.priceBuyNMT1 : GameSetting.priceBuyNMC1; }
+        get
+        {
+            int[] prices = isTime
+                ? new[] { GameSetting.priceBuyNMT1, GameSetting.priceBuyNMT2, GameSetting.priceBuyNMT3, GameSetting.priceBuyNMT4, GameSetting.priceBuyNMT5 }
+                : new[] { GameSetting.priceBuyNMC1, GameSetting.priceBuyNMC2, GameSetting.priceBuyNMC3, GameSetting.priceBuyNMC4, GameSetting.priceBuyNMC5 };
+            return prices[Mathf.Min(isTime ? SupportTracking.need_more_time_count : SupportTracking.need_more_cus_count, 4)];
+        }
     }
 
     private void OnEnable()

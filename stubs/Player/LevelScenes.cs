@@ -10,7 +10,8 @@ public static class LevelScenes
     /// <summary>What every level holds: the manager, its bars (the map's top bar too, whose hearts and gems a purchase in
     /// the level refreshes) and art, three customer places, the in-level boosters
     /// (lollipop, groceries, happy hour) and their buy popups, the customer, combo and effect templates, the pause popup with its
-    /// boosters, the win (x2 coins, lucky box) and loss screens. "-" objects are laid out by Arrange before they wake.</summary>
+    /// boosters, the win (x2 coins, lucky box) and loss screens, and the second chances (more customers, more time, a mistake
+    /// forgiven). "-" objects are laid out by Arrange before they wake.</summary>
     private static readonly string[] Level =
     {
         "Canvas:Canvas", "GameManage", "TopBar", "TopBarMap", "UIGamePlay", "UIGamePlayHandle", "SoundManager", "BackgroudMusic", "ShowRewardedVideoScript",
@@ -18,7 +19,7 @@ public static class LevelScenes
         "CupCake", "Lollipop:DragButtonCupcake", "Groceries:BoostServeFast", "HappyHour:BoostStopTime", "-BuyBoostCake", "-BuyBoostServeFast",
         "-BuyBoostStopTime", "-Customer:PlayerController", "-Combo:ComboController", "-CoinBonus:BonusController", "-FoodCupcake:MoveFoodCupCake", "-Star:StarEffect",
         "-Pause:PauseGameControll", "-NotFireBoost", "-BoostDoubleCoin", "-BoostFastCook", "-GameWin", "-AdGameWin", "-LuckyBox:LuckyBox,EventTrigger",
-        "-GameLost",
+        "-GameLost", "-NeedBuyCus1:NeedBuyCus", "-NeedBuyTime1:NeedBuyCus", "-BoostFixError",
     };
 
     /// <summary>The burger levels also hold the booster tutorial of levels 8 and 10, which hides itself on the others.</summary>
@@ -55,6 +56,12 @@ public static class LevelScenes
         manage.pausePopup = Get<PauseGameControll>(made).gameObject;
         manage._gameWin = Get<GameWin>(made).gameObject;
         manage._gameLost = Get<GameLost>(made).gameObject;
+        NeedBuyCus[] more = made.OfType<NeedBuyCus>().ToArray();
+        manage._CusBuy = more[0].gameObject;
+        manage._CusBuyTime = more[1].gameObject;
+        more[1].isTime = true;
+        manage._fixError = Get<BoostFixError>(made).gameObject;
+        foreach (GameObject popup in new[] { manage._CusBuy, manage._CusBuyTime, manage._fixError }) popup.transform.SetParent(canvas.transform, false);
         manage.customerPrefab = Get<PlayerController>(made).gameObject;
         manage.comboPrefab = Get<ComboController>(made).gameObject;
         UIGamePlay.instance.coin_bonus = Get<BonusController>(made).gameObject;

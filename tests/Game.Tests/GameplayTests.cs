@@ -178,22 +178,90 @@ public class GameplayTests : LevelTest
         Assert.Equal(1, SupportTracking.id_food_hungry["food" + customer.idFood[0]]);
     }
 
+    /// <summary>Time up short of the target offers more time (not customers): bought, the level plays on; closed, it is
+    /// lost for a heart.</summary>
     [Fact]
-    public void LevelWhoseTimeRunsOutShortOfTheTargetIsLostForAHeart()
+    public void LevelWhoseTimeRunsOutShortOfTheTargetSellsMoreTimeOrIsLostForAHeart()
     {
         DataSyncUtils.SetInt("Levels", 1);
         DataSyncUtils.SetInt("PlayerHeart", 3);
+        DataSyncUtils.SetInt("PlayerGems1", 20);
         PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
         GameManage manage = Play(1);
         GameSetting.TIME_LEVEL = 5;
+        NeedBuyCus moreTime = manage._CusBuyTime.GetComponent<NeedBuyCus>();
 
-        Assert.True(Engine.RunUntil(() => GameLost.intance != null, 600));
+        Assert.True(Engine.RunUntil(() => moreTime.isActiveAndEnabled, 600));
+        Assert.False(manage._CusBuy.activeSelf);
+        moreTime.ClickBuy();
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+        Assert.Equal(15f, manage.timeLeft);
+        Assert.True(Engine.RunUntil(() => moreTime.isActiveAndEnabled, 1200));
+        Assert.Equal("50", moreTime.txtPrice.text);
+        moreTime.ClickClose();
 
+        Assert.NotNull(GameLost.intance);
         Assert.True(manage.isEnd);
         Assert.Equal(GameSetting.TypeError.NoEnoughGoal, GameSetting.typeError);
         Assert.Equal(2, GameConstan.GetHeart());
         Assert.Equal(0, PlayerPrefs.GetInt("LevelUp1"));
         Assert.Equal(1, PlayerPrefs.GetInt("Levels"));
+    }
+
+    /// <summary>All of a level's customers come and gone short of its target: the offer of more customers (the popup the
+    /// coins look for by its path), dearer each time; bought, they come; with too few whisks the whisk prompt opens over it.</summary>
+    [Fact]
+    public void LevelOutOfCustomersShortOfTheTargetSellsMoreCustomersAtRisingPrices()
+    {
+        DataSyncUtils.SetInt("PlayerGems1", 60);
+        PlayerPrefs.SetInt("TutorialDay1", 1); // the first day's tutorial seen
+        GameManage manage = Play(1);
+        GameSetting.CUS_NUM = 1;
+        GameSetting.TIME_CUS = 2;
+        NeedBuyCus more = manage._CusBuy.GetComponent<NeedBuyCus>();
+
+        Assert.True(Engine.RunUntil(() => more.isActiveAndEnabled, 1200));
+        Assert.Same(manage._CusBuy, GameObject.Find("Canvas/NeedBuyCus1"));
+        Assert.Equal("20", more.txtPrice.text);
+        more.ClickBuy();
+        Assert.Equal(40, GameConstan.GetGem());
+        Assert.True(Engine.RunUntil(() => more.isActiveAndEnabled, 3000));
+        Assert.Equal(4, manage.CountCus);
+        Assert.Equal("50", more.txtPrice.text);
+        more.ClickBuy();
+
+        Assert.Single(Object.FindObjectsOfType<ConfirmPopupIAP>());
+        Assert.True(more.isActiveAndEnabled);
+        Assert.Equal(40, GameConstan.GetGem());
+        Assert.Equal(1, SupportTracking.need_more_cus_count);
+    }
+
+    /// <summary>A mistake that loses the level (a burnt patty where nothing may burn, a customer who left where none may)
+    /// is forgiven for whisks: the level plays on, and after a customer left the next one comes.</summary>
+    [Fact]
+    public void MistakeThatLosesTheLevelIsForgivenForWhisksAndTheLevelPlaysOn()
+    {
+        DataSyncUtils.SetInt("PlayerGems1", 20);
+        PlayerPrefs.SetInt("TutorialBurn", 1);
+        GameManage manage = Play(13);
+        Tap("Bun");
+        Tap("Meat");
+        Assert.True(Engine.RunUntil(() => manage._fixError.activeSelf, 1800));
+        Assert.Equal("20", manage._fixError.GetComponent<BoostFixError>().txtPrice.text);
+        manage._fixError.GetComponent<BoostFixError>().ClickBuy();
+        Assert.Equal(0, GameConstan.GetGem());
+        Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
+        Assert.False(GameSetting.hasBurn);
+        Assert.Equal(1, SupportTracking.need_more_second_chance);
+
+        DataSyncUtils.SetInt("PlayerGems1", 200);
+        manage = Play(11);
+        GameSetting.TIME_CUS = 2;
+        GameSetting.ListTimeCusRandom = new[] { 0.1f, 0.2f };
+        // The three places fill before the first customer leaves; each loss is forgiven until a fourth customer comes.
+        while (manage.CountCus < 4 && Engine.RunUntil(() => manage._fixError.activeSelf, 600)) manage._fixError.GetComponent<BoostFixError>().ClickBuy();
+        Assert.Equal(4, manage.CountCus);
     }
 
     [Fact]
