@@ -23,6 +23,11 @@ public class EndlessMapControl : MonoBehaviour
         instance = this;
     }
 
+    void Start()
+    {
+        GetLevelOpenEndless();
+    }
+
     void OnEnable()
     {
         // Coming back to the map ends endless mode, so normal levels do not pick up endless rules.

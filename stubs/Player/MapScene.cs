@@ -27,7 +27,7 @@ public static class MapScene
         ("DailyBonus.bgDailyDay", "7 Tile:Image,Button"), ("DailyBonus.imgClaim", "7 Claim:Image"), ("DailyBonus.numberReward", "7"),
         ("DailyTaskControl.btnActive", "2"), ("DailyTaskProgress.imgCheck", "7 Check:Image"), ("DailyTaskProgress.txtDay", "7 Day:Text"),
         ("AchievementItem.star", "3"), ("UIDailyHappiness.itemDone", "5"),
-        ("BuyBoostShop.itemBoost", "5 Item:ItemBoostShop"), ("BuyBoostShop.cost", "15"), ("EndlessMapControl.listBtnEndless", "9 Endless:Button"), ("PopupGoalEndless.List_Img_Restaurant", "9"),
+        ("BuyBoostShop.itemBoost", "5 Item:ItemBoostShop"), ("BuyBoostShop.cost", "15"), ("EndlessMapControl.listBtnEndless", "9 -Endless:Button"), ("PopupGoalEndless.List_Img_Restaurant", "9"),
         ("WheelScene.txtSpinSlot", "4 Slot:Text"), ("WheelScene.txtSpinReward", "9 Reward:Text"),
     };
 

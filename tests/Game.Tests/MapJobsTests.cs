@@ -368,4 +368,23 @@ public class MapJobsTests : GameTest
 
         Assert.True(UIMapHandle.Instance.shopManager.popupBuyGem.activeInHierarchy);
     }
+
+    /// <summary>The map shows the endless buttons of the restaurants whose endless mode is open, and a tap opens that
+    /// restaurant's endless popup (the first tap reads its bundle).</summary>
+    [Fact]
+    public void OpenEndlessModesShowTheirButtonsThatOpenTheEndlessPopup()
+    {
+        PlayerPrefs.SetInt("LevelUnlock", 17);
+        QuestSeen();
+        Map(DataPath);
+        Button[] buttons = EndlessMapControl.instance.listBtnEndless;
+        Assert.Equal(new[] { true, false, false, false, false, false, false, false, false }, buttons.Select(b => b.gameObject.activeSelf));
+
+        buttons[0].onClick.Invoke();
+        Run(1);
+        buttons[0].onClick.Invoke();
+
+        Assert.True(EndlessMapControl.instance.popupGoalEndless.gameObject.activeSelf);
+        Assert.Equal(0, EndlessMapControl.instance.popupGoalEndless.indexRestaurant);
+    }
 }
