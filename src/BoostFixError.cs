@@ -17,7 +17,7 @@ public class BoostFixError : MonoBehaviour
         get
         {
             int[] prices = { GameSetting.priceBuyNSC1, GameSetting.priceBuyNSC2, GameSetting.priceBuyNSC3, GameSetting.priceBuyNSC4, GameSetting.priceBuyNSC5 };
-            return prices[Mathf.Min(SupportTracking.need_more_second_chance, 4)];
+            return prices[SupportTracking.need_more_second_chance];
         }
     }
 

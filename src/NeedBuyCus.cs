@@ -22,7 +22,7 @@ public class NeedBuyCus : MonoBehaviour
             int[] prices = isTime
                 ? new[] { GameSetting.priceBuyNMT1, GameSetting.priceBuyNMT2, GameSetting.priceBuyNMT3, GameSetting.priceBuyNMT4, GameSetting.priceBuyNMT5 }
                 : new[] { GameSetting.priceBuyNMC1, GameSetting.priceBuyNMC2, GameSetting.priceBuyNMC3, GameSetting.priceBuyNMC4, GameSetting.priceBuyNMC5 };
-            return prices[Mathf.Min(isTime ? SupportTracking.need_more_time_count : SupportTracking.need_more_cus_count, 4)];
+            return prices[isTime ? SupportTracking.need_more_time_count : SupportTracking.need_more_cus_count];
         }
     }
 
