@@ -35,15 +35,14 @@ public class FacebookManager : MonoBehaviour
         // An empty list returns before the file is created, so an existing cache is never
         // truncated to nothing.
         FileStream fileStream = File.Create(Application.persistentDataPath + nameFile + extenFile);
-        // Avatars are written in reverse index order: with 3 avatars, fbListAvatar[0] goes to
-        // ava2.png and fbListAvatar[2] to ava0.png. loadCacheFB reads ava0, ava1, ... in ascending
-        // order, so reloading reverses the list.
+        // Avatars are written in index order: fbListAvatar[i] goes to ava{i}.png, matching the
+        // ascending order in which loadCacheFB reads ava0, ava1, ...
         for (int i = 0; i < fbListAvatar.Count; i++)
 		{
 			byte[] bytes = fbListAvatar[i].EncodeToPNG();
 			// No separator is inserted, so the file lands next to the data file, not inside a
 			// subfolder.
-			File.WriteAllBytes(Application.persistentDataPath + "ava" + (fbListAvatar.Count-1-i).ToString() + ".png", bytes); 
+			File.WriteAllBytes(Application.persistentDataPath + "ava" + (i).ToString() + ".png", bytes); 
 		}
         Debug.Log(Application.persistentDataPath + "/Avatars/ava");
         StreamWriter streamWriter = new StreamWriter(fileStream);
@@ -181,16 +180,21 @@ public class FacebookManager : MonoBehaviour
 					this.my_Ava.sprite = Sprite.Create(this.fbListAvatar[num - 1], new Rect(0f, 0f, 128f, 128f), default(Vector2));
 				}
 			}else {
+				int avatarIndex = num - 1;
 				FB.API("/" + dictionary2["id"] + "/picture?type=square&height=128&width=128", HttpMethod.GET, delegate(IGraphResult grap)
 				{
 					if(grap.Error == null) {
 						gameObject.transform.Find("ava/avaImage").GetComponent<Image>().sprite = Sprite.Create(grap.Texture, new Rect(0f, 0f, 128f, 128f), default(Vector2));
-						// Textures are appended in the order the downloads finish, which can
-						// differ from the row order.
-						this.fbListAvatar.Add(grap.Texture);
+						// Textures are kept by row index, so the list follows the row order
+						// whatever order the downloads finish in.
+						this.downloadedAvatars[avatarIndex] = grap.Texture;
 						// The cache is written once the last picture has arrived. A failed
 						// download keeps the count short, so no cache is written this run.
-						if(this.fbListAvatar.Count == this.fbList.Count) {
+						if(this.downloadedAvatars.Count == this.fbList.Count) {
+							this.fbListAvatar.Clear();
+							for(int i = 0; i < this.fbList.Count; i++) {
+								this.fbListAvatar.Add(this.downloadedAvatars[i]);
+							}
 							this.cacheFB();
 						}
 					}
@@ -292,6 +296,7 @@ public class FacebookManager : MonoBehaviour
 
 	private List<object> fbList = new List<object>();
 	private List<Texture2D> fbListAvatar = new List<Texture2D>();
+	private Dictionary<int, Texture2D> downloadedAvatars = new Dictionary<int, Texture2D>();
 	public string nameFile = "facebookdata";
 	public string extenFile = ".fb";
 }
@@ -583,7 +588,7 @@ public class MyFirebase : MonoBehaviour
 			// A value that is not an integer throws. In that case the link is left unchanged, and
 			// the download below still starts.
 			EasyDownloaderExample.remoteDBVersion = int.Parse(stringValue);
-			GameConstan.LINK_DB = FirebaseRemoteConfig.GetValue("PATH_DATA_BASE_ANDROID").StringValue;
+			GameConstan.LINK_DB = FirebaseRemoteConfig.GetValue(Application.platform == RuntimePlatform.IPhonePlayer ? "PATH_DATA_BASE_IOS" : "PATH_DATA_BASE_ANDROID").StringValue;
 		}catch(Exception ex) {
 			Debug.LogError("can not get path db from remote");
 		}
