@@ -367,8 +367,8 @@ public class AchievementControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds up LevelUp values over a fixed range of stage ids for each restaurant. Cases 4 to 9 all
-    /// run to 249, so their ranges overlap, and the ranges are not the ones CountAllStarsRestaurant
+    /// Adds up LevelUp values over a fixed range of stage ids for each restaurant. Each case ends
+    /// where the next begins, and the ranges are not the ones CountAllStarsRestaurant
     /// uses. Any other id returns 0.
     /// </summary>
     public static int TotalStar(int idRestaurant)
@@ -395,31 +395,31 @@ public class AchievementControl : MonoBehaviour
                 }
                 break;
             case 4:
-                for (int i = 71; i < 250; i += 1)
+                for (int i = 71; i < 101; i += 1)
                 {
                     totalStar += (PlayerPrefsX.GetInt("LevelUp" + i, 0));
                 }
                 break;
             case 5:
-                for (int i = 101; i < 250; i += 1)
+                for (int i = 101; i < 131; i += 1)
                 {
                     totalStar += (PlayerPrefsX.GetInt("LevelUp" + i, 0));
                 }
                 break;
             case 6:
-                for (int i = 131; i < 250; i += 1)
+                for (int i = 131; i < 161; i += 1)
                 {
                     totalStar += (PlayerPrefsX.GetInt("LevelUp" + i, 0));
                 }
                 break;
             case 7:
-                for (int i = 161; i < 250; i += 1)
+                for (int i = 161; i < 191; i += 1)
                 {
                     totalStar += (PlayerPrefsX.GetInt("LevelUp" + i, 0));
                 }
                 break;
             case 8:
-                for (int i = 191; i < 250; i += 1)
+                for (int i = 191; i < 221; i += 1)
                 {
                     totalStar += (PlayerPrefsX.GetInt("LevelUp" + i, 0));
                 }
