@@ -163,9 +163,8 @@ public class BuyTimeDecorateControl : MonoBehaviour
             {
                 seconds = "0" + _timeRemain.Seconds;
             }
-            // Waits of exactly whole days (Hours 0, Days over 0) fall into the minutes-only
-            // display.
-            if (_timeRemain.Hours > 0)
+            // Waits of a day or more keep the hours display, even at exactly whole days.
+            if (_timeRemain.Hours > 0 || _timeRemain.Days > 0)
             {
                 txtTime.text = hour + ":" + minute + ":" + seconds;
             }
@@ -173,12 +172,12 @@ public class BuyTimeDecorateControl : MonoBehaviour
             {
                 txtTime.text = minute + ":" + seconds;
             }
-            if (_timeRemain.Hours == 0 && _timeRemain.Minutes == 0 && _timeRemain.Seconds == 0)
+            if (_timeRemain.Days == 0 && _timeRemain.Hours == 0 && _timeRemain.Minutes == 0 && _timeRemain.Seconds == 0)
             {
                 FinishCountTime();
             }
             else
-if (_timeRemain.Hours < 0 || _timeRemain.Minutes < 0 || _timeRemain.Seconds < 0)
+if (_timeRemain.Days < 0 || _timeRemain.Hours < 0 || _timeRemain.Minutes < 0 || _timeRemain.Seconds < 0)
             {
                 FinishCountTime();
             }
