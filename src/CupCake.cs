@@ -20,8 +20,8 @@ public class CupCake : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        // Allows serving even with stock at or below zero, down to -999.
-        if (numberCupCake > -1000)
+        // Serving requires at least one cupcake in stock.
+        if (numberCupCake > 0)
         {
             PlayerController[] componentsInChildren = GameManage.instance.GetComponentsInChildren<PlayerController>();
             if (componentsInChildren.Length <= 0)
