@@ -116,9 +116,9 @@ public class DecorateDonut : MonoBehaviour
         if (GameConstan.GetCoin() < DecorateDonutData.PriceCoin[index - 1])
         {
             int coin = GameConstan.GetCoin();
-            // Integer division rounds down, so with a shortfall of 250 coins and an exchange rate
-            // of 100 the popup offers 2 gems.
-            int gem = (DecorateDonutData.PriceCoin[index - 1] - GameConstan.GetCoin()) / GameConstan.exchangeRate;
+            // The shortfall is rounded up to whole gems and the item's gem price is added, so with a
+            // shortfall of 250 coins and an exchange rate of 100 the popup offers 3 gems plus that price.
+            int gem = (DecorateDonutData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate + DecorateDonutData.PriceGem[index - 1];
             PopupConvert.txtCoin.text = coin.ToString();
             PopupConvert.txtGem.text = gem.ToString();
             // Listeners are cleared first so that repeated clicks don't stack handlers that would
