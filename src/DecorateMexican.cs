@@ -132,9 +132,9 @@ public class DecorateMexican : MonoBehaviour
         if (GameConstan.GetCoin() < DecorateMexicanData.PriceCoin[index - 1])
         {
             int coinConvert = GameConstan.GetCoin();
-            // Integer division truncates the shortfall; for example 250 missing coins at a rate of
-            // 100 gives 2 gems, not 3.
-            int gemConvert = (DecorateMexicanData.PriceCoin[index - 1] - GameConstan.GetCoin()) / GameConstan.exchangeRate;
+            // The shortfall is rounded up to whole gems; for example 250 missing coins at a rate of
+            // 100 gives 3 gems.
+            int gemConvert = (DecorateMexicanData.PriceCoin[index - 1] - GameConstan.GetCoin() + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
             PopupConvert.txtCoin.text = coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString();
 
