@@ -40,9 +40,9 @@ public class DragButton : MonoBehaviour, IPointerDownHandler {
 	public Function FoodID;
     public void ConnectDB() {
 		try {
-			// Only iPhone builds use persistentDataPath; every other platform keeps the database
+			// iPhone and Android builds use persistentDataPath; every other platform keeps the database
 			// next to Application.dataPath.
-			if (Application.platform != RuntimePlatform.IPhonePlayer) {
+			if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android) {
 				path = Application.dataPath + "/" + GameConstan.dataName;
 			} else {
 				path = Application.persistentDataPath + "/" + GameConstan.dataName;
@@ -423,7 +423,7 @@ public class DragButton : MonoBehaviour, IPointerDownHandler {
 							DataSyncUtils.SetInt("TutorialBurn", 1);
 							GameSetting._gameState = GameSetting.GameState.isPlaying;
 							Destroy (TutorialBurn.intance.gameObject);
-							GameObject _handle =  transform.Find ("hand").gameObject;
+							GameObject _handle =  transform.Find ("hand") != null ? transform.Find ("hand").gameObject : null;
 								if (_handle != null) {
 									Destroy (_handle);
 								}
@@ -586,7 +586,7 @@ public class DragButton : MonoBehaviour, IPointerDownHandler {
 				DataSyncUtils.SetInt("TutorialBurn", 1);
 				GameSetting._gameState = GameSetting.GameState.isPlaying;
 				Destroy (TutorialBurn.intance.gameObject);
-				GameObject _handle =  transform.Find ("hand").gameObject;
+				GameObject _handle =  transform.Find ("hand") != null ? transform.Find ("hand").gameObject : null;
 				if (_handle != null) {
 					Destroy (_handle);
 				}
