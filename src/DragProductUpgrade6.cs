@@ -708,7 +708,7 @@ public class DragProductUpgrade6 : MonoBehaviour
 				// price of 450 stays active; a price of 600 greys out.
 				int gemAsCoin = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
 				int gemNeeded = (price - coin) / GameConstan.exchangeRate;
-				if (coin + gemAsCoin < price && price != GameConstan.GetCoin() + 500)
+				if (coin + gemAsCoin < price)
 				{
 					SetStatusDeacive();
 				}
@@ -963,7 +963,7 @@ public class DragProductUpgrade6 : MonoBehaviour
 			{
 				int gemAsCoin = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
 				int gemNeeded = (price - coin) / GameConstan.exchangeRate;
-				// Same coin-plus-gem rule as in Start, but without the extra price comparison.
+				// Same coin-plus-gem rule as in Start.
 				if (coin + gemAsCoin < price)
 				{
 					SetStatusDeacive();
