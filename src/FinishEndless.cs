@@ -116,11 +116,11 @@ public class FinishEndless : MonoBehaviour
 
         coinReward = GameSetting.Current_Coins + coinBonus;
 
-        // The comparison uses the total with bonus but only the base coins are saved, e.g. 275
-        // beats a best of 260 yet 250 is stored as the new best.
+        // The comparison and the saved best both use the total with bonus, e.g. 275 beats a best
+        // of 260 and 275 is stored as the new best.
         if (coinReward > SupportEndless.GetHightScoreEndless())
         {
-            SupportEndless.SetHightScoreEndless(GameSetting.Current_Coins);
+            SupportEndless.SetHightScoreEndless(coinReward);
         }
 
         txtHightScore.text = SupportEndless.GetHightScoreEndless().ToString();

@@ -153,6 +153,7 @@ public class KitchenJobsTests : LevelTest
             // Six stages played: the seventh ends the run.
             SupportEndless.LevelEndless = 6;
             SupportEndless.GoalEndless = 1;
+            GameSetting.PercentTotalCoin = 50;
             WaitCustomer(manage).cupcakeEat();
 
             Assert.True(finish.gameObject.activeSelf);
@@ -161,7 +162,8 @@ public class KitchenJobsTests : LevelTest
             int run = GameSetting.Current_Coins;
             int total = run + run * GameSetting.PercentTotalCoin / 100;
             Assert.True(Engine.RunUntil(() => !PlayerPrefs.HasKey("KEY_INDEX_RESTAURANT"), 120));
-            Assert.Equal(run, SupportEndless.GetHightScoreEndless());
+            Assert.True(total > run);
+            Assert.Equal(total, SupportEndless.GetHightScoreEndless());
             Assert.Equal(SupportEndless.List_Reward_Coin[6] + total * SupportEndless.List_Reward_Percent_Coin[6] / 100, GameConstan.GetCoin());
             Assert.Equal(SupportEndless.List_Reward_Gem[6], GameConstan.GetGem());
             Assert.Equal(SupportEndless.List_Reward_Ticket[6], SupportEndless.GetTicketEndless());
