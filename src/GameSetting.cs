@@ -713,7 +713,7 @@ public class GameSetting : MonoBehaviour
 		var notification = new Assets.SimpleAndroidNotifications.NotificationParams
 		{
 			Id = UnityEngine.Random.Range(0,int.MaxValue),
-			Delay = System.TimeSpan.FromSeconds(numberMinutes),
+			Delay = System.TimeSpan.FromMinutes(numberMinutes),
 			Title = Application.productName,
 			Message = content,
 			Ticker = "Ticker",
@@ -736,7 +736,7 @@ public class GameSetting : MonoBehaviour
 		var notification = new Assets.SimpleAndroidNotifications.NotificationParams
 		{
 			Id = IdPush,
-			Delay = System.TimeSpan.FromSeconds(numberMinutes),
+			Delay = System.TimeSpan.FromMinutes(numberMinutes),
 			Title = Application.productName,
 			Message = content,
 			Ticker = "Ticker",
