@@ -1643,7 +1643,7 @@ public class LoadData : MonoBehaviour
 	// load value from Promote
 	private void LoadValueForPromoFromDB(string deviceId)
 	{
-		if (!PlayerPrefs.HasKey("PATH_DATABASE_PROMOTE"))
+		if (!PlayerPrefs.HasKey("PATH_DATABASE_PROMOTE") || !File.Exists(PlayerPrefs.GetString("PATH_DATABASE_PROMOTE")))
 			return;
 
 		if (deviceId == string.Empty && PlayerPrefs.HasKey("KeyPromocode"))
