@@ -1087,16 +1087,22 @@ public class MapController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This deletes keys FBInvites0..n-1 by position, not by the matched ids, and then stores n as
-	/// the new invite count.
+	/// This removes the matched ids from the stored invites, rewrites the rest as FBInvites0..n-1,
+	/// and then stores n as the new invite count.
 	/// </summary>
 	private void ClearRequests(List<string> idsList)
 	{
-		for (int i = 0; i < idsList.Count; i++)
+		List<string> listFromPrefs = GetListFromPrefs();
+		for (int i = 0; i < listFromPrefs.Count; i++)
 		{
 			PlayerPrefs.DeleteKey("FBInvites" + i);
 		}
-		PlayerPrefs.SetInt("FacebookInvitesSent", idsList.Count);
+		listFromPrefs.RemoveAll((string x) => idsList.Contains(x));
+		for (int j = 0; j < listFromPrefs.Count; j++)
+		{
+			PlayerPrefs.SetString("FBInvites" + j, listFromPrefs[j]);
+		}
+		PlayerPrefs.SetInt("FacebookInvitesSent", listFromPrefs.Count);
 	}
 
 	/// <summary>

@@ -177,11 +177,14 @@ public class ShopJobsTests : GameTest
         }
     }
 
-    /// <summary>Friends invited from the free-coins panel, twice, pay a whisk each once they play (the map's friends check).</summary>
+    /// <summary>Friends invited from the free-coins panel, twice, pay a whisk each once they play (the map's friends check);
+    /// an earlier invite that is not yet a friend stays stored.</summary>
     [Fact]
     public void InvitedFriendsPayAWhiskEachOnce()
     {
         PlayerPrefs.SetInt("PlayerGems1", 0);
+        PlayerPrefs.SetInt("FacebookInvitesSent", 1);
+        PlayerPrefs.SetString("FBInvites0", "999");
         Environment.SetEnvironmentVariable(Facebook.Unity.FB.InviteIdsSetting, "1001,1002");
         Map();
         FreeCoinGem free = FreePanel();
@@ -198,6 +201,7 @@ public class ShopJobsTests : GameTest
             MapController.instance.GetPublishPermission();
             Run(0.1f);
             Assert.Equal(2, GameConstan.GetGem());
+            Assert.Equal("999", PlayerPrefs.GetString("FBInvites0"));
         }
         finally
         {
