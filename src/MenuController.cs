@@ -297,7 +297,7 @@ public class MenuController : MonoBehaviour {
                 IndexFood.isCall = true;
             }
             else {
-                IndexFood.isCall = true;
+                IndexFood.isCall = false;
             }
         }
     }
