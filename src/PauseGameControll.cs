@@ -216,7 +216,7 @@ public class PauseGameControll : MonoBehaviour
 
 	private void LoadAndShowInterstitialScript()
 	{
-		// Retries every 0.2 s of real time (Invoke ignores timeScale) until an ad is ready, at
+		// Retries every 0.2 s of real time (WaitForSecondsRealtime ignores timeScale) until an ad is ready, at
 		// most 10 attempts per popup lifetime because the counter is never reset.
 		this.coutNumberLoadAds++;
 		if (!Debug.isDebugBuild && SkeletonIRVExample.HasInternet())
@@ -228,9 +228,15 @@ public class PauseGameControll : MonoBehaviour
 			else if (this.coutNumberLoadAds < 10)
 			{
 				ShowInterstitialScript.instance.loadInterstitial();
-				base.Invoke("LoadAndShowInterstitialScript", 0.2f);
+				base.StartCoroutine(this.RetryLoadAndShowInterstitial());
 			}
 		}
+	}
+
+	private IEnumerator RetryLoadAndShowInterstitial()
+	{
+		yield return new WaitForSecondsRealtime(0.2f);
+		this.LoadAndShowInterstitialScript();
 	}
 
 	public static bool inPauseGame = false;
