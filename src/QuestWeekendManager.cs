@@ -43,7 +43,7 @@ public class QuestWeekendManager : Singleton<QuestWeekendManager>
             // not cut to zero days.
             var end = GameSupport.TimeUtils.GetNextWeekday(DateTime.Now.AddDays(1), DayOfWeek.Thursday);
 
-            DataSyncUtils.SetString("TIME_QUEST_WEEKEND", DateTime.Now.AddHours(24).ToString());
+            DataSyncUtils.SetString("TIME_QUEST_WEEKEND", end.ToString());
 
             var pause = GameSupport.TimeUtils.OnGetTomorrowByDate(end);
             DataSyncUtils.SetString("TIME_LEFT_NEXT_QUEST_WEEKEND", pause.ToString());
