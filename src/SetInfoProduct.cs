@@ -71,9 +71,9 @@ public class SetInfoProduct : MonoBehaviour
                     DataSyncUtils.SetInt("TimeMeat", setNew);
                     GameSetting.TimeMeat = setNew;
                     buySuccessful = true;
-                    // During the tutorial the charge is made even when isBuyConvert is set, and
-                    // that flag is then left unchanged.
-                    if (TutorialUpgrade.isTutorial)
+                    // During the tutorial the charge is made only when isBuyConvert is not set;
+                    // otherwise that flag is cleared.
+                    if (TutorialUpgrade.isTutorial && dragProduct.isBuyConvert == false)
                     {
                         GameConstan.BuyUpgrade(_price, _priceGem, true);
                     }
