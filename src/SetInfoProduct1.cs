@@ -494,7 +494,7 @@ public class SetInfoProduct1 : MonoBehaviour
 					UpgradeManage.isEffectUpgrade = true;
 					LeanTween.scale(itemProd, new Vector3(1.2f, 1.2f, 1f), 0.3f).setUseEstimatedTime(true).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
 					{
-						LeanTween.scale(itemProd, Vector3.one, 0.3f).setOnComplete(() =>
+						LeanTween.scale(itemProd, Vector3.one, 0.3f).setUseEstimatedTime(true).setOnComplete(() =>
 						{
 							GameObject starUpgrade = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity) as GameObject;
 							starUpgrade.transform.parent = itemProd.transform;
