@@ -470,7 +470,7 @@ public class SetInforProduct5 : MonoBehaviour
                     // units above the item.
                     LeanTween.scale(itemPet, new Vector3(1.2f, 1.2f, 1f), 0.3f).setUseEstimatedTime(true).setEase(LeanTweenType.easeInBack).setOnComplete((System.Action)delegate
                     {
-                        LeanTween.scale(itemPet,new Vector3(1.0f, 1.0f, 1f), 0.3f).setOnComplete((System.Action)delegate {
+                        LeanTween.scale(itemPet,new Vector3(1.0f, 1.0f, 1f), 0.3f).setUseEstimatedTime(true).setOnComplete((System.Action)delegate {
                             GameObject starUp = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity) as GameObject;
                             starUp.transform.parent = itemPet.transform;
                             starUp.transform.localScale = Vector3.one;
