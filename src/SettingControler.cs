@@ -308,7 +308,7 @@ public class SettingControler : MonoBehaviour
         ChooseLanguage(idLanguage);
 
         TranslateAll();
-        if (idLanguage <= 0)
+        if (idLanguage < 0)
         {
             idLanguage = 9;
         }
