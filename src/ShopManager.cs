@@ -282,6 +282,7 @@ public class ShopManager : MonoBehaviour
 		
 		DataSyncUtils.SetString ("TIME_DAILY_REWARD_IAP_BOX", TimeUtils.OnGetTomorrowTimestamp().ToString());
         totalWinLevel = 0;
+        OnDisableDailyReward();
 
         if (reward.whisk > 0)
 		{
