@@ -224,9 +224,9 @@ public class ShowOrderMexican : MonoBehaviour
 				idFood[index] = random;
 				break;
 			case 3:
-				// Starts at 0, so outside IndexFood2.isCall or with every variant capped, no
-				// sprite is set and the slot id is 0.
-				int randomCase = 0;
+				// Starts as a random tier 3 id; used as is when not counting, or when every
+				// variant is capped.
+				int randomCase = new int[] { 3, 4, 5, 8 }[Random.Range(0, 4)];
 				if (IndexFood2.isCall)
 				{
 					// Tier 3 offers ids 3, 4, 5 and 8; ids 6, 7 and 9 only appear from tier 4.
