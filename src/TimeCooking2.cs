@@ -396,7 +396,7 @@ public class TimeCooking2 : MonoBehaviour
                         {
                             this.gameObject.SetActive(false);
                         }
-                        else if (_foodOption == FoodOption.ChocolatePan && ClickButton.HolesComplete)
+                        else if (_foodOption == FoodOption.Machine && ClickButton.HolesComplete)
                         {
                             this.gameObject.SetActive(false);
                         }
@@ -441,10 +441,13 @@ public class TimeCooking2 : MonoBehaviour
                 break;
 
             case FoodOption.Machine:
-                _timeNum /= 2;
-                imgClock.sprite = UIGamePlay.instance.clock3;
-                imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
-                imgClockFull.sprite = UIGamePlay.instance.clock3_full;
+                if (!ClickButton.HolesComplete)
+                {
+                    _timeNum /= 2;
+                    imgClock.sprite = UIGamePlay.instance.clock3;
+                    imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
+                    imgClockFull.sprite = UIGamePlay.instance.clock3_full;
+                }
                 break;
             default:
                 break;
