@@ -384,6 +384,7 @@ public class TimeCooking8 : MonoBehaviour
 				if (!this.ClickButton.MeatCompletel)
 				{
 					this._timeNum = this._timeNum / 2f;
+					this._timeCook = this.imgClockFull.fillAmount * this._timeNum;
 					this.imgClock.sprite = UIGamePlay.instance.clock3;
 					this.imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
 					this.imgClockFull.sprite = UIGamePlay.instance.clock3_full;
@@ -396,6 +397,7 @@ public class TimeCooking8 : MonoBehaviour
 				{
 					this._timeNum = this._timeNum / 2f;
 					this._timeNum = this._timeNum / 2f;
+					this._timeCook = this.imgClockFull.fillAmount * this._timeNum;
 					this.imgClock.sprite = UIGamePlay.instance.clock3;
 					this.imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
 					this.imgClockFull.sprite = UIGamePlay.instance.clock3_full;
