@@ -5,10 +5,10 @@ public class UIDataSyncController : MonoBehaviour
     public static UIDataSyncController Instance { get; private set; }
 
     /// <summary>
-    /// Observers are added in Start but removed in both OnDisable and OnDestroy, so a re-enabled
-    /// object stays unsubscribed.
+    /// Observers are added in OnEnable and removed in both OnDisable and OnDestroy, so a re-enabled
+    /// object subscribes again.
     /// </summary>
-    private void Start()
+    private void OnEnable()
     {
         NotificationCenter.DefaultCenter.AddObserver(this, "HideUIEvent", HideUI);
         NotificationCenter.DefaultCenter.AddObserver(this, "RefreshUIEvent", RefreshUI);
