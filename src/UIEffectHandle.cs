@@ -105,12 +105,14 @@ public class UIEffectHandle : MonoBehaviour
     public ParticleSystemRenderer[] particleRenderGameplay;
     private int sortingLayer = 0;
     private RectTransform rectContent;
+    private Vector3 iconRewardStartPos;
     private void Awake()
     {
         GameSupport.GameSupportUI.playingEffectIAP = true;
         triggerOverlay = GetComponent<EventTrigger>();
         triggerIconLuckyBox = iconLuckyBox.gameObject.GetComponent<EventTrigger>();
         rectContent = canvasContent.gameObject.GetComponent<RectTransform>();
+        iconRewardStartPos = iconReward.transform.localPosition;
     }
 
     private void Start()
@@ -259,9 +261,9 @@ public class UIEffectHandle : MonoBehaviour
         groupReward.SetActive(true);
         // Width starts at 0, so the reward group stretches out horizontally while it moves up.
         groupReward.transform.localScale = new Vector3(0, 1, 1);
-        // The move target is built from world position but applied as local position.
+        // The move target is 200 above the current local position.
         // OnResetEffect puts anchoredPosition back afterwards.
-        groupReward.transform.DOLocalMove(new Vector3(groupReward.transform.position.x, groupReward.transform.position.y + 200f,0f), 0.3f).SetUpdate(true);
+        groupReward.transform.DOLocalMove(new Vector3(groupReward.transform.localPosition.x, groupReward.transform.localPosition.y + 200f,0f), 0.3f).SetUpdate(true);
         groupReward.transform.DOScale(new Vector3(1.2f, 1.2f, 1f), 0.3f).SetUpdate(true).OnComplete(() =>
         {
             groupReward.transform.DOScale(new Vector3(0.9f, 0.9f, 1f), 0.2f).SetUpdate(true)
@@ -436,8 +438,15 @@ public class UIEffectHandle : MonoBehaviour
         // Undoes the upward move from ShowReward.
         groupReward.GetComponent<RectTransform>().anchoredPosition = new Vector2(-22, 8);
         triggerOverlay.enabled = true;
+        triggerOverlay.triggers.Clear();
+        GameSupport.GameSupportUI.OnInitButton(triggerOverlay, () =>
+        {
+            ShowReward();
+        });
         triggerIconLuckyBox.enabled = true;
         iconLuckyBox.gameObject.SetActive(true);
+        iconReward.transform.localPosition = iconRewardStartPos;
+        iconReward.gameObject.SetActive(true);
         iconLuckyBox.sprite = box3;
         groupReward.SetActive(false);
         particleOpen.SetActive(false);
