@@ -52,15 +52,12 @@ public class UILoginController : MonoBehaviour
         });
         SoundManager.instance.SoundButtonClick();
         OnInit();
+        APIServerHandler.onLoginEvent += GameLoginEvent;
     }
 
     private void Start()
     {
         OnSettingButtons();
-
-        // Subscribed in Start but removed in OnDisable, so after a disable and re-enable this
-        // popup no longer hears login results.
-        APIServerHandler.onLoginEvent += GameLoginEvent;
     }
 
     private void OnDisable()
