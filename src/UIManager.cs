@@ -33,14 +33,15 @@ public class UIManager : SingletonPersistent<UIManager>
     public void CreateGiftBoxAutoDestroy(Transform parent, ModelReward modelReward, int orderInLayer, System.Action onClaim, System.Action onInit = null, bool autoOpening = false, Vector3 position = new Vector3())
     {
 
-        // Claiming always deletes the tracked gift box, which may be an older one than this box.
+        UIEffectHandle giftbox = CreateGiftBox(parent, position);
+
+        // Claiming deletes this gift box.
         System.Action callBack = () =>
         {
             if (onClaim != null) onClaim();
-            DeleteUIPopupPool("UI_Effect_Handle");
+            DeleteUIPopupPool("UI_Effect_Handle", giftbox.gameObject);
         };
 
-        UIEffectHandle giftbox = CreateGiftBox(parent, position);
         giftbox.callBackClaim = callBack;
         giftbox.OnStartEffect(modelReward, orderInLayer, onInit, autoOpening);
     }
@@ -114,8 +115,8 @@ public class UIManager : SingletonPersistent<UIManager>
 
     public void DeleteUIPopupPool(string uiName, GameObject obj = null)
     {
-        // With a tracked entry, obj is ignored and the tracked one is destroyed instead.
-        if (uiPool.ContainsKey(uiName))
+        // With no obj, or obj being the tracked entry, the tracked one is destroyed; otherwise obj is.
+        if (uiPool.ContainsKey(uiName) && (obj == null || uiPool[uiName] == obj))
         {
             GameObject eventObj = uiPool[uiName];
             uiPool.Remove(uiName);
