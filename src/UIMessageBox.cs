@@ -43,6 +43,12 @@ public class UIMessageBox : MonoBehaviour
 
 	private bool closeDestroy;
 
+	private UnityEngine.Events.UnityAction yesAction;
+
+	private UnityEngine.Events.UnityAction noAction;
+
+	private UnityEngine.Events.UnityAction closeAction;
+
 	/// <summary>
 	/// Runs on every activation, so the pop-in replays each time the pooled box is shown again.
 	/// </summary>
@@ -73,34 +79,52 @@ public class UIMessageBox : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Action listeners are added, never removed, so calling Init again on a reused box stacks the
-	/// old callbacks with the new ones.
+	/// The previous action listeners are removed before new ones are added, so a reused box runs
+	/// only the latest callbacks.
 	/// </summary>
 	public void Init(MsgBoxData msgBoxData, bool closeDestroy, int orderInLayer)
 	{
 		this.closeDestroy = closeDestroy;
 		canvas.sortingOrder = orderInLayer;
 		this.txtMessage.text = msgBoxData.msg;
+		if (this.yesAction != null)
+		{
+			this.btnYes.onClick.RemoveListener(this.yesAction);
+			this.yesAction = null;
+		}
+		if (this.noAction != null)
+		{
+			this.btnNo.onClick.RemoveListener(this.noAction);
+			this.noAction = null;
+		}
+		if (this.closeAction != null)
+		{
+			this.btnClose.onClick.RemoveListener(this.closeAction);
+			this.closeAction = null;
+		}
 		if (msgBoxData.chooseYes != null)
 		{
-			this.btnYes.onClick.AddListener(delegate
+			this.yesAction = delegate
 			{
 				msgBoxData.chooseYes();
-			});
+			};
+			this.btnYes.onClick.AddListener(this.yesAction);
 		}
 		if (msgBoxData.chooseNo != null)
 		{
-			this.btnNo.onClick.AddListener(delegate
+			this.noAction = delegate
 			{
 				msgBoxData.chooseNo();
-			});
+			};
+			this.btnNo.onClick.AddListener(this.noAction);
 		}
 		if (msgBoxData.chooseClose != null)
 		{
-			this.btnClose.onClick.AddListener(delegate
+			this.closeAction = delegate
 			{
 				msgBoxData.chooseClose();
-			});
+			};
+			this.btnClose.onClick.AddListener(this.closeAction);
 		}
 		// An empty or null button label hides that button, which gives a one-button or close-only
 		// box.
