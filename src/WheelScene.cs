@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using DG.Tweening;
 using UnityEngine;
@@ -49,9 +50,9 @@ public class WheelScene : MonoBehaviour
 		if (flag)
 		{
 			// The dates are stored as OLE Automation doubles written with ToString, so parsing
-			// follows the current culture's number format.
-			this.lastSavedDate = DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelDate")));
-			this.lastSavedTime = DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelTime")));
+			// accepts either a dot or a comma as the decimal separator.
+			this.lastSavedDate = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelDate")));
+			this.lastSavedTime = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelTime")));
 			DateTime dateTime = DateTime.Now;
 			TimeSpan timeSpan = dateTime.Subtract(this.lastSavedDate);
 			TimeSpan timeSpan2 = this.lastSavedTime.Subtract(this.lastSavedDate);
@@ -451,6 +452,7 @@ public class WheelScene : MonoBehaviour
 			else
 			{
 				this.coutNumberLoadAds = 0;
+				this.onSetLoadingAds(false);
 			}
 		}
 	}
@@ -578,7 +580,7 @@ public class WheelScene : MonoBehaviour
 			bool flag5 = PlayerPrefs.HasKey("WheelDate");
 			if (flag5)
 			{
-				this.lastSavedDate = DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelDate")));
+				this.lastSavedDate = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelDate")));
 			}
 			else
 			{
@@ -587,7 +589,7 @@ public class WheelScene : MonoBehaviour
 			bool flag6 = PlayerPrefs.HasKey("WheelTime");
 			if (flag6)
 			{
-				this.lastSavedTime = DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelTime")));
+				this.lastSavedTime = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelTime")));
 			}
 			else
 			{
@@ -643,14 +645,19 @@ public class WheelScene : MonoBehaviour
 		this.closeButton.interactable = true;
 	}
 
+	private static double ParseOADate(string value)
+	{
+		return double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
+	}
+
 	/// <summary>
 	/// Returns WheelTime minus now in seconds, negative once the window has passed. It requires
 	/// both keys to be saved.
 	/// </summary>
 	public double onGetTimeLeft()
 	{
-		this.lastSavedDate = DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelDate")));
-		this.lastSavedTime = DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelTime")));
+		this.lastSavedDate = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelDate")));
+		this.lastSavedTime = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelTime")));
 		DateTime dateTime = DateTime.Now;
 		TimeSpan timeSpan = dateTime.Subtract(this.lastSavedDate);
 		TimeSpan timeSpan2 = this.lastSavedTime.Subtract(this.lastSavedDate);
