@@ -130,9 +130,9 @@ public class DecorateManager : MonoBehaviour
             // The convert offer spends every coin the player has and covers the rest of the price
             // with gems.
             int coinConvert = GameConstan.GetCoin();
-			// Integer division truncates. For example, price 500 with 320 coins at rate 10 gives
-			// 180/10 = 18 gems.
-			int gemConvert = ((ListKeyDecorate.PriceCoin[index-1]- GameConstan.GetCoin())/GameConstan.exchangeRate);
+			// The shortfall is rounded up to whole gems. For example, price 500 with 315 coins at
+			// rate 10 gives 185/10, rounded up to 19 gems.
+			int gemConvert = ((ListKeyDecorate.PriceCoin[index-1]- GameConstan.GetCoin() + GameConstan.exchangeRate - 1)/GameConstan.exchangeRate);
             PopupConvert.txtCoin.text =coinConvert.ToString();
             PopupConvert.txtGem.text = gemConvert.ToString() ;
             // Clearing old listeners keeps an earlier item's offer from firing along with this

@@ -958,9 +958,8 @@ public class DragProductUpgrade : MonoBehaviour
     }
     /// <summary>
     /// Offers to cover the missing coins with gems. The total gem cost is priceGem plus the
-    /// shortfall divided by exchangeRate. For example, price 1700, 1200 coins and a rate of 100
-    /// give 5 extra gems. The integer division rounds down, so up to one gem's worth of coins is
-    /// not charged.
+    /// shortfall divided by exchangeRate, rounded up. For example, price 1700, 1200 coins and a
+    /// rate of 100 give 5 extra gems, and 1250 coins also give 5.
     /// </summary>
     public void ShowConvertPopup()
     {
@@ -969,7 +968,7 @@ public class DragProductUpgrade : MonoBehaviour
         int bonusCoin = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
         // When coins already cover the price, the shortfall is zero or negative, which lowers the
         // gem total below priceGem.
-        int gem = (price - coin) / GameConstan.exchangeRate;
+        int gem = (price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
         // The affordability check here does not test the gem balance directly. With fewer gems
         // than priceGem, bonusCoin becomes negative and the check fails.
         if (coin + bonusCoin >= price)

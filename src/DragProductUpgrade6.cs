@@ -1037,9 +1037,10 @@ public class DragProductUpgrade6 : MonoBehaviour
 	{
 		int coin = GameConstan.GetCoin();
 		int gem = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-		// Integer division truncates. Example: price 460, 100 coins, rate 50 gives 360 / 50 = 7
-		// gems. When coins already exceed the price, the result is zero or negative.
-		int gemQuantity = (price - coin) / GameConstan.exchangeRate;
+		// The shortfall is rounded up to whole gems. Example: price 460, 100 coins, rate 50 gives
+		// 360 / 50, rounded up to 8 gems. When coins already exceed the price, the result is zero
+		// or negative.
+		int gemQuantity = (price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
 		// The same total-value test that greys the tile decides whether the popup confirms a
 		// purchase or redirects to buying gems.
 		if (coin + gem >= price)

@@ -287,7 +287,7 @@ public abstract class DragProductUpgradeTile : MonoBehaviour
     {
         int coin = GameConstan.GetCoin();
         int bonusCoin = (GameConstan.GetGem() - priceGem) * GameConstan.exchangeRate;
-        int gem = (price - coin) / GameConstan.exchangeRate;
+        int gem = (price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
         uiPopupNotEnough.onSetData(price, gem + priceGem);
         uiPopupNotEnough.gameObject.SetActive(true);
         if (coin + bonusCoin >= price)

@@ -557,9 +557,8 @@ public class SetInfoProduct1 : MonoBehaviour
 		int coin = GameConstan.GetCoin();
 		int gemNum = GameConstan.GetGem();
 		int gemToCoin = (gemNum - _priceGem) * GameConstan.exchangeRate;
-		// Integer division rounds down, so a shortfall that is not a multiple of the rate is
-		// charged one gem short; with 65 coins the 35 shortfall costs 3 gems.
-		int gemNeed = (_price - coin) / GameConstan.exchangeRate;
+		// The shortfall is rounded up to whole gems; with 65 coins the 35 shortfall costs 4 gems.
+		int gemNeed = (_price - coin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
 
 		// The first branch covers an ordinary purchase; the second only runs when coins alone are
 		// short.

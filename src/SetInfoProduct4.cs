@@ -507,9 +507,9 @@ public class SetInfoProduct4 : MonoBehaviour
         // These are gems left over after the gem price, counted in coins; for example, 10 gems
         // with a gem price of 4 and a rate of 100 gives 600 coins.
         int coinConvert = (gemCurrent - _priceGem) * GameConstan.exchangeRate;
-        // Integer division drops any fraction; for example, a price of 250 with 100 coins at a
-        // rate of 100 gives 1 gem, not 1.5.
-        int gemConvert = (_price - coinCurrent) / GameConstan.exchangeRate;
+        // The shortfall is rounded up to whole gems; for example, a price of 250 with 100 coins at
+        // a rate of 100 gives 2 gems, not 1.5.
+        int gemConvert = (_price - coinCurrent + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
         // caculate coin and gem
         if ((GameConstan.GetCoin() >= _price && GameConstan.GetGem() >= _priceGem) ) {
             GameConstan.BuyUpgrade(_price, _priceGem);

@@ -476,8 +476,8 @@ public class SetInforProduct6 : MonoBehaviour
         int coinUser = GameConstan.GetCoin();
         int gemUser = GameConstan.GetGem();
         int coinConvert = (gemUser - _priceGem) * GameConstan.exchangeRate;
-        // Integer division truncates, so a coin shortfall below exchangeRate costs no gems.
-        int gemConvert = (_price - coinUser) / GameConstan.exchangeRate;
+        // The shortfall is rounded up to whole gems, so any coin shortfall costs at least one gem.
+        int gemConvert = (_price - coinUser + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
 
         if (GameConstan.GetCoin() >= _price && GameConstan.GetGem() >= _priceGem)
         {

@@ -523,8 +523,7 @@ public class SetInforProduct7 : MonoBehaviour
 	/// <summary>
 	/// Shortfall example with an exchangeRate of 10: price 100, coins 60, gem price 2, gems 10. The
 	/// remaining gems are worth (10-2)*10 = 80 coins, and 60+80 &gt;= 100, so all 60 coins are
-	/// spent plus (100-60)/10 = 4 gems on top of the 2. The integer division rounds the gem cost
-	/// down.
+	/// spent plus (100-60)/10 = 4 gems on top of the 2. The gem cost is rounded up to whole gems.
 	/// </summary>
 	bool OnCaculateCoinUpgrade()
 	{
@@ -534,7 +533,7 @@ public class SetInforProduct7 : MonoBehaviour
 		//Gem -> Coin
 		var tmpGemToCoin = (tmpGem - _priceGem) * GameConstan.exchangeRate;
 		//Coin -> Gem
-		var tmpCoinToGem = (_price - tmpCoin) / GameConstan.exchangeRate;
+		var tmpCoinToGem = (_price - tmpCoin + GameConstan.exchangeRate - 1) / GameConstan.exchangeRate;
 		if (GameConstan.GetCoin () >= _price && GameConstan.GetGem() >= _priceGem) 
 		{
 			

@@ -161,7 +161,7 @@ public class DecorateTests : LevelTest
 
         Assert.True(shop.PopupConvert.gameObject.activeSelf);
         Assert.Equal("40", shop.PopupConvert.txtCoin.text);
-        Assert.Equal("10", shop.PopupConvert.txtGem.text);
+        Assert.Equal("11", shop.PopupConvert.txtGem.text);
         Assert.Equal(0, PlayerPrefs.GetInt("DecorateBurgercar1"));
         Assert.Equal(40, GameConstan.GetCoin());
     }
