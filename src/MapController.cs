@@ -176,7 +176,7 @@ public class MapController : MonoBehaviour
 		{
 			if (PlayerPrefs.HasKey("WheelDate"))
 			{
-				lastSavedDate = DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelDate")));
+				lastSavedDate = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelDate")));
 			}
 			else
 			{
@@ -184,7 +184,7 @@ public class MapController : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey("WheelTime"))
 			{
-				lastSavedTime = DateTime.FromOADate(double.Parse(PlayerPrefs.GetString("WheelTime")));
+				lastSavedTime = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelTime")));
 			}
 			else
 			{

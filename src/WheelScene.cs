@@ -645,7 +645,7 @@ public class WheelScene : MonoBehaviour
 		this.closeButton.interactable = true;
 	}
 
-	private static double ParseOADate(string value)
+	public static double ParseOADate(string value)
 	{
 		return double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
 	}
