@@ -25,14 +25,12 @@ public class PopupFaceBook : MonoBehaviour
         // timeScale.
         panelObject.transform.DOScale(GameSupport.GameSupportUI.startScale, GameSupport.GameSupportUI.timeStart).SetEase(Ease.OutBack).SetUpdate(true).OnComplete(() => panelObject.transform.DOScale(GameSupport.GameSupportUI.realScale, GameSupport.GameSupportUI.timeStart2).SetUpdate(true));
         UpdateUI();
+        APIServerHandler.onLoginEvent += GameLoginEvent;
     }
 
     private void Start()
     {
         OnSettingButtons();
-        // Subscribed in Start but removed in OnDisable, so after the first disable this popup no
-        // longer receives login results.
-        APIServerHandler.onLoginEvent += GameLoginEvent;
     }
 
     private void OnDisable()
