@@ -354,7 +354,7 @@ public class SetInfoProduct : MonoBehaviour
                         UpgradeManage.isEffectUpgrade = true;
                         LeanTween.scale(nameObj, new Vector3(1.2f, 1.2f, 1f), 0.3f).setUseEstimatedTime(true).setEase(LeanTweenType.easeInBack).setOnComplete(
                             () => {
-                                LeanTween.scale(nameObj, Vector3.one, 0.3f).setOnComplete(() => {
+                                LeanTween.scale(nameObj, Vector3.one, 0.3f).setUseEstimatedTime(true).setOnComplete(() => {
                                     var starUpgrade = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity);
                                     starUpgrade.transform.parent = nameObj.transform;
                                     starUpgrade.transform.localScale = Vector3.one;

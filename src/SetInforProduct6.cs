@@ -406,7 +406,7 @@ public class SetInforProduct6 : MonoBehaviour
                         {
                             // This inner tween does not call setUseEstimatedTime, so it follows
                             // scaled time unlike the outer one.
-                            LeanTween.scale(itemUpgrade, Vector3.one, 0.3f).setOnComplete(() =>
+                            LeanTween.scale(itemUpgrade, Vector3.one, 0.3f).setUseEstimatedTime(true).setOnComplete(() =>
                             {
                                 var starUpgrade = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity);
                                 starUpgrade.transform.parent = itemUpgrade.transform;

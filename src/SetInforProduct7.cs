@@ -461,7 +461,7 @@ public class SetInforProduct7 : MonoBehaviour
                     // return scale has no such call, so it follows scaled time.
                     LeanTween.scale(item, new Vector3(1.2f, 1.2f, 1f), 0.3f).setUseEstimatedTime(true).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
                     {
-                        LeanTween.scale(item, Vector3.one, 0.3f).setOnComplete(() =>
+                        LeanTween.scale(item, Vector3.one, 0.3f).setUseEstimatedTime(true).setOnComplete(() =>
                         {
                             GameObject starUpgrade = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity);
                             starUpgrade.transform.parent = item.transform;

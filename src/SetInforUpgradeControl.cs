@@ -147,7 +147,7 @@ public class SetInforUpgradeControl : MonoBehaviour
                 UpgradeManage.isEffectUpgrade = true;
                 LeanTween.scale(item, new Vector3(1.2f, 1.2f, 1), 0.3f).setUseEstimatedTime(true).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
                 {
-                    LeanTween.scale(item, Vector3.one, 0.3f).setOnComplete(() =>
+                    LeanTween.scale(item, Vector3.one, 0.3f).setUseEstimatedTime(true).setOnComplete(() =>
                     {
                         GameObject starUpgrade = Instantiate(UIUpgradeHandle.Instance.FxUpgradeItem, Vector3.one, Quaternion.identity);
                         starUpgrade.transform.parent = item.transform;
