@@ -415,6 +415,7 @@ public class TimeCooking2 : MonoBehaviour
         {
             case FoodOption.Coffe:
                 _timeNum /= 2;
+                _timeCook = imgClockFull.fillAmount * _timeNum;
                 imgClock.sprite = UIGamePlay.instance.clock3;
                 imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
                 imgClockFull.sprite = UIGamePlay.instance.clock3_full;
@@ -424,6 +425,7 @@ public class TimeCooking2 : MonoBehaviour
                 if (!ClickButton.MeatCompletel)
                 {
                     _timeNum /= 2;
+                    _timeCook = imgClockFull.fillAmount * _timeNum;
                     imgClock.sprite = UIGamePlay.instance.clock3;
                     imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
                     imgClockFull.sprite = UIGamePlay.instance.clock3_full;
@@ -434,6 +436,7 @@ public class TimeCooking2 : MonoBehaviour
                 if (!ClickButton.SucsageComplete)
                 {
                     _timeNum /= 2;
+                    _timeCook = imgClockFull.fillAmount * _timeNum;
                     imgClock.sprite = UIGamePlay.instance.clock3;
                     imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
                     imgClockFull.sprite = UIGamePlay.instance.clock3_full;
@@ -444,6 +447,7 @@ public class TimeCooking2 : MonoBehaviour
                 if (!ClickButton.HolesComplete)
                 {
                     _timeNum /= 2;
+                    _timeCook = imgClockFull.fillAmount * _timeNum;
                     imgClock.sprite = UIGamePlay.instance.clock3;
                     imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
                     imgClockFull.sprite = UIGamePlay.instance.clock3_full;

@@ -472,6 +472,7 @@ public class TimeCooking5 : MonoBehaviour {
 			case FoodOption.Coke:
 			case FoodOption.Machine:
 				_timeNum = _timeNum / 2;
+				_timeCook = imgClockFull.fillAmount * _timeNum;
 				imgClock.sprite = UIGamePlay.instance.clock3;
 				imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
 				imgClockFull.sprite = UIGamePlay.instance.clock3_full;
@@ -480,6 +481,7 @@ public class TimeCooking5 : MonoBehaviour {
 				if (!ClickButton.MeatCompletel)
 				{
 					_timeNum = _timeNum / 2;
+					_timeCook = imgClockFull.fillAmount * _timeNum;
 					imgClock.sprite = UIGamePlay.instance.clock3;
 					imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
 					imgClockFull.sprite = UIGamePlay.instance.clock3_full;
@@ -490,6 +492,7 @@ public class TimeCooking5 : MonoBehaviour {
 				{
 					_timeNum = _timeNum / 2;				
 					_timeNum = _timeNum / 2;
+					_timeCook = imgClockFull.fillAmount * _timeNum;
 					imgClock.sprite = UIGamePlay.instance.clock3;
 					imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
 					imgClockFull.sprite = UIGamePlay.instance.clock3_full;

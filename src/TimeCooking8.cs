@@ -407,6 +407,7 @@ public class TimeCooking8 : MonoBehaviour
 			case TimeCooking8.FoodOption.Coke:
 			{
 				this._timeNum = this._timeNum / 2f;
+				this._timeCook = this.imgClockFull.fillAmount * this._timeNum;
 				this.imgClock.sprite = UIGamePlay.instance.clock3;
 				this.imgClockEmpty.sprite = UIGamePlay.instance.clock3_empty;
 				this.imgClockFull.sprite = UIGamePlay.instance.clock3_full;
