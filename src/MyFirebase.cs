@@ -37,7 +37,7 @@ public class FirebaseRemoteConfigTrigger : MonoBehaviour
 
 	private void StartDownloadTimeout()
 	{
-		Debug.Log((object)"StartDownloadTimeout");
+		Debug.Log("StartDownloadTimeout");
 		MyFirebase.getInstance().OnFetchDataCompleteWithErrorStatus();
 		isFetchedDataError = false;
 	}
@@ -282,7 +282,7 @@ public class MyFirebase : MonoBehaviour
 
 	public void OnFetchDataCompleteWithErrorStatus()
 	{
-		Debug.Log((object)("Current Scene After fetch firebase remote config false " + SceneManager.GetActiveScene().name));
+		Debug.Log("Current Scene After fetch firebase remote config false " + SceneManager.GetActiveScene().name);
 		if(triggerFetchedData != null) {
 			GameObject.Destroy(triggerFetchedData);
 		}
