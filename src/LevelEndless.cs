@@ -36,8 +36,7 @@ public class LevelEndLess : MonoBehaviour
         this.infor3.SetActive(false);
         // Converts the GameObject through Unity's bool operator, so the tween is skipped if the
         // object has been destroyed.
-        bool flag2 = this.gameObject;
-        if (flag2)
+        if (this.gameObject)
         {
             // Overshoots to 100, swings back to -40, then settles at 0; the Facebook functions
             // appear only once the last leg has been started.
@@ -97,8 +96,7 @@ public class LevelEndLess : MonoBehaviour
             this.gameObject.SetActive(false);
         });
         SoundManager.instance.SoundButtonClosed();
-        bool flag2 = MapController.instance;
-        if (flag2)
+        if (MapController.instance)
         {
             MapController.instance.isCountTime = true;
             MapController.instance.isShowingHandAnimation = false;
@@ -120,8 +118,7 @@ public class LevelEndLess : MonoBehaviour
                 {
                     if (key == "3")
                     {
-                        bool flag = !this.infor3.activeSelf;
-                        if (flag)
+                        if (!this.infor3.activeSelf)
                         {
                             this.activeInfor(this.infor3);
                         }
@@ -135,8 +132,7 @@ public class LevelEndLess : MonoBehaviour
                 }
                 else
                 {
-                    bool flag2 = !this.infor2.activeSelf;
-                    if (flag2)
+                    if (!this.infor2.activeSelf)
                     {
                         this.activeInfor(this.infor2);
                     }
@@ -150,8 +146,7 @@ public class LevelEndLess : MonoBehaviour
             }
             else
             {
-                bool flag3 = !this.infor1.activeSelf;
-                if (flag3)
+                if (!this.infor1.activeSelf)
                 {
                     this.activeInfor(this.infor1);
                 }

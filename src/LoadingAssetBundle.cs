@@ -30,8 +30,7 @@ public class LoadingAssetBundle : MonoBehaviour
         this.timeCount += 0.4f;
         // After about 38 ticks the count reaches 15, so the text hides itself roughly fifteen
         // seconds after being shown.
-        bool flag = this.timeCount >= 15f;
-        if (flag)
+        if (this.timeCount >= 15f)
         {
             CancelInvoke();
             this.gameObject.SetActive(false);
@@ -39,15 +38,13 @@ public class LoadingAssetBundle : MonoBehaviour
         // 0.4 times 2.5 is one step per tick, cycling 0, 1, 2; for example a count of 2.0 gives 5
         // % 3 = 2, shown as two dots.
         this.timeLeft = (int)(this.timeCount * 2.5f) % 3;
-        bool flag2 = this.timeLeft == 1;
-        if (flag2)
+        if (this.timeLeft == 1)
         {
             this.txtLoadingAsset.text = "Loading.";
         }
         else
         {
-            bool flag3 = this.timeLeft == 2;
-            if (flag3)
+            if (this.timeLeft == 2)
             {
                 this.txtLoadingAsset.text = "Loading. .";
             }

@@ -18,8 +18,7 @@ public class WheelScene : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		bool flag = WheelScene.instance == null;
-		if (flag)
+		if (WheelScene.instance == null)
 		{
 			WheelScene.instance = this;
 		}
@@ -31,8 +30,7 @@ public class WheelScene : MonoBehaviour
 	/// </summary>
 	private void OnApplicationPause(bool isPause)
 	{
-		bool flag = isPause && this.wheel.activeSelf && PlayerPrefs.GetInt("SpinTime") == 1;
-		if (flag)
+		if (isPause && this.wheel.activeSelf && PlayerPrefs.GetInt("SpinTime") == 1)
 		{
 			this.spineMore.enabled = true;
 			this.spineMore.interactable = true;
@@ -46,8 +44,7 @@ public class WheelScene : MonoBehaviour
 	private void Start()
 	{
 		this.OnInitData();
-		bool flag = PlayerPrefs.HasKey("WheelDate");
-		if (flag)
+		if (PlayerPrefs.HasKey("WheelDate"))
 		{
 			// The dates are stored as OLE Automation doubles written with ToString, so parsing
 			// accepts either a dot or a comma as the decimal separator.
@@ -57,8 +54,7 @@ public class WheelScene : MonoBehaviour
 			TimeSpan timeSpan = dateTime.Subtract(this.lastSavedDate);
 			TimeSpan timeSpan2 = this.lastSavedTime.Subtract(this.lastSavedDate);
 			this.totalSeconds = (timeSpan2 - timeSpan).TotalSeconds;
-			bool flag2 = this.totalSeconds < 0.0;
-			if (flag2)
+			if (this.totalSeconds < 0.0)
 			{
 				this.wheelTexture.color = Color.white;
 			}
@@ -81,13 +77,11 @@ public class WheelScene : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		bool flag = TutorialBonus.intance != null && TutorialBonus.intance.gameObject.active;
-		if (flag)
+		if (TutorialBonus.intance != null && TutorialBonus.intance.gameObject.active)
 		{
 			this.wheel.SetActive(false);
 		}
-		bool flag2 = UIWhatNews.intance != null && UIWhatNews.intance.gameObject.active;
-		if (flag2)
+		if (UIWhatNews.intance != null && UIWhatNews.intance.gameObject.active)
 		{
 			this.wheel.SetActive(false);
 		}
@@ -100,13 +94,11 @@ public class WheelScene : MonoBehaviour
 	public string ToReadableString(TimeSpan span)
 	{
 		string text = string.Format("{0}{1}{2}", (span.Duration().Hours > 0) ? string.Format("{0:00}:", span.Hours) : "00:", (span.Duration().Minutes > 0) ? string.Format("{0:00}:", span.Minutes) : "00:", (span.Duration().Seconds > 0) ? string.Format("{0:00}", span.Seconds) : "00");
-		bool flag = text.EndsWith(", ");
-		if (flag)
+		if (text.EndsWith(", "))
 		{
 			text = text.Substring(0, text.Length - 2);
 		}
-		bool flag2 = string.IsNullOrEmpty(text);
-		if (flag2)
+		if (string.IsNullOrEmpty(text))
 		{
 			text = "0";
 		}
@@ -180,8 +172,7 @@ public class WheelScene : MonoBehaviour
 	private void OnReward()
 	{
 		this.spineMore.enabled = true;
-		bool flag = WheelScene.spinResult.Contains("spin");
-		if (flag)
+		if (WheelScene.spinResult.Contains("spin"))
 		{
 			this.onPlayEffect(false);
 			int num = LoadData.instance.OnGetRewardItem("Get1Gem");
@@ -194,8 +185,7 @@ public class WheelScene : MonoBehaviour
 		else
 		{
 			// The "Coins" config value is granted here as endless tickets, not coins.
-			bool flag2 = WheelScene.spinResult.Contains("coin1");
-			if (flag2)
+			if (WheelScene.spinResult.Contains("coin1"))
 			{
 				int num2 = LoadData.instance.OnGetRewardItem("Coins");
 				SupportEndless.AddTicketEndless(num2);
@@ -203,8 +193,7 @@ public class WheelScene : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = WheelScene.spinResult.Contains("gems");
-				if (flag3)
+				if (WheelScene.spinResult.Contains("gems"))
 				{
 					this.onPlayEffect(false);
 					int num3 = LoadData.instance.OnGetRewardItem("Gems");
@@ -226,22 +215,19 @@ public class WheelScene : MonoBehaviour
 					}
 					else
 					{
-						bool flag5 = WheelScene.spinResult.Contains("instant");
-						if (flag5)
+						if (WheelScene.spinResult.Contains("instant"))
 						{
 							GameConstan.AddNumberFastCook(LoadData.instance.OnGetRewardItem("InstantCook"));
 						}
 						else
 						{
-							bool flag6 = WheelScene.spinResult.Contains("organic");
-							if (flag6)
+							if (WheelScene.spinResult.Contains("organic"))
 							{
 								GameConstan.AddNumberDoubleCoin(LoadData.instance.OnGetRewardItem("EcoBooster"));
 							}
 							else
 							{
-								bool flag7 = WheelScene.spinResult.Contains("teflon");
-								if (flag7)
+								if (WheelScene.spinResult.Contains("teflon"))
 								{
 									GameConstan.AddNumberNotFire(LoadData.instance.OnGetRewardItem("Teflon"));
 								}
@@ -277,8 +263,7 @@ public class WheelScene : MonoBehaviour
 	{
 		this.OnLockButtons();
 		GameObject gameObject = null;
-		bool flag = isCoinEffect;
-		if (flag)
+		if (isCoinEffect)
 		{
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.prefabCoinEffect, this.effectParent);
 		}
@@ -306,16 +291,14 @@ public class WheelScene : MonoBehaviour
 		switch (num)
 		{
 		case 1:
-			bool flag = SkeletonIRVExample.HasInternet();
-			if (flag)
+			if (SkeletonIRVExample.HasInternet())
 			{
 				this.onRefreshText(LocalizationText.GetText("ui_11"), false);
 				this.onSetButton(delegate
 				{
 					// Internet is checked again at click time because it can drop after the button
 					// was set up.
-					bool flag3 = SkeletonIRVExample.HasInternet();
-					if (flag3)
+					if (SkeletonIRVExample.HasInternet())
 					{
 						this.coutNumberLoadAds = 0;
 						this.OnLoadAndShowAd();
@@ -434,8 +417,7 @@ public class WheelScene : MonoBehaviour
 		// ready.
 		GameConstan.isSpinWheel = true;
 		this.onSetLoadingAds(true);
-		bool flag = ShowRewardedVideoScript.instance.HasRewardedVideoReady();
-		if (flag)
+		if (ShowRewardedVideoScript.instance.HasRewardedVideoReady())
 		{
 			this.onSetLoadingAds(false);
 			ShowRewardedVideoScript.instance.ShowRewardedVideo(GameSupport.AdsRewardType.Spin);
@@ -443,8 +425,7 @@ public class WheelScene : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = this.coutNumberLoadAds < 25;
-			if (flag2)
+			if (this.coutNumberLoadAds < 25)
 			{
 				ShowRewardedVideoScript.instance.LoadRewardedVideo();
 				base.Invoke("OnLoadAndShowAd", 0.2f);
@@ -464,8 +445,7 @@ public class WheelScene : MonoBehaviour
 	private void onSetButton(Action actionButton = null)
 	{
 		this.spineMore.onClick.RemoveAllListeners();
-		bool flag = actionButton != null;
-		if (flag)
+		if (actionButton != null)
 		{
 			this.spineMore.onClick.AddListener(delegate()
 			{
@@ -484,8 +464,7 @@ public class WheelScene : MonoBehaviour
 	/// </summary>
 	public void RewardGemForVideo()
 	{
-		bool flag = PlayerPrefs.GetInt("SpinTime") == 1;
-		if (flag)
+		if (PlayerPrefs.GetInt("SpinTime") == 1)
 		{
 			this.onRefreshText(LocalizationText.GetText("732"), false);
 			this.OnStartSpinWheel();
@@ -495,8 +474,7 @@ public class WheelScene : MonoBehaviour
 			this.OnSettingButton(PlayerPrefs.GetInt("SpinTime"));
 		}
 		// Restores audio that was muted to 0 during the ad.
-		bool flag2 = AudioListener.volume == 0f;
-		if (flag2)
+		if (AudioListener.volume == 0f)
 		{
 			AudioListener.volume = 1f;
 		}
@@ -520,8 +498,7 @@ public class WheelScene : MonoBehaviour
 	private void onRefreshText(string text, bool imgGemActive = false)
 	{
 		this.txtSpin.text = text;
-		bool flag = !imgGemActive;
-		if (flag)
+		if (!imgGemActive)
 		{
 			this.OnShowWatch();
 		}
@@ -539,20 +516,17 @@ public class WheelScene : MonoBehaviour
 	/// </summary>
 	public void OpenWheel()
 	{
-		bool flag = !PlayerPrefs.HasKey("SpineWhell_Open");
-		if (flag)
+		if (!PlayerPrefs.HasKey("SpineWhell_Open"))
 		{
 			// Records the day of the month, 1 to 31, not a full date.
 			int day = DateTime.Now.Day;
 			DataSyncUtils.SetInt("day_spine_open", day);
 			PlayerPrefs.Save();
 		}
-		bool flag2 = !PlayerPrefs.HasKey("WheelDate");
-		if (flag2)
+		if (!PlayerPrefs.HasKey("WheelDate"))
 		{
 			this.lastSavedDate = DateTime.FromOADate(DateTime.Now.ToOADate());
-			bool flag3 = AdsController.instance.GetDebugInfo || Debug.isDebugBuild;
-			if (flag3)
+			if (AdsController.instance.GetDebugInfo || Debug.isDebugBuild)
 			{
 				this.lastSavedTime = DateTime.FromOADate(DateTime.Now.AddMinutes(1.0).ToOADate());
 			}
@@ -560,8 +534,7 @@ public class WheelScene : MonoBehaviour
 			{
 				this.lastSavedTime = DateTime.FromOADate(DateTime.Now.AddHours(24.0).ToOADate());
 			}
-			bool flag4 = !Debug.isDebugBuild;
-			if (flag4)
+			if (!Debug.isDebugBuild)
 			{
 				GameSetting.LogEvent("WheelPlayed", 1f);
 			}
@@ -577,8 +550,7 @@ public class WheelScene : MonoBehaviour
 		}
 		else
 		{
-			bool flag5 = PlayerPrefs.HasKey("WheelDate");
-			if (flag5)
+			if (PlayerPrefs.HasKey("WheelDate"))
 			{
 				this.lastSavedDate = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelDate")));
 			}
@@ -586,8 +558,7 @@ public class WheelScene : MonoBehaviour
 			{
 				this.lastSavedDate = DateTime.FromOADate(DateTime.Now.ToOADate());
 			}
-			bool flag6 = PlayerPrefs.HasKey("WheelTime");
-			if (flag6)
+			if (PlayerPrefs.HasKey("WheelTime"))
 			{
 				this.lastSavedTime = DateTime.FromOADate(WheelScene.ParseOADate(PlayerPrefs.GetString("WheelTime")));
 			}
@@ -602,11 +573,9 @@ public class WheelScene : MonoBehaviour
 			TimeSpan timeSpan = dateTime.Subtract(this.lastSavedDate);
 			TimeSpan timeSpan2 = this.lastSavedTime.Subtract(this.lastSavedDate);
 			this.totalSeconds = (timeSpan2 - timeSpan).TotalSeconds;
-			bool flag8 = this.totalSeconds < 0.0;
-			if (flag8)
+			if (this.totalSeconds < 0.0)
 			{
-				bool flag9 = !Debug.isDebugBuild;
-				if (flag9)
+				if (!Debug.isDebugBuild)
 				{
 					GameSetting.LogEvent("WheelPlayed", 1f);
 				}
@@ -617,8 +586,7 @@ public class WheelScene : MonoBehaviour
 				LeanTween.moveLocalY(this.wheel, -50f, 0.4f).setUseEstimatedTime(true);
 				this.wheelObjects.SetActive(true);
 				this.onActiveSpinButton(true);
-				bool flag10 = PlayerPrefs.HasKey("SpineWhell_Open");
-				if (flag10)
+				if (PlayerPrefs.HasKey("SpineWhell_Open"))
 				{
 					DataSyncUtils.DeleteKey("SpineWhell_Open");
 				}
@@ -671,8 +639,7 @@ public class WheelScene : MonoBehaviour
 	public void onSaveTimeLeft()
 	{
 		this.lastSavedDate = DateTime.FromOADate(DateTime.Now.ToOADate());
-		bool flag = AdsController.instance.GetDebugInfo || Debug.isDebugBuild;
-		if (flag)
+		if (AdsController.instance.GetDebugInfo || Debug.isDebugBuild)
 		{
 			this.lastSavedTime = DateTime.FromOADate(DateTime.Now.AddMinutes(1.0).ToOADate());
 		}
@@ -698,8 +665,7 @@ public class WheelScene : MonoBehaviour
 		this.spinButton.interactable = activeSpinButton;
 		this.spineMore.gameObject.SetActive(!activeSpinButton);
 		this.spineMore.interactable = !activeSpinButton;
-		bool flag = !activeSpinButton;
-		if (flag)
+		if (!activeSpinButton)
 		{
 			this.InitButton();
 		}
@@ -708,8 +674,7 @@ public class WheelScene : MonoBehaviour
 	private void InitButton()
 	{
 		// Any stage of 7 or more maps to 8, which has no case, so the last binding stays in place.
-		bool flag = PlayerPrefs.GetInt("SpinTime") >= 7;
-		if (flag)
+		if (PlayerPrefs.GetInt("SpinTime") >= 7)
 		{
 			this.OnSettingButton(8);
 		}
@@ -756,8 +721,7 @@ public class WheelScene : MonoBehaviour
 	{
 		string language = LocalizationText.GetLanguage();
 		// Japanese and Chinese text keeps its set size instead of auto-fitting.
-		bool flag = language.Equals("JA") || language.Equals("CN");
-		if (flag)
+		if (language.Equals("JA") || language.Equals("CN"))
 		{
 			this.txtJackpot.resizeTextForBestFit = false;
 		}
