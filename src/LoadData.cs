@@ -868,9 +868,9 @@ public class LoadData : MonoBehaviour
 		}
 
 		ConnectDB();
-		string abc = "select * from " + tableSelect + " where LEVEL ='" + idLevels + "'and Class ='" +
+		string query = "select * from " + tableSelect + " where LEVEL ='" + idLevels + "'and Class ='" +
 		             GameSetting.Num_Class + "'";
-		_cmd = new SqliteCommand(abc, _conn);
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -908,8 +908,8 @@ public class LoadData : MonoBehaviour
 	{
 		ConnectDB();
 		var columName = onGetColumn(spinTime);
-		string abc = "SELECT PriceGem FROM SpinWheel WHERE Item='" + columName + "'";
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "SELECT PriceGem FROM SpinWheel WHERE Item='" + columName + "'";
+		_cmd = new SqliteCommand(query, _conn);
 
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
@@ -966,9 +966,9 @@ public class LoadData : MonoBehaviour
 	{
 		int probability = 0;
 		ConnectDB();
-		string abc = "select * from SpinWheel where Item=@item";
+		string query = "select * from SpinWheel where Item=@item";
 		
-		_cmd = new SqliteCommand(abc, _conn);
+		_cmd = new SqliteCommand(query, _conn);
 		_cmd.Parameters.AddWithValue("@item", itemType);
 		
 		_reader = _cmd.ExecuteReader();
@@ -1019,8 +1019,8 @@ public class LoadData : MonoBehaviour
 	public int OnGetProbability(string itemType)
 	{
 		ConnectDB();
-		string abc = "select * from SpinWheel where Item=@item";
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from SpinWheel where Item=@item";
+		_cmd = new SqliteCommand(query, _conn);
 		_cmd.Parameters.AddWithValue("@item", itemType);
 		
 		_reader = _cmd.ExecuteReader();
@@ -1086,9 +1086,9 @@ public class LoadData : MonoBehaviour
 			return;
 		
 		IndexFood.listOrderFood = new List<int>();
-		string abc = "select * from MenuBurger where Level='" + idLevels + "' " +
+		string query = "select * from MenuBurger where Level='" + idLevels + "' " +
 		             "and Class=" + GameSetting.Num_Class;
-		_cmd = new SqliteCommand(abc, _conn);
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -1128,8 +1128,8 @@ public class LoadData : MonoBehaviour
 		if(!IndexFood2.isCall)
 			return;
 		IndexFood2.listOrderFood = new List<int>();
-		string abc = "select * from MenuMexican where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from MenuMexican where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -1172,8 +1172,8 @@ public class LoadData : MonoBehaviour
 		if(!IndexFood3.isCall)
 			return;
 		IndexFood3.listOrderFood = new List<int>();
-		string abc = "select * from MenuDonut where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from MenuDonut where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -1211,8 +1211,8 @@ public class LoadData : MonoBehaviour
 		if(!IndexFood4.isCall)
 			return;
 		IndexFood4.listOrderFood = new List<int>();
-		string abc = "select * from MenuSushi where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from MenuSushi where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -1265,8 +1265,8 @@ public class LoadData : MonoBehaviour
 		if(!IndexFood1.isCall)
 			return;
 		IndexFood1.listOrderFood = new List<int>();
-		string abc = "select * from MenuSeafood where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from MenuSeafood where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -1308,8 +1308,8 @@ public class LoadData : MonoBehaviour
 		if(!IndexFood6.isCall)
 			return;
 		IndexFood6.listOrderFood = new List<int>();
-		string abc = "select * from MenuPizza where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from MenuPizza where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -1355,8 +1355,8 @@ public class LoadData : MonoBehaviour
 		if(!IndexFood7.isCall)
 			return;
 		IndexFood7.listOrderFood = new List<int>();
-		string abc = "select * from MenuSubway where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from MenuSubway where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -1397,8 +1397,8 @@ public class LoadData : MonoBehaviour
 		if(!IndexFood8.isCall)
 			return;
 		IndexFood8.listOrderFood = new List<int>();
-		string abc = "select * from MenuCakeShop where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from MenuCakeShop where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -1439,8 +1439,8 @@ public class LoadData : MonoBehaviour
 		IndexFood9.ResetRandom();
 		
 		IndexFood9.listOrderFood = new List<int>();
-		string abc = "select * from MenuIceCream where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from MenuIceCream where Level='" + idLevels + "' and Class=" + GameSetting.Num_Class;
+		_cmd = new SqliteCommand(query, _conn);
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
 		{
@@ -1481,9 +1481,9 @@ public class LoadData : MonoBehaviour
 	public void LoadDataUpgrade(int id, int index)
 	{
 		ConnectDB();
-		string abc = "select * from UpgradeBurger where IdProduct='" + id + "' and Rank='" + index + "'";
+		string query = "select * from UpgradeBurger where IdProduct='" + id + "' and Rank='" + index + "'";
 
-		_cmd = new SqliteCommand(abc, _conn);
+		_cmd = new SqliteCommand(query, _conn);
 
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
@@ -1508,8 +1508,8 @@ public class LoadData : MonoBehaviour
 	{
 		ConnectDB();
 
-		string abc = "select * from SingleParams where Level=1";
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from SingleParams where Level=1";
+		_cmd = new SqliteCommand(query, _conn);
 
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
@@ -1527,9 +1527,9 @@ public class LoadData : MonoBehaviour
 	public int LoadWheelProb(string itemType)
 	{
 		ConnectDB();
-		string abc = "select * from SpinWheel where Item=@item";
+		string query = "select * from SpinWheel where Item=@item";
 
-		_cmd = new SqliteCommand(abc, _conn);
+		_cmd = new SqliteCommand(query, _conn);
 		_cmd.Parameters.AddWithValue("@item", itemType);
 
 		_reader = _cmd.ExecuteReader();
@@ -1548,8 +1548,8 @@ public class LoadData : MonoBehaviour
 	{
 		ConnectDB();
 
-		string abc = "select * from SingleParams where Level=1";
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from SingleParams where Level=1";
+		_cmd = new SqliteCommand(query, _conn);
 
 		_reader = _cmd.ExecuteReader();
 		while (_reader.Read())
@@ -1573,8 +1573,8 @@ public class LoadData : MonoBehaviour
   public void loadValueClickSoon()
     {
         ConnectDB();
-        string abc = "select * from SingleParams where Level=2";
-        _cmd = new SqliteCommand(abc, _conn);
+        string query = "select * from SingleParams where Level=2";
+        _cmd = new SqliteCommand(query, _conn);
 
         _reader = _cmd.ExecuteReader();
         while (_reader.Read())
@@ -1588,8 +1588,8 @@ public class LoadData : MonoBehaviour
 	{
 		ConnectDB();
 
-		string abc = "select * from CoinsGems where Pack=@pack";
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from CoinsGems where Pack=@pack";
+		_cmd = new SqliteCommand(query, _conn);
 		_cmd.Parameters.AddWithValue("@pack", Name);
 
 		_reader = _cmd.ExecuteReader();
@@ -1656,8 +1656,8 @@ public class LoadData : MonoBehaviour
 		int whisk = 0;
 		string uniqueID = string.Empty;
 		ConnectDBPromote();
-		string abc = "select * from AddGemsAndCoins where deviceId=@deviceId";
-		_cmd = new SqliteCommand(abc, _conn);
+		string query = "select * from AddGemsAndCoins where deviceId=@deviceId";
+		_cmd = new SqliteCommand(query, _conn);
 		_cmd.Parameters.AddWithValue("@deviceId", deviceId);
 
 		_reader = _cmd.ExecuteReader();
@@ -2113,8 +2113,8 @@ public class LoadData : MonoBehaviour
 		try
 		{
 			ConnectDB();
-			string abc = "select * from GameConstant where Level=1";
-			_cmd = new SqliteCommand(abc, _conn);
+			string query = "select * from GameConstant where Level=1";
+			_cmd = new SqliteCommand(query, _conn);
 		
 			_reader = _cmd.ExecuteReader();
 			while (_reader.Read())
