@@ -108,11 +108,10 @@ public class CountTimeDecorateControl : MonoBehaviour
     {       
         if (nameKey.Length > 1)
         {
-            string a = nameKey;
-            int l = a.Length;
-            string b = a.Substring(l - 1);
-            string c = a.Substring(0, l - 1);
-            ListKeyDecorate.instance.SetImageUse(c, System.Int32.Parse(b));          
+            int length = nameKey.Length;
+            string rank = nameKey.Substring(length - 1);
+            string slotKey = nameKey.Substring(0, length - 1);
+            ListKeyDecorate.instance.SetImageUse(slotKey, System.Int32.Parse(rank));          
         }        
     }
     void LoadImageTable()

@@ -486,14 +486,14 @@ public class FreeCoinGem : MonoBehaviour
         // This count is the number of "FBInvites" keys read back, so it must match how many ids
         // were saved; a larger count reads missing keys, which PlayerPrefs returns as empty
         // strings.
-        int a = PlayerPrefs.GetInt("FacebookInvitesSent");
-        Debug.Log("FBInivetesSent :" + a);
+        int inviteCount = PlayerPrefs.GetInt("FacebookInvitesSent");
+        Debug.Log("FBInivetesSent :" + inviteCount);
 
         List<string> _idList = new List<string>();
-        for (int b = 0; b < a; b++)
+        for (int i = 0; i < inviteCount; i++)
         {
             print("already invited");
-            _idList.Add(PlayerPrefs.GetString("FBInvites" + b));
+            _idList.Add(PlayerPrefs.GetString("FBInvites" + i));
         }
         return _idList;
     }
