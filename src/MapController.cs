@@ -1040,13 +1040,13 @@ public class MapController : MonoBehaviour
 
 	private void HandleRequest(IGraphResult result)
 	{
-		List<object> list = (List<object>)result.ResultDictionary["data"];
-		Dictionary<string, object> dictionary = (Dictionary<string, object>)list[0];
-		Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary["application"];
-		List<string> list2 = new List<string>();
+		List<object> requests = (List<object>)result.ResultDictionary["data"];
+		Dictionary<string, object> request = (Dictionary<string, object>)requests[0];
+		Dictionary<string, object> application = (Dictionary<string, object>)request["application"];
+		List<string> matchedIds = new List<string>();
 		// Requests from other apps are ignored. Only the first entry in data is examined, so an
 		// empty data list throws here.
-		if (!dictionary2["id"].Equals(FB.AppId))
+		if (!application["id"].Equals(FB.AppId))
 		{
 			return;
 		}
@@ -1060,28 +1060,26 @@ public class MapController : MonoBehaviour
 			{
 				return;
 			}
-			int num = 0;
-			string text;
+			int matched = 0;
 			foreach (string listFromPref in GetListFromPrefs())
 			{
-				text = string.Empty;
-				text = friendsIds.Find((string x) => x.Equals(listFromPref));
-				if (string.IsNullOrEmpty(text))
+				string friendId = friendsIds.Find((string x) => x.Equals(listFromPref));
+				if (string.IsNullOrEmpty(friendId))
 				{
 					continue;
 				}
-				string text2 = dictionary["id"].ToString();
-				FB.API(text2, HttpMethod.DELETE);
-				list2.Add(text);
-				Dictionary<string, object> dictionary3 = dictionary["from"] as Dictionary<string, object>;
-				string text3 = dictionary3["id"].ToString();
-				num++;
+				string requestId = request["id"].ToString();
+				FB.API(requestId, HttpMethod.DELETE);
+				matchedIds.Add(friendId);
+				Dictionary<string, object> fromUser = request["from"] as Dictionary<string, object>;
+				string fromId = fromUser["id"].ToString();
+				matched++;
 			}
-			if (num > 0)
+			if (matched > 0)
 			{
-				ClearRequests(list2);
-				GameConstan.AddGem(num, true);
-				UnityAnalyticsManager.Whisk_earning(num);
+				ClearRequests(matchedIds);
+				GameConstan.AddGem(matched, true);
+				UnityAnalyticsManager.Whisk_earning(matched);
 			}
 		}
 	}
