@@ -145,40 +145,40 @@ public class FacebookManager : MonoBehaviour
 	{
 		this.btn_FB.SetActive(false);
 		this.scrollView.SetActive(true);
-		Transform transform = this.scrollView.transform.GetChild(0);
+		Transform content = this.scrollView.transform.GetChild(0);
 		// Rows already exist when the content object has children, so repeated calls from
 		// OnEnable, InitCallback and the score callback do not duplicate the board.
-		if(transform.childCount > 0) {
+		if(content.childCount > 0) {
 			return;
 		}
 		// Rank is 1-based and follows the order of fbList. The same value minus one indexes
 		// fbListAvatar.
-		int num = 1;
+		int rank = 1;
 		foreach(object obj in this.fbList) {
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load( "Friends") as GameObject);
-			gameObject.transform.SetParent(transform);
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.Find("Image/rank").GetComponent<Text>().text = num.ToString();
-			Dictionary<string, object> dictionary = (Dictionary<string, object>)obj;
-			gameObject.transform.Find("coin").GetComponent<Text>().text = dictionary["score"].ToString();
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary["user"];
-			string friendName = dictionary2["name"].ToString();
+			GameObject row = UnityEngine.Object.Instantiate(Resources.Load( "Friends") as GameObject);
+			row.transform.SetParent(content);
+			row.transform.localScale = Vector3.one;
+			row.transform.Find("Image/rank").GetComponent<Text>().text = rank.ToString();
+			Dictionary<string, object> entry = (Dictionary<string, object>)obj;
+			row.transform.Find("coin").GetComponent<Text>().text = entry["score"].ToString();
+			Dictionary<string, object> user = (Dictionary<string, object>)entry["user"];
+			string friendName = user["name"].ToString();
 			// Names longer than 5 characters are cut to their first 5.
-			gameObject.transform.Find("name").GetComponent<Text>().text = friendName.Length > 5 ? friendName.Substring(0, 5) : friendName;
+			row.transform.Find("name").GetComponent<Text>().text = friendName.Length > 5 ? friendName.Substring(0, 5) : friendName;
 			// Cached textures are used only when there is exactly one per entry. Otherwise every
 			// row downloads its own picture.
 			if(this.fbListAvatar.Count == this.fbList.Count) {
 				// The 128x128 rectangle matches the picture size requested from the Graph API.
-				gameObject.transform.Find("ava/avaImage").GetComponent<Image>().sprite = Sprite.Create(this.fbListAvatar[num - 1], new Rect(0f, 0f, 128f, 128f), default(Vector2));
-				if(dictionary2["id"].ToString() == myID) {
-					this.my_Ava.sprite = Sprite.Create(this.fbListAvatar[num - 1], new Rect(0f, 0f, 128f, 128f), default(Vector2));
+				row.transform.Find("ava/avaImage").GetComponent<Image>().sprite = Sprite.Create(this.fbListAvatar[rank - 1], new Rect(0f, 0f, 128f, 128f), default(Vector2));
+				if(user["id"].ToString() == myID) {
+					this.my_Ava.sprite = Sprite.Create(this.fbListAvatar[rank - 1], new Rect(0f, 0f, 128f, 128f), default(Vector2));
 				}
 			}else {
-				int avatarIndex = num - 1;
-				FB.API("/" + dictionary2["id"] + "/picture?type=square&height=128&width=128", HttpMethod.GET, delegate(IGraphResult grap)
+				int avatarIndex = rank - 1;
+				FB.API("/" + user["id"] + "/picture?type=square&height=128&width=128", HttpMethod.GET, delegate(IGraphResult grap)
 				{
 					if(grap.Error == null) {
-						gameObject.transform.Find("ava/avaImage").GetComponent<Image>().sprite = Sprite.Create(grap.Texture, new Rect(0f, 0f, 128f, 128f), default(Vector2));
+						row.transform.Find("ava/avaImage").GetComponent<Image>().sprite = Sprite.Create(grap.Texture, new Rect(0f, 0f, 128f, 128f), default(Vector2));
 						// Textures are kept by row index, so the list follows the row order
 						// whatever order the downloads finish in.
 						this.downloadedAvatars[avatarIndex] = grap.Texture;
@@ -194,11 +194,11 @@ public class FacebookManager : MonoBehaviour
 					}
 				}, null);
 			}
-			if(dictionary2["id"].ToString() == myID) {
-				this.my_Coin.text = dictionary["score"].ToString();
-				this.my_Name.text = dictionary2["name"].ToString();
+			if(user["id"].ToString() == myID) {
+				this.my_Coin.text = entry["score"].ToString();
+				this.my_Name.text = user["name"].ToString();
 			}
-			num++;
+			rank++;
 		}
 	}
 
