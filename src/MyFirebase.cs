@@ -314,42 +314,42 @@ public class MyFirebase : MonoBehaviour
 			// leaves its slot untouched. "YES" only ever sets a slot to 1 and never clears it. Any
 			// parse error abandons the remaining assignments.
 			dictionary = JsonConvert.DeserializeObject<Dictionary<string, RemotesConfigFirebase>>(stringValue);
-			RemotesConfigFirebase remotesConfigFirebase;
-			dictionary.TryGetValue("game_win", out remotesConfigFirebase);
-			RemotesConfigFirebase remotesConfigFirebase2;
-			dictionary.TryGetValue("pause_game", out remotesConfigFirebase2);
-			RemotesConfigFirebase remotesConfigFirebase3;
-			dictionary.TryGetValue("after_shop", out remotesConfigFirebase3);
-			RemotesConfigFirebase remotesConfigFirebase4;
-			dictionary.TryGetValue("Closed_Setting", out remotesConfigFirebase4);
-			if(remotesConfigFirebase != null) {
-				GameSetting.ConditionShowInterNumber[0] = remotesConfigFirebase.values;
-				if(remotesConfigFirebase.para == "YES") {
+			RemotesConfigFirebase gameWin;
+			dictionary.TryGetValue("game_win", out gameWin);
+			RemotesConfigFirebase pauseGame;
+			dictionary.TryGetValue("pause_game", out pauseGame);
+			RemotesConfigFirebase afterShop;
+			dictionary.TryGetValue("after_shop", out afterShop);
+			RemotesConfigFirebase closedSetting;
+			dictionary.TryGetValue("Closed_Setting", out closedSetting);
+			if(gameWin != null) {
+				GameSetting.ConditionShowInterNumber[0] = gameWin.numShow;
+				if(gameWin.canShow == "YES") {
 					GameSetting.ConditionShowInter[0] = 1;
 				}
 			}
-			if(remotesConfigFirebase2 != null) {
-				GameSetting.ConditionShowInterNumber[1] = remotesConfigFirebase2.values;
-				if(remotesConfigFirebase2.para == "YES") {
+			if(pauseGame != null) {
+				GameSetting.ConditionShowInterNumber[1] = pauseGame.numShow;
+				if(pauseGame.canShow == "YES") {
 					GameSetting.ConditionShowInter[1] = 1;
 				}
 			}
-			if(remotesConfigFirebase3 != null) {
-				GameSetting.ConditionShowInterNumber[2] = remotesConfigFirebase3.values;
-				if(remotesConfigFirebase3.para == "YES") {
+			if(afterShop != null) {
+				GameSetting.ConditionShowInterNumber[2] = afterShop.numShow;
+				if(afterShop.canShow == "YES") {
 					GameSetting.ConditionShowInter[2] = 1;
 				}
 			}
-			if(remotesConfigFirebase4 != null) {
-				GameSetting.ConditionShowInterNumber[3] = remotesConfigFirebase4.values;
-				if(remotesConfigFirebase4.para == "YES") {
+			if(closedSetting != null) {
+				GameSetting.ConditionShowInterNumber[3] = closedSetting.numShow;
+				if(closedSetting.canShow == "YES") {
 					GameSetting.ConditionShowInter[3] = 1;
 				}
 			}
 			// Expected shape: {"min_level":..., "min_seconds":...}.
 			remotesConfigInterstitialCondition = JsonConvert.DeserializeObject<RemotesConfigInterstitialCondition>(stringValue2);
-			GameSetting.minLevelShowInterstitial = remotesConfigInterstitialCondition.value1;
-			GameSetting.minSecondShowInterstitial = remotesConfigInterstitialCondition.value2;
+			GameSetting.minLevelShowInterstitial = remotesConfigInterstitialCondition.minLevel;
+			GameSetting.minSecondShowInterstitial = remotesConfigInterstitialCondition.minSeconds;
 		}catch(Exception) {
 		}
 	}
@@ -398,19 +398,19 @@ public class MyFirebase : MonoBehaviour
 public class RemotesConfigFirebase
 {
     [Newtonsoft.Json.JsonProperty(PropertyName = "can_show")]
-    public string para;
+    public string canShow;
 
     [Newtonsoft.Json.JsonProperty(PropertyName = "num_show")]
-    public int values;
+    public int numShow;
 }
 
 public class RemotesConfigInterstitialCondition
 {
     [Newtonsoft.Json.JsonProperty(PropertyName = "min_level")]
-    public int value1;
+    public int minLevel;
 
     [Newtonsoft.Json.JsonProperty(PropertyName = "min_seconds")]
-    public int value2;
+    public int minSeconds;
 }
 
 public class MyFirebaseInitTrigger : MonoBehaviour
