@@ -922,7 +922,7 @@ public class LoadData : MonoBehaviour
 
 		// gtri is shared state. With no matching row, the value from the previous query is
 		// returned.
-		return (int) gtri;
+		return gtri;
 	}
 
 	/// <summary>
@@ -1013,7 +1013,7 @@ public class LoadData : MonoBehaviour
 				break;
 		}
 
-		return (int) gtri;
+		return gtri;
 	}
 
 	public int OnGetProbability(string itemType)
@@ -1032,7 +1032,7 @@ public class LoadData : MonoBehaviour
 		_conn.Close();
 		
 
-		return (int) gtri;
+		return gtri;
 	}
 
 	/// <summary>
@@ -1541,7 +1541,7 @@ public class LoadData : MonoBehaviour
 		_reader.Close();
 		_conn.Close();
 		
-		return (int) gtri;
+		return gtri;
 	}
 
 	private void LoadValueParFromDB()
