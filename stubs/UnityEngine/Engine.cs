@@ -66,9 +66,12 @@ namespace UnityEngine
         /// <summary>Raised by Reset: stand-ins that keep a service's state in statics start afresh too.</summary>
         public static event Action Resetting;
 
-        /// <summary>A fresh world: no objects, time 0, PlayerPrefs reloaded from the folder; the scene table is kept.</summary>
+        /// <summary>A fresh world: no objects (the live ones are disabled first, OnDisable, so what they hooked to statics is
+        /// let go), time 0, PlayerPrefs reloaded from the folder; the scene table is kept.</summary>
         public static void Reset(string dataPath, string persistentDataPath)
         {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (!mb.destroyed && mb.enabledCalled) { mb.enabledCalled = false; Messages.Call(mb, "OnDisable"); }
             foreach (GameObject go in roots.ToArray()) MarkDestroyed(go);
             roots.Clear();
             behaviours.Clear();
