@@ -260,7 +260,8 @@ public class GameplayTests : LevelTest
         GameSetting.TIME_CUS = 2;
         GameSetting.ListTimeCusRandom = new[] { 0.1f, 0.2f };
         // The three places fill before the first customer leaves; each loss is forgiven until a fourth customer comes.
-        while (manage.CountCus < 4 && Engine.RunUntil(() => manage._fixError.activeSelf, 600)) manage._fixError.GetComponent<BoostFixError>().ClickBuy();
+        while (manage.CountCus < 4 && Engine.RunUntil(() => manage._fixError.activeSelf || manage.CountCus == 4, 600))
+            if (manage._fixError.activeSelf) manage._fixError.GetComponent<BoostFixError>().ClickBuy();
         Assert.Equal(4, manage.CountCus);
     }
 
