@@ -520,7 +520,14 @@ public class LoadData : MonoBehaviour
 		else if (GameConstan.GetLevelUnlock() > 161)
 		{
 			// Unlike the branches above, this one copies keys without deleting the sources or
-			// lowering the unlock cap, then reloads scene index 2.
+			// lowering the unlock cap, then reloads scene index 2. Levels 41..70 are kept first, as
+			// the copies below overwrite them.
+			int[] levelUpMoved = new int[30];
+			for (int i = 41; i < 71; i++)
+			{
+				levelUpMoved[i - 41] = PlayerPrefs.GetInt("LevelUp" + i);
+			}
+
 			for (int i = 71; i < 101; i++)
 			{
 				DataSyncUtils.SetInt("LevelUp" + (i - 30), PlayerPrefs.GetInt("LevelUp" + i));
@@ -538,10 +545,8 @@ public class LoadData : MonoBehaviour
 
 			for (int i = 131; i < 161; i++)
 			{
-				// Refills 131..160 from 41..70, which were themselves just overwritten from
-				// 71..100 by the first loop. So the value lands 90 levels down from where it was
-				// read.
-				DataSyncUtils.SetInt("LevelUp" + (i), PlayerPrefs.GetInt("LevelUp" + (i - 90)));
+				// Refills 131..160 with what 41..70 held before the copies.
+				DataSyncUtils.SetInt("LevelUp" + (i), levelUpMoved[i - 131]);
 			}
 
 			SceneManager.LoadScene(2);

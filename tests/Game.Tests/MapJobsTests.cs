@@ -277,6 +277,24 @@ public class MapJobsTests : GameTest
         Assert.False(PlayerPrefs.HasKey("CLAIM_QUEST_WEEKEND_1"));
     }
 
+    /// <summary>The one-time progress migration after the restaurants' reorder, for a player past level 161: each block of
+    /// 30 levels moves down one block, and what levels 41..70 held fills 131..160.</summary>
+    [Fact]
+    public void ProgressMigrationPastLevel161MovesEachBlockDownAndTheFirstBlockToTheEnd()
+    {
+        PlayerPrefs.SetInt("rewardChangeRestaurant", 0);
+        PlayerPrefs.SetInt("Levels", 200);
+        PlayerPrefs.SetInt("LevelUnlock", 200);
+        PlayerPrefs.SetInt("LevelUp41", 3);
+        PlayerPrefs.SetInt("LevelUp71", 1);
+        PlayerPrefs.SetInt("LevelUp131", 2);
+
+        Map(DataPath);
+
+        Assert.Equal(1, PlayerPrefs.GetInt("rewardChangeRestaurant"));
+        Assert.Equal(new[] { 1, 2, 3 }, new[] { PlayerPrefs.GetInt("LevelUp41"), PlayerPrefs.GetInt("LevelUp101"), PlayerPrefs.GetInt("LevelUp131") });
+    }
+
     [Fact]
     public void MapShowsOnlyTheFirstDuePopupInPriorityOrder()
     {
