@@ -93,9 +93,6 @@ public class SetInfoProduct4 : MonoBehaviour
                 {
                     GameSetting.PanSoupUp += 1;
                     DataSyncUtils.SetInt("PanSoupUp", GameSetting.PanSoupUp);
-                    // The soup pan level is also written under "SoupUp", the key that the Soup
-                    // case uses for its own level.
-                    DataSyncUtils.SetInt("SoupUp", GameSetting.PanSoupUp);
                     DataSyncUtils.SetInt("TimeSoup", setNew);
                     GameSetting.TimeSoup = setNew;
                     if (!dragProduct.isBuyConvert)
@@ -121,9 +118,6 @@ public class SetInfoProduct4 : MonoBehaviour
                 if ((GameConstan.GetCoin() >= _price && GameConstan.GetGem() >= _priceGem) || dragProduct.isBuyConvert)
                 {
                     GameSetting.Dish_Bugger_Num += 1;
-                    // The count jumps from 2 to 4, skipping 3; because 3 is also the cap checked
-                    // above, a dish upgrade never stops at 3.
-                    if (GameSetting.Dish_Bugger_Num == 3) GameSetting.Dish_Bugger_Num = 4;
                     DataSyncUtils.SetInt("DishSushiUp", GameSetting.Dish_Bugger_Num);
                     buySuccessful = true;
                     if (!dragProduct.isBuyConvert)

@@ -86,6 +86,26 @@ public class UpgradeTests : GameTest
         Assert.False(tile.uiPopupNotEnough.gameObject.activeSelf);
     }
 
+    /// <summary>The sushi dish bought twice is at its top rank, 3: the tile shows it as the best and takes no more taps.</summary>
+    [Fact]
+    public void DishBoughtUpToItsTopRankStopsThere()
+    {
+        Install(3000, 0);
+        PlayerPrefs.SetInt("DishSushiUp", 1);
+        LoadUpgradeScene(14);
+        var tile = Tile<DragProductUpgrade4>(2);
+
+        for (int i = 0; i < 2; i++)
+        {
+            tile.ClickButton();
+            SetInfoProduct4.instance.Upgrade();
+            Assert.True(Engine.RunUntil(() => !UpgradeManage.isEffectUpgrade, 600));
+        }
+
+        Assert.Equal(3, PlayerPrefs.GetInt("DishSushiUp"));
+        Assert.True(tile.iconBest.activeSelf);
+    }
+
     [Theory]
     [InlineData(50, 0, false)]
     [InlineData(80, 10, true)]
