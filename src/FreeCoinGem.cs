@@ -448,10 +448,6 @@ public class FreeCoinGem : MonoBehaviour
                     idList.Add(id);
                 }
             }
-            // SaveListToPrefs rewrites "FacebookInvitesSent" to the stored id count, so the
-            // increment below adds friendIds.Count on top of that count rather than on top of the
-            // previous total.
-            SaveListToPrefs(idList);
             if (!PlayerPrefs.HasKey("FacebookInvitesSent"))//first invite
             {
                 PlayerPrefs.SetInt("FacebookInvitesSent", friendIds.Count);
@@ -462,6 +458,9 @@ public class FreeCoinGem : MonoBehaviour
                 invitesSent += friendIds.Count;
                 PlayerPrefs.SetInt("FacebookInvitesSent", invitesSent);
             }
+            // Saved last: SaveListToPrefs sets "FacebookInvitesSent" to the stored id count, which
+            // GetListFromPrefs reads back as the number of saved ids.
+            SaveListToPrefs(idList);
             message = friendIds.Count + " friends have been invited.\n You will be rewarded once\n they install the game and login.";
             // Invite analytics are only logged in non-debug builds.
             if (!(Debug.isDebugBuild))

@@ -195,6 +195,7 @@ public class ShopJobsTests : GameTest
             Engine.Step();
             free.FBInvite();
             Engine.Step();
+            Assert.Equal(3, PlayerPrefs.GetInt("FacebookInvitesSent"));
             MapController.instance.GetPublishPermission();
             Run(0.1f);
             Assert.Equal(2, GameConstan.GetGem());
