@@ -61,8 +61,8 @@ public class APIServerUtils
         }
         else if (data is Double)
         {
-            // InvariantCulture keeps the dot as the decimal mark on any device locale.
-            SetFloat(key, float.Parse(data.ToString(), CultureInfo.InvariantCulture.NumberFormat));
+            // InvariantCulture keeps the dot as the decimal mark on any device locale, both ways.
+            SetFloat(key, float.Parse(Convert.ToString(data, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture.NumberFormat));
         }
         else
         {

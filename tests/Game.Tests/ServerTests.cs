@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -254,6 +255,27 @@ public class ServerTests : GameTest
         }
 
         Assert.False(PlayerPrefs.HasKey(GameConstan.PATH_DATABASE));
+    }
+
+    /// <summary>A real number from the server's copy is stored as it is on a device whose locale writes a decimal comma.</summary>
+    [Fact]
+    public void ServerRealIsStoredAsItIsUnderADecimalCommaLocale()
+    {
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        var before = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            APIServerUtils.SetKeyByDataType("valeMusic", 0.5);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = before;
+        }
+
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("valeMusic"));
     }
 
     [Fact]
