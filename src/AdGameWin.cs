@@ -153,10 +153,10 @@ public class AdGameWin : MonoBehaviour {
         if (numWatch >= RemoteWatchAdsX2PerDay) {
             return false;
         }
-        // With a level interval set, the button is offered only when the level counter equals that
-        // interval.
+        // With a level interval set, the button is offered only on every interval-th win: the
+        // counter, read before this win adds to it, is then one below the interval.
         if (RemoteWatchAdsX2Level > 0) {
-            if (numLevelShow != RemoteWatchAdsX2Level) {
+            if (numLevelShow != RemoteWatchAdsX2Level - 1) {
                 return false;
             }
         }

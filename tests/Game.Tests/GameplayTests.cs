@@ -124,6 +124,28 @@ public class GameplayTests : LevelTest
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 600));
     }
 
+    /// <summary>With the remote config's level interval of 3, the x2 offer comes on every third win (GameWin asks before
+    /// it counts the win).</summary>
+    [Fact]
+    public void X2OfferWithALevelIntervalComesOnEveryThirdWin()
+    {
+        AdGameWin.RemoteWatchAdsX2Level = 3;
+        try
+        {
+            var offered = new bool[6];
+            for (int win = 0; win < 6; win++)
+            {
+                offered[win] = AdGameWin.CheckEnableButtonWatchAds();
+                AdGameWin.AddLevelShowWatchAds();
+            }
+            Assert.Equal(new[] { false, false, true, false, false, true }, offered);
+        }
+        finally
+        {
+            AdGameWin.RemoteWatchAdsX2Level = 0;
+        }
+    }
+
     /// <summary>A won level's reports give its customers, its dishes ordered and served, and the booster it used, which
     /// ends with the level.</summary>
     [Fact]
