@@ -49,6 +49,7 @@ public class AdGameWin : MonoBehaviour {
                     GameSetting.isNotCloseAds = false;
                     ShowRewardedVideoScript.instance.ShowRewardedVideo(AdsRewardType.X2);
                     loadAdBlue.SetActive(false);
+                    coutNumberLoadAds = 0;
                 } 
                 else if (coutNumberLoadAds < 25) {
                     loadAdBlue.SetActive(true);
@@ -57,6 +58,7 @@ public class AdGameWin : MonoBehaviour {
                 }
                 else {
                     coutNumberLoadAds = 0;
+                    loadAdBlue.SetActive(false);
                 }
             }
             else {

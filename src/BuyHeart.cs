@@ -138,7 +138,7 @@ public class BuyHeart : MonoBehaviour {
     private void LoadAndShowAds()
     {
         // Polls every 0.2 s up to 25 tries, about 5 s; after that the counter resets and
-        // loadAdBlue stays visible.
+        // loadAdBlue is hidden.
         coutNumberLoadAds++;
         if (ShowRewardedVideoScript.instance.HasRewardedVideoReady())
         {
@@ -154,6 +154,7 @@ public class BuyHeart : MonoBehaviour {
             else
             {
                 coutNumberLoadAds = 0;
+                loadAdBlue.SetActive(false);
             }
         }
     }
