@@ -34,8 +34,7 @@ public class UIEffectCoinIAP : MonoBehaviour
             }, true);
         });
 
-        // Only the first present music owner is paused; onEnableMapSound resumes the map or
-        // upgrade sound but not BackgroudMusic.
+        // Only the first present music owner is paused; onEnableMapSound resumes the same one.
         if (MapController.instance)
         {
             if(MapController.instance.audioMap.isPlaying)
@@ -166,6 +165,9 @@ public class UIEffectCoinIAP : MonoBehaviour
         else if (UpgradeManage.intance)
         {
             UpgradeManage.intance.OnPlayUpgradeBGSound();
+        }
+        else if (BackgroudMusic.Intance && BackgroudMusic.isEnableSound) {
+            BackgroudMusic.Intance.PlayMusic();
         }
         TopBarMap.isUpdateTopBar = true;
         Destroy(gameObject);

@@ -33,7 +33,7 @@ public class UIEffectGem : MonoBehaviour
             }, true);
         });
 
-        // Pauses only the first music owner found; BackgroudMusic is not resumed at the end.
+        // Pauses only the first music owner found; onEnableMapSound resumes the same one.
         if (MapController.instance)
         {
             if(MapController.instance.audioMap.isPlaying)
@@ -163,6 +163,9 @@ public class UIEffectGem : MonoBehaviour
         else if (UpgradeManage.intance)
         {
             UpgradeManage.intance.OnPlayUpgradeBGSound();
+        }
+        else if (BackgroudMusic.Intance && BackgroudMusic.isEnableSound) {
+            BackgroudMusic.Intance.PlayMusic();
         }
         TopBarMap.isUpdateTopBar = true;
         Destroy(gameObject);
