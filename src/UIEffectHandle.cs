@@ -218,17 +218,14 @@ public class UIEffectHandle : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call adds another listener and none is ever removed. Repeated calls on the same popup
-    /// stack up callbacks on btnClaim.
+    /// Adds the callback to callBackClaim, which ClosePopup runs once whether the claim button or
+    /// the overlay closes the popup.
     /// </summary>
     public void OnSetCallBackClaim(Action callBack = null)
     {
         if (callBack != null)
         {
-            btnClaim.onClick.AddListener(() =>
-            {
-                callBack();
-            });
+            callBackClaim += callBack;
         }
     }
     private void PlayMusic(AudioClip clip)
