@@ -7,8 +7,7 @@ public class DecorateMexicanData : MonoBehaviour
 {
     #region Key DecorateMexican
     /// <summary>
-    /// Prefix for the end-of-wait time keys; the timer popup strips its five characters with
-    /// Substring(5).
+    /// Prefix for the end-of-wait time keys; the timer popup strips it by its length.
     /// </summary>
     public const string KEY_TIME_WAIT = "Dem4";
     public const int MAX_LEVEL_DECORATE = 15;
