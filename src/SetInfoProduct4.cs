@@ -57,8 +57,7 @@ public class SetInfoProduct4 : MonoBehaviour
         {
              
             case Product_Type4.PanSushi:
-                // Pan upgrades are blocked by the dish count, not by their own level.
-                if (GameSetting.Dish_Bugger_Num == 3) return;
+                if (GameSetting.PanSushiUp == 3) return;
                 // isBuyConvert skips the funds check entirely; it is reset once it has been used
                 // so it only covers one upgrade.
                 if ((GameConstan.GetCoin() >= _price && GameConstan.GetGem() >= _priceGem) || dragProduct.isBuyConvert)
@@ -88,7 +87,7 @@ public class SetInfoProduct4 : MonoBehaviour
                     
                 break;
             case Product_Type4.PanSoup:
-                if (GameSetting.Dish_Bugger_Num == 3) return;
+                if (GameSetting.PanSoupUp == 3) return;
                 if ((GameConstan.GetCoin() >= _price && GameConstan.GetGem() >= _priceGem) || dragProduct.isBuyConvert)
                 {
                     GameSetting.PanSoupUp += 1;

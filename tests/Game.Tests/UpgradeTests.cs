@@ -86,9 +86,10 @@ public class UpgradeTests : GameTest
         Assert.False(tile.uiPopupNotEnough.gameObject.activeSelf);
     }
 
-    /// <summary>The sushi dish bought twice is at its top rank, 3: the tile shows it as the best and takes no more taps.</summary>
+    /// <summary>The sushi dish bought twice is at its top rank, 3: the tile shows it as the best and takes no more taps, and
+    /// the pan, capped by its own rank, still rises.</summary>
     [Fact]
-    public void DishBoughtUpToItsTopRankStopsThere()
+    public void DishBoughtUpToItsTopRankStopsThereAndThePanStillRises()
     {
         Install(3000, 0);
         PlayerPrefs.SetInt("DishSushiUp", 1);
@@ -104,6 +105,9 @@ public class UpgradeTests : GameTest
 
         Assert.Equal(3, PlayerPrefs.GetInt("DishSushiUp"));
         Assert.True(tile.iconBest.activeSelf);
+        Tile<DragProductUpgrade4>(1).ClickButton();
+        SetInfoProduct4.instance.Upgrade();
+        Assert.Equal(2, PlayerPrefs.GetInt("PanSushiUp"));
     }
 
     [Theory]
